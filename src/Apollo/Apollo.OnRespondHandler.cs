@@ -1,0 +1,7 @@
+namespace Apollo
+{
+    /// <summary>
+    /// Receives the response together with an ApolloResult status.
+    /// </summary>
+    public delegate void OnRespondHandler(IApolloHttpResponse rsp, ApolloResult rst);
+}

@@ -1,0 +1,40 @@
+using UnityEngine;
+using NodeCanvas;
+using ParadoxNotion.Design;
+
+namespace NodeCanvas.Conditions{
+
+	[Category("System Events")]
+	[Task.AgentType(typeof(Collider))]
+	[Task.EventListener( new string[]{"OnMouseDown", "OnMouseUp"} )]
+	public class CheckMouseClick : ConditionTask {
+
+		public MouseClickEvent checkType;
+		public enum MouseClickEvent{
+			MouseDown,
+			MouseUp
+		}
+
+		protected override string info{
+			get {return checkType.ToString();}
+		}
+		
+		// OnCheck never returns true; the condition succeeds only through YieldReturn when the
+		// agent's Collider receives the selected mouse event.
+		protected override bool OnCheck(){
+			return false;
+		}
+
+		void OnMouseDown(){
+			if (checkType == MouseClickEvent.MouseDown){
+				YieldReturn(true);
+			}
+		}
+
+		void OnMouseUp(){
+			if (checkType == MouseClickEvent.MouseUp){
+				YieldReturn(true);
+			}
+		}
+	}
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Base for config row types; the typed lookups require it.
+/// </summary>
+public class TConfig
+{
+    public TConfig() { }
+}

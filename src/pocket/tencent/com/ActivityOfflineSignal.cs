@@ -1,0 +1,7 @@
+using strange.extensions.signal.impl;
+
+namespace pocket.tencent.com
+{
+    public class ActivityOfflineSignal : Signal<int> { }
+
+}

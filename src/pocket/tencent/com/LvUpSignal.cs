@@ -1,0 +1,11 @@
+using strange.extensions.signal.impl;
+
+namespace pocket.tencent.com
+{
+    /// <summary>
+    /// StrangeIoC signal carrying a uint and an int.
+    /// </summary>
+    public class LvUpSignal : Signal<uint, int>
+    {
+    }
+}

@@ -1,0 +1,32 @@
+using strange.extensions.mediation.impl;
+
+namespace pocket.tencent.com
+{
+	/// <summary>
+	/// Bridges the static ProxySharePhotoUiSignal into the injected SharePhotoUISignal.
+	/// </summary>
+	public class SignalProxyMediator:Mediator
+	{
+		[Inject]
+		public SignalProxyUI View { get; set; }
+
+		[Inject]
+		public SharePhotoUISignal sharePhotoUISignal { get; set; }
+
+		/// <summary>
+		/// Static so code outside injection can dispatch it.
+		/// </summary>
+		public static SharePhotoUISignal ProxySharePhotoUiSignal = new SharePhotoUISignal();
+
+		public override void OnRegister()
+		{
+			base.OnRegister();
+			View.Initialize();
+			// The listener is never removed, so each registration adds another forwarder.
+			ProxySharePhotoUiSignal.AddListener((signal)=>
+			{
+				sharePhotoUISignal.Dispatch(signal);
+			});
+		}
+	}
+}

@@ -1,0 +1,10 @@
+using Message;
+using strange.extensions.signal.impl;
+
+namespace pocket.tencent.com
+{
+    public class UpdateDiamondInfoSignal : Signal
+    {
+
+    }
+}

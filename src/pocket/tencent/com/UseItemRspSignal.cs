@@ -1,0 +1,11 @@
+namespace pocket.tencent.com
+{
+    using strange.extensions.signal.impl;
+
+    /// <summary>
+    /// Strange signal carrying one int argument.
+    /// </summary>
+    public class UseItemRspSignal : Signal<int>
+    {
+    }
+}
