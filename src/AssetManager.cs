@@ -325,7 +325,7 @@ public class AssetManager
 	/// <summary>
 	/// 从本地加载资源
 	/// </summary>
-	private void LoadAssetFromResources(Asset asset)
+	internal void LoadAssetFromResources(Asset asset)
 	{
 		// Only atlases, theme atlases, theme textures and configs come from bundle files; every
 		// other type comes from Resources.

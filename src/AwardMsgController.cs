@@ -7,8 +7,6 @@ using pocket.tencent.com;
 using com.tencent.branevik.happy28;
 using strange.extensions.signal.impl;
 using System.Linq;
-using assetpack;
-using Msg;
 
 public class AwardMessage
 {

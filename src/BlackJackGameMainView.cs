@@ -4,10 +4,8 @@ using System.Collections;
 using System.Collections.Generic;
 using strange.extensions.signal.impl;
 using Pocket;
-using Common;
 using UnityEngine;
 using pocket.tencent.com;
-using com.tencent.common;
 using com.tencent.branevik.happy28;
 
 public class BlackJackGameMainView : MonoBehaviour

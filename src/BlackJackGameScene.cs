@@ -1,5 +1,4 @@
 using System;
-using Evt.ResourceItem;
 using com.tencent.pandora;
 using pocket.tencent.com;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using strange.extensions.signal.impl;
-using Blackjack;
 using Pocket;
 using com.tencent.branevik.happy28;
 using pocket.tencent.com;

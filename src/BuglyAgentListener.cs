@@ -1,5 +1,4 @@
 using System;
-using Got;
 using UnityEngine;
 
 class BuglyAgentListener : BuglyAgent.BuglyListener

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Pocket;
 using pocket.tencent.com;
-using BehaviorDesigner.Runtime;
 using com.tencent.branevik.happy28;
 
 

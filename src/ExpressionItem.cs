@@ -1,6 +1,5 @@
 using UnityEngine;
 using pocket.tencent.com;
-using Thrift.Protocol;
 using Pocket;
 using com.tencent.branevik.happy28;
 using com.tencent.pandora;

@@ -2,9 +2,7 @@ using DG.Tweening;
 using pocket.tencent.com;
 using System.Collections.Generic;
 using UnityEngine;
-using Loading;
 using com.tencent.branevik.happy28;
-using MessageName;
 
 /// <summary>
 /// Runs magic-emote effects between seats and indexes them by the uin of each player involved, so

@@ -1,7 +1,5 @@
 using UnityEngine;
 using Pocket;
-using money.tencent.com;
-using payQQ.tencent.com;
 
 //获取新邮件数目
 public class MailUnreadNumProtocol : SimpleProtocol<CReqGetNewMailNumPara, CRspGetNewMailNumPara>

@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 using Pocket;
 using pocket.tencent.com;
-using money.tencent.com;
-using payQQ.tencent.com;
 
 public class PlayerActivityInfoProtocolHandler: SimpleProtocolWithPara<CReqGetPlayerActivityInfoPara, CRspGetPlayerActivityInfoPara>
 {

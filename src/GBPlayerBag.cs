@@ -1,10 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Framework.Base;
 using Pocket;
 using pocket.tencent.com;
-using PBLib;
-using money.tencent.com;
 
 public class PlayerFetchStoreProtocolHandler : SimpleProtocol<CReqGetItemStorePara, CRspGetItemStorePara>
 {

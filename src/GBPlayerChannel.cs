@@ -2,9 +2,7 @@ using System;
 using UnityEngine;
 using Pocket;
 using pocket.tencent.com;
-using money.tencent.com;
 using Apollo;
-using Framework.Base;
 
 //进二区:未知指令处理
 public class PlayerNotifyProtocolHandler : SingleNotifyProtocol<CSystemNotifyPara>

@@ -246,7 +246,7 @@ public class GameInfo
     {
         if (this.RoomInfo != null)
         {
-            TPVPMatchCfg itemMatchCfg = pocket.tencent.com.ConfigManager.GetInstance().GetMatchInfoByRoomId(this.RoomInfo.sceneId);
+            TPVPMatchCfg itemMatchCfg = ConfigManager.GetInstance().GetMatchInfoByRoomId(this.RoomInfo.sceneId);
             if (itemMatchCfg != null && itemMatchCfg.GameMode == (int)RoomPlayerMode.RoomPlayerMode_ALLIN)
             {
                 return true;

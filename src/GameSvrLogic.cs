@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
 using Apollo;
-using utils.se.tencent.com;
 using pocket.tencent.com;
 using Pocket;
 

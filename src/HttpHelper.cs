@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Net;
 using System.Text;
-using blackjack.protocol;
 using MiniJSON;
 using UnityEngine;
 

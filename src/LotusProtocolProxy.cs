@@ -3,12 +3,12 @@ using System.Collections.Generic;
 using System;
 using System.Runtime.InteropServices;
 using tsf4g_tdr_csharp;
+using com.tencent.branevik.happy28;
 
 
 // 代理类, tromx代码生成后的C#代理代码
 public class LotusProtocolProxy : IProtocolProxy
 {
-    public delegate void OnRecvJokerProtocol(ProtocolHandler.Head head, JokerProtocol protocolHandler, ref byte[] buffer, int size);
     public OnRecvJokerProtocol _onRecvJokerProCallback;
     
     /// <summary>

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Reflection;
 using Apollo;
 using UnityEngine;
-using blackjack.protocol;
 using strange.extensions.injector.api;
-using blackjack.protocol.business.common;
-using blackjack.protocol.business.se2cli.net;
+using com.tencent.branevik.happy28;
 
 public class NetworkManager
 {

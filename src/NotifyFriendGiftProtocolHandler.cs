@@ -1,5 +1,4 @@
 using UnityEngine;
-using Framework.Base;
 using Pocket;
 
 /// <summary>

@@ -6,9 +6,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using com.tencent.branevik.happy28;
-using tinyapi;
 using pocket.tencent.com;
-using WegameHappy28Proto;
 
 /// <summary>
 /// Static helpers that turn raw player data into display text: names, unit-scaled amounts, levels,

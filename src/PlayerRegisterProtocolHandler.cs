@@ -2,8 +2,6 @@ using Apollo;
 using pocket.tencent.com;
 using blackjack.se.tencent.com;
 using UnityEngine;
-using strength.se.tencent.com;
-using TDRPorcoCnv;
 using Pocket;
 
 /// <summary>

@@ -383,9 +383,9 @@ public class PreLoadManager
                 // Audio names read "Sound:name" or "Music:name" and must contain a colon, since
                 // parameter[1] is read. Anything other than exactly "Sound" before it is treated
                 // as Music.
-                SoundType type = parameter[0].Equals(SoundType.Sound.ToString())
-                    ? SoundType.Sound
-                    : SoundType.Music;
+                SoundType type = parameter[0].Equals("Sound")
+                    ? SoundType.Type_Sound
+                    : SoundType.Type_Music;
                 GameSound.Instance.PreLoadSoundFile(parameter[1], type);
             }
             else

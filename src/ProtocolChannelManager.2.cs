@@ -10,6 +10,14 @@ public enum ChannelEnum
     PathTwo,
     PathThree,
     PathSix,
+    /// <summary>
+    /// The game server link (LotusProtocolProxy); msgconfig channel_id 0, the default.
+    /// </summary>
+    CHANNEL_LOTUS = 0,
+    /// <summary>
+    /// The anti-cheat (Tss) link, the second proxy on the same connection; channel_id 1.
+    /// </summary>
+    CHANNEL_TSS = 1,
 }
 
 public interface IProtocolChannelManager

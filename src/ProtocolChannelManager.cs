@@ -1,12 +1,9 @@
-using blackjack.protocol;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
 using Apollo;
-using Com.Google.Protobuf;
-using blackjack.protocol.business.se2cli.net;
-using blackjack.protocol.business.newse2cli.net;
+using com.tencent.branevik.happy28;
 
 public class ProtocolChannel
 {
@@ -14,7 +11,7 @@ public class ProtocolChannel
 
 }
 
-public class ProtocolChannelManager : IProtocolChannelManager
+public partial class ProtocolChannelManager : IProtocolChannelManager
 {
     /// <summary>
     /// Passed to Loading as a delay, in seconds, before the lock loading is shown.

@@ -19,6 +19,15 @@ public class ProtocolConfig
         QueueSole = 1,
         LockScreen = 2,
         NotQueue = 3,
+        /// <summary>
+        /// Queued; after the third timeout the request is given up (its callback gets null) and
+        /// the Lotus link is dropped to reconnect, instead of the retry dialog.
+        /// </summary>
+        Queue = 4,
+        /// <summary>
+        /// Queued, and counted in LockMsgCount: the loading lock shows while it is being sent.
+        /// </summary>
+        LockNick = 5,
     }
 
     public ProtocolConfig()

@@ -1,4 +1,3 @@
-using Foundation.Protobuf;
 
 /// <summary>
 /// Base for every protocol handler. Subclasses decode incoming buffers and report the message ID

@@ -336,6 +336,11 @@ public class ReportProtocol
         ReportProtocol.Inst.Request(new ReportProtocol.GeneralReport((long)GeneralReportModuleID.LOGINSTEP, step, substep));
     }
 
+    public static void ReportLoginStep(EnumLoginStep step, uint substep)
+    {
+        ReportLoginStep((int)step, (int)substep);
+    }
+
     #endregion
 
     ////////////////////////////

@@ -1,4 +1,3 @@
-using PbSummary;
 using pocket.tencent.com;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using Happy28Data.Data;
 using UnityEngine;
 
 /// <summary>

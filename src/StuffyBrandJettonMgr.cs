@@ -2,10 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Text;
 using pocket.tencent.com;
-using brilelin;
-using OrangeUnity.DataReader;
 using DG.Tweening;
-using Poker;
 using Pocket;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using cn.sharesdk.unity3d;
 using com.tencent.branevik.happy28;
 using pocket.tencent.com;
 using strange.extensions.signal.impl;

@@ -1,15 +1,8 @@
 using Ionic.Zlib;
 using System;
 using pocket.tencent.com;
-using Com.Tencent.Pokerclient.Protocol;
 using UnityEngine;
-using com.tencent.game.poker.util;
 using Pocket;
-using com.tencent.game.wenzi.util;
-using com.tencent.game.contract.util;
-using common;
-using Com.Tencent.BRANEVIK.happy28.gameLogic;
-using com.tencent.branevik.happy28.logic.pai9;
 using DG.Tweening;
 using com.tencent.branevik.happy28;
 

@@ -1,9 +1,7 @@
-using SDK;
 using UnityEngine;
 using Pocket;
 using pocket.tencent.com;
 using DG.Tweening;
-using libx;
 
 public partial class TutorialSystem
 {

@@ -1,9 +1,5 @@
-using Protocol;
 using UnityEngine;
-using Joker;
-using Telvavio;
 using DG.Tweening;
-using Telvavio.GameRule.DataExportSystemTypes;
 using pocket.tencent.com;
 
 public partial class TutorialSystem

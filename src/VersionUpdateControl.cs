@@ -1,6 +1,5 @@
 using Apollo;
 using Ionic.Zip;
-using Protocol;
 using System;
 using System.Collections;
 using System.IO;

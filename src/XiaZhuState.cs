@@ -5,7 +5,6 @@ using UnityEngine;
 using Pocket;
 using pocket.tencent.com;
 
-using Vector2f = Pocket.Vector2f;
 
 /// <summary>
 /// Betting phase, with its own sub-states run in order: ShakeDice, Deal, Xiazhu.

@@ -1,5 +1,4 @@
 using System;
-using ApolloTSF;
 using tsf4g_tdr_csharp;
 using System.Net;
 

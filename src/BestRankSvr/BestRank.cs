@@ -2,9 +2,6 @@ using System;
 using System.Net;
 using tsf4g_tdr_csharp;
 
-using tsf4g_csharp_interface = tsf4g_tdr_csharp.tsf4g_csharp_interface;
-using frame_header_interface = tsf4g_tdr_csharp.frame_header_interface;
-using frame_encode_decode_interface = tsf4g_tdr_csharp.frame_encode_decode_interface;
 namespace BestRankSvr
 {
 /// <summary>

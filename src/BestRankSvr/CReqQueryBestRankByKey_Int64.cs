@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using System.Net;
-using tsf4g_csharp_interface;
 using tsf4g_tdr_csharp;
 
 namespace BestRankSvr

@@ -5,7 +5,7 @@ namespace BestRankSvr
     
     /// <summary>
     ///CReqQueryTopRankByKey</summary>
-    public class CReqQueryTopRankByKey : tsf4g_tdr_csharp.tsf4g_csharp_interface, tsf4g_tdr_csharp.frame_encode_decode_interface
+    public class CReqQueryTopRankByKey : tsf4g_csharp_interface, frame_encode_decode_interface
     {
         /// <summary>
         ///szRouteBuffer的内存大小,当szRouteBuffer的单位是字节时有效</summary>

@@ -1,7 +1,6 @@
 namespace LorneDor
 {
    using System;
-   using tsf4g_csharp_interface;
    using tsf4g_tdr_csharp;
    using LorneDor;
 
@@ -11,7 +10,7 @@ namespace LorneDor
    /// order and must stay identical across all four; the two counted arrays each follow their count
    /// byte.
    /// </summary>
-   public class CPacketTurnLimittimeForHappyType : tsf4g_csharp_interface.tsf4g_csharp_interface
+   public class CPacketTurnLimittimeForHappyType : tsf4g_csharp_interface
    {
       public sbyte chTurnGamerNumber;
 

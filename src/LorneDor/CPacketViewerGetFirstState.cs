@@ -1,5 +1,3 @@
-using tsf4g_csharp_interface = com.tencent.pandora.tsf4g_csharp_interface;
-using tsf4g_tdr_csharp = com.tencent.pandora;
 
 namespace LorneDor
 {

@@ -1,7 +1,5 @@
 using System;
 using tsf4g_tdr_csharp;
-using tsf4g_csharp_interface;
-using ComMacros;
 
 namespace LorneDor
 {
@@ -11,7 +9,7 @@ namespace LorneDor
     /// Tick packet holding up to three sbyte receive flags, preceded by a one-byte count of how
     /// many are valid.
     /// </summary>
-    public class CPacketSimulationTick : tsf4g_csharp_interface.tsf4g_csharp_interface
+    public class CPacketSimulationTick : tsf4g_csharp_interface
     {
         /// <summary>
         /// The number of valid entries in szRecvFlagList. pack, unpack and visualize require it to
@@ -281,7 +279,7 @@ namespace LorneDor
     /// Ball record with a fixed 9-byte wire form: two 4-byte floats (X, then Y) and one sbyte
     /// visibility flag, in that order.
     /// </summary>
-    public class CBallInfo : tsf4g_csharp_interface.tsf4g_csharp_interface
+    public class CBallInfo : tsf4g_csharp_interface
     {
         public float fXPos;
 

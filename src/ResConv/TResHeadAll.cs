@@ -4,7 +4,7 @@ using ErrorType = ApolloTdr.NonTlv.TdrError.ErrorType;
 namespace ResConv
 {
     //-------------------------------------------------------------------
-    public class TResHeadAll : IPackable, IUnpackable, tsf4g_csharp_interface
+    public class TResHeadAll : IPackable, IUnpackable, ApolloTdr.NonTlv.tsf4g_csharp_interface
     { 
 		/// <summary>
 		/// Wire layout is stResHead followed directly by stResHeadExt; every pack, unpack and load

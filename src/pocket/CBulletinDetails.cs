@@ -6,7 +6,7 @@ namespace Pocket
 	/// Bulletin record: 1024-byte NUL-terminated content, start and end times, a detail count and
 	/// exactly two time windows.
 	/// </summary>
-	public class CBulletinDetails	:tsf4g_tdr_csharp.tsf4g_csharp_interface
+	public class CBulletinDetails	:tsf4g_csharp_interface
 	{
 		public byte[]	szContent ;
 		public uint	dwStartTime ;

@@ -8,7 +8,7 @@ namespace Pocket
 	/// strings. Packed and unpacked with a 4-byte length prefix per string; load reads fixed
 	/// 16-byte slots instead.
 	/// </summary>
-	public class CBulletinTimeDetail:tsf4g_tdr_csharp.tsf4g_csharp_interface
+	public class CBulletinTimeDetail:tsf4g_csharp_interface
 	{
 		public byte	bWeek ;
 		public byte[]	szStrStartTime ;

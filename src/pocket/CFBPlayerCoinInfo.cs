@@ -3,7 +3,7 @@ namespace Pocket {
 /// Holds a player id and a signed coin count. A negative iCoinNum is written and read as is, as a
 /// 32-bit signed value.
 /// </summary>
-public class CFBPlayerCoinInfo : tsf4g_tdr_csharp.tsf4g_csharp_interface
+public class CFBPlayerCoinInfo : tsf4g_csharp_interface
 {
     //! 基准版本
     public static readonly uint BASEVERSION = 1; 

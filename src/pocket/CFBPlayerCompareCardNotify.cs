@@ -4,7 +4,7 @@ namespace Pocket {
 /// wire the order is dwSrcUin, dwDstUin, dwWinUin, then stTableData, and pack, unpack and load must
 /// keep that same order.
 /// </summary>
-public class CFBPlayerCompareCardNotify : tsf4g_tdr_csharp.tsf4g_csharp_interface
+public class CFBPlayerCompareCardNotify : tsf4g_csharp_interface
 {
     public CFBPlayerCompareCardNotify()
     {

@@ -3,7 +3,7 @@ namespace Pocket {
 /// Layout on the wire is a 32-bit id, one type byte, then exactly two card bytes: 4 + 1 + 2 = 7
 /// bytes in all.
 /// </summary>
-public class CFBPlayerOutNotify : tsf4g_tdr_csharp.tsf4g_csharp_interface
+public class CFBPlayerOutNotify : tsf4g_csharp_interface
 {
     public CFBPlayerOutNotify()
     {

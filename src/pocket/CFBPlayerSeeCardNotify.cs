@@ -3,7 +3,7 @@ namespace Pocket {
 /// Carries only the id of the player viewing their cards. A packed message is exactly one 32-bit
 /// value.
 /// </summary>
-public class CFBPlayerSeeCardNotify : tsf4g_tdr_csharp.tsf4g_csharp_interface
+public class CFBPlayerSeeCardNotify : tsf4g_csharp_interface
 {
     //! 基准版本
     public static readonly uint BASEVERSION = 1; 

@@ -1,13 +1,12 @@
 using System;
 using tsf4g_tdr_csharp;
-using tsf4g_csharp_interface;
 
 namespace Pocket
 {
     ///<summary>
     /// 游戏结果中增加竞猜冠军信息
     ///</summary> 
-    public class CHPPlayerResInfo : tsf4g_csharp_interface.tsf4g_csharp_interface 
+    public class CHPPlayerResInfo : tsf4g_csharp_interface 
     { 
         /// <summary>
         /// Four prize units are created up front to match the range check on nHitPrizeRegionCount

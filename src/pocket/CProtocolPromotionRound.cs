@@ -3,7 +3,7 @@ namespace Pocket {
 /// Flat record for one round of a bracket node. It has nine 32-bit fields, so a packed round takes
 /// 9 × 4 = 36 bytes, and the tree node's size arithmetic relies on that.
 /// </summary>
-public class CProtocolPromotionRound : tsf4g_tdr_csharp.tsf4g_csharp_interface {
+public class CProtocolPromotionRound : tsf4g_csharp_interface {
 
 	public int iRoundID;	// 本轮对局ID
 	public int iSvrID;	// 进行牌局的svrid

@@ -6,7 +6,7 @@ namespace Pocket {
 /// One bracket node with up to two players and up to three rounds. iCurPlayerNum (0..2) and
 /// iRoundNum (0..3) decide how many array entries pack and unpack touch.
 /// </summary>
-public class CProtocolPromotionTreeNode : tsf4g_tdr_csharp.tsf4g_csharp_interface {
+public class CProtocolPromotionTreeNode : tsf4g_csharp_interface {
 
 	public int iNodeID;	// 新增NodeID
 	public int iNodeStatus;	// 本Node的状态

@@ -6,7 +6,7 @@ namespace Pocket
 	/// byte, 5 bytes in all. Field order and widths must match the peer, because nothing on the
 	/// wire marks field boundaries.
 	/// </summary>
-	public class CReqFBUserXiaZhuMsgPara : tsf4g_tdr_csharp.tsf4g_csharp_interface
+	public class CReqFBUserXiaZhuMsgPara : tsf4g_csharp_interface
 
 	{
 
@@ -565,7 +565,7 @@ namespace Pocket
 	/// <summary>
 	/// Server reply to the bet request. Its wire layout is iReserve alone, as a 4-byte int32.
 	/// </summary>
-	public class CRspFBUserXiaZhuMsgPara : tsf4g_tdr_csharp.tsf4g_csharp_interface
+	public class CRspFBUserXiaZhuMsgPara : tsf4g_csharp_interface
 
 	{
 
@@ -1047,7 +1047,7 @@ namespace Pocket
 	/// <summary>
 	/// Request to give up a hand. Its wire layout is bReserve alone, as 1 unsigned byte.
 	/// </summary>
-	public class CReqFBUserGiveUpMsgPara : tsf4g_tdr_csharp.tsf4g_csharp_interface
+	public class CReqFBUserGiveUpMsgPara : tsf4g_csharp_interface
 
 	{
 
@@ -1531,7 +1531,7 @@ namespace Pocket
 	/// as the give-up request, so the two pack identically and only the surrounding message context
 	/// tells them apart.
 	/// </summary>
-	public class CRspFBUserGiveUpMsgPara : tsf4g_tdr_csharp.tsf4g_csharp_interface
+	public class CRspFBUserGiveUpMsgPara : tsf4g_csharp_interface
 
 	{
 

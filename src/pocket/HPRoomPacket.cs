@@ -11,8 +11,8 @@ namespace Pocket
 	/// constructed, packed, unpacked, loaded and printed.
 	/// </summary>
 	public class CReqHPRoomProtocol :
-	tsf4g_tdr_csharp.tsf4g_csharp_interface,
-	tsf4g_tdr_csharp.frame_encode_decode_interface
+	tsf4g_csharp_interface,
+	frame_encode_decode_interface
 	{
 		public short nPlatID;
 		public short nMsgID;
@@ -361,8 +361,8 @@ namespace Pocket
 	/// stHPRoomRspMsg in the same way as in the request.
 	/// </summary>
 	public class CRspHPRoomProtocol :
-	tsf4g_tdr_csharp.tsf4g_csharp_interface,
-	tsf4g_tdr_csharp.frame_encode_decode_interface
+	tsf4g_csharp_interface,
+	frame_encode_decode_interface
 	{
 		public int iResult;
 		public short nMsgID;
@@ -671,7 +671,7 @@ namespace Pocket
 	/// the 1024-byte szMsg, only the first nMsgLength bytes are sent.
 	/// </summary>
 	public class CRequestTOTalkOnTable :
-	tsf4g_tdr_csharp.tsf4g_csharp_interface
+	tsf4g_csharp_interface
 	{
 		public short nPlatID;
 		public uint dwDstUin; // 对方账号

@@ -1,6 +1,5 @@
 using System;
 using tsf4g_tdr_csharp;
-using tsf4g_csharp_interface;
  
  
  
@@ -9,7 +8,7 @@ namespace Pocket
     ///<summary>
     /// TopN数据
     ///</summary> 
-    public class HitPrizeTopNData : tsf4g_csharp_interface.tsf4g_csharp_interface 
+    public class HitPrizeTopNData : tsf4g_csharp_interface 
     { 
         /// <summary>
         /// All three slots are filled with fresh units so that pack, unpack and load can index any

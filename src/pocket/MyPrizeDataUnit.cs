@@ -1,5 +1,4 @@
 using tsf4g_tdr_csharp;
-using tsf4g_csharp_interface;
  
  
  
@@ -8,7 +7,7 @@ namespace Pocket
     ///<summary>
     /// 中奖信息
     ///</summary> 
-    public class MyPrizeDataUnit : tsf4g_csharp_interface.tsf4g_csharp_interface 
+    public class MyPrizeDataUnit : tsf4g_csharp_interface 
     { 
         /// <summary>
         /// Both version constants are 1, so every cutVer passed to pack, unpack or load ends up as

@@ -139,6 +139,7 @@ namespace Pocket
 
     public enum GameModeType
     {
+        GAME_MODE_TYPE_GameModeTypeNone = 0,
         GAME_MODE_TYPE_1V1MATCH = 1,
         GAME_MODE_TYPE_TOURNAMENT = 2,
 		GAME_MODE_TYPE_HAPPY = 3,

@@ -309,5 +309,59 @@ namespace Pocket
         public const int PLAYER_GAME_OVER_STATE_LOSE = 3;
         public const int PLAYER_GAME_OVER_STATE_QUIT = 4;
         public const int PLAYER_GAME_OVER_STATE_CHEAT = 5;
+        /// <summary>
+        /// Extra parameters carried by an activity prize request or answer; the client always fills all 8.
+        /// </summary>
+        public const int ACTIVITY_ADDED_PARA_NUM = 8;
+        public const int FB_CARD_NUM = 2;
+        public const int MAX_ACCUM_LOGIN_DAYS = 32;
+        /// <summary>
+        /// Upper bounds on each quest list in a quest-info answer.
+        /// </summary>
+        public const int MAX_DAILY_QUEST_COUNT = 50;
+        public const int MAX_WEEKLY_QUEST_COUNT = 50;
+        public const int MAX_LINEAR_QUEST_COUNT = 50;
+        public const int MAX_ACHIEVE_QUEST_COUNT = 200;
+        public const int MAX_WEEKEND_QUEST_COUNT = 50;
+        public const int MAX_LOOP_QUEST_COUNT = 50;
+        public const int MAX_ONEKEY_FINISH_QUEST_COUNT = 50;
+        public const int MAX_ACTIVITY_ENTRY_COUNT = 50;
+        public const int MAX_ACTIVITY_PRIZE_COUNT = 30;
+        public const int MAX_CLAIM_REWARD_COUNT = 10;
+        public const int MAX_CLAIM_REWARD_PARA_COUNT = 8;
+        public const int MAX_BAG_ITEMS_CHANGE_COUNT = 100;
+        public const int MAX_MARKET_QUOTA_COUNT = 100;
+        public const int MAX_COST_ITEM_DETAIL_COUNT = 10;
+        public const int MAX_BATCH_PLAYER_NUM = 50;
+        public const int MAX_BROADCAST_CFG_COUNT = 50;
+        /// <summary>
+        /// An MD5 digest (16 bytes) fits in the hash field.
+        /// </summary>
+        public const int MAX_CLIENT_PACK_HASH_LEN = 32;
+        public const int MAX_CLIENT_PACK_CFG_LEN = 30000;
+        public const int MAX_FRIEND_GIFT_RECV_COUNT = 100;
+        public const int MAX_GAME_FRIEND_COUNT = 100;
+        public const int MAX_RANK_PARAM_COUNT = 8;
+        public const int MAX_RELATION_RANK_NODE_COUNT = 100;
+        public const int MAX_SCENE_ONLINE_NUM = 32;
+        public const int MAX_SLOT_BROAD_COUNT = 10;
+        public const int MAX_SYSTEM_NOTIFY_DESC_LEN = 512;
+        public const int MAX_TSS_BUFF_LEN = 2048;
+        public const int MAX_WHEEL_BALL_COUNT = 100;
+        public const int MAX_WHEEL_HISTORY_ROUND_COUNT = 20;
+        /// <summary>
+        /// Room table sizes: players at one table, cards and bets held per table.
+        /// </summary>
+        public const int MAX_TF_TABLE_PLAYER_NUM = 3;
+        public const int MAX_TO_TABLE_PLAYER_NUM = 5;
+        public const int MAX_HP_TABLE_PLAYER_NUM = 50;
+        public const int MAX_HP_ALL_XZ_COUNT = 200;
+        public const int MAX_HP_MY_XZ_COUNT = 6;
+        public const int MAX_HP_DESK_PLAYER_NUM = 8;
+        public const int MAX_HP_CARD_NUM = 5;
+        public const int MAX_HP_CARD_PLAYER_NUM = 4;
+        public const int MAX_HP_DICE_NUM = 2;
+        public const int MAX_XIANJIA_COUNT = 4;
+        public const int MAX_XIANJIA_TREND_NUM = 50;
     }
 }

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using strange.extensions.mediation.impl;
 using Pocket;
-using Happy28.UserModule;
 
 namespace pocket.tencent.com
 {

@@ -1,19 +1,11 @@
 using System;
 using System.Collections.Generic;
 using com.tencent.branevik.happy28;
-using Evt.Net.Packet.PointBet;
-using Evt.Net.Packet.GetFriendList;
 using Pocket;
-using Evt.Net;
-using Evt.Ext;
-using Evt.NetImproved;
-using Evt.Utils;
-using OpenPlatform.SDK;
 using UnityEngine;
 using DG.Tweening;
 using CMD = Pocket.TO_GAME_CMD;
 using NOTIFY = Pocket.TO_GAME_NOTIFY;
-using COMMAND = Evt.Net.TBT_COMMAND;
 using STATE = Pocket.TO_GAME_STATE;
 using strange.extensions.context.impl;
 

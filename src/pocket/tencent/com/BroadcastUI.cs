@@ -1,6 +1,5 @@
 using UnityEngine;
 using strange.extensions.mediation.impl;
-using Spine;
 using com.tencent.pandora.tools;
 using System;
 using DG.Tweening;

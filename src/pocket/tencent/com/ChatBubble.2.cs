@@ -5,7 +5,6 @@ using UnityEngine;
 using com.tencent.branevik.happy28;
 using Ionic.Zip;
 using pocket.tencent.com;
-using tsf4g;
 
 using LorneDor;
 

@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using GameAnalyticsOffline;
-using pbdotnet;
-using Assets.Scripts.Common.Util;
 using UnityEngine;
 
 namespace pocket.tencent.com

@@ -1,5 +1,4 @@
 using UnityEngine;
-using tsf4g;
 
 using com.tencent.branevik.happy28;
 using LorneDor;

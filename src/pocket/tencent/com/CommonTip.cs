@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
-using FastBuf = ProtoBuf;
 
 namespace pocket.tencent.com
 {

@@ -1,4 +1,3 @@
-using ProtoBuf;
 
 #region DEF
 namespace pocket.tencent.com

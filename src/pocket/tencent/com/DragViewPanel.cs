@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using System.Security.Policy;
-using com.tencent.branevik.wskhlddz;
 using Random=System.Random;
 
 namespace pocket.tencent.com

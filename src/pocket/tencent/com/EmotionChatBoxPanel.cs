@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Tencent;
 using System.Collections.Generic;
 using Pocket;
 using com.tencent.branevik.happy28;

@@ -9,7 +9,6 @@ using strange.extensions.injector.impl;
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
 using com.tencent.branevik.happy28;
-using Luck25Code;
 
 namespace pocket.tencent.com
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Text;
-using pb;
 using Apollo;
 using UnityEngine;
 using strange.extensions.mediation.impl;

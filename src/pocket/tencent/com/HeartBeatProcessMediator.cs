@@ -227,6 +227,7 @@ public class HeartBeatProtocolHandler : SimpleProtocol<Pocket.CNotifyJokerHello,
 
 		// Every heartbeat reply resyncs the client clock to the server.
 		TimeHelper.SyncServerTime(response.ullServerTime);
+		NetworkAdaptorCallBack.heartbeatSignal.Dispatch(response.iResult, response.ullServerTime, response.iCfgVersion);
 
 	}
 }

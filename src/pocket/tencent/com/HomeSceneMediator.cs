@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using strange.extensions.mediation.impl;
-using Protocols;
 using UnityEngine;
 using Pocket;
 using System.Linq;

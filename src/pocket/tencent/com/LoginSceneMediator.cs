@@ -1,6 +1,4 @@
 using Apollo;
-using Cross;
-using belrerix.tencent.com;
 using System;
 using System.Collections;
 using UnityEngine;

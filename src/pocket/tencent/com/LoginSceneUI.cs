@@ -3,11 +3,8 @@ using System.Xml.Serialization;
 using System.IO;
 using System.Xml;
 using Apollo;
-using Assets.Scripts.Common.Util;
-using Assets.Scripts.cs.ui;
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
-using pbdotnet;
 
 namespace pocket.tencent.com
 {

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
-using FastBuf = ProtoBuf;
 
 namespace pocket.tencent.com
 {

@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Apollo;
 using strange.extensions.context.impl;
+using com.tencent.branevik.happy28;
 
 namespace pocket.tencent.com
 {

@@ -905,6 +905,10 @@ namespace pocket.tencent.com
         ClassicHigh = 0x68,
         ClassicMaster = 0x69,
         ClassicHighMaster = 0x6a,
+        // Lobby and end of the classic family: call scenes from QuestLobby to EFTimes count as
+        // classic rooms for a ClassicAny quest.
+        QuestLobby = 0x64,
+        EFTimes = 0x6b,
         LeisureAny = 200,
         LeisureFresher = 0xc9,
         LeisureNormal = 0xca,
@@ -912,13 +916,17 @@ namespace pocket.tencent.com
         LeisureHigh = 0xcc,
         LeisureMaster = 0xcd,
         LeisureHighMaster = 0xce,
+        LeisureQuestLobby = 0xc7,
+        LeisureEFTimes = 0xcf,
         BJackAny = 0x12c,
         BJackFresher = 0x12d,
         BJackNormal = 0x12e,
         BJackMiddle = 0x12f,
         BJackHigh = 0x130,
         BJackMaster = 0x131,
-        BJackHighMaster = 0x132
+        BJackHighMaster = 0x132,
+        BJQuestLobby = 0x12b,
+        BJEFTimes = 0x133
     }
 
     public enum TaskTypeEnum

@@ -1,5 +1,4 @@
 using strange.extensions.mediation.impl;
-using Loading;
 using pocket.tencent.com;
 
 namespace pocket.tencent.com

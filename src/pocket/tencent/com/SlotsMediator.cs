@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Message;
 using pocket.tencent.com;
 using Pocket;
 using com.tencent.branevik.happy28;

@@ -1,4 +1,3 @@
-using Message;
 using pocket.tencent.com;
 using Pocket;
 using strange.extensions.mediation.impl;

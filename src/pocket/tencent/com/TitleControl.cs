@@ -1,5 +1,4 @@
 using UnityEngine;
-using Omega;
 using Pocket;
 using com.tencent.pandora;
 

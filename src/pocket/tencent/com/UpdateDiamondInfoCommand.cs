@@ -1,5 +1,4 @@
 using strange.extensions.command.impl;
-using Message;
 using pocket.tencent.com;
 using Pocket;
 

@@ -1,4 +1,3 @@
-using Message;
 using strange.extensions.signal.impl;
 
 namespace pocket.tencent.com

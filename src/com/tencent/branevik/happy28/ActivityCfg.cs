@@ -1,4 +1,3 @@
-using util;
 using System;
 using System.Collections;
 using System.Security;

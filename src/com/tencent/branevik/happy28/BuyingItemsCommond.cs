@@ -3,7 +3,6 @@ using strange.extensions.command.impl;
 using strange.extensions.command.impl;
 using pocket.tencent.com;
 using strange.extensions.dispatcher.eventdispatcher.api;
-using SimpleJson;
 using pocket.tencent.com;
 using Pocket;
 

@@ -1,7 +1,6 @@
 using strange.extensions.signal.impl;
 using pocket.tencent.com;
 using UnityEngine;
-using pocket.tencent.Message;
 
 
 namespace com.tencent.branevik.happy28

@@ -1,4 +1,3 @@
-using util;
 using System.Security;
 
 namespace com.tencent.branevik.happy28

@@ -1,0 +1,390 @@
+using System;
+using tsf4g_tdr_csharp;
+
+namespace Pocket
+{
+    public class CPlayerBaseState : tsf4g_csharp_interface
+    {
+        public ulong ullUin;
+        public byte[] szNick;
+        public byte[] szHeadUrl;
+        public int iGender;
+        public int iExp;
+        public int iMoney;
+        public int iState;
+        public static readonly uint BASEVERSION = 1;
+        public static readonly uint CURRVERSION = 1;
+        public CPlayerBaseState()
+        {
+            this.szNick = new byte[PocketMacros.MAX_NICK_NAME_LEN];
+            this.szHeadUrl = new byte[PocketMacros.MAX_POCKET_URL_LENGTH];
+            this.construct();
+        }
+        public TdrError.ErrorType construct()
+        {
+            TdrError.ErrorType iRet = TdrError.ErrorType.TDR_NO_ERROR;
+            this.ullUin = 0;
+            Array.Clear(this.szNick, 0, this.szNick.Length);
+            Array.Clear(this.szHeadUrl, 0, this.szHeadUrl.Length);
+            this.iGender = 0;
+            this.iExp = 0;
+            this.iMoney = 0;
+            this.iState = 0;
+            return iRet;
+        }
+        public TdrError.ErrorType pack(ref byte[] buffer, int size, ref int usedSize, uint cutVer)
+        {
+            if ((null == buffer) || (0 == buffer.GetLength(0)) || (size > buffer.GetLength(0)))
+            {
+                return TdrError.ErrorType.TDR_ERR_INVALID_BUFFER_PARAMETER;
+            }
+            TdrWriteBuf destBuf = new TdrWriteBuf(ref buffer, size);
+            TdrError.ErrorType iRet = this.pack(ref destBuf, cutVer);
+            if (iRet == TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                buffer = destBuf.getBeginPtr();
+                usedSize = destBuf.getUsedSize();
+            }
+            return iRet;
+        }
+        public TdrError.ErrorType pack(ref TdrWriteBuf destBuf, uint cutVer)
+        {
+            TdrError.ErrorType iRet = TdrError.ErrorType.TDR_NO_ERROR;
+            if ((0 == cutVer) || (cutVer > CURRVERSION))
+            {
+                cutVer = CURRVERSION;
+            }
+            if (cutVer < BASEVERSION)
+            {
+                return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+            }
+            iRet = destBuf.writeUInt64(this.ullUin);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                return iRet;
+            }
+            {
+                int iPackstrSize;
+                int iPackstrSizeUsedSize = destBuf.getUsedSize();
+                iRet = destBuf.reserve(4);
+                if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+                {
+                    return iRet;
+                }
+                int iPackstrSizeOfUsedSize = destBuf.getUsedSize();
+                iPackstrSize = TdrTypeUtil.cstrlen(this.szNick);
+                if (iPackstrSize >= PocketMacros.MAX_NICK_NAME_LEN)
+                {
+                    return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
+                }
+                iRet = destBuf.writeCString(this.szNick, iPackstrSize);
+                if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+                {
+                    return iRet;
+                }
+                iRet = destBuf.writeUInt8(0);
+                if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+                {
+                    return iRet;
+                }
+                iPackstrSize = destBuf.getUsedSize() - iPackstrSizeOfUsedSize;
+                iRet = destBuf.writeUInt32((UInt32)iPackstrSize, iPackstrSizeUsedSize);
+                if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+                {
+                    return iRet;
+                }
+            }
+            {
+                int iPackstrSize;
+                int iPackstrSizeUsedSize = destBuf.getUsedSize();
+                iRet = destBuf.reserve(4);
+                if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+                {
+                    return iRet;
+                }
+                int iPackstrSizeOfUsedSize = destBuf.getUsedSize();
+                iPackstrSize = TdrTypeUtil.cstrlen(this.szHeadUrl);
+                if (iPackstrSize >= PocketMacros.MAX_POCKET_URL_LENGTH)
+                {
+                    return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
+                }
+                iRet = destBuf.writeCString(this.szHeadUrl, iPackstrSize);
+                if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+                {
+                    return iRet;
+                }
+                iRet = destBuf.writeUInt8(0);
+                if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+                {
+                    return iRet;
+                }
+                iPackstrSize = destBuf.getUsedSize() - iPackstrSizeOfUsedSize;
+                iRet = destBuf.writeUInt32((UInt32)iPackstrSize, iPackstrSizeUsedSize);
+                if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+                {
+                    return iRet;
+                }
+            }
+            iRet = destBuf.writeInt32(this.iGender);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                return iRet;
+            }
+            iRet = destBuf.writeInt32(this.iExp);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                return iRet;
+            }
+            iRet = destBuf.writeInt32(this.iMoney);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                return iRet;
+            }
+            iRet = destBuf.writeInt32(this.iState);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                return iRet;
+            }
+            return iRet;
+        }
+        public TdrError.ErrorType unpack(ref byte[] buffer, int size, ref int usedSize, uint cutVer)
+        {
+            if ((null == buffer) || (0 == buffer.GetLength(0)) || (size > buffer.GetLength(0)))
+            {
+                return TdrError.ErrorType.TDR_ERR_INVALID_BUFFER_PARAMETER;
+            }
+            TdrReadBuf srcBuf = new TdrReadBuf(ref buffer, size);
+            TdrError.ErrorType iRet = this.unpack(ref srcBuf, cutVer);
+            usedSize = srcBuf.getUsedSize();
+            return iRet;
+        }
+        public TdrError.ErrorType unpack(ref TdrReadBuf srcBuf, uint cutVer)
+        {
+            TdrError.ErrorType iRet = TdrError.ErrorType.TDR_NO_ERROR;
+            if ((0 == cutVer) || (cutVer > CURRVERSION))
+            {
+                cutVer = CURRVERSION;
+            }
+            if (cutVer < BASEVERSION)
+            {
+                return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+            }
+            iRet = srcBuf.readUInt64(ref this.ullUin);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                return iRet;
+            }
+            {
+                UInt32 iUnpackStrLen = 0;
+                iRet = srcBuf.readUInt32(ref iUnpackStrLen);
+                if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+                {
+                    return iRet;
+                }
+                if ((int)iUnpackStrLen > srcBuf.getLeftSize())
+                {
+                    return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
+                }
+                if ((int)iUnpackStrLen > this.szNick.GetLength(0))
+                {
+                    return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
+                }
+                if (iUnpackStrLen < 1)
+                {
+                    return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_SMALL;
+                }
+                iRet = srcBuf.readCString(ref this.szNick, (int)iUnpackStrLen);
+                if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+                {
+                    return iRet;
+                }
+                if (this.szNick[iUnpackStrLen - 1] != 0)
+                {
+                    return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
+                }
+                if (iUnpackStrLen != (TdrTypeUtil.cstrlen(this.szNick) + 1))
+                {
+                    return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
+                }
+            }
+            {
+                UInt32 iUnpackStrLen = 0;
+                iRet = srcBuf.readUInt32(ref iUnpackStrLen);
+                if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+                {
+                    return iRet;
+                }
+                if ((int)iUnpackStrLen > srcBuf.getLeftSize())
+                {
+                    return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
+                }
+                if ((int)iUnpackStrLen > this.szHeadUrl.GetLength(0))
+                {
+                    return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_BIG;
+                }
+                if (iUnpackStrLen < 1)
+                {
+                    return TdrError.ErrorType.TDR_ERR_STR_LEN_TOO_SMALL;
+                }
+                iRet = srcBuf.readCString(ref this.szHeadUrl, (int)iUnpackStrLen);
+                if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+                {
+                    return iRet;
+                }
+                if (this.szHeadUrl[iUnpackStrLen - 1] != 0)
+                {
+                    return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
+                }
+                if (iUnpackStrLen != (TdrTypeUtil.cstrlen(this.szHeadUrl) + 1))
+                {
+                    return TdrError.ErrorType.TDR_ERR_STR_LEN_CONFLICT;
+                }
+            }
+            iRet = srcBuf.readInt32(ref this.iGender);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                return iRet;
+            }
+            iRet = srcBuf.readInt32(ref this.iExp);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                return iRet;
+            }
+            iRet = srcBuf.readInt32(ref this.iMoney);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                return iRet;
+            }
+            iRet = srcBuf.readInt32(ref this.iState);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                return iRet;
+            }
+            return iRet;
+        }
+        public TdrError.ErrorType load(ref byte[] buffer, int size, ref int usedSize, uint cutVer)
+        {
+            if ((null == buffer) || (0 == buffer.GetLength(0)) || (size > buffer.GetLength(0)))
+            {
+                return TdrError.ErrorType.TDR_ERR_INVALID_BUFFER_PARAMETER;
+            }
+            TdrReadBuf srcBuf = new TdrReadBuf(ref buffer, size);
+            TdrError.ErrorType iRet = this.load(ref srcBuf, cutVer);
+            usedSize = srcBuf.getUsedSize();
+            return iRet;
+        }
+        public TdrError.ErrorType load(ref TdrReadBuf srcBuf, uint cutVer)
+        {
+            srcBuf.disableEndian();
+            TdrError.ErrorType iRet = TdrError.ErrorType.TDR_NO_ERROR;
+            if ((0 == cutVer) || (cutVer > CURRVERSION))
+            {
+                cutVer = CURRVERSION;
+            }
+            if (cutVer < BASEVERSION)
+            {
+                return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+            }
+            iRet = srcBuf.readUInt64(ref this.ullUin);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                return iRet;
+            }
+            {
+                iRet = srcBuf.readCString(ref this.szNick, PocketMacros.MAX_NICK_NAME_LEN);
+                if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+                {
+                    return iRet;
+                }
+            }
+            {
+                iRet = srcBuf.readCString(ref this.szHeadUrl, PocketMacros.MAX_POCKET_URL_LENGTH);
+                if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+                {
+                    return iRet;
+                }
+            }
+            iRet = srcBuf.readInt32(ref this.iGender);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                return iRet;
+            }
+            iRet = srcBuf.readInt32(ref this.iExp);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                return iRet;
+            }
+            iRet = srcBuf.readInt32(ref this.iMoney);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                return iRet;
+            }
+            iRet = srcBuf.readInt32(ref this.iState);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                return iRet;
+            }
+            return iRet;
+        }
+        public TdrError.ErrorType visualize(ref string buffer, int indent, char separator)
+        {
+            TdrVisualBuf destBuf = new TdrVisualBuf();
+            TdrError.ErrorType iRet = this.visualize(ref destBuf, indent, separator);
+            buffer = destBuf.getVisualBuf();
+            return iRet;
+        }
+        public TdrError.ErrorType visualize(ref TdrVisualBuf destBuf, int indent, char separator)
+        {
+            TdrError.ErrorType iRet = TdrError.ErrorType.TDR_NO_ERROR;
+            iRet = TdrBufUtil.printVariable(ref destBuf, indent, separator, "[ullUin]", "{0:d}", this.ullUin);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                return iRet;
+            }
+            iRet = TdrBufUtil.printString(ref destBuf, indent, separator, "[szNick]", this.szNick);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                return iRet;
+            }
+            iRet = TdrBufUtil.printString(ref destBuf, indent, separator, "[szHeadUrl]", this.szHeadUrl);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                return iRet;
+            }
+            iRet = TdrBufUtil.printVariable(ref destBuf, indent, separator, "[iGender]", "{0:d}", this.iGender);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                return iRet;
+            }
+            iRet = TdrBufUtil.printVariable(ref destBuf, indent, separator, "[iExp]", "{0:d}", this.iExp);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                return iRet;
+            }
+            iRet = TdrBufUtil.printVariable(ref destBuf, indent, separator, "[iMoney]", "{0:d}", this.iMoney);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                return iRet;
+            }
+            iRet = TdrBufUtil.printVariable(ref destBuf, indent, separator, "[iState]", "{0:d}", this.iState);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                return iRet;
+            }
+            return iRet;
+        }
+        public TdrError.ErrorType getSizeInfo(byte[] buffer, int size, ref uint sizeInfo)
+        {
+            if ((0 == buffer.GetLength(0)) || (size > buffer.GetLength(0)))
+            {
+                return TdrError.ErrorType.TDR_ERR_INVALID_BUFFER_PARAMETER;
+            }
+            TdrReadBuf srcBuf = new TdrReadBuf(ref buffer, size);
+            return this.getSizeInfo(srcBuf, ref sizeInfo);
+        }
+        public TdrError.ErrorType getSizeInfo(TdrReadBuf srcBuf, ref uint sizeInfo)
+        {
+            return TdrError.ErrorType.TDR_ERR_HAVE_NOT_SET_SIZEINFO;
+        }
+    }
+}

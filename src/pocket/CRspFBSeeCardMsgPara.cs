@@ -1,0 +1,167 @@
+using System;
+using tsf4g_tdr_csharp;
+
+namespace Pocket
+{
+    public class CRspFBSeeCardMsgPara : tsf4g_csharp_interface
+    {
+        public byte[] szCardCharArray;
+        public static readonly uint BASEVERSION = 1;
+        public static readonly uint CURRVERSION = 1;
+        public CRspFBSeeCardMsgPara()
+        {
+            this.szCardCharArray = new byte[PocketMacros.FB_CARD_NUM];
+            this.construct();
+        }
+        public TdrError.ErrorType construct()
+        {
+            TdrError.ErrorType iRet = TdrError.ErrorType.TDR_NO_ERROR;
+            Array.Clear(this.szCardCharArray, 0, this.szCardCharArray.Length);
+            return iRet;
+        }
+        public TdrError.ErrorType pack(ref byte[] buffer, int size, ref int usedSize, uint cutVer)
+        {
+            if ((null == buffer) || (0 == buffer.GetLength(0)) || (size > buffer.GetLength(0)))
+            {
+                return TdrError.ErrorType.TDR_ERR_INVALID_BUFFER_PARAMETER;
+            }
+            TdrWriteBuf destBuf = new TdrWriteBuf(ref buffer, size);
+            TdrError.ErrorType iRet = this.pack(ref destBuf, cutVer);
+            if (iRet == TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                buffer = destBuf.getBeginPtr();
+                usedSize = destBuf.getUsedSize();
+            }
+            return iRet;
+        }
+        public TdrError.ErrorType pack(ref TdrWriteBuf destBuf, uint cutVer)
+        {
+            TdrError.ErrorType iRet = TdrError.ErrorType.TDR_NO_ERROR;
+            if ((0 == cutVer) || (cutVer > CURRVERSION))
+            {
+                cutVer = CURRVERSION;
+            }
+            if (cutVer < BASEVERSION)
+            {
+                return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+            }
+            for (int i = 0; i < PocketMacros.FB_CARD_NUM; i++)
+            {
+                iRet = destBuf.writeUInt8(this.szCardCharArray[i]);
+                if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+                {
+                    return iRet;
+                }
+            }
+            return iRet;
+        }
+        public TdrError.ErrorType unpack(ref byte[] buffer, int size, ref int usedSize, uint cutVer)
+        {
+            if ((null == buffer) || (0 == buffer.GetLength(0)) || (size > buffer.GetLength(0)))
+            {
+                return TdrError.ErrorType.TDR_ERR_INVALID_BUFFER_PARAMETER;
+            }
+            TdrReadBuf srcBuf = new TdrReadBuf(ref buffer, size);
+            TdrError.ErrorType iRet = this.unpack(ref srcBuf, cutVer);
+            usedSize = srcBuf.getUsedSize();
+            return iRet;
+        }
+        public TdrError.ErrorType unpack(ref TdrReadBuf srcBuf, uint cutVer)
+        {
+            TdrError.ErrorType iRet = TdrError.ErrorType.TDR_NO_ERROR;
+            if ((0 == cutVer) || (cutVer > CURRVERSION))
+            {
+                cutVer = CURRVERSION;
+            }
+            if (cutVer < BASEVERSION)
+            {
+                return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+            }
+            for (int i = 0; i < PocketMacros.FB_CARD_NUM; i++)
+            {
+                iRet = srcBuf.readUInt8(ref this.szCardCharArray[i]);
+                if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+                {
+                    return iRet;
+                }
+            }
+            return iRet;
+        }
+        public TdrError.ErrorType load(ref byte[] buffer, int size, ref int usedSize, uint cutVer)
+        {
+            if ((null == buffer) || (0 == buffer.GetLength(0)) || (size > buffer.GetLength(0)))
+            {
+                return TdrError.ErrorType.TDR_ERR_INVALID_BUFFER_PARAMETER;
+            }
+            TdrReadBuf srcBuf = new TdrReadBuf(ref buffer, size);
+            TdrError.ErrorType iRet = this.load(ref srcBuf, cutVer);
+            usedSize = srcBuf.getUsedSize();
+            return iRet;
+        }
+        public TdrError.ErrorType load(ref TdrReadBuf srcBuf, uint cutVer)
+        {
+            srcBuf.disableEndian();
+            TdrError.ErrorType iRet = TdrError.ErrorType.TDR_NO_ERROR;
+            if ((0 == cutVer) || (cutVer > CURRVERSION))
+            {
+                cutVer = CURRVERSION;
+            }
+            if (cutVer < BASEVERSION)
+            {
+                return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+            }
+            for (int i = 0; i < PocketMacros.FB_CARD_NUM; i++)
+            {
+                iRet = srcBuf.readUInt8(ref this.szCardCharArray[i]);
+                if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+                {
+                    return iRet;
+                }
+            }
+            return iRet;
+        }
+        public TdrError.ErrorType visualize(ref string buffer, int indent, char separator)
+        {
+            TdrVisualBuf destBuf = new TdrVisualBuf();
+            TdrError.ErrorType iRet = this.visualize(ref destBuf, indent, separator);
+            buffer = destBuf.getVisualBuf();
+            return iRet;
+        }
+        public TdrError.ErrorType visualize(ref TdrVisualBuf destBuf, int indent, char separator)
+        {
+            TdrError.ErrorType iRet = TdrError.ErrorType.TDR_NO_ERROR;
+            iRet = TdrBufUtil.printArray(ref destBuf, indent, separator, "[szCardCharArray]", PocketMacros.FB_CARD_NUM);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                return iRet;
+            }
+            for (int i = 0; i < PocketMacros.FB_CARD_NUM; i++)
+            {
+                iRet = destBuf.sprintf(" 0x{0:x2}", this.szCardCharArray[i]);
+                if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+                {
+                    return iRet;
+                }
+            }
+            iRet = destBuf.sprintf("{0}", separator);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                return iRet;
+            }
+            return iRet;
+        }
+        public TdrError.ErrorType getSizeInfo(byte[] buffer, int size, ref uint sizeInfo)
+        {
+            if ((0 == buffer.GetLength(0)) || (size > buffer.GetLength(0)))
+            {
+                return TdrError.ErrorType.TDR_ERR_INVALID_BUFFER_PARAMETER;
+            }
+            TdrReadBuf srcBuf = new TdrReadBuf(ref buffer, size);
+            return this.getSizeInfo(srcBuf, ref sizeInfo);
+        }
+        public TdrError.ErrorType getSizeInfo(TdrReadBuf srcBuf, ref uint sizeInfo)
+        {
+            return TdrError.ErrorType.TDR_ERR_HAVE_NOT_SET_SIZEINFO;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using strange.extensions.signal.impl;
+
+namespace pocket.tencent.com
+{
+    /// <summary>
+    /// A collect-exchange answer arrived (CollectExchangeProtocolHandler).
+    /// </summary>
+    public class CollectExchangeSignal : Signal
+    {
+    }
+}

@@ -1,0 +1,432 @@
+// Stand-in for UnityEngine.Resources, TextAsset and AssetBundle: files under a resources folder (setting POCKET_RESOURCES); placeholders for missing prefabs.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+
+namespace UnityEngine
+{
+	public class TextAsset : Object
+	{
+		byte[] m_Bytes;
+
+		public TextAsset()
+		{
+			m_Bytes = new byte[0];
+		}
+
+		internal TextAsset(string name, byte[] bytes)
+		{
+			this.name = name;
+			m_Bytes = bytes;
+		}
+
+		public string text
+		{
+			get
+			{
+				int start = m_Bytes.Length >= 3 && m_Bytes[0] == 0xEF && m_Bytes[1] == 0xBB && m_Bytes[2] == 0xBF ? 3 : 0;
+				return Encoding.UTF8.GetString(m_Bytes, start, m_Bytes.Length - start);
+			}
+		}
+
+		public byte[] bytes
+		{
+			get { return m_Bytes; }
+		}
+
+		public override string ToString()
+		{
+			return text;
+		}
+	}
+
+	public sealed class Resources
+	{
+		static readonly string[] s_TextExtensions = { ".xml", ".txt", ".bytes", ".json", ".csv", ".html", ".htm", ".yaml", ".lua" };
+		static readonly string[] s_ImageExtensions = { ".png", ".jpg", ".jpeg" };
+		static Dictionary<string, Object> s_Cache = new Dictionary<string, Object>();
+
+		internal static string Root
+		{
+			get
+			{
+				string v = Environment.GetEnvironmentVariable("POCKET_RESOURCES");
+				return string.IsNullOrEmpty(v) ? Path.Combine(AppContext.BaseDirectory, "Assets/Resources") : v;
+			}
+		}
+
+		// Case-insensitive lookup of a path relative to the root (Unity's resource paths ignore case).
+		static string FindFile(string relative, string[] extensions)
+		{
+			string root = Root;
+			string dir = root;
+			string[] parts = relative.Replace('\\', '/').Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
+			if (parts.Length == 0)
+			{
+				return null;
+			}
+			for (int i = 0; i < parts.Length - 1; i++)
+			{
+				string next = MatchEntry(dir, parts[i], true);
+				if (next == null)
+				{
+					return null;
+				}
+				dir = next;
+			}
+			string leaf = parts[parts.Length - 1];
+			if (!Directory.Exists(dir))
+			{
+				return null;
+			}
+			foreach (string ext in extensions)
+			{
+				string exact = Path.Combine(dir, leaf + ext);
+				if (File.Exists(exact))
+				{
+					return exact;
+				}
+			}
+			foreach (string file in Directory.GetFiles(dir))
+			{
+				string fn = Path.GetFileName(file);
+				foreach (string ext in extensions)
+				{
+					if (string.Equals(fn, leaf + ext, StringComparison.OrdinalIgnoreCase))
+					{
+						return file;
+					}
+				}
+			}
+			return null;
+		}
+
+		static string MatchEntry(string dir, string name, bool directory)
+		{
+			string exact = Path.Combine(dir, name);
+			if (directory ? Directory.Exists(exact) : File.Exists(exact))
+			{
+				return exact;
+			}
+			if (!Directory.Exists(dir))
+			{
+				return null;
+			}
+			foreach (string d in directory ? Directory.GetDirectories(dir) : Directory.GetFiles(dir))
+			{
+				if (string.Equals(Path.GetFileName(d), name, StringComparison.OrdinalIgnoreCase))
+				{
+					return d;
+				}
+			}
+			return null;
+		}
+
+		static string LeafName(string path)
+		{
+			int i = path.LastIndexOf('/');
+			return i >= 0 ? path.Substring(i + 1) : path;
+		}
+
+		static Object LoadFile(string file, string name, Type type)
+		{
+			string ext = Path.GetExtension(file).ToLowerInvariant();
+			byte[] data = File.ReadAllBytes(file);
+			if (Array.IndexOf(s_ImageExtensions, ext) >= 0)
+			{
+				if (!type.IsAssignableFrom(typeof(Texture2D)) && type != typeof(Sprite))
+				{
+					return null;
+				}
+				Texture2D tex = new Texture2D(2, 2);
+				tex.name = name;
+				tex.LoadImage(data);
+				if (type == typeof(Sprite))
+				{
+					return Sprite.Create(tex, new Rect(0f, 0f, tex.width, tex.height), new Vector2(0.5f, 0.5f));
+				}
+				return tex;
+			}
+			if (!type.IsAssignableFrom(typeof(TextAsset)))
+			{
+				return null;
+			}
+			return new TextAsset(name, data);
+		}
+
+		public static Object Load(string path)
+		{
+			return Load(path, typeof(Object));
+		}
+
+		public static T Load<T>(string path) where T : Object
+		{
+			return (T)Load(path, typeof(T));
+		}
+
+		public static Object Load(string path, Type systemTypeInstance)
+		{
+			if (path == null)
+			{
+				return null;
+			}
+			Type type = systemTypeInstance != null ? systemTypeInstance : typeof(Object);
+			string key = path.ToLowerInvariant() + "|" + type.FullName;
+			Object cached;
+			if (s_Cache.TryGetValue(key, out cached) && cached)
+			{
+				return cached;
+			}
+			Object result = null;
+			string name = LeafName(path);
+			string file = FindFile(path, s_TextExtensions);
+			if (file == null)
+			{
+				file = FindFile(path, s_ImageExtensions);
+			}
+			if (file != null)
+			{
+				try
+				{
+					result = LoadFile(file, name, type);
+				}
+				catch (IOException e)
+				{
+					Debug.LogWarning("Resources.Load " + path + ": " + e.Message);
+				}
+			}
+			if (result == null)
+			{
+				result = Blank(name, type);
+			}
+			if (result != null)
+			{
+				s_Cache[key] = result;
+			}
+			return result;
+		}
+
+		// What a missing asset gives: a placeholder prefab for GameObject/Object (or a component on it),
+		// a blank instance for other asset types, null for text assets.
+		static Object Blank(string name, Type type)
+		{
+			if (type == typeof(TextAsset) || type.IsAbstract && type != typeof(Object))
+			{
+				return null;
+			}
+			if (type == typeof(Object) || type == typeof(GameObject))
+			{
+				return EngineRuntime.CreatePlaceholder(name, true);
+			}
+			if (typeof(Component).IsAssignableFrom(type))
+			{
+				if (!EngineRuntime.CanAddForPlaceholder(type))
+				{
+					return null;
+				}
+				return EngineRuntime.CreatePlaceholder(name, true).GetComponent(type);
+			}
+			if (typeof(ScriptableObject).IsAssignableFrom(type))
+			{
+				ScriptableObject so = ScriptableObject.CreateInstance(type);
+				if (so != null)
+				{
+					so.name = name;
+				}
+				return so;
+			}
+			try
+			{
+				Object o = (Object)Activator.CreateInstance(type, true);
+				o.name = name;
+				return o;
+			}
+			catch (Exception)
+			{
+				return null;
+			}
+		}
+
+		public static Object[] LoadAll(string path)
+		{
+			return LoadAll(path, typeof(Object));
+		}
+
+		public static T[] LoadAll<T>(string path) where T : Object
+		{
+			List<T> list = new List<T>();
+			foreach (Object o in LoadAll(path, typeof(T)))
+			{
+				T t = o as T;
+				if (t != null)
+				{
+					list.Add(t);
+				}
+			}
+			return list.ToArray();
+		}
+
+		public static Object[] LoadAll(string path, Type systemTypeInstance)
+		{
+			List<Object> list = new List<Object>();
+			string dir = Root;
+			foreach (string part in (path != null ? path : "").Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+			{
+				dir = MatchEntry(dir, part, true);
+				if (dir == null)
+				{
+					return list.ToArray();
+				}
+			}
+			if (!Directory.Exists(dir))
+			{
+				return list.ToArray();
+			}
+			string prefix = string.IsNullOrEmpty(path) ? "" : path.TrimEnd('/') + "/";
+			foreach (string file in Directory.GetFiles(dir))
+			{
+				string ext = Path.GetExtension(file).ToLowerInvariant();
+				if (Array.IndexOf(s_TextExtensions, ext) < 0 && Array.IndexOf(s_ImageExtensions, ext) < 0)
+				{
+					continue;
+				}
+				Object o = Load(prefix + Path.GetFileNameWithoutExtension(file), systemTypeInstance);
+				if (o != null && systemTypeInstance.IsInstanceOfType(o))
+				{
+					list.Add(o);
+				}
+			}
+			return list.ToArray();
+		}
+
+		public static AsyncOperation UnloadUnusedAssets()
+		{
+			AsyncOperation op = new AsyncOperation();
+			op.m_IsDone = true;
+			op.m_Progress = 1f;
+			return op;
+		}
+
+		public static void UnloadAsset(Object assetToUnload)
+		{
+			List<string> keys = new List<string>();
+			foreach (KeyValuePair<string, Object> kv in s_Cache)
+			{
+				if (ReferenceEquals(kv.Value, assetToUnload))
+				{
+					keys.Add(kv.Key);
+				}
+			}
+			foreach (string k in keys)
+			{
+				s_Cache.Remove(k);
+			}
+		}
+	}
+
+	public class ScriptableObject : Object
+	{
+		public static ScriptableObject CreateInstance(Type type)
+		{
+			try
+			{
+				return (ScriptableObject)Activator.CreateInstance(type, true);
+			}
+			catch (Exception e)
+			{
+				Debug.LogException(e);
+				return null;
+			}
+		}
+
+		public static T CreateInstance<T>() where T : ScriptableObject
+		{
+			return (T)CreateInstance(typeof(T));
+		}
+	}
+
+	// Bundles are read from nothing real: an existing file gives an empty bundle (its assets are blank), a missing one null.
+	public sealed class AssetBundle : Object
+	{
+		public Object mainAsset
+		{
+			get { return null; }
+		}
+
+		static AssetBundle Open(string path)
+		{
+			if (string.IsNullOrEmpty(path) || !File.Exists(path))
+			{
+				return null;
+			}
+			AssetBundle b = new AssetBundle();
+			b.name = Path.GetFileNameWithoutExtension(path);
+			return b;
+		}
+
+		public static AssetBundle CreateFromFile(string path)
+		{
+			return Open(path);
+		}
+
+		public static AssetBundle LoadFromFile(string path)
+		{
+			return Open(path);
+		}
+
+		public static AssetBundle CreateFromMemoryImmediate(byte[] binary)
+		{
+			if (binary == null || binary.Length == 0)
+			{
+				return null;
+			}
+			return new AssetBundle();
+		}
+
+		public bool Contains(string name)
+		{
+			return false;
+		}
+
+		public Object Load(string name)
+		{
+			return null;
+		}
+
+		public Object Load(string name, Type type)
+		{
+			return null;
+		}
+
+		public Object LoadAsset(string name)
+		{
+			return null;
+		}
+
+		public Object LoadAsset(string name, Type type)
+		{
+			return null;
+		}
+
+		public T LoadAsset<T>(string name) where T : Object
+		{
+			return null;
+		}
+
+		public Object[] LoadAll()
+		{
+			return new Object[0];
+		}
+
+		public Object[] LoadAll(Type type)
+		{
+			return new Object[0];
+		}
+
+		public void Unload(bool unloadAllLoadedObjects)
+		{
+			m_Destroyed = true;
+		}
+	}
+}
