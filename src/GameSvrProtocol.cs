@@ -1,5 +1,4 @@
 using Pocket;
-using Const = Pocket.Const;
 
 /// <summary>
 /// Base for server protocols whose id is set at runtime; GetID returns -1 until SetID is called.

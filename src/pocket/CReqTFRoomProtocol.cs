@@ -10,6 +10,20 @@ public class CReqTFRoomProtocol:tsf4g_csharp_interface,frame_encode_decode_inter
  public  Int16 nPlatID;
  public  Int16 nMsgID;
  public  CTFRoomReqMsg stTFRoomReqMsg;
+	public enum REQTFROOMMSG
+	{
+		MSGID_100 = 100,
+		MSGID_101 = 101,
+		MSGID_102 = 102,
+		MSGID_103 = 103,
+		MSGID_104 = 104,
+		MSGID_105 = 105,
+		MSGID_106 = 106,
+		MSGID_107 = 107,
+		MSGID_108 = 108,
+		MSGID_109 = 109,
+		MSGID_110 = 110,
+	}
 	public CReqTFRoomProtocol()
 	{
 		stTFRoomReqMsg = new CTFRoomReqMsg();

@@ -17,6 +17,21 @@ namespace Pocket
 		public short nPlatID;
 		public short nMsgID;
 		public CHPRoomReqMsg stHPRoomReqMsg;
+		public enum REQHPROOMMSG
+		{
+			MSGID_100=100,
+			MSGID_101=101,
+			MSGID_102=102,
+			MSGID_103=103,
+			MSGID_104=104,
+			MSGID_105=105,
+			MSGID_106=106,
+			MSGID_107=107,
+			MSGID_108=108,
+			MSGID_109=109,
+			MSGID_110=110,
+			MSGID_111=111,
+		}
 		public CReqHPRoomProtocol()
 		{
 			// The nested message must exist before construct() runs, because construct() passes it

@@ -586,7 +586,6 @@ namespace UnityEngine
 	{
 		internal int m_NameHash;
 		internal float m_NormalizedTime;
-		internal float m_Length;
 
 		public bool IsName(string name)
 		{
@@ -615,7 +614,7 @@ namespace UnityEngine
 
 		public float length
 		{
-			get { return m_Length; }
+			get { return 1f; }
 		}
 
 		public bool loop

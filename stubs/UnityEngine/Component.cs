@@ -28,6 +28,17 @@ namespace UnityEngine
 			return m_GameObject.CompareTag(tag);
 		}
 
+		// Unity 4 shortcut properties (GetComponent of that type)
+		public Animation animation { get { return GetComponent<Animation>(); } }
+		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
+		public Camera camera { get { return GetComponent<Camera>(); } }
+		public Collider collider { get { return GetComponent<Collider>(); } }
+		public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
+		public Light light { get { return GetComponent<Light>(); } }
+		public Renderer renderer { get { return GetComponent<Renderer>(); } }
+		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
+		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
+
 		public T GetComponent<T>()
 		{
 			return m_GameObject.GetComponent<T>();

@@ -195,6 +195,51 @@ namespace UnityEngine
 
 		// ---- components and activation ----
 
+		static Dictionary<string, Type> s_TypesByName = new Dictionary<string, Type>();
+
+		internal static Type FindComponentType(string className)
+		{
+			Type found = null;
+			if (className == null)
+			{
+				return null;
+			}
+			if (s_TypesByName.TryGetValue(className, out found))
+			{
+				return found;
+			}
+			foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				Type[] types;
+				try
+				{
+					types = asm.GetTypes();
+				}
+				catch (ReflectionTypeLoadException e)
+				{
+					types = e.Types;
+				}
+				foreach (Type t in types)
+				{
+					if (t != null && (t.Name == className || t.FullName == className) && typeof(Component).IsAssignableFrom(t))
+					{
+						found = t;
+						break;
+					}
+				}
+				if (found != null)
+				{
+					break;
+				}
+			}
+			s_TypesByName[className] = found;
+			if (found == null)
+			{
+				Debug.LogError("AddComponent: script '" + className + "' not found");
+			}
+			return found;
+		}
+
 		internal static bool CanAddForPlaceholder(Type type)
 		{
 			return typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.IsInterface && !type.ContainsGenericParameters
@@ -220,7 +265,7 @@ namespace UnityEngine
 			{
 				foreach (Component existing in go.m_Components)
 				{
-					if (existing.IsAlive && existing.GetType() == type)
+					if (existing.IsLiveObject && existing.GetType() == type)
 					{
 						Debug.LogWarning("Can't add component '" + type.Name + "' to " + go.name + " because it doesn't allow multiple instances of the same type.");
 						return null;
@@ -269,7 +314,7 @@ namespace UnityEngine
 			}
 			foreach (Component c in go.m_Components)
 			{
-				if (c.IsAlive && type.IsInstanceOfType(c))
+				if (c.IsLiveObject && type.IsInstanceOfType(c))
 				{
 					return;
 				}
@@ -798,7 +843,7 @@ namespace UnityEngine
 			map[src.m_Transform] = t;
 			foreach (Component c in src.m_Components)
 			{
-				if (c is Transform || !c.IsAlive)
+				if (c is Transform || !c.IsLiveObject)
 				{
 					continue;
 				}

@@ -134,6 +134,26 @@ namespace UnityEngine
 
 		// ---- components ----
 
+		// Unity 4 shortcut properties (GetComponent of that type)
+		public Animation animation { get { return GetComponent<Animation>(); } }
+		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
+		public Camera camera { get { return GetComponent<Camera>(); } }
+		public Collider collider { get { return GetComponent<Collider>(); } }
+		public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
+		public Light light { get { return GetComponent<Light>(); } }
+		public Renderer renderer { get { return GetComponent<Renderer>(); } }
+		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
+		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
+
+		public void SampleAnimation(AnimationClip clip, float time)
+		{
+		}
+
+		public Component AddComponent(string className)
+		{
+			return AddComponent(EngineRuntime.FindComponentType(className));
+		}
+
 		public T AddComponent<T>() where T : Component
 		{
 			return (T)AddComponent(typeof(T));
@@ -153,7 +173,7 @@ namespace UnityEngine
 		{
 			foreach (Component c in m_Components)
 			{
-				if (c.IsAlive && type.IsInstanceOfType(c))
+				if (c.IsLiveObject && type.IsInstanceOfType(c))
 				{
 					return c;
 				}
@@ -169,7 +189,7 @@ namespace UnityEngine
 		{
 			foreach (Component c in m_Components)
 			{
-				if (c.IsAlive && (c.GetType().Name == type || c.GetType().FullName == type))
+				if (c.IsLiveObject && (c.GetType().Name == type || c.GetType().FullName == type))
 				{
 					return c;
 				}
@@ -182,7 +202,7 @@ namespace UnityEngine
 			List<T> list = new List<T>();
 			foreach (Component c in m_Components)
 			{
-				if (c.IsAlive && c is T)
+				if (c.IsLiveObject && c is T)
 				{
 					list.Add((T)(object)c);
 				}
@@ -195,7 +215,7 @@ namespace UnityEngine
 			List<Component> list = new List<Component>();
 			foreach (Component c in m_Components)
 			{
-				if (c.IsAlive && type.IsInstanceOfType(c))
+				if (c.IsLiveObject && type.IsInstanceOfType(c))
 				{
 					list.Add(c);
 				}
@@ -229,7 +249,7 @@ namespace UnityEngine
 				}
 				foreach (Component c in go.m_Components)
 				{
-					if (c.IsAlive && type.IsInstanceOfType(c))
+					if (c.IsLiveObject && type.IsInstanceOfType(c))
 					{
 						return c;
 					}
@@ -274,7 +294,7 @@ namespace UnityEngine
 				}
 				foreach (Component c in go.m_Components)
 				{
-					if (c.IsAlive && type.IsInstanceOfType(c))
+					if (c.IsLiveObject && type.IsInstanceOfType(c))
 					{
 						list.Add(c);
 					}
@@ -297,7 +317,7 @@ namespace UnityEngine
 				{
 					foreach (Component c in t.m_GameObject.m_Components)
 					{
-						if (c.IsAlive && type.IsInstanceOfType(c))
+						if (c.IsLiveObject && type.IsInstanceOfType(c))
 						{
 							return c;
 						}
@@ -323,7 +343,7 @@ namespace UnityEngine
 				{
 					foreach (Component c in t.m_GameObject.m_Components)
 					{
-						if (c.IsAlive && c is T)
+						if (c.IsLiveObject && c is T)
 						{
 							list.Add((T)(object)c);
 						}

@@ -78,7 +78,7 @@ namespace UnityEngine
 			return o;
 		}
 
-		internal bool IsAlive
+		internal bool IsLiveObject
 		{
 			get { return !m_Destroyed; }
 		}
@@ -235,7 +235,7 @@ namespace UnityEngine
 				}
 				foreach (Component c in go.m_Components)
 				{
-					if (c.IsAlive && type.IsInstanceOfType(c))
+					if (c.IsLiveObject && type.IsInstanceOfType(c))
 					{
 						result.Add(c);
 					}

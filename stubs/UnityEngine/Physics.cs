@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Collider : Component
+	public abstract class Collider : Component
 	{
 		bool m_Enabled = true;
 
@@ -63,7 +63,7 @@ namespace UnityEngine
 		public Vector3 center { get; set; }
 	}
 
-	public class Collider2D : Behaviour
+	public abstract class Collider2D : Behaviour
 	{
 		public bool isTrigger { get; set; }
 

@@ -380,10 +380,13 @@ namespace UnityEngine
 		public void SetColor(string name, Color value) { m_Props[name] = value; }
 		public void SetVector(string name, Vector4 value) { m_Props[name] = value; }
 		public void SetTexture(string name, Texture value) { m_Props[name] = value; }
+		public void AddFloat(string name, float value) { m_Props[name] = value; }
+		public void AddColor(string name, Color value) { m_Props[name] = value; }
+		public void AddTexture(string name, Texture value) { m_Props[name] = value; }
 		public void Clear() { m_Props.Clear(); }
 	}
 
-	public class Renderer : Component
+	public abstract class Renderer : Component
 	{
 		Material[] m_Materials = new Material[0];
 		bool m_Enabled = true;

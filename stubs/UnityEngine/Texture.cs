@@ -374,6 +374,11 @@ namespace UnityEngine
 			return EncodeToPNG();
 		}
 
+		public byte[] EncodeToJPG(int quality)
+		{
+			return EncodeToPNG();
+		}
+
 		static void WriteBE(Stream s, uint v)
 		{
 			s.WriteByte((byte)(v >> 24));

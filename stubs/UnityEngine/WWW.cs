@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.WWW and WWWForm: file:// URLs read the file, loopback http(s) is fetched, any other host fails with an error.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
@@ -79,7 +80,7 @@ namespace UnityEngine
 		Task m_Task;
 		Dictionary<string, string> m_ResponseHeaders = new Dictionary<string, string>();
 
-		public WWW(string url) : this(url, (byte[])null, null)
+		public WWW(string url) : this(url, (byte[])null, (Dictionary<string, string>)null)
 		{
 		}
 
@@ -87,7 +88,7 @@ namespace UnityEngine
 		{
 		}
 
-		public WWW(string url, byte[] postData) : this(url, postData, null)
+		public WWW(string url, byte[] postData) : this(url, postData, (Dictionary<string, string>)null)
 		{
 		}
 
@@ -95,6 +96,20 @@ namespace UnityEngine
 		{
 			m_Url = url;
 			Start(postData, headers);
+		}
+
+		public WWW(string url, byte[] postData, Hashtable headers)
+		{
+			m_Url = url;
+			Dictionary<string, string> h = new Dictionary<string, string>();
+			if (headers != null)
+			{
+				foreach (DictionaryEntry e in headers)
+				{
+					h[e.Key.ToString()] = e.Value != null ? e.Value.ToString() : "";
+				}
+			}
+			Start(postData, h);
 		}
 
 		void Start(byte[] postData, Dictionary<string, string> headers)

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Pocket;
 using UnityEngine;
-using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.impl;
 using com.tencent.branevik.happy28;
 using strange.extensions.signal.impl;

@@ -9,6 +9,8 @@ using strange.extensions.signal.impl;
 
 namespace pocket.tencent.com
 {
+    using com = global::com;
+
     /// <summary>
     /// StrangeIoC context for the whole client: models, view-to-mediator pairs, signals and
     /// signal-triggered commands are all registered here.

@@ -4,7 +4,7 @@ namespace pocket.tencent.com
     using System;
     using UnityEngine;
     using Pocket;
-    using com.tencent.branevik.happy28;
+    using global::com.tencent.branevik.happy28;
 
     public class StuffyBrandChatSideBarUI : MonoBehaviour
     {

@@ -2,7 +2,7 @@ namespace pocket.tencent.com
 {
     using Pocket;
     using System.Collections.Generic;
-    using com.tencent.branevik.happy28;
+    using global::com.tencent.branevik.happy28;
 
     /// <summary>
     /// 胡闹闯天关数据模型

@@ -2,7 +2,6 @@ using UnityEngine;
 using strange.extensions.command.impl;
 using strange.extensions.command.impl;
 using pocket.tencent.com;
-using strange.extensions.dispatcher.eventdispatcher.api;
 using pocket.tencent.com;
 using Pocket;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using strange.extensions.mediation.impl;
-using strange.extensions.sequencer;
 
 using strange.extensions.signal.impl;
 using pocket.tencent.com;

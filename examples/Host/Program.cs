@@ -1,0 +1,132 @@
+// The host example: plays Unity's part (first scene, frame loop, scene loads) and reads a player's commands from standard input.
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.Globalization;
+using System.Threading;
+using UnityEngine;
+
+namespace PocketHost
+{
+	public static class Program
+	{
+		const float FrameSeconds = 1f / 30f;
+
+		static readonly ConcurrentQueue<string> s_Lines = new ConcurrentQueue<string>();
+		static volatile bool s_InputClosed;
+
+		public static int Main(string[] args)
+		{
+			Thread reader = new Thread(ReadInput);
+			reader.IsBackground = true;
+			reader.Start();
+
+			Scenes.Start();
+
+			Stopwatch clock = Stopwatch.StartNew();
+			double last = clock.Elapsed.TotalSeconds;
+			double waitUntil = 0;
+			while (!EngineHost.QuitRequested)
+			{
+				double now = clock.Elapsed.TotalSeconds;
+				if (now >= waitUntil)
+				{
+					string line;
+					if (s_Lines.TryDequeue(out line))
+					{
+						float seconds;
+						if (!Command(line.Trim(), out seconds))
+						{
+							break;
+						}
+						waitUntil = now + seconds;
+					}
+					else if (s_InputClosed && s_Lines.IsEmpty)
+					{
+						break;
+					}
+				}
+				float dt = (float)(now - last);
+				last = now;
+				EngineHost.Frame(Math.Min(Math.Max(dt, 0.001f), 0.1f));
+				double spare = FrameSeconds - (clock.Elapsed.TotalSeconds - now);
+				if (spare > 0)
+				{
+					Thread.Sleep(TimeSpan.FromSeconds(spare));
+				}
+			}
+			Console.Out.WriteLine("[Host] quit");
+			Console.Out.Flush();
+			return 0;
+		}
+
+		static void ReadInput()
+		{
+			string line;
+			while ((line = Console.In.ReadLine()) != null)
+			{
+				s_Lines.Enqueue(line);
+			}
+			s_InputClosed = true;
+		}
+
+		/// <summary>
+		/// Runs one command; false on quit. seconds: how long to run frames before the next command.
+		/// </summary>
+		static bool Command(string line, out float seconds)
+		{
+			seconds = 0f;
+			if (line.Length == 0 || line.StartsWith("#"))
+			{
+				return true;
+			}
+			int space = line.IndexOf(' ');
+			string verb = space < 0 ? line : line.Substring(0, space);
+			string rest = space < 0 ? "" : line.Substring(space + 1).Trim();
+			switch (verb)
+			{
+			case "tap":
+				Say(Scenes.Tap(rest));
+				break;
+			case "type":
+				{
+					// The path may hold spaces ("UI Root/..."): the text is the last word.
+					int cut = rest.LastIndexOf(' ');
+					if (cut < 0)
+					{
+						Say(Scenes.Type(rest, ""));
+					}
+					else
+					{
+						Say(Scenes.Type(rest.Substring(0, cut), rest.Substring(cut + 1)));
+					}
+				}
+				break;
+			case "wait":
+				if (!float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+				{
+					Say("wait <seconds>");
+				}
+				break;
+			case "show":
+				Console.Out.Write(Scenes.Show(rest));
+				break;
+			case "activate":
+				Say(Scenes.Activate(rest));
+				break;
+			case "quit":
+				return false;
+			default:
+				Say("commands: tap <path> | type <path> <text> | wait <seconds> | show [path] | activate <path> | quit");
+				break;
+			}
+			return true;
+		}
+
+		static void Say(string text)
+		{
+			Console.Out.WriteLine("[Host] " + text);
+			Console.Out.Flush();
+		}
+	}
+}
