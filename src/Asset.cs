@@ -137,6 +137,21 @@ public class Asset
     }
 
     /// <summary>
+    /// Destroys every instance made through Instantiate that is still tracked.
+    /// </summary>
+    public void DisposeAllInstance()
+    {
+        for (int i = 0; i < _instances.Count; i++)
+        {
+            if (_instances[i] != null)
+            {
+                UnityEngine.Object.Destroy(_instances[i]);
+            }
+        }
+        _instances.Clear();
+    }
+
+    /// <summary>
     /// Lets go of the loaded object; instances already made stay where they are.
     /// </summary>
     public void Dispose()

@@ -384,7 +384,7 @@ public class BlackJackPlayerHeadView : MonoBehaviour
     /// 发牌给玩家
     /// </summary>
     /// <param name="poker"></param>
-    public void DispatchPoker(BlackJackCardBase poker, System.Action<int> dispatchEnd)
+    public void DispatchPoker(BlackJackCardBase poker, System.Action<int> dispatchEnd = null)
     {
         var pokerView = LoadPoker(poker);   //实例扑克
         if(pokerView == null)

@@ -743,8 +743,8 @@ public class DataReader
         var quest_y = ConfigManager.GetInstance().GetConfig<TQuestCfg>(y.iQuestID);
         if (quest_x != null && quest_y != null)
         {
-            ulong timestampx = TimeHelper.GetUTCFromTimeStr(quest_x.BeginTime);
-            ulong timestampy = TimeHelper.GetUTCFromTimeStr(quest_y.BeginTime);            
+            int timestampx = TimeHelper.GetUTCFromTimeStr(quest_x.BeginTime);
+            int timestampy = TimeHelper.GetUTCFromTimeStr(quest_y.BeginTime);            
             if (timestampx > timestampy)
             {
                 return -1;

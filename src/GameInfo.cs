@@ -1,3 +1,5 @@
+using com.tencent.branevik.happy28;
+
 public class GameInfo
 {
     public enum EGraphicLevelEnum

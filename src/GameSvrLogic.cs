@@ -422,7 +422,7 @@ public class GameSvrLogic
         }
     }
 
-    public void GetGameFriendReuqest(uint uin, uint serviceTag)
+    public void GetGameFriendReuqest(uint uin, uint serviceTag = 0)
     {
         var protocol = ProtocolManager.Instance().GetProtocol<GetGameFriendProtocolHandler>();
         if (protocol != null)

@@ -19,18 +19,18 @@ public class HeGuanManager : MonoBehaviour
   {
     Instance = this;
 
-    gameMode = pocket.tencent.com.GameState.GetInstance().CurGameMode;
+    gameMode = GameState.GetInstance().CurGameMode;
     if (gameMode == pocket.tencent.com.HOME_GAME_MODE.HOMEMODE_BLACKJACK)
     {
-      _jackModel = pocket.tencent.com.DataReader.GetInstance().GetBJackModel();
+      _jackModel = DataReader.GetInstance().GetBJackModel();
     }
     else if (gameMode == pocket.tencent.com.HOME_GAME_MODE.HOMEMODE_HUNDREN)
     {
-      _hundredModel = pocket.tencent.com.DataReader.GetInstance().GetHundredModel();
+      _hundredModel = DataReader.GetInstance().GetHundredModel();
     }
     else if (gameMode == pocket.tencent.com.HOME_GAME_MODE.HOMEMODE_STUFFY_BRAND)
     {
-      _stuffyBrandModel = pocket.tencent.com.DataReader.GetInstance().GetStuffyBrandModel();
+      _stuffyBrandModel = DataReader.GetInstance().GetStuffyBrandModel();
     }
 
     Messenger.AddListener("Event_507", this.OnHeGuanBeat);

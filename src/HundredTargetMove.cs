@@ -1,6 +1,7 @@
 using UnityEngine;
 using DG.Tweening;
 using System;
+using pocket.tencent.com;
 
 /// <summary>
 /// Moves and scales this transform from fromTarget to toTarget, optionally after a delay, and fires

@@ -128,7 +128,7 @@ public class IDUtil
             // 10203 with AtlasID 1 gives "EmotionAtlas_102_1".
             string strAtlasID = "EmotionAtlas_" + id / 100 + "_";
 
-            TEmotionCfg emotionInfo = pocket.tencent.com.ConfigManager.GetInstance().GetConfig<TEmotionCfg>(id) as TEmotionCfg;
+            TEmotionCfg emotionInfo = ConfigManager.GetInstance().GetConfig<TEmotionCfg>(id) as TEmotionCfg;
             if (null != emotionInfo)
             {
                 return strAtlasID + emotionInfo.AtlasID;
@@ -183,7 +183,7 @@ public class IDUtil
             return false;
         }
 
-        TQuestCfg item = pocket.tencent.com.ConfigManager.GetInstance().GetConfig<TQuestCfg>(questID);
+        TQuestCfg item = ConfigManager.GetInstance().GetConfig<TQuestCfg>(questID);
         if (item == null)
         {
             return false;

@@ -128,11 +128,11 @@ public class Luck25SelectItem : MonoBehaviour
 					int targetId = -1;
 					if (luck25Model.GameMode == HOME_GAME_MODE.HOMEMODE_LUCK25)
 					{
-						targetId = PlayerDataUtil.GetQuickStartRoomId(GameInfo.RoomType.RoomTypeLuck25, out target);
+						targetId = PlayerDataUtil.GetQuickStartRoomId(GameInfo.RoomType.RoomTypeLuck25, ref target);
 					}
 					else
 					{
-						targetId = PlayerDataUtil.GetQuickStartRoomId(GameInfo.RoomType.RoomTypeLuck28Relax, out target);
+						targetId = PlayerDataUtil.GetQuickStartRoomId(GameInfo.RoomType.RoomTypeLuck28Relax, ref target);
 					}
 					// Only ids above 0 are entered here, so the -2 and -1 results from quick-start
 					// only unlock.

@@ -139,11 +139,11 @@ public class Luck25SelectRoomView : MonoBehaviour
 			int targetId = -1;
 			if (_luck25Model.GameMode == HOME_GAME_MODE.HOMEMODE_LUCK25)
 			{
-				targetId = PlayerDataUtil.GetQuickStartRoomId(GameInfo.RoomType.RoomTypeLuck25, out target);
+				targetId = PlayerDataUtil.GetQuickStartRoomId(GameInfo.RoomType.RoomTypeLuck25, ref target);
 			}
 			else
 			{
-				targetId = PlayerDataUtil.GetQuickStartRoomId(GameInfo.RoomType.RoomTypeLuck28Relax, out target);
+				targetId = PlayerDataUtil.GetQuickStartRoomId(GameInfo.RoomType.RoomTypeLuck28Relax, ref target);
 			}
 			// -2 from GetQuickStartRoomId leads to the market prompt; other negative ids fall
 			// through to unlock.

@@ -1135,7 +1135,7 @@ public class StuffyBrandPlayerHeadView : MonoBehaviour
 	/// example, with durTime 15 and 5 s already gone, dDurTime is 10 and the animator speed is 14 /
 	/// 10 = 1.4.
 	/// </summary>
-	public void StartReqCardCountDown(uint startTime, int durTime, Action finished)
+	public void StartReqCardCountDown(uint startTime, int durTime, Action finished = null)
 	{
 		this.CountDownEffect.SetActive(true);
 		if (this._playerUin == GameInfo.Instance().Uin)

@@ -119,7 +119,7 @@ public class StuffyBrandSelectItem : MonoBehaviour
                 message.CallBack1 = delegate() {
                     TPVPMatchCfg cfg = null;
                     int roomId = -1;
-                    roomId = PlayerDataUtil.GetQuickStartRoomId(GameInfo.RoomType.RoomTypeStuffyBrand, out cfg);
+                    roomId = PlayerDataUtil.GetQuickStartRoomId(GameInfo.RoomType.RoomTypeStuffyBrand, ref cfg);
                     if (roomId > 0)
                     {
                         stuffyBrandModel.RoomId = roomId;

@@ -94,7 +94,7 @@ public class StuffyBrandSelectRoomView : MonoBehaviour
             //进入房间
             TPVPMatchCfg roomCfg = null;
             int roomId = -1;
-            roomId = PlayerDataUtil.GetQuickStartRoomId(GameInfo.RoomType.RoomTypeStuffyBrand, out roomCfg);
+            roomId = PlayerDataUtil.GetQuickStartRoomId(GameInfo.RoomType.RoomTypeStuffyBrand, ref roomCfg);
             // A room id of -2 is handled as "no affordable room" and offers the market. Any other
             // negative id falls through and simply unlocks.
             if (roomId == -2)

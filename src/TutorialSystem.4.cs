@@ -98,7 +98,7 @@ public partial class TutorialSystem
         // Valid game indices are 5 to 12 (curIdx 4 to 11). Anything else is logged and forced to
         // 5, so the _gameConfigs lookup below always reads a round-21 entry.
         if (curIdx < 4 || curIdx > 11) {
-            Pocket.Log.E(ELogTag.AI,"NotifyGameStartMsg21 CurGameIdx error CurGameIdx = {0}",CurGameIdx);
+            Log.E(ELogTag.AI,"NotifyGameStartMsg21 CurGameIdx error CurGameIdx = {0}",CurGameIdx);
             CurGameIdx = 5;
         }
 

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Game.UI;
-using Game.UI.UICommon;
 
 public class UIWindow_ConsoleNew2 : BaseUI
 {

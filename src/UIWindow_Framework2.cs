@@ -1,5 +1,4 @@
 using UnityEngine;
-using Game.UI;
 
 public partial class UIWindow_Framework : BaseUI
 {

@@ -1,4 +1,3 @@
-using NetProtocol;
 using UnityEngine;
 
 public partial class UIWindow_LoginInfos : BaseUI

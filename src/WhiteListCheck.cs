@@ -41,11 +41,11 @@ public class WhiteListCheck
     public void GetGameVersion(Action callBack)
     {
         _getVersionCallBack = callBack;
-        HttpHelper.GetResponseDataByJson(GameConfig.CGIAddr, null, OnGetVersionResult);
+        HttpHelper.GetResponseDataByJson(GameConfig.CGIAddr, null, OnGetVersionResult, null);
         GameTimer.GetInstance().Register("GetVersionTimeOut", 3000.0f, 1, delegate(int count, float second) {
             if (!getVersion)
             {
-                HttpHelper.GetResponseDataByJson(GameConfig.CGIAddr, null, OnGetVersionResult);
+                HttpHelper.GetResponseDataByJson(GameConfig.CGIAddr, null, OnGetVersionResult, null);
                 PlayerPerformanceReport.GetInstance().UploadWhiteCheckVersionErr(1);
                 _getVersionCallBack?.Invoke();
             }

@@ -241,7 +241,7 @@ public class XiaZhuState : StateBase
         CHPTableData tableData = _hundredModel.GetTableData();
         if (tableData != null)
         {
-            HundredView.MahjongLogicView.PlayMJMove(HundredMahjongLogic.MahjongLogicDataAdapter.RemainMJNum2CostStackNum(tableData.bLeftCardCount));
+            HundredView.MahjongLogicView.PlayMJMove(HundredMahjongLogic.MahjongLogicDataAdapter.RemainMJNum2CostStackNum(tableData.bLeftCardCount), true);
         }
         else
         {

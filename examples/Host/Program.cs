@@ -90,9 +90,10 @@ namespace PocketHost
 				break;
 			case "type":
 				{
-					// The path may hold spaces ("UI Root/..."): the text is the last word.
+					// The path may hold spaces ("UI Root/..."): the text is the last word, or nothing
+					// when the whole line names an object.
 					int cut = rest.LastIndexOf(' ');
-					if (cut < 0)
+					if (cut < 0 || Scenes.Find(rest) != null)
 					{
 						Say(Scenes.Type(rest, ""));
 					}

@@ -45,11 +45,11 @@ namespace PocketHost
 				BuildStartup();
 				break;
 			case "LoginScene":
-				Script(Obj("LoginScene", null), "LoginScene");
+				Script(Placeholder(Obj("LoginScene", null)), "LoginScene");
 				Account(UIRoot());
 				break;
 			case "HomeScene":
-				Script(Obj("HomeScene", null), "HomeScene");
+				Script(Placeholder(Obj("HomeScene", null)), "HomeScene");
 				UIRoot();
 				break;
 			case "Luck25Scene":
@@ -166,13 +166,12 @@ namespace PocketHost
 
 		static Type FindType(string fullName)
 		{
-			foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
+			// The client's assembly (Assembly-CSharp) is the one NGUI's stand-in is built into.
+			Assembly client = typeof(UICamera).Assembly;
+			Type t = client.GetType(fullName, false);
+			if (t != null && typeof(Component).IsAssignableFrom(t))
 			{
-				Type t = asm.GetType(fullName, false);
-				if (t != null && typeof(Component).IsAssignableFrom(t))
-				{
-					return t;
-				}
+				return t;
 			}
 			return null;
 		}

@@ -2,6 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using UnityEngine;
 using blackjack.se.tencent.com;
+using com.tencent.branevik.happy28;
 
 
 namespace Apollo

@@ -105,4 +105,28 @@ namespace LorneDor
         ALLIN_GAME_OPER_ONLY_GET_STATUS = 0x00,
         ALLIN_GAME_OPER_LAST_RD_RESULT = 0x01,
     }
+
+    /// <summary>
+    /// Union selectors of CGameMsgPara: the GAMEMSGID of the game message each member carries.
+    /// </summary>
+    public enum Clt_GameLogicSelector
+    {
+        enGameMessageStart = GAMEMSGID.GAME_START,
+        enGameLogicSubMsg = GAMEMSGID.GAME_MESSAGE_NORMAL,
+        enGameMessageResult = GAMEMSGID.GAME_MESSAGE_RESULT,
+        enGameMessageChat = GAMEMSGID.GAME_MESSAGE_CHAT,
+        enGameMessageConfig = GAMEMSGID.GAME_MESSAGE_CONFIG,
+        enGameMessageChatPrivateDenied = GAMEMSGID.GAME_MESSAGE_CHAT_PRIVATE_DENIED,
+        enGameMessageRequestExit = GAMEMSGID.GAME_REQUEST_EXIT,
+        enNotifyExitRequest = GAMEMSGID.NOTIFY_EXIT_REQUEST,
+        enGameMessageExitNotAgree = GAMEMSGID.REQUEST_EXIT_NOT_AGREE,
+        enGameMessageExitAgree = GAMEMSGID.REQUEST_EXIT_AGREE,
+        enGameMessageOfflineExit = GAMEMSGID.GAME_OFFLINE_EXIT,
+        enGameMessageNotifyLuxuryInfo = GAMEMSGID.GAME_NOTIFY_LUXURYVIP_INFO,
+        enGameMessageCommLogic = GAMEMSGID.GAME_MSG_COMMLOGIC,
+        enGameMessageBuyCueFlag = GAMEMSGID.GAME_NOTIFY_BUYCUE_FLAG,
+        enNotifyDataChange = GAMEMSGID.GAME_MSG_UPDATE_PLAYER_DATA,
+        enReqAISimulationPara = GAMEMSGID.REQ_AI_SIMULATION,
+        enRspAISimulationPara = GAMEMSGID.RSP_AI_SIMULATION,
+    }
 }

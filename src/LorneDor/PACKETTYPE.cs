@@ -69,5 +69,6 @@ namespace LorneDor
         /// </summary>
         PACKET_RESET_BALL_TOOL = 100, //使用重摆之前的minfo包
         PACKET_RESET_CARD_TOOL = 101,  //道具卡重摆包
+        ENUM_PACKETTPYE_NOTIFYCHAT = PACKET_NOTIFY_CHAT, // the name the chat side bar uses
     }
 };

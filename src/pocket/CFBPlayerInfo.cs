@@ -12,6 +12,14 @@ namespace Pocket
 	{
 		public static readonly uint BASEVERSION = (uint)(1);
 		public static readonly uint CURRVERSION = (uint)(1);
+		/// <summary>
+		/// bStatus values, as FB_PLAYER_STATE: 3 all in (waits for the cards), 4 out after a lost compare.
+		/// </summary>
+		public enum enmStatus
+		{
+			EPS_WAIT_CARD = 3,
+			EPS_COMPARE_LOS = 4,
+		}
 		public  short nPlatID;
 		public  uint dwUin;
 		public  byte bStatus;

@@ -8,7 +8,7 @@ namespace Pocket
         public byte bNotifyType;
         public CNotifyTFGameNotifyDetail stDetail;
         public static readonly uint BASEVERSION = 1;
-        public static readonly uint CURRVERSION = 1;
+        public static readonly uint CURRVERSION = 4;
         public CNotifyTFGameNotify()
         {
             this.stDetail = new CNotifyTFGameNotifyDetail();

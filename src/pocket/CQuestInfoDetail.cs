@@ -20,6 +20,10 @@ namespace Pocket
 		/* 任务条件信息，大小随任务条件数量变化。(size_is(iCondCount)) */
 		public CConditionInfo[] astCondList;
 		
+		/* 进度：当前值与目标值，相等时任务已完成。 */
+		public Int64 llProgressCur;
+		public Int64 llProgressMax;
+		
 		/* Constructor */
 		public CQuestInfoDetail()
 		{
@@ -132,6 +136,16 @@ namespace Pocket
 				}
 			}
 		
+			iRet = destBuf.writeInt64(llProgressCur);
+			if ( iRet != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR )
+			{
+				return iRet;
+			}
+			iRet = destBuf.writeInt64(llProgressMax);
+			if ( iRet != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR )
+			{
+				return iRet;
+			}
 		
 			return iRet;
 		}
@@ -206,6 +220,16 @@ namespace Pocket
 				}
 			}
 		
+			iRet = srcBuf.readInt64(ref llProgressCur);
+			if ( iRet != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR )
+			{
+				return iRet;
+			}
+			iRet = srcBuf.readInt64(ref llProgressMax);
+			if ( iRet != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR )
+			{
+				return iRet;
+			}
 		
 			return iRet;
 		}
@@ -272,6 +296,16 @@ namespace Pocket
 				}
 			}
 		
+			iRet = srcBuf.readInt64(ref llProgressCur);
+			if ( iRet != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR )
+			{
+				return iRet;
+			}
+			iRet = srcBuf.readInt64(ref llProgressMax);
+			if ( iRet != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR )
+			{
+				return iRet;
+			}
 		
 			return iRet;
 		}
@@ -350,6 +384,16 @@ namespace Pocket
 				}
 			}
 		
+			iRet = tsf4g_tdr_csharp.TdrBufUtil.printVariable(ref destBuf, indent, separator, "[llProgressCur]", "{0:d}", llProgressCur);
+			if ( iRet != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR )
+			{
+				return iRet;
+			}
+			iRet = tsf4g_tdr_csharp.TdrBufUtil.printVariable(ref destBuf, indent, separator, "[llProgressMax]", "{0:d}", llProgressMax);
+			if ( iRet != tsf4g_tdr_csharp.TdrError.ErrorType.TDR_NO_ERROR )
+			{
+				return iRet;
+			}
 		
 			return iRet;
 		}

@@ -8,7 +8,7 @@ namespace Pocket
         public CTFTableData stTableData;
         public CTFGameConfig stGameConfig;
         public static readonly uint BASEVERSION = 1;
-        public static readonly uint CURRVERSION = 1;
+        public static readonly uint CURRVERSION = 4;
         public CRspTFUserEnterRoomMsgPara()
         {
             this.stTableData = new CTFTableData();

@@ -12,7 +12,7 @@ namespace Pocket
         public byte bPlayerCount;
         public CTFPlayerInfo[] astPlayer;
         public static readonly uint BASEVERSION = 1;
-        public static readonly uint CURRVERSION = 1;
+        public static readonly uint CURRVERSION = 4;
         public CTFGameStartNotify()
         {
             this.PrizePoolInfo = new int[2];

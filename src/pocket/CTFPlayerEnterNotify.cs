@@ -8,7 +8,7 @@ namespace Pocket
         public uint dwUin;
         public CTFTableData stTableData;
         public static readonly uint BASEVERSION = 1;
-        public static readonly uint CURRVERSION = 1;
+        public static readonly uint CURRVERSION = 4;
         public CTFPlayerEnterNotify()
         {
             this.stTableData = new CTFTableData();

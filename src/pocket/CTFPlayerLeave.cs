@@ -9,7 +9,7 @@ namespace Pocket
         public byte bReason;
         public CTFTableData stTableData;
         public static readonly uint BASEVERSION = 1;
-        public static readonly uint CURRVERSION = 1;
+        public static readonly uint CURRVERSION = 4;
         public CTFPlayerLeave()
         {
             this.stTableData = new CTFTableData();

@@ -62,6 +62,7 @@ namespace Pocket
         ITEM_TYPE_PACKAGE = 11,
         ITEM_TYPE_COLLECT_EXCHAGE = 12,
         ITEM_TYPE_TITLE = 15,
+        Emotion = 7,
     }
 
     /// <summary>
@@ -75,6 +76,10 @@ namespace Pocket
         ACTIVITY_ITEM = 3,
         STARCOIN_ITEM = 4,
         SILVERCOIN_ITEM = 5,
+        // Item types (IDUtil.GetItemTypeByID) counted in uses rather than pieces in the shop.
+        TIME_ITEM = 6,
+        THROWING = 7,
+        WEEK_CARD = 8,
     }
 
     public enum ItemOperReason
@@ -183,6 +188,13 @@ namespace Pocket
         FB_GAME_NOTIFY_PLAYER_LEAVE = 10,
         FB_GAME_NOTIFY_PLAYER_TALK = 11,
         FB_GAME_NOTIFY_SHOW_CARDS = 12,
+        // Shorter names used by the controllers for the same notifications. GAME_END is the
+        // show-cards notification that closes a round (its handler reads stPlayerShowCards).
+        FB_GAME_NOTIFY_WAIT = 0,
+        FB_GAME_NOTIFY_KAN_CARD = 6,
+        FB_GAME_NOTIFY_TALK = 11,
+        FB_GAME_NOTIFY_SHOW_CARD = 12,
+        GAME_END = 12,
     }
     /// <summary>
     /// 3 and 4 are unused. Members whose names match FB_GAME_NOTIFY (0–2, 7–11) share its numbers.
@@ -200,6 +212,16 @@ namespace Pocket
         HP_GAME_NOTIFY_PLAYER_ENTER = 9,
         HP_GAME_NOTIFY_PLAYER_LEAVE = 10,
         HP_GAME_NOTIFY_PLAYER_TALK = 11,
+        // Shorter names used by HundredController for the same notifications.
+        NOTIFY_GAME_WAIT = 0,
+        NOTIFY_GAME_COUNTDOWN = 1,
+        NOTIFY_GAME_START = 2,
+        NOTIFY_XIAZHU = 5,
+        NOTIFY_XIAZHU_END = 6,
+        NOTIFY_GAME_END = 8,
+        NOTIFY_PLAYER_ENTER = 9,
+        NOTIFY_PLAYER_LEAVE = 10,
+        NOTIFY_TABLE_TALK = 11,
     }
     /// <summary>
     /// The -1 member sits outside the contiguous 0–2 run, so code treating these values as
@@ -236,6 +258,9 @@ namespace Pocket
         FB_GAME_COUNTDOWN = 1,
         FB_GAME_XIAZHU = 2,
         FB_GAME_SETTLE = 3,
+        // A player counts as in play from the betting state on; the round is over at settle.
+        FB_GAME_STATE_NEEDCARD = 2,
+        FB_GAME_STATE_GAMEOVER = 3,
     }
     public enum HP_GAME_STATE
     {
@@ -370,6 +395,7 @@ namespace Pocket
         FB_TALK_EXPRESS = 1,				//普通表情
         FB_TALK_QUICK_TALK = 2,				//快捷语
         FB_TALK_MAGIC_EXPRESS = 3,			//魔法表情
+        FB_TALK_NORMAL = 1,					// a chat line from the config, as the other rooms send 1
     }
     
     /// <summary>

@@ -45,13 +45,6 @@ namespace DG.Tweening
 		INTERNAL_Custom,
 	}
 
-	public enum LoopType
-	{
-		Restart,
-		Yoyo,
-		Incremental,
-	}
-
 	public enum RotateMode
 	{
 		Fast,
@@ -76,26 +69,20 @@ namespace DG.Tweening
 	}
 
 	/// <summary>
-	/// A tween or a sequence. Position runs from 0 to duration once per loop after the delay; the
-	/// start values are read when the tween first runs, as DOTween does.
+	/// A tween or a sequence. Position runs from 0 to duration; the start values are read when
+	/// the tween first runs, as DOTween does.
 	/// </summary>
 	public abstract class Tween
 	{
 		internal object target;
 		internal float duration;
-		internal float delay;
-		internal int loops = 1;
-		internal LoopType loopType = LoopType.Restart;
 		internal Ease ease = Ease.OutQuad;
 		internal AnimationCurve customEase;
-		internal bool autoKill = true;
 		internal bool playing = true;
 		internal bool active = true;
 		internal bool started;
 		internal bool complete;
-		internal float elapsedDelay;
 		internal float position;
-		internal int completedLoops;
 		internal Sequence owner;
 		internal TweenCallback onComplete;
 
@@ -103,15 +90,7 @@ namespace DG.Tweening
 		{
 		}
 
-		internal abstract void Apply(float time, bool yoyoBack);
-
-		internal virtual void Increment()
-		{
-		}
-
-		internal virtual void Rewind()
-		{
-		}
+		internal abstract void Apply(float time);
 
 		internal float EasedRatio(float time)
 		{
@@ -128,7 +107,8 @@ namespace DG.Tweening
 		}
 
 		/// <summary>
-		/// Moves the tween on by dt seconds; returns true once it has finished all its loops.
+		/// Moves the tween on by dt seconds; returns true once it has finished (then it has
+		/// applied its end value and called OnComplete).
 		/// </summary>
 		internal bool Advance(float dt)
 		{
@@ -140,53 +120,24 @@ namespace DG.Tweening
 			{
 				return false;
 			}
-			if (elapsedDelay < delay)
-			{
-				elapsedDelay += dt;
-				if (elapsedDelay < delay)
-				{
-					return false;
-				}
-				dt = elapsedDelay - delay;
-			}
 			if (!started)
 			{
 				started = true;
 				Startup();
 			}
 			position += dt;
-			while (position >= duration)
+			if (position >= duration)
 			{
-				if (loops >= 0 && completedLoops + 1 >= loops)
+				Apply(duration);
+				complete = true;
+				playing = false;
+				if (onComplete != null)
 				{
-					Apply(duration, loopType == LoopType.Yoyo && completedLoops % 2 == 1);
-					complete = true;
-					playing = false;
-					if (onComplete != null)
-					{
-						onComplete();
-					}
-					return true;
+					onComplete();
 				}
-				completedLoops++;
-				if (duration <= 0f)
-				{
-					// A looping tween of no length would never leave this loop.
-					position = 0f;
-					break;
-				}
-				position -= duration;
-				if (loopType == LoopType.Incremental)
-				{
-					Apply(duration, false);
-					Increment();
-				}
-				else if (loopType == LoopType.Restart)
-				{
-					Rewind();
-				}
+				return true;
 			}
-			Apply(position, loopType == LoopType.Yoyo && completedLoops % 2 == 1);
+			Apply(position);
 			return false;
 		}
 
@@ -203,7 +154,7 @@ namespace DG.Tweening
 					started = true;
 					Startup();
 				}
-				Apply(duration, false);
+				Apply(duration);
 				complete = true;
 				if (onComplete != null)
 				{
@@ -245,18 +196,9 @@ namespace DG.Tweening
 			}
 		}
 
-		internal override void Increment()
-		{
-			startValue += changeValue;
-		}
-
-		internal override void Apply(float time, bool yoyoBack)
+		internal override void Apply(float time)
 		{
 			float r = EasedRatio(time);
-			if (yoyoBack)
-			{
-				r = 1f - r;
-			}
 			if (pathPoints != null)
 			{
 				setter(PathMath.Evaluate(startValue, pathPoints, pathType, r));
@@ -293,10 +235,6 @@ namespace DG.Tweening
 			{
 				DOTween.Remove(t);
 				t.owner = this;
-				if (t.loops < 0)
-				{
-					t.loops = 1;
-				}
 			}
 			Item it = new Item();
 			it.at = at;
@@ -307,7 +245,7 @@ namespace DG.Tweening
 			{
 				lastAppendAt = at;
 			}
-			float end = at + (t != null ? t.delay + t.duration * t.loops : 0f);
+			float end = at + (t != null ? t.duration : 0f);
 			if (end > duration)
 			{
 				duration = end;
@@ -319,28 +257,7 @@ namespace DG.Tweening
 			get { return lastAppendAt; }
 		}
 
-		internal override void Startup()
-		{
-			Rewind();
-		}
-
-		internal override void Rewind()
-		{
-			for (int i = 0; i < items.Count; i++)
-			{
-				items[i].done = false;
-				if (items[i].tween != null)
-				{
-					items[i].tween.started = false;
-					items[i].tween.complete = false;
-					items[i].tween.position = 0f;
-					items[i].tween.elapsedDelay = 0f;
-					items[i].tween.completedLoops = 0;
-				}
-			}
-		}
-
-		internal override void Apply(float time, bool yoyoBack)
+		internal override void Apply(float time)
 		{
 			for (int i = 0; i < items.Count; i++)
 			{
@@ -364,7 +281,7 @@ namespace DG.Tweening
 					continue;
 				}
 				float local = time - it.at;
-				float run = local - it.tween.position - it.tween.elapsedDelay;
+				float run = local - it.tween.position;
 				if (it.tween.Advance(run > 0f ? run : 0f))
 				{
 					it.done = true;
@@ -435,7 +352,7 @@ namespace DG.Tweening
 					t.DoKill(false);
 					continue;
 				}
-				if (t.Advance(dt) && t.autoKill)
+				if (t.Advance(dt))
 				{
 					t.active = false;
 					tweens.Remove(t);

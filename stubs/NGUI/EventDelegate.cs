@@ -16,10 +16,6 @@ public class EventDelegate
 
 	Callback mCachedCallback;
 
-	public EventDelegate()
-	{
-	}
-
 	public EventDelegate(Callback call)
 	{
 		mCachedCallback = call;
@@ -29,16 +25,6 @@ public class EventDelegate
 	{
 		mTarget = target;
 		mMethodName = methodName;
-	}
-
-	public MonoBehaviour target
-	{
-		get { return mTarget != null ? mTarget : (mCachedCallback != null ? mCachedCallback.Target as MonoBehaviour : null); }
-	}
-
-	public string methodName
-	{
-		get { return mCachedCallback != null ? mCachedCallback.Method.Name : mMethodName; }
 	}
 
 	public bool isValid
@@ -95,11 +81,6 @@ public class EventDelegate
 		return mCachedCallback != null ? mCachedCallback.GetHashCode() : (mMethodName != null ? mMethodName.GetHashCode() : 0);
 	}
 
-	public override string ToString()
-	{
-		return target != null ? target.GetType() + "/" + methodName : methodName;
-	}
-
 	/// <summary>
 	/// Runs every valid delegate of the list in order; one-shot delegates are removed after
 	/// they run.
@@ -134,21 +115,6 @@ public class EventDelegate
 		}
 	}
 
-	public static bool IsValid(List<EventDelegate> list)
-	{
-		if (list != null)
-		{
-			for (int i = 0; i < list.Count; ++i)
-			{
-				if (list[i] != null && list[i].isValid)
-				{
-					return true;
-				}
-			}
-		}
-		return false;
-	}
-
 	public static EventDelegate Set(List<EventDelegate> list, Callback callback)
 	{
 		if (list == null)
@@ -159,15 +125,6 @@ public class EventDelegate
 		list.Clear();
 		list.Add(del);
 		return del;
-	}
-
-	public static void Set(List<EventDelegate> list, EventDelegate del)
-	{
-		if (list != null)
-		{
-			list.Clear();
-			list.Add(del);
-		}
 	}
 
 	public static EventDelegate Add(List<EventDelegate> list, Callback callback)
@@ -195,29 +152,6 @@ public class EventDelegate
 		return del;
 	}
 
-	public static void Add(List<EventDelegate> list, EventDelegate ev)
-	{
-		Add(list, ev, ev.oneShot);
-	}
-
-	public static void Add(List<EventDelegate> list, EventDelegate ev, bool oneShot)
-	{
-		if (list == null)
-		{
-			return;
-		}
-		for (int i = 0; i < list.Count; ++i)
-		{
-			if (list[i] != null && list[i].Equals(ev))
-			{
-				return;
-			}
-		}
-		EventDelegate copy = ev.mCachedCallback != null ? new EventDelegate(ev.mCachedCallback) : new EventDelegate(ev.mTarget, ev.mMethodName);
-		copy.oneShot = oneShot;
-		list.Add(copy);
-	}
-
 	public static bool Remove(List<EventDelegate> list, Callback callback)
 	{
 		if (list != null)
@@ -234,19 +168,4 @@ public class EventDelegate
 		return false;
 	}
 
-	public static bool Remove(List<EventDelegate> list, EventDelegate ev)
-	{
-		if (list != null)
-		{
-			for (int i = 0; i < list.Count; ++i)
-			{
-				if (list[i] != null && list[i].Equals(ev))
-				{
-					list.RemoveAt(i);
-					return true;
-				}
-			}
-		}
-		return false;
-	}
 }

@@ -9,7 +9,6 @@ public class UIButton : MonoBehaviour
 	public List<EventDelegate> onClick = new List<EventDelegate>();
 
 	public Color defaultColor = Color.white;
-	public Color hover = new Color(225f / 255f, 200f / 255f, 150f / 255f, 1f);
 	public Color pressed = new Color(183f / 255f, 163f / 255f, 123f / 255f, 1f);
 	public Color disabledColor = Color.grey;
 
@@ -58,7 +57,7 @@ public class UIButton : MonoBehaviour
 	{
 		get
 		{
-			if (mNormalSprite == null)
+			if (string.IsNullOrEmpty(mNormalSprite))
 			{
 				UISprite sp = GetComponent<UISprite>();
 				if (sp != null)

@@ -7,13 +7,9 @@ using UnityEngine;
 public class MouseOrTouch
 {
 	public Vector2 pos;
-	public Vector2 lastPos;
 	public Vector2 delta;
-	public Vector2 totalDelta;
 	public GameObject current;
 	public GameObject pressed;
-	public GameObject dragged;
-	public float clickTime = 0f;
 }
 
 public class UICamera : MonoBehaviour
@@ -63,10 +59,8 @@ public class UICamera : MonoBehaviour
 		}
 		MouseOrTouch touch = new MouseOrTouch();
 		touch.pos = pos;
-		touch.lastPos = pos;
 		touch.current = go;
 		touch.pressed = go;
-		touch.clickTime = Time.realtimeSinceStartup;
 		currentTouch = touch;
 		currentTouchID = 0;
 		touchCount = 1;
@@ -100,8 +94,6 @@ public class UIEventListener : MonoBehaviour
 	public delegate void VoidDelegate(GameObject go);
 	public delegate void BoolDelegate(GameObject go, bool state);
 	public delegate void VectorDelegate(GameObject go, Vector2 delta);
-
-	public object parameter;
 
 	public VoidDelegate onClick;
 	public BoolDelegate onHover;

@@ -21,9 +21,9 @@ public static class NGUIText
 	/// <summary>
 	/// Settings of the label measured last, as NGUI leaves them after a label's text is processed.
 	/// </summary>
-	public static int fontSize = 16;
-	public static int spacingX = 0;
-	public static int spacingY = 0;
+	internal static int fontSize = 16;
+	internal static int spacingX = 0;
+	internal static int spacingY = 0;
 
 	/// <summary>
 	/// Estimated size of text printed without wrapping: an ASCII character is half the font size
@@ -77,7 +77,7 @@ public static class NGUIText
 	/// <summary>
 	/// The text without NGUI's [bbcode] tags ([ff0000], [-], [b], [/b], [url=...] ...).
 	/// </summary>
-	public static string StripSymbols(string text)
+	internal static string StripSymbols(string text)
 	{
 		if (text == null)
 		{

@@ -79,11 +79,6 @@ public class UIPanel : UIRect
 		get { return GetViewSize().x; }
 	}
 
-	public float height
-	{
-		get { return GetViewSize().y; }
-	}
-
 	public Vector2 GetViewSize()
 	{
 		return new Vector2(mClipRange.z, mClipRange.w);

@@ -95,7 +95,13 @@ public class UIWidget : UIRect
 
 	public bool autoResizeBoxCollider = false;
 
-	[NonSerialized] public UIDrawCall drawCall;
+	/// <summary>
+	/// Always null: nothing is drawn.
+	/// </summary>
+	public UIDrawCall drawCall
+	{
+		get { return null; }
+	}
 
 	public Color color
 	{

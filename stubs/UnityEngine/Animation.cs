@@ -242,6 +242,10 @@ namespace UnityEngine
 		float m_Speed = 1f;
 		float m_Weight = 1f;
 
+		AnimationState()
+		{
+		}
+
 		internal AnimationState(AnimationClip clip, string name)
 		{
 			m_Clip = clip;
@@ -335,7 +339,27 @@ namespace UnityEngine
 		List<AnimationState> m_States = new List<AnimationState>();
 		bool m_PlayAutomatically = true;
 
-		public AnimationClip clip { get; set; }
+		AnimationClip m_Clip;
+
+		// On placeholder content (a prefab's animation) missing clips are blank clips of length 0.
+		bool Placeholder
+		{
+			get { return m_GameObject != null && m_GameObject.m_Placeholder; }
+		}
+
+		public AnimationClip clip
+		{
+			get
+			{
+				if (m_Clip == null && Placeholder)
+				{
+					m_Clip = new AnimationClip();
+					m_Clip.name = name;
+				}
+				return m_Clip;
+			}
+			set { m_Clip = value; }
+		}
 
 		public bool playAutomatically
 		{
@@ -362,6 +386,14 @@ namespace UnityEngine
 				{
 					return s;
 				}
+			}
+			if (Placeholder && name != null)
+			{
+				AnimationClip blank = new AnimationClip();
+				blank.name = name;
+				AnimationState s = new AnimationState(blank, name);
+				m_States.Add(s);
+				return s;
 			}
 			return null;
 		}

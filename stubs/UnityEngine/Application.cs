@@ -85,6 +85,7 @@ namespace UnityEngine
 		static int s_LoadedLevel = -1;
 		static List<string> s_Scenes = new List<string>();
 		static LogCallback s_LogCallback;
+		[ThreadStatic]
 		static bool s_InLogCallback;
 
 		public static event LogCallback logMessageReceived;

@@ -10,17 +10,13 @@ namespace UnityEngine
 		// Awake/OnEnable of what it builds run after it returns (as when Unity loads a scene), then OnLevelWasLoaded.
 		public static Action<string> SceneBuilder;
 
+		// Application.LoadLevel called outside Frame (the host's first scene) loads at once; inside a frame, at its end.
+
 		// Runs one frame: Start, Update, coroutines, Invoke timers, LateUpdate, end-of-frame coroutines,
 		// FixedUpdate steps, deferred Destroy, pending scene loads.
 		public static void Frame(float deltaTime)
 		{
 			EngineRuntime.Frame(deltaTime);
-		}
-
-		// Loads a scene now (outside a frame), as Application.LoadLevel does for the first scene.
-		public static void LoadScene(string name)
-		{
-			Application.LoadLevel(name);
 		}
 
 		public static void ApplicationPause(bool paused)

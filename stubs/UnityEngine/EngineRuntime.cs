@@ -441,7 +441,7 @@ namespace UnityEngine
 				}
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsInitOnly || f.IsLiteral || f.IsNotSerialized)
+					if (f.IsInitOnly || f.IsLiteral || IsNonSerialized(f))
 					{
 						continue;
 					}
@@ -455,6 +455,13 @@ namespace UnityEngine
 			s_SerializedFields[type] = fields;
 			return fields;
 		}
+
+#pragma warning disable SYSLIB0050
+		static bool IsNonSerialized(FieldInfo f)
+		{
+			return (f.Attributes & FieldAttributes.NotSerialized) != 0;
+		}
+#pragma warning restore SYSLIB0050
 
 		static void FillPlaceholderFields(Component c)
 		{
@@ -517,6 +524,10 @@ namespace UnityEngine
 					return null;
 				}
 				return PlaceholderChild(owner, fieldName).gameObject.GetComponent(type);
+			}
+			if (!typeof(Object).IsAssignableFrom(type) && type.IsClass && type.IsDefined(typeof(SerializableAttribute), false) && HasDefaultConstructor(type))
+			{
+				return Activator.CreateInstance(type, true);
 			}
 			if (typeof(Object).IsAssignableFrom(type))
 			{
@@ -928,16 +939,17 @@ namespace UnityEngine
 				}
 				return copy;
 			}
-			if (type.IsSerializable && type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+			bool engineType = type.Assembly == typeof(Object).Assembly;
+			if ((engineType || type.IsDefined(typeof(SerializableAttribute), false)) && HasDefaultConstructor(type))
 			{
 				object copy = Activator.CreateInstance(type, true);
 				foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 				{
-					if (f.IsInitOnly || f.IsNotSerialized)
+					if (f.IsInitOnly || IsNonSerialized(f))
 					{
 						continue;
 					}
-					if (f.IsPublic || f.IsDefined(typeof(SerializeField), false))
+					if (engineType || f.IsPublic || f.IsDefined(typeof(SerializeField), false))
 					{
 						f.SetValue(copy, CopyValue(f.GetValue(value), map, depth + 1));
 					}
@@ -945,6 +957,11 @@ namespace UnityEngine
 				return copy;
 			}
 			return value;
+		}
+
+		static bool HasDefaultConstructor(Type type)
+		{
+			return !type.IsAbstract && type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
 		}
 
 		// ---- coroutines ----

@@ -76,7 +76,7 @@ namespace UnityEngine
 		string m_Url;
 		byte[] m_Bytes;
 		string m_Error;
-		bool m_Done;
+		volatile bool m_Done;
 		Task m_Task;
 		Dictionary<string, string> m_ResponseHeaders = new Dictionary<string, string>();
 

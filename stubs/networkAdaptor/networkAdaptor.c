@@ -1,4 +1,13 @@
 /* Stand-in for the native networkAdaptor plug-in (class NetworkAdaptor's [DllImport]s): one TCP link to the game server, each Lotus message framed by a 4-byte big-endian length. */
+/*
+ * Wire: every Lotus message (14-byte MsgHead + body) goes out and comes in as a 4-byte big-endian
+ * length (of the message, not counting these 4 bytes) followed by the message.
+ * Link: InitializeHallPlugin asks for a connection; it is made (non-blocking) at the next
+ * UpdateGALSATORWrap to POCKET_SERVER ("host:port", default 127.0.0.1:18088). All callbacks run
+ * inside UpdateGALSATORWrap, on the caller's thread, with connect id 0. After a failed connect or
+ * a lost link nothing happens until ReConnectLotusSvr; DisconnectLotus closes without a callback.
+ * SendLotusMessag queues one message and answers its length, or -1 while not connected.
+ */
 #define _GNU_SOURCE
 #include <errno.h>
 #include <fcntl.h>
@@ -71,9 +80,10 @@ static void flush_log(void)
 	char line[LOG_LEN];
 	log_count = 0;
 	for (i = 0; i < n; i++) {
-		if (on_log) {
+		log_fn fn = on_log;
+		if (fn) {
 			memcpy(line, log_queue[i], LOG_LEN);
-			on_log(line);
+			fn(line);
 		}
 	}
 }
@@ -245,6 +255,7 @@ int InitializeHallPlugin(short gameId, int openCmd, const char *str, int useDebu
 	(void)openCmd;
 	(void)str;
 	(void)useDebugAuth;
+	close_link();
 	inited = 1;
 	state = LINK_WANTED;
 	note("networkAdaptor: initialized, game id %d", gameId);

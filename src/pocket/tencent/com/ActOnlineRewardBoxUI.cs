@@ -206,7 +206,7 @@ namespace pocket.tencent.com
 
             // Once today's opened count reaches the number of configured boxes, nothing is left,
             // so the icon is hidden.
-            var infoList = ConfigManager.GetInstance().GetConfigList<com.tencent.branevik.happy28.TPackageOnline>();
+            var infoList = ConfigManager.GetInstance().GetConfigList<global::com.tencent.branevik.happy28.TPackageOnline>();
             if (infoList == null
                 || ActivityModel.OnlineRewardBoxData.iOpenBoxCountToday >= infoList.Count)
             {
@@ -334,7 +334,7 @@ namespace pocket.tencent.com
         private void refreshTime()
         {
             int countDown = 0;
-            var onlineCfg = ConfigManager.GetInstance().GetConfig<com.tencent.branevik.happy28.TPackageOnline>(ActivityModel.OnlineRewardBoxData.iOpenBoxCountToday + 1);
+            var onlineCfg = ConfigManager.GetInstance().GetConfig<global::com.tencent.branevik.happy28.TPackageOnline>(ActivityModel.OnlineRewardBoxData.iOpenBoxCountToday + 1);
             if (onlineCfg != null)
             {
                 countDown = onlineCfg.CountDown;

@@ -592,7 +592,7 @@ namespace pocket.tencent.com
 
         private void OnBuyClick(GameObject obj)
         {
-            GameSound.Instance.Play("Sounds/CommonConfirm.wav", type: SoundType.Type_Sound);
+            GameSound.Instance.Play("Sounds/CommonConfirm.wav", sdType: SoundType.Type_Sound);
             int idx = _itemObjList.IndexOf(obj.transform.parent.gameObject);
             if (idx >= 0)
             {
@@ -603,7 +603,7 @@ namespace pocket.tencent.com
         
         private void OnItemClick(GameObject obj)
         {
-            GameSound.Instance.Play("Sounds/CommonConfirm.wav", type: SoundType.Type_Sound);
+            GameSound.Instance.Play("Sounds/CommonConfirm.wav", sdType: SoundType.Type_Sound);
             int idx = _itemObjList.IndexOf(obj);
 			OpsSignal.Dispatch("show detail", _itemList[idx].iId, _itemList[idx].iCount);
         }

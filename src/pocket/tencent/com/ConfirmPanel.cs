@@ -51,7 +51,7 @@ namespace pocket.tencent.com
 				GameObject rechargeButton = _mainPanel.transform.Find ("Root/Recharge Button").gameObject;
 				GameObject confirmButton = _mainPanel.transform.Find ("Root/Confirm Button").gameObject;
 
-				if(type == SHOW_TYPE.CONFIRM)
+				if(type == SHOW_TYPE.Confirm)
 				{
 					confirmTip.SetActive(true);
 					diamondNotEnoughTip.SetActive(false);

@@ -195,7 +195,7 @@ namespace pocket.tencent.com
             }
 
             //获取背包中的商品
-            List<CItemStoreElement> itemList = _model.GetItemsByType((uint)(int)ItemType.Emotion); //获取背包中的所有物品，物品类型在ItemType表中确定了
+            List<CItemStoreElement> itemList = _model.GetItemsByType((int)ItemType.Emotion); //获取背包中的所有物品，物品类型在ItemType表中确定了
              if (itemList == null)
              {
                   return;

@@ -1183,7 +1183,7 @@ namespace pocket.tencent.com
         {
             if (index == _curTabIndex)
                 yield break;
-            UiUtil.FadeInType type = index > _curTabIndex ? UiUtil.FadeInType.RIGHT : UiUtil.FadeInType.LEFT;
+            UiUtil.FadeInType type = index > _curTabIndex ? UiUtil.FadeInType.RightToLeft : UiUtil.FadeInType.LeftToRight;
             var tempObj = UiUtil.GetCloneSelf(InfoBox.gameObject);
             tempObj.transform.localPosition = infoBoxPos;
             yield return null;

@@ -190,7 +190,7 @@ namespace pocket.tencent.com
             LockAllRoom.AddListener(LockLuck25Room);
 
             // Lobby data is requested only when the game is already in home mode.
-            if(GameState.GetInstance().CurGameMode == GameModeType.HOME)
+            if(GameState.GetInstance().CurGameMode == HOME_GAME_MODE.HOMEMODE_NONE)
             {
                 RequestAllData();
             }
@@ -345,7 +345,7 @@ namespace pocket.tencent.com
 
         private void UpdateRankList(ListType listType, int i)
         {
-            if (listType == ListType.Rank)
+            if (listType == ListType.RankList)
             {
                 // A list id of -1 also refreshes the lobby rank list.
                 if (i == (int)GameConfig.HallRelaRankID || i == -1)

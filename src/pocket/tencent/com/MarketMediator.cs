@@ -13,6 +13,19 @@ namespace pocket.tencent.com
     /// </summary>
     public class MarketMediator : Mediator
     {
+        /// <summary>
+        /// Market tabs an activity can open (MarketUI.ShowTargetTab). The market has two tabs,
+        /// MARKET_TAB.GOLD (1) and MARKET_TAB.DIAMOND (2); cues, mats, tables and items all open on
+        /// the first.
+        /// </summary>
+        public enum Tabs
+        {
+            ITEM = 1,
+            CUE = 1,
+            MAT = 1,
+            TABLE = 1,
+        }
+
         [Inject]
         public MarketUI View { get; set; }
 

@@ -43,20 +43,20 @@ public class OpenGiftPanel
         switch (button.name)
         {
             case "Minus Button":
-				GameSound.Instance.Play("CommonSelect.wav", type: SoundType.Type_Sound);
+				GameSound.Instance.Play("CommonSelect.wav", sdType: SoundType.Type_Sound);
                 int num1 = int.Parse(_number.text);
                 // The quantity never falls below 1.
                 _number.text = ((num1 - 1) <= 0 ? 1 : num1 - 1).ToString();
                 break;
             case "Plus Button":
-				GameSound.Instance.Play("CommonSelect.wav", type: SoundType.Type_Sound);
+				GameSound.Instance.Play("CommonSelect.wav", sdType: SoundType.Type_Sound);
                 int num2 = int.Parse(_number.text);
                 // The quantity is capped at 10 and at the number owned. Reaching 10 returns 10
                 // even when fewer are owned.
                 _number.text = ((num2 + 1) >= 10 ? 10 : (num2 < _count ? num2 + 1 : num2)).ToString();
                 break;
             case "Close Button":
-				GameSound.Instance.Play("CommonSelect.wav", type: SoundType.Type_Sound);
+				GameSound.Instance.Play("CommonSelect.wav", sdType: SoundType.Type_Sound);
                 AnimationEnd();
                 break;
             default:

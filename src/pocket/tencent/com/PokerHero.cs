@@ -401,11 +401,12 @@ namespace pocket.tencent.com
     using System;
 
     /// <summary>
-    /// Members start at 1. default(BetStatus) is 0, which matches no named status, so an unset
-    /// field of this type reads as no status at all.
+    /// default(BetStatus) is STATUS_NONE, so an unset field of this type reads as no status at
+    /// all.
     /// </summary>
     public enum BetStatus
     {
+        STATUS_NONE = 0,
         STATUS_FOLLOW = 1,
         STATUS_ADD_BET = 2,
         STATUS_ALLIN = 3,

@@ -142,7 +142,7 @@ namespace pocket.tencent.com
 			Destroy(gameObject);
 		}
 
-		public UIButton AddActionButton(string title, UiUtil.LabelButtonBG type = UiUtil.LabelButtonBG.YELLOW)
+		public UIButton AddActionButton(string title, UiUtil.LabelButtonBG type = UiUtil.LabelButtonBG.BUTTON_YELLOW)
 		{
 			if (actionButtonGrid == null)
 			{
@@ -153,7 +153,7 @@ namespace pocket.tencent.com
 			return button;
 		}
 
-		public UIButton AddActionImageButton(string title, UiUtil.LabelButtonBG type = UiUtil.LabelButtonBG.YELLOW)
+		public UIButton AddActionImageButton(string title, UiUtil.LabelButtonBG type = UiUtil.LabelButtonBG.BUTTON_YELLOW)
 		{
 			if (actionButtonGrid == null)
 			{

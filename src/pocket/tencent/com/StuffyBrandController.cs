@@ -320,7 +320,7 @@ namespace pocket.tencent.com
                 // the entries still waiting.
                 RemoveNowData();
                 _stuffyBrandodel.StartTime = data.stDetail.stWaitCountDown.dwStartCountDownTime;
-                _stuffyBrandodel.TableStatus = (uint)FB_GAME_STATE.FB_GAME_WAIT;
+                _stuffyBrandodel.TableStatus = (int)FB_GAME_STATE.FB_GAME_WAIT;
                 _stuffyBrandodel.RoundIdx = 0;
                 // Only the local player is kept between rounds, so seats from the previous round
                 // are dropped before the wait screen is shown.
@@ -333,7 +333,7 @@ namespace pocket.tencent.com
             {
                 RemoveNowData();
                 _stuffyBrandodel.StartTime = data.stDetail.stGameStartCountDown.dwStartCountDownTime;
-                _stuffyBrandodel.TableStatus = (uint)FB_GAME_STATE.FB_GAME_COUNTDOWN;
+                _stuffyBrandodel.TableStatus = (int)FB_GAME_STATE.FB_GAME_COUNTDOWN;
                 _stuffyBrandodel.RoundIdx = 0;
                 SwitchGameState(FB_GAME_STATE.FB_GAME_COUNTDOWN);
                 Messenger<uint>.Broadcast("Event_4406", _stuffyBrandodel.StartTime);
@@ -401,7 +401,7 @@ namespace pocket.tencent.com
                 _stuffyBrandodel.SyncTableData(data.stDetail.stGameStart.stTableData);
                 _stuffyBrandodel.StartTime = data.stDetail.stGameStart.dwStartCountDownTime;
                 
-                _stuffyBrandodel.TableStatus = (uint)FB_GAME_STATE.FB_GAME_XIAZHU;
+                _stuffyBrandodel.TableStatus = (int)FB_GAME_STATE.FB_GAME_XIAZHU;
                 SwitchGameState(FB_GAME_STATE.FB_GAME_XIAZHU);
                 Messenger.Broadcast("Event_4407");
                 Messenger.Broadcast("Event_507");
@@ -486,7 +486,7 @@ namespace pocket.tencent.com
                 // the result screen reads final coins.
                 _stuffyBrandodel.SyncPlayerWinData(data.stDetail.stGameEnd);
                 
-                _stuffyBrandodel.TableStatus = (uint)FB_GAME_STATE.FB_GAME_SETTLE;
+                _stuffyBrandodel.TableStatus = (int)FB_GAME_STATE.FB_GAME_SETTLE;
                 SwitchGameState(FB_GAME_STATE.FB_GAME_SETTLE);
                 Messenger<CFBGameEndNotify>.Broadcast("Event_4408", data.stDetail.stGameEnd);
             }

@@ -1,6 +1,7 @@
 using UnityEngine;
 using Pocket;
 using com.tencent.pandora;
+using com.tencent.branevik.happy28;
 
 namespace pocket.tencent.com
 {

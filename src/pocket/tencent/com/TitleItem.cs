@@ -81,12 +81,12 @@ namespace pocket.tencent.com
 		private void OnEquip(GameObject go)
 		{
 			// EquipItem takes 0 to equip and 1 to unequip; both use the cfg field, not RefItemCfg.
-			GameSvrLogic.Instance().EquipItem(GameInfo.Instance().Uin, 0, cfg.ID);
+			GameSvrLogic.Instance().EquipItem(GameInfo.Instance().Uin, 0, cfg.ID, 0, 0);
 		}
 
 		private void OnUnEquip(GameObject go)
 		{
-			GameSvrLogic.Instance().EquipItem(GameInfo.Instance().Uin, 1, cfg.ID);
+			GameSvrLogic.Instance().EquipItem(GameInfo.Instance().Uin, 1, cfg.ID, 0, 0);
 		}
 
 		void OnClickDetail(GameObject go)

@@ -77,7 +77,7 @@ namespace blackjack.se.tencent.com
                 // server can tell whether to return content.
                 if (File.Exists(strFullPath))
                 {
-                    byte[] hashValue = CalculateMD5.GetMD5BytesByPath(strFullPath);
+                    byte[] hashValue = CalculateMD5.GetMD5BytesByPath(strFullPath, (int)new FileInfo(strFullPath).Length);
                     if (hashValue != null)
                     {
                         Buffer.BlockCopy(hashValue, 0, para.stHashInfo.szHash,0, hashValue.Length);

@@ -1,0 +1,191 @@
+using System;
+using tsf4g_tdr_csharp;
+
+namespace LorneDor
+{
+    /// <summary>
+    /// PACKET_NOTIFY_GAMERECORD: a player's game record.
+    /// </summary>
+    public class CPacketNotifyGameRecord : tsf4g_csharp_interface
+    {
+        public sbyte chGamer;
+        public int iWinCount;
+        public int iLoseCount;
+        public static readonly uint BASEVERSION = 1;
+        public static readonly uint CURRVERSION = 1;
+        public CPacketNotifyGameRecord()
+        {
+            this.construct();
+        }
+        public TdrError.ErrorType construct()
+        {
+            TdrError.ErrorType iRet = TdrError.ErrorType.TDR_NO_ERROR;
+            this.chGamer = 0;
+            this.iWinCount = 0;
+            this.iLoseCount = 0;
+            return iRet;
+        }
+        public TdrError.ErrorType pack(ref byte[] buffer, int size, ref int usedSize, uint cutVer)
+        {
+            if ((null == buffer) || (0 == buffer.GetLength(0)) || (size > buffer.GetLength(0)))
+            {
+                return TdrError.ErrorType.TDR_ERR_INVALID_BUFFER_PARAMETER;
+            }
+            TdrWriteBuf destBuf = new TdrWriteBuf(ref buffer, size);
+            TdrError.ErrorType iRet = this.pack(ref destBuf, cutVer);
+            if (iRet == TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                buffer = destBuf.getBeginPtr();
+                usedSize = destBuf.getUsedSize();
+            }
+            return iRet;
+        }
+        public TdrError.ErrorType pack(ref TdrWriteBuf destBuf, uint cutVer)
+        {
+            TdrError.ErrorType iRet = TdrError.ErrorType.TDR_NO_ERROR;
+            if ((0 == cutVer) || (cutVer > CURRVERSION))
+            {
+                cutVer = CURRVERSION;
+            }
+            if (cutVer < BASEVERSION)
+            {
+                return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+            }
+            iRet = destBuf.writeInt8(this.chGamer);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                return iRet;
+            }
+            iRet = destBuf.writeInt32(this.iWinCount);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                return iRet;
+            }
+            iRet = destBuf.writeInt32(this.iLoseCount);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                return iRet;
+            }
+            return iRet;
+        }
+        public TdrError.ErrorType unpack(ref byte[] buffer, int size, ref int usedSize, uint cutVer)
+        {
+            if ((null == buffer) || (0 == buffer.GetLength(0)) || (size > buffer.GetLength(0)))
+            {
+                return TdrError.ErrorType.TDR_ERR_INVALID_BUFFER_PARAMETER;
+            }
+            TdrReadBuf srcBuf = new TdrReadBuf(ref buffer, size);
+            TdrError.ErrorType iRet = this.unpack(ref srcBuf, cutVer);
+            usedSize = srcBuf.getUsedSize();
+            return iRet;
+        }
+        public TdrError.ErrorType unpack(ref TdrReadBuf srcBuf, uint cutVer)
+        {
+            TdrError.ErrorType iRet = TdrError.ErrorType.TDR_NO_ERROR;
+            if ((0 == cutVer) || (cutVer > CURRVERSION))
+            {
+                cutVer = CURRVERSION;
+            }
+            if (cutVer < BASEVERSION)
+            {
+                return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+            }
+            iRet = srcBuf.readInt8(ref this.chGamer);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                return iRet;
+            }
+            iRet = srcBuf.readInt32(ref this.iWinCount);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                return iRet;
+            }
+            iRet = srcBuf.readInt32(ref this.iLoseCount);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                return iRet;
+            }
+            return iRet;
+        }
+        public TdrError.ErrorType load(ref byte[] buffer, int size, ref int usedSize, uint cutVer)
+        {
+            if ((null == buffer) || (0 == buffer.GetLength(0)) || (size > buffer.GetLength(0)))
+            {
+                return TdrError.ErrorType.TDR_ERR_INVALID_BUFFER_PARAMETER;
+            }
+            TdrReadBuf srcBuf = new TdrReadBuf(ref buffer, size);
+            TdrError.ErrorType iRet = this.load(ref srcBuf, cutVer);
+            usedSize = srcBuf.getUsedSize();
+            return iRet;
+        }
+        public TdrError.ErrorType load(ref TdrReadBuf srcBuf, uint cutVer)
+        {
+            srcBuf.disableEndian();
+            TdrError.ErrorType iRet = TdrError.ErrorType.TDR_NO_ERROR;
+            if ((0 == cutVer) || (cutVer > CURRVERSION))
+            {
+                cutVer = CURRVERSION;
+            }
+            if (cutVer < BASEVERSION)
+            {
+                return TdrError.ErrorType.TDR_ERR_CUTVER_TOO_SMALL;
+            }
+            iRet = srcBuf.readInt8(ref this.chGamer);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                return iRet;
+            }
+            iRet = srcBuf.readInt32(ref this.iWinCount);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                return iRet;
+            }
+            iRet = srcBuf.readInt32(ref this.iLoseCount);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                return iRet;
+            }
+            return iRet;
+        }
+        public TdrError.ErrorType visualize(ref string buffer, int indent, char separator)
+        {
+            TdrVisualBuf destBuf = new TdrVisualBuf();
+            TdrError.ErrorType iRet = this.visualize(ref destBuf, indent, separator);
+            buffer = destBuf.getVisualBuf();
+            return iRet;
+        }
+        public TdrError.ErrorType visualize(ref TdrVisualBuf destBuf, int indent, char separator)
+        {
+            TdrError.ErrorType iRet = TdrError.ErrorType.TDR_NO_ERROR;
+            iRet = TdrBufUtil.printVariable(ref destBuf, indent, separator, "[chGamer]", "{0:d}", this.chGamer);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                return iRet;
+            }
+            iRet = TdrBufUtil.printVariable(ref destBuf, indent, separator, "[iWinCount]", "{0:d}", this.iWinCount);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                return iRet;
+            }
+            iRet = TdrBufUtil.printVariable(ref destBuf, indent, separator, "[iLoseCount]", "{0:d}", this.iLoseCount);
+            if (iRet != TdrError.ErrorType.TDR_NO_ERROR)
+            {
+                return iRet;
+            }
+            return iRet;
+        }
+        public TdrError.ErrorType getSizeInfo(byte[] buffer, int size, ref uint sizeInfo)
+        {
+            if ((0 == buffer.GetLength(0)) || (size > buffer.GetLength(0)))
+            {
+                return TdrError.ErrorType.TDR_ERR_INVALID_BUFFER_PARAMETER;
+            }
+            TdrReadBuf srcBuf = new TdrReadBuf(ref buffer, size);
+            return this.getSizeInfo(srcBuf, ref sizeInfo);
+        }
+        public TdrError.ErrorType getSizeInfo(TdrReadBuf srcBuf, ref uint sizeInfo)
+        {
+            return TdrError.ErrorType.TDR_ERR_HAVE_NOT_SET_SIZEINFO;
+        }
+    }
+}

@@ -1,0 +1,490 @@
+// Stand-in for the game server (Lotus messages over the native plug-in's framing) and its account (auth) HTTP server, on 127.0.0.1.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Text.Json;
+using System.Threading;
+using System.Xml;
+using Pocket;
+using tsf4g_tdr_csharp;
+
+namespace PocketServer
+{
+	/// <summary>
+	/// A player as the stand-in keeps one: made by register (19902), found by login (19903).
+	/// </summary>
+	public class Player
+	{
+		public ulong Uin;
+		public string Name;
+		public long Gold;
+		public int Diamonds;
+		public int Level;
+	}
+
+	/// <summary>
+	/// One connection speaks the replacement plug-in's framing: each message a 4-byte big-endian
+	/// length, then the 14-byte MsgHead and the body. Every request is decoded with the client's own
+	/// request struct (found from msgconfig and the handler's generic base) and answered with the
+	/// same msgId, msgType and seq: login and register from the player store, everything else with
+	/// the handler's response struct left at its defaults and result 0.
+	/// The auth server answers /login (the openid's uin and session keys), /profile and /qqvip.
+	/// </summary>
+	public class GameServer
+	{
+		public const long NewPlayerGold = 20000;
+		public const int NewPlayerDiamonds = 100;
+
+		const int HeadSize = 14;
+		const int LoginId = 19903;
+		const int RegisterId = 19902;
+		const int PlayerInfoId = 19900;
+		const int ResultNewPlayer = 7;
+
+		readonly Dictionary<ulong, Player> _players = new Dictionary<ulong, Player>();
+		readonly Dictionary<string, ulong> _uinByOpenId = new Dictionary<string, ulong>();
+		readonly Dictionary<int, Type[]> _messages = new Dictionary<int, Type[]>();
+		readonly object _lock = new object();
+		ulong _nextUin = 10001;
+
+		TcpListener _game;
+		HttpListener _auth;
+		volatile bool _running;
+
+		public int GamePort { get; private set; }
+		public int AuthPort { get; private set; }
+
+		public static Action<string> Log = delegate(string line) { Console.Out.WriteLine(line); };
+
+		public GameServer(int gamePort, int authPort, string msgconfigPath)
+		{
+			GamePort = gamePort;
+			AuthPort = authPort;
+			LoadMessages(msgconfigPath);
+		}
+
+		public static string DefaultMsgconfig
+		{
+			get
+			{
+				string root = Environment.GetEnvironmentVariable("POCKET_RESOURCES");
+				if (string.IsNullOrEmpty(root))
+				{
+					root = Path.Combine(AppContext.BaseDirectory, "Assets/Resources");
+				}
+				return Path.Combine(root, "GameConfig/msgconfig.xml");
+			}
+		}
+
+		public Player GetPlayer(ulong uin)
+		{
+			lock (_lock)
+			{
+				Player p;
+				return _players.TryGetValue(uin, out p) ? p : null;
+			}
+		}
+
+		/// <summary>
+		/// The uin the auth server gave that account, 0 if none yet.
+		/// </summary>
+		public ulong UinOf(string openId)
+		{
+			lock (_lock)
+			{
+				ulong uin;
+				return _uinByOpenId.TryGetValue(openId, out uin) ? uin : 0;
+			}
+		}
+
+		// ---- message table ----
+
+		/// <summary>
+		/// id -> { request type, response type } from each msgconfig handler's generic base
+		/// (SimpleProtocol&lt;Req, Rsp&gt; and the like; a notify handler has the response only).
+		/// </summary>
+		void LoadMessages(string path)
+		{
+			// The three the store answers are known by their structs even before their handlers build.
+			_messages[LoginId] = new Type[] { typeof(CReqLoginPara), typeof(CRspLoginPara) };
+			_messages[RegisterId] = new Type[] { typeof(CReqPlayerRegisterPara), typeof(CRspPlayerRegisterPara) };
+			_messages[PlayerInfoId] = new Type[] { typeof(CReqGetPlayerInfoPara), typeof(CRspGetPlayerInfoPara) };
+			Assembly client = typeof(CRspLoginPara).Assembly;
+			List<string> missing = new List<string>();
+			XmlDocument doc = new XmlDocument();
+			doc.Load(path);
+			foreach (XmlNode node in doc.SelectNodes("data/msg"))
+			{
+				int id = int.Parse(node.Attributes["id"].Value);
+				string name = node.Attributes["protocol_handler"].Value;
+				Type handler = client.GetType(name, false);
+				if (handler == null)
+				{
+					if (!missing.Contains(name))
+					{
+						missing.Add(name);
+					}
+					continue;
+				}
+				for (Type t = handler.BaseType; t != null; t = t.BaseType)
+				{
+					if (!t.IsGenericType)
+					{
+						continue;
+					}
+					Type[] args = t.GetGenericArguments();
+					_messages[id] = args.Length >= 2 ? new Type[] { args[0], args[1] } : new Type[] { null, args[0] };
+					break;
+				}
+			}
+			Log("[Server] " + _messages.Count + " messages from " + path);
+			if (missing.Count > 0)
+			{
+				Log("[Server] handlers not in the client build (their requests go unanswered): " + string.Join(", ", missing.ToArray()));
+			}
+		}
+
+		// ---- lifetime ----
+
+		public void Start()
+		{
+			_running = true;
+			_game = new TcpListener(IPAddress.Loopback, GamePort);
+			_game.Start();
+			GamePort = ((IPEndPoint)_game.LocalEndpoint).Port;
+			_auth = new HttpListener();
+			_auth.Prefixes.Add("http://127.0.0.1:" + AuthPort + "/");
+			_auth.Start();
+			Thread accept = new Thread(AcceptLoop);
+			accept.IsBackground = true;
+			accept.Start();
+			Thread http = new Thread(AuthLoop);
+			http.IsBackground = true;
+			http.Start();
+			Log("[Server] game server on 127.0.0.1:" + GamePort + ", auth on http://127.0.0.1:" + AuthPort);
+		}
+
+		public void Stop()
+		{
+			_running = false;
+			try
+			{
+				_game.Stop();
+				_auth.Close();
+			}
+			catch (Exception)
+			{
+			}
+		}
+
+		void AcceptLoop()
+		{
+			while (_running)
+			{
+				TcpClient client;
+				try
+				{
+					client = _game.AcceptTcpClient();
+				}
+				catch (Exception)
+				{
+					return;
+				}
+				Thread t = new Thread(delegate() { Serve(client); });
+				t.IsBackground = true;
+				t.Start();
+			}
+		}
+
+		// ---- game messages ----
+
+		void Serve(TcpClient client)
+		{
+			Log("[Server] client connected");
+			client.NoDelay = true;
+			NetworkStream stream = client.GetStream();
+			try
+			{
+				byte[] len = new byte[4];
+				while (_running && ReadFull(stream, len, 4))
+				{
+					int size = (len[0] << 24) | (len[1] << 16) | (len[2] << 8) | len[3];
+					byte[] message = new byte[size];
+					if (size < HeadSize || !ReadFull(stream, message, size))
+					{
+						break;
+					}
+					byte[] answer = Answer(message);
+					if (answer != null)
+					{
+						byte[] frame = new byte[4 + answer.Length];
+						frame[0] = (byte)(answer.Length >> 24);
+						frame[1] = (byte)(answer.Length >> 16);
+						frame[2] = (byte)(answer.Length >> 8);
+						frame[3] = (byte)answer.Length;
+						Buffer.BlockCopy(answer, 0, frame, 4, answer.Length);
+						stream.Write(frame, 0, frame.Length);
+					}
+				}
+			}
+			catch (IOException)
+			{
+			}
+			client.Close();
+			Log("[Server] client gone");
+		}
+
+		static bool ReadFull(Stream s, byte[] buf, int size)
+		{
+			int got = 0;
+			while (got < size)
+			{
+				int n = s.Read(buf, got, size - got);
+				if (n <= 0)
+				{
+					return false;
+				}
+				got += n;
+			}
+			return true;
+		}
+
+		byte[] Answer(byte[] message)
+		{
+			MsgHead head = new MsgHead();
+			int used = 0;
+			head.unpack(ref message, HeadSize, ref used, 0);
+			int id = head.wMsgID;
+			byte[] body = new byte[message.Length - HeadSize];
+			Buffer.BlockCopy(message, HeadSize, body, 0, body.Length);
+
+			Type[] types;
+			if (!_messages.TryGetValue(id, out types))
+			{
+				Log("[Server] <- " + id + " seq " + head.dwMsgSeq + ": not in msgconfig, no answer");
+				return null;
+			}
+			frame_encode_decode_interface request = null;
+			if (types[0] != null)
+			{
+				request = (frame_encode_decode_interface)Activator.CreateInstance(types[0]);
+				TdrError.ErrorType err = request.Decode(ref body, body.Length);
+				if (err != TdrError.ErrorType.TDR_NO_ERROR)
+				{
+					Log("[Server] <- " + id + " seq " + head.dwMsgSeq + ": " + types[0].Name + " does not decode (" + err + ")");
+				}
+			}
+			frame_encode_decode_interface response = Respond(id, request, types[1]);
+			Log("[Server] <- " + id + " " + (types[0] != null ? types[0].Name : "-") + " seq " + head.dwMsgSeq + " -> " + types[1].Name + Result(response));
+
+			byte[] buffer = new byte[32768];
+			int bodySize = 0;
+			response.Encode(ref buffer, ref bodySize);
+
+			MsgHead back = new MsgHead();
+			back.wMsgID = head.wMsgID;
+			back.wMsgType = head.wMsgType;
+			back.dwMsgSeq = head.dwMsgSeq;
+			back.bMsgSourceType = head.bMsgTargetType;
+			back.bMsgTargetType = head.bMsgSourceType;
+			back.wMsgSourceID = head.wMsgTargetID;
+			back.wMsgTargetID = head.wMsgSourceID;
+			byte[] answer = new byte[HeadSize + bodySize];
+			int headUsed = 0;
+			back.pack(ref answer, HeadSize, ref headUsed, 0);
+			Buffer.BlockCopy(buffer, 0, answer, HeadSize, bodySize);
+			return answer;
+		}
+
+		frame_encode_decode_interface Respond(int id, frame_encode_decode_interface request, Type responseType)
+		{
+			if (id == LoginId)
+			{
+				CReqLoginPara req = (CReqLoginPara)request;
+				CRspLoginPara rsp = new CRspLoginPara();
+				Player p = GetPlayer(req.ullUin);
+				if (p == null)
+				{
+					rsp.iResult = ResultNewPlayer;
+					rsp.stPlayerInfo.ullUin = req.ullUin;
+				}
+				else
+				{
+					rsp.iResult = 0;
+					Fill(rsp.stPlayerInfo, p);
+				}
+				return rsp;
+			}
+			if (id == RegisterId)
+			{
+				CReqPlayerRegisterPara req = (CReqPlayerRegisterPara)request;
+				Player p;
+				lock (_lock)
+				{
+					if (!_players.TryGetValue(req.ullUin, out p))
+					{
+						p = new Player();
+						p.Uin = req.ullUin;
+						p.Name = "Player" + req.ullUin;
+						p.Gold = NewPlayerGold;
+						p.Diamonds = NewPlayerDiamonds;
+						p.Level = 1;
+						_players[p.Uin] = p;
+						Log("[Server] registered " + p.Name + " (uin " + p.Uin + "), gold " + p.Gold + ", diamonds " + p.Diamonds);
+					}
+				}
+				CRspPlayerRegisterPara rsp = new CRspPlayerRegisterPara();
+				rsp.iResult = 0;
+				Fill(rsp.stPlayerInfo, p);
+				return rsp;
+			}
+			if (id == PlayerInfoId)
+			{
+				CReqGetPlayerInfoPara req = (CReqGetPlayerInfoPara)request;
+				CRspGetPlayerInfoPara rsp = new CRspGetPlayerInfoPara();
+				Player p = GetPlayer(req.ullUin);
+				rsp.iResult = 0;
+				if (p != null)
+				{
+					Fill(rsp.stPlayerInfo, p);
+				}
+				else
+				{
+					rsp.stPlayerInfo.ullUin = req.ullUin;
+				}
+				return rsp;
+			}
+			frame_encode_decode_interface plain = (frame_encode_decode_interface)Activator.CreateInstance(responseType);
+			FieldInfo result = responseType.GetField("iResult");
+			if (result != null && result.FieldType == typeof(int))
+			{
+				result.SetValue(plain, 0);
+			}
+			return plain;
+		}
+
+		static void Fill(CPocketPlayerInfo info, Player p)
+		{
+			info.ullUin = p.Uin;
+			info.iLvl = p.Level;
+			info.llCoin64 = p.Gold;
+			info.iDiamond = p.Diamonds;
+			info.llLastLoginTime = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		}
+
+		static string Result(object response)
+		{
+			FieldInfo result = response.GetType().GetField("iResult");
+			return result != null ? " result " + result.GetValue(response) : "";
+		}
+
+		// ---- auth (HTTP JSON) ----
+
+		void AuthLoop()
+		{
+			while (_running)
+			{
+				HttpListenerContext ctx;
+				try
+				{
+					ctx = _auth.GetContext();
+				}
+				catch (Exception)
+				{
+					return;
+				}
+				string answer;
+				try
+				{
+					string body = new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd();
+					answer = Auth(ctx.Request.Url.AbsolutePath, body);
+				}
+				catch (Exception e)
+				{
+					answer = "{\"ret\":-1,\"msg\":\"" + e.GetType().Name + "\"}";
+				}
+				byte[] bytes = Encoding.UTF8.GetBytes(answer);
+				ctx.Response.ContentType = "application/json; charset=UTF-8";
+				ctx.Response.ContentLength64 = bytes.Length;
+				ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
+				ctx.Response.Close();
+			}
+		}
+
+		string Auth(string path, string body)
+		{
+			switch (path)
+			{
+			case "/login":
+				{
+					string openId = "";
+					using (JsonDocument doc = JsonDocument.Parse(string.IsNullOrEmpty(body) ? "{}" : body))
+					{
+						JsonElement e;
+						if (doc.RootElement.TryGetProperty("openid", out e) && e.ValueKind == JsonValueKind.String)
+						{
+							openId = e.GetString();
+						}
+					}
+					if (openId.Length == 0)
+					{
+						return "{\"ret\":1,\"msg\":\"no openid\"}";
+					}
+					ulong uin;
+					lock (_lock)
+					{
+						if (!_uinByOpenId.TryGetValue(openId, out uin))
+						{
+							uin = _nextUin++;
+							_uinByOpenId[openId] = uin;
+						}
+					}
+					Log("[Server] auth login " + openId + " -> uin " + uin);
+					return "{\"ret\":0,\"uin\":" + uin + ",\"stkey\":\"st" + uin + "\",\"enckey\":\"enc" + uin + "\"}";
+				}
+			case "/profile":
+				return "{\"ret\":0,\"friendlist\":[]}";
+			case "/qqvip":
+				return "{\"ret\":0,\"lists\":[]}";
+			default:
+				return "{\"ret\":404}";
+			}
+		}
+
+		// ---- program ----
+
+		/// <summary>
+		/// Ports from the settings the client reads: POCKET_SERVER ("127.0.0.1:port", the native
+		/// plug-in's) and HAPPY28_AUTH_URL ("http://127.0.0.1:port").
+		/// </summary>
+		public static int Main(string[] args)
+		{
+			int gamePort = PortOf(Environment.GetEnvironmentVariable("POCKET_SERVER"), 18088);
+			int authPort = PortOf(Environment.GetEnvironmentVariable("HAPPY28_AUTH_URL"), 18089);
+			GameServer server = new GameServer(gamePort, authPort, DefaultMsgconfig);
+			server.Start();
+			Thread.Sleep(Timeout.Infinite);
+			return 0;
+		}
+
+		static int PortOf(string setting, int fallback)
+		{
+			if (string.IsNullOrEmpty(setting))
+			{
+				return fallback;
+			}
+			string s = setting.TrimEnd('/');
+			int colon = s.LastIndexOf(':');
+			int port;
+			if (colon >= 0 && int.TryParse(s.Substring(colon + 1), out port))
+			{
+				return port;
+			}
+			return fallback;
+		}
+	}
+}
