@@ -27,13 +27,13 @@ namespace PocketHost
 		public static Action<string> Log = delegate(string line) { Console.Out.WriteLine(line); };
 
 		/// <summary>
-		/// Hands the scene builder to the engine and loads the first scene.
+		/// Hands the scene builder to the engine and loads the first scene (outside a frame it loads at once).
 		/// </summary>
 		public static void Start()
 		{
 			EngineHost.SetScenes(s_BuildSettings);
 			EngineHost.SceneBuilder = Build;
-			EngineHost.LoadScene(First);
+			Application.LoadLevel(First);
 		}
 
 		public static void Build(string name)

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Rect, Bounds, Ray, RaycastHit, Plane: plain geometry value types.
+// Stand-in for UnityEngine.Rect, Bounds, Ray, RaycastHit: plain geometry value types.
 using System;
 
 namespace UnityEngine
