@@ -96,7 +96,7 @@ internal class PlayerRegisterProtocolHandler : SimpleProtocol<CReqPlayerRegister
             GameSvrLogic.Instance().SyncTutor(ClientCommonOperType.CLIENTCOMMON_OPER_GET, 1ul);
 
             //report start platform here
-            if(GameInfo.Instance().StartPlatformClient != E_STARTPLATFORM_TYPE.E_STARTPLATFORM_INVALID){
+            if(GameInfo.Instance().StartPlatformClient != EnumPlayerExtraIdentStat.EnumPlayerExtraIdentStatNone){
                 GameSvrLogic.Instance().ReportClientStart(GameInfo.Instance().StartPlatformClient);
             }
 

@@ -19,22 +19,24 @@ namespace Pocket
 
     /// <summary>
     /// Quest states; the values follow PocketMacros.EQS_STATE_* (1 accepted, 2 finished awaiting
-    /// award, 3 completed).
+    /// award, 3 completed): EQS_COMPLETE is a quest whose award can be claimed, EQS_FINISHED one
+    /// already claimed (QuestModel sets 3 on claiming).
     /// </summary>
     public enum EnumQuestState
     {
         QUEST_STATE_GOING = 1,
-        EQS_FINISHED = 2,
+        EQS_FINISHED = 3,
         QUEST_STATE_FINISHED = 2,
-        EQS_COMPLETE = 3,
+        EQS_COMPLETE = 2,
     }
 
     /// <summary>
-    /// Activity config ids (TActivityCfg) of the server-run activities.
+    /// Activity config ids (TActivityCfg) of the server-run activities; EAT_ACCUM_LOGIN is the
+    /// same row as EACTIVITY_ID.ACTIVITY_ID_TOTAL_LOGIN (11).
     /// </summary>
     public enum EnumActivityType
     {
-        EAT_ACCUM_LOGIN = 1,
+        EAT_ACCUM_LOGIN = 11,
         EAT_BIND_WX = 2,
     }
 
@@ -283,6 +285,30 @@ namespace Pocket
     {
         kIdentOfNobleQQStartFlag = 4,
         kIdentOfNobleWXStartFlag = 8,
+    }
+
+    /// <summary>
+    /// nPlatID of a seat: iPhone and iPad clients are platform 0 (as in GameSvrLogic).
+    /// </summary>
+    public enum EnmPlat
+    {
+        ePlat_ios = 0,
+    }
+
+    /// <summary>
+    /// bStatus of a TO (blackjack) seat in play, as TO_PLAYER_STATE.TO_PLAYER_IN_GAME_NORMAL.
+    /// </summary>
+    public enum EnmTORoomPlayerState
+    {
+        RPS_TOROOM_PLAYER_STAT_PLAYING = 1,
+    }
+
+    /// <summary>
+    /// bStatus of an HP (hundred) seat that has not joined the round, as HP_PLAYER_STATE.HP_PLAYER_NOT_IN_GAME.
+    /// </summary>
+    public enum HPEnumPlayerStatus
+    {
+        HAPPY_TABLE_PLAYER_STATUS_NOT_JOIN = 0,
     }
 }
 

@@ -235,6 +235,11 @@ namespace UnityEngine
 
 	public sealed class AnimationState
 	{
+		public static implicit operator bool(AnimationState state)
+		{
+			return state != null;
+		}
+
 		internal AnimationClip m_Clip;
 		internal string m_Name;
 		internal float m_StartTime;

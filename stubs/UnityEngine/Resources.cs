@@ -45,6 +45,7 @@ namespace UnityEngine
 	{
 		static readonly string[] s_TextExtensions = { ".xml", ".txt", ".bytes", ".json", ".csv", ".html", ".htm", ".yaml", ".lua" };
 		static readonly string[] s_ImageExtensions = { ".png", ".jpg", ".jpeg" };
+		static readonly string[] s_PrefabExtensions = { ".prefab" };
 		static Dictionary<string, Object> s_Cache = new Dictionary<string, Object>();
 
 		internal static string Root
@@ -196,6 +197,14 @@ namespace UnityEngine
 					Debug.LogWarning("Resources.Load " + path + ": " + e.Message);
 				}
 			}
+			if (result == null && (type == typeof(Object) || type == typeof(GameObject)))
+			{
+				file = FindFile(path, s_PrefabExtensions);
+				if (file != null)
+				{
+					result = LoadPrefab(file, name);
+				}
+			}
 			if (result == null)
 			{
 				result = Blank(name, type);
@@ -205,6 +214,32 @@ namespace UnityEngine
 				s_Cache[key] = result;
 			}
 			return result;
+		}
+
+		// A prefab in its plainest form: a placeholder prefab plus the scripts it carries, one line per
+		// object: "<path below the root, or .>: Type, Type". Anything else below it stays placeholder.
+		static GameObject LoadPrefab(string file, string name)
+		{
+			GameObject root = EngineRuntime.CreatePlaceholder(name, true);
+			foreach (string raw in File.ReadAllLines(file))
+			{
+				string line = raw.Trim();
+				int colon = line.IndexOf(':');
+				if (line.Length == 0 || line[0] == '#' || colon < 0)
+				{
+					continue;
+				}
+				string childPath = line.Substring(0, colon).Trim();
+				Transform target = childPath == "." ? root.transform : root.transform.Find(childPath);
+				foreach (string typeName in line.Substring(colon + 1).Split(','))
+				{
+					if (typeName.Trim().Length > 0)
+					{
+						target.gameObject.AddComponent(typeName.Trim());
+					}
+				}
+			}
+			return root;
 		}
 
 		// What a missing asset gives: a placeholder prefab for GameObject/Object (or a component on it),
