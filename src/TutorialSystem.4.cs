@@ -136,7 +136,7 @@ public partial class TutorialSystem
             if (_curTableData21.astPlayer == null) continue;
             var player = _curTableData21.astPlayer[i];
             if (player == null) continue;
-            player.nPlatID = (uint) EnmPlat.ePlat_ios;
+            player.nPlatID = (short) EnmPlat.ePlat_ios;
             // Seat uins are _myUin plus the seat index. Later code identifies robots as _myUin + 1
             // and _myUin + 2 on this basis.
             player.dwUin =  (uint)(_myUin+i);

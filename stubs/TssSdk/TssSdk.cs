@@ -1,4 +1,4 @@
-// Stand-in for the Tencent TssSdk anti-cheat plug-in: accepts the game's calls and never has report data of its own.
+// Stand-in for the TssSdk anti-cheat plug-in: accepts the game's calls and never has report data of its own.
 using System;
 
 public class TssSdk

@@ -328,7 +328,7 @@ namespace UnityEngine
 
 		public static string bundleIdentifier
 		{
-			get { return Setting("POCKET_BUNDLE_ID", "com.tencent.pocket"); }
+			get { return Setting("POCKET_BUNDLE_ID", "com.example.pocket"); }
 		}
 
 		public static void Quit()
