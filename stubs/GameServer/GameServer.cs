@@ -30,11 +30,53 @@ namespace PocketServer
 	/// One connection speaks the replacement plug-in's framing: each message a 4-byte big-endian
 	/// length, then the 14-byte MsgHead and the body. Every request is decoded with the client's own
 	/// request struct (found from msgconfig and the handler's generic base) and answered with the
-	/// same msgId, msgType and seq: login and register from the player store, everything else with
-	/// the handler's response struct left at its defaults and result 0.
+	/// same msgId, msgType and seq: login and register from the player store, the ids an [Answers]
+	/// method names by that method, everything else with the handler's response struct left at its
+	/// defaults and result 0.
 	/// The auth server answers /login (the openid's uin and session keys), /profile and /qqvip.
 	/// </summary>
-	public class GameServer
+	/// <summary>
+	/// Marks a GameServer method that answers the given message ids:
+	/// frame_encode_decode_interface M(Session session, int id, frame_encode_decode_interface request)
+	/// (request is null for a notify-only handler). Each job's answers live in a file of their own.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Method)]
+	public class AnswersAttribute : Attribute
+	{
+		public readonly int[] Ids;
+
+		public AnswersAttribute(params int[] ids)
+		{
+			Ids = ids;
+		}
+	}
+
+	/// <summary>
+	/// One client connection: the uin that logged in on it, and pushes (seq 0) to it.
+	/// </summary>
+	public class Session
+	{
+		internal GameServer Server;
+		internal Stream Stream;
+		public ulong Uin;
+
+		public Player Player
+		{
+			get { return Server.GetPlayer(Uin); }
+		}
+
+		/// <summary>
+		/// Sends msg unasked, as the server's notifications come: seq 0, with the id's handler struct.
+		/// </summary>
+		public void Push(int id, frame_encode_decode_interface msg)
+		{
+			MsgHead head = new MsgHead();
+			head.wMsgID = (ushort)id;
+			Server.Send(this, head, msg);
+		}
+	}
+
+	public partial class GameServer
 	{
 		public const long NewPlayerGold = 20000;
 		public const int NewPlayerDiamonds = 100;
@@ -48,6 +90,7 @@ namespace PocketServer
 		readonly Dictionary<ulong, Player> _players = new Dictionary<ulong, Player>();
 		readonly Dictionary<string, ulong> _uinByOpenId = new Dictionary<string, ulong>();
 		readonly Dictionary<int, Type[]> _messages = new Dictionary<int, Type[]>();
+		readonly Dictionary<int, MethodInfo> _answers = new Dictionary<int, MethodInfo>();
 		readonly object _lock = new object();
 		ulong _nextUin = 10001;
 
@@ -65,6 +108,17 @@ namespace PocketServer
 			GamePort = gamePort;
 			AuthPort = authPort;
 			LoadMessages(msgconfigPath);
+			foreach (MethodInfo m in typeof(GameServer).GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+			{
+				AnswersAttribute a = (AnswersAttribute)Attribute.GetCustomAttribute(m, typeof(AnswersAttribute));
+				if (a != null)
+				{
+					foreach (int id in a.Ids)
+					{
+						_answers[id] = m;
+					}
+				}
+			}
 		}
 
 		public static string DefaultMsgconfig
@@ -206,29 +260,21 @@ namespace PocketServer
 		{
 			Log("[Server] client connected");
 			client.NoDelay = true;
-			NetworkStream stream = client.GetStream();
+			Session session = new Session();
+			session.Server = this;
+			session.Stream = client.GetStream();
 			try
 			{
 				byte[] len = new byte[4];
-				while (_running && ReadFull(stream, len, 4))
+				while (_running && ReadFull(session.Stream, len, 4))
 				{
 					int size = (len[0] << 24) | (len[1] << 16) | (len[2] << 8) | len[3];
 					byte[] message = new byte[size];
-					if (size < HeadSize || !ReadFull(stream, message, size))
+					if (size < HeadSize || !ReadFull(session.Stream, message, size))
 					{
 						break;
 					}
-					byte[] answer = Answer(message);
-					if (answer != null)
-					{
-						byte[] frame = new byte[4 + answer.Length];
-						frame[0] = (byte)(answer.Length >> 24);
-						frame[1] = (byte)(answer.Length >> 16);
-						frame[2] = (byte)(answer.Length >> 8);
-						frame[3] = (byte)answer.Length;
-						Buffer.BlockCopy(answer, 0, frame, 4, answer.Length);
-						stream.Write(frame, 0, frame.Length);
-					}
+					Answer(session, message);
 				}
 			}
 			catch (IOException)
@@ -236,6 +282,32 @@ namespace PocketServer
 			}
 			client.Close();
 			Log("[Server] client gone");
+		}
+
+		/// <summary>
+		/// Writes one message: the 4-byte length, the head (its msgId, msgType and seq as given; source
+		/// and target as the server's) and the encoded body.
+		/// </summary>
+		internal void Send(Session session, MsgHead head, frame_encode_decode_interface msg)
+		{
+			byte[] buffer = new byte[65536];
+			int bodySize = 0;
+			msg.Encode(ref buffer, ref bodySize);
+			byte[] frame = new byte[4 + HeadSize + bodySize];
+			int size = HeadSize + bodySize;
+			frame[0] = (byte)(size >> 24);
+			frame[1] = (byte)(size >> 16);
+			frame[2] = (byte)(size >> 8);
+			frame[3] = (byte)size;
+			byte[] headBytes = new byte[HeadSize];
+			int headUsed = 0;
+			head.pack(ref headBytes, HeadSize, ref headUsed, 0);
+			Buffer.BlockCopy(headBytes, 0, frame, 4, HeadSize);
+			Buffer.BlockCopy(buffer, 0, frame, 4 + HeadSize, bodySize);
+			lock (session)
+			{
+				session.Stream.Write(frame, 0, frame.Length);
+			}
 		}
 
 		static bool ReadFull(Stream s, byte[] buf, int size)
@@ -253,7 +325,7 @@ namespace PocketServer
 			return true;
 		}
 
-		byte[] Answer(byte[] message)
+		void Answer(Session session, byte[] message)
 		{
 			MsgHead head = new MsgHead();
 			int used = 0;
@@ -266,7 +338,7 @@ namespace PocketServer
 			if (!_messages.TryGetValue(id, out types))
 			{
 				Log("[Server] <- " + id + " seq " + head.dwMsgSeq + ": not in msgconfig, no answer");
-				return null;
+				return;
 			}
 			frame_encode_decode_interface request = null;
 			if (types[0] != null)
@@ -278,13 +350,12 @@ namespace PocketServer
 					Log("[Server] <- " + id + " seq " + head.dwMsgSeq + ": " + types[0].Name + " does not decode (" + err + ")");
 				}
 			}
-			frame_encode_decode_interface response = Respond(id, request, types[1]);
-			Log("[Server] <- " + id + " " + (types[0] != null ? types[0].Name : "-") + " seq " + head.dwMsgSeq + " -> " + types[1].Name + Result(response));
-
-			byte[] buffer = new byte[32768];
-			int bodySize = 0;
-			response.Encode(ref buffer, ref bodySize);
-
+			frame_encode_decode_interface response = Respond(session, id, request, types[1]);
+			Log("[Server] <- " + id + " " + (types[0] != null ? types[0].Name : "-") + " seq " + head.dwMsgSeq + " -> " + (response != null ? types[1].Name + Result(response) : "no answer"));
+			if (response == null)
+			{
+				return;
+			}
 			MsgHead back = new MsgHead();
 			back.wMsgID = head.wMsgID;
 			back.wMsgType = head.wMsgType;
@@ -293,18 +364,20 @@ namespace PocketServer
 			back.bMsgTargetType = head.bMsgSourceType;
 			back.wMsgSourceID = head.wMsgTargetID;
 			back.wMsgTargetID = head.wMsgSourceID;
-			byte[] answer = new byte[HeadSize + bodySize];
-			int headUsed = 0;
-			back.pack(ref answer, HeadSize, ref headUsed, 0);
-			Buffer.BlockCopy(buffer, 0, answer, HeadSize, bodySize);
-			return answer;
+			Send(session, back, response);
 		}
 
-		frame_encode_decode_interface Respond(int id, frame_encode_decode_interface request, Type responseType)
+		frame_encode_decode_interface Respond(Session session, int id, frame_encode_decode_interface request, Type responseType)
 		{
+			MethodInfo answer;
+			if (_answers.TryGetValue(id, out answer))
+			{
+				return (frame_encode_decode_interface)answer.Invoke(this, new object[] { session, id, request });
+			}
 			if (id == LoginId)
 			{
 				CReqLoginPara req = (CReqLoginPara)request;
+				session.Uin = req.ullUin;
 				CRspLoginPara rsp = new CRspLoginPara();
 				Player p = GetPlayer(req.ullUin);
 				if (p == null)
@@ -322,6 +395,7 @@ namespace PocketServer
 			if (id == RegisterId)
 			{
 				CReqPlayerRegisterPara req = (CReqPlayerRegisterPara)request;
+				session.Uin = req.ullUin;
 				Player p;
 				lock (_lock)
 				{
