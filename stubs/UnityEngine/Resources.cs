@@ -205,6 +205,10 @@ namespace UnityEngine
 					result = LoadPrefab(file, name);
 				}
 			}
+			if (result == null && type == typeof(Object))
+			{
+				type = FolderAssetType(path);
+			}
 			if (result == null)
 			{
 				result = Blank(name, type);
@@ -217,7 +221,9 @@ namespace UnityEngine
 		}
 
 		// A prefab in its plainest form: a placeholder prefab plus the scripts it carries, one line per
-		// object: "<path below the root, or .>: Type, Type". Anything else below it stays placeholder.
+		// object: "<path below the root, or .>: Type, Type"; and serialized fields the scripts hold,
+		// "<path> Type.field = value, value" (objects as paths below the root, else plain values; a
+		// list of values makes an array). Anything else below it stays placeholder.
 		static GameObject LoadPrefab(string file, string name)
 		{
 			GameObject root = EngineRuntime.CreatePlaceholder(name, true);
@@ -225,6 +231,12 @@ namespace UnityEngine
 			{
 				string line = raw.Trim();
 				int colon = line.IndexOf(':');
+				int equals = line.IndexOf('=');
+				if (line.Length > 0 && line[0] != '#' && equals > 0)
+				{
+					SetPrefabField(root, line.Substring(0, equals).Trim(), line.Substring(equals + 1).Split(','));
+					continue;
+				}
 				if (line.Length == 0 || line[0] == '#' || colon < 0)
 				{
 					continue;
@@ -240,6 +252,58 @@ namespace UnityEngine
 				}
 			}
 			return root;
+		}
+
+		static void SetPrefabField(GameObject root, string left, string[] values)
+		{
+			int space = left.LastIndexOf(' ');
+			int dot = left.LastIndexOf('.');
+			Transform target = PrefabPath(root, left.Substring(0, space).Trim());
+			Component c = target.gameObject.GetComponent(left.Substring(space + 1, dot - space - 1));
+			System.Reflection.FieldInfo f = c.GetType().GetField(left.Substring(dot + 1),
+				System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+			Type element = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
+			Array array = Array.CreateInstance(element, values.Length);
+			for (int i = 0; i < values.Length; i++)
+			{
+				string text = values[i].Trim();
+				if (element == typeof(GameObject))
+				{
+					array.SetValue(PrefabPath(root, text).gameObject, i);
+				}
+				else if (element == typeof(Transform))
+				{
+					array.SetValue(PrefabPath(root, text), i);
+				}
+				else if (typeof(Component).IsAssignableFrom(element))
+				{
+					array.SetValue(PrefabPath(root, text).gameObject.GetComponent(element), i);
+				}
+				else
+				{
+					array.SetValue(Convert.ChangeType(text, element, System.Globalization.CultureInfo.InvariantCulture), i);
+				}
+			}
+			f.SetValue(c, f.FieldType.IsArray ? array : array.GetValue(0));
+		}
+
+		static Transform PrefabPath(GameObject root, string path)
+		{
+			return path == "." ? root.transform : root.transform.Find(path);
+		}
+
+		// The kind of asset a folder holds, for an untyped Load of a missing one: the folder's
+		// "placeholders.txt" names it (e.g. AudioClip under Sounds/); else Object (a placeholder prefab).
+		static Type FolderAssetType(string path)
+		{
+			int slash = path.LastIndexOf('/');
+			string file = slash > 0 ? FindFile(path.Substring(0, slash) + "/placeholders", s_TextExtensions) : null;
+			if (file == null)
+			{
+				return typeof(Object);
+			}
+			Type t = typeof(Object).Assembly.GetType("UnityEngine." + File.ReadAllText(file).Trim(), false);
+			return t != null ? t : typeof(Object);
 		}
 
 		// What a missing asset gives: a placeholder prefab for GameObject/Object (or a component on it),
