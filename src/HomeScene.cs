@@ -9,6 +9,7 @@ using pocket.tencent.com;
 public class HomeScene : MonoBehaviour
 {
     GameObject _homeUI = null;
+    GameObject _taskUI = null;
 
     void Awake()
     {
@@ -20,11 +21,16 @@ public class HomeScene : MonoBehaviour
         _homeUI.name = "HomeSceneUI";
         _homeUI.AddComponent<HomeSceneUI>();
         _homeUI.transform.parent = projectRoot.transform;
+        _taskUI = new GameObject();
+        _taskUI.name = "NewTaskUI";
+        _taskUI.AddComponent<NewTaskUI>();
+        _taskUI.transform.parent = projectRoot.transform;
         GameSound.Instance.Play("Sounds/GameMusic", 0.6f, true, SoundType.Type_Music, false, false);
     }
 
     void OnDestroy()
     {
         Destroy(_homeUI);
+        Destroy(_taskUI);
     }
 }

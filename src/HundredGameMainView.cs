@@ -7,8 +7,9 @@ using pocket.tencent.com;
 /// The Hundred table's main view (on the HundredGameMainView prefab, loaded by HundredController).
 /// Holds the table's parts for the state machine (heads, gold pools, mahjong, result, labels) and
 /// turns the player's taps into requests: a tap on a bet area ("index{n}_big"/"_small" under
-/// GoldPool) bets the chosen chip (HP 106), the auto-bet button sets or cancels auto betting
-/// (HP 111), and back/switch leave or change the table.
+/// GoldPool) bets the chosen chip (HP 106; the chips' amounts are the table config's XiaZhuArray),
+/// the auto-bet button sets or cancels auto betting (HP 111), and back/switch leave or change the
+/// table. It shows the bets as they are made, and goes home when the room is left.
 /// </summary>
 public class HundredGameMainView : MonoBehaviour
 {
@@ -48,10 +49,10 @@ public class HundredGameMainView : MonoBehaviour
     public UILabel pingLabel;
 
     /// <summary>
-    /// Chip buttons and the amount each bets; the chosen one is used by the bet areas.
+    /// Chip buttons, one per amount of the table config's XiaZhuArray; the chosen one is used by the
+    /// bet areas.
     /// </summary>
     public GameObject[] betChipBtns;
-    public int[] betChipValues;
 
     private int _chipIndex;
     private bool _canBet;
@@ -82,28 +83,100 @@ public class HundredGameMainView : MonoBehaviour
                 }
             }
         }
-        if (GoldPool != null)
+        // One big and one small pool for each of the three hands played against the banker.
+        for (int i = 0; i < BetAreaCount; i++)
         {
-            Transform pools = GoldPool.transform;
-            for (int i = 0; i < pools.childCount; i++)
-            {
-                Transform pool = pools.GetChild(i);
-                if (pool.name.StartsWith("index"))
-                {
-                    UIEventListener.Get(pool.gameObject).onClick = OnBetAreaClick;
-                }
-            }
+            UIEventListener.Get(GoldPool.transform.Find(GoldMgr.GetPoolName(i, 0)).gameObject).onClick = OnBetAreaClick;
+            UIEventListener.Get(GoldPool.transform.Find(GoldMgr.GetPoolName(i, 1)).gameObject).onClick = OnBetAreaClick;
         }
+        Messenger.AddListener("Event_4102", OnLeaveRoom);
+        Messenger<CHPPlayerXiaZhuNotify>.AddListener("Event_4112", OnXiaZhuNotify);
+        Messenger<CRspHPUserXiaZhuMsgPara, int>.AddListener("Event_4307", OnXiaZhuRsp);
         ResetGameInfo();
         RefreshBetButton();
         UpdateTaskState();
+        RefreshMyHead();
+
+        // The table is shown: the round state the table is in, then the notices that came meanwhile.
+        HundredModel model = DataReader.GetInstance().GetHundredModel();
+        HundredController.GetInstance().SwitchGameState((HP_GAME_STATE)model.TableStatus, true);
+        HundredController.GetInstance()._notifyList.AddRange(model.GameNotifyList);
+        model.GameNotifyList.Clear();
+        model.HundredInitFinish = true;
     }
 
     void OnDestroy()
     {
+        Messenger.RemoveListener("Event_4102", OnLeaveRoom);
+        Messenger<CHPPlayerXiaZhuNotify>.RemoveListener("Event_4112", OnXiaZhuNotify);
+        Messenger<CRspHPUserXiaZhuMsgPara, int>.RemoveListener("Event_4307", OnXiaZhuRsp);
         if (Instance == this)
         {
             Instance = null;
+            HundredController.GetInstance().Destroy();
+        }
+    }
+
+    private const int BetAreaCount = 3;
+
+    private void OnLeaveRoom()
+    {
+        if (Application.loadedLevelName == "HundredScene")
+        {
+            SceneManager.GetInstance().LoadLevel("HomeScene", false);
+        }
+    }
+
+    /// <summary>
+    /// A bet made at the table (own or another's): the pool's total, and the player's own stake and
+    /// gold when it is the player's.
+    /// </summary>
+    private void OnXiaZhuNotify(CHPPlayerXiaZhuNotify notify)
+    {
+        HundredModel model = DataReader.GetInstance().GetHundredModel();
+        CResponseHPGetXZInfo all = model.GetHpXzInfo();
+        for (int i = 0; i < notify.nXZCount; i++)
+        {
+            CXZPara bet = notify.astXZDataArray[i];
+            Transform pool = GoldPool.transform.Find(GoldMgr.GetPoolName(bet.nXZPlayerIndex, bet.nXZBigOrSmall));
+            for (int j = 0; j < all.nAllXZCount; j++)
+            {
+                if (all.astAllXZArray[j].nXZPlayerIndex == bet.nXZPlayerIndex && all.astAllXZArray[j].nXZBigOrSmall == bet.nXZBigOrSmall)
+                {
+                    pool.Find("TotalCount").gameObject.SetActive(true);
+                    pool.Find("TotalCount").GetComponent<UILabel>().text = PlayerDataUtil.GetHundredCountString((ulong)all.astAllXZArray[j].llXZNum);
+                }
+            }
+            if (notify.dwUin == GameInfo.Instance().Uin)
+            {
+                pool.Find("bet").gameObject.SetActive(true);
+                pool.Find("bet/Label").GetComponent<UILabel>().text = PlayerDataUtil.GetHundredCountString((ulong)model.GetXiaZhuNum(notify.dwUin, bet.nXZPlayerIndex, bet.nXZBigOrSmall));
+            }
+        }
+        if (notify.dwUin == GameInfo.Instance().Uin)
+        {
+            RefreshMyHead();
+            RefreshBetButton();
+        }
+    }
+
+    /// <summary>
+    /// A refused bet (not betting time, not enough gold ...) shows the server's code.
+    /// </summary>
+    private void OnXiaZhuRsp(CRspHPUserXiaZhuMsgPara para, int result)
+    {
+        if (result != 0)
+        {
+            MessageManager.GetInstance().Toast("#" + result);
+        }
+    }
+
+    private void RefreshMyHead()
+    {
+        CHPPlayerInfo me = DataReader.GetInstance().GetHundredModel().GetPlayerByUin(GameInfo.Instance().Uin);
+        if (me != null && playerHeadView.Length > 0)
+        {
+            playerHeadView[0].RefreshPlayerMoney(me.llCoinNum);
         }
     }
 
@@ -142,11 +215,11 @@ public class HundredGameMainView : MonoBehaviour
     /// </summary>
     private void OnBetAreaClick(GameObject go)
     {
-        if (!_canBet || betChipValues == null || _chipIndex >= betChipValues.Length)
+        int chip = ChipValue(_chipIndex);
+        if (!_canBet || chip <= 0)
         {
             return;
         }
-        int chip = betChipValues[_chipIndex];
         if (chip > MyCoin())
         {
             return;
@@ -176,23 +249,28 @@ public class HundredGameMainView : MonoBehaviour
     /// </summary>
     public void RefreshBetButton()
     {
-        if (betChipBtns == null || betChipValues == null)
-        {
-            return;
-        }
         long coin = MyCoin();
-        for (int i = 0; i < betChipBtns.Length && i < betChipValues.Length; i++)
+        for (int i = 0; i < betChipBtns.Length; i++)
         {
-            if (betChipBtns[i] == null)
-            {
-                continue;
-            }
             BoxCollider box = betChipBtns[i].GetComponent<BoxCollider>();
             if (box != null)
             {
-                box.enabled = _canBet && betChipValues[i] <= coin;
+                box.enabled = _canBet && ChipValue(i) > 0 && ChipValue(i) <= coin;
             }
         }
+    }
+
+    /// <summary>
+    /// The amount chip i bets (the table config's XiaZhuArray), 0 when there is none.
+    /// </summary>
+    private int ChipValue(int i)
+    {
+        CHPGameConfig config = DataReader.GetInstance().GetHundredModel().GetGameConfigData();
+        if (config == null || i < 0 || i >= config.bXiaZhuCount)
+        {
+            return 0;
+        }
+        return config.XiaZhuArray[i];
     }
 
     public void HideBetPoolLigth()
@@ -391,8 +469,12 @@ public class HundredGameMainView : MonoBehaviour
         return DataReader.GetInstance().GetHundredModel().RoomId;
     }
 
+    /// <summary>
+    /// The player's gold at the table (what is left after this round's bets).
+    /// </summary>
     private long MyCoin()
     {
-        return DataReader.GetInstance().GetPlayerModel().PlayerPocketInfo.llCoin64;
+        CHPPlayerInfo me = DataReader.GetInstance().GetHundredModel().GetPlayerByUin(GameInfo.Instance().Uin);
+        return me != null ? me.llCoinNum : DataReader.GetInstance().GetPlayerModel().PlayerPocketInfo.llCoin64;
     }
 }

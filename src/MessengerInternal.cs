@@ -23,11 +23,15 @@ public static class MessengerInternal
     }
 
     /// <summary>
-    /// Runs after a removal, even for a name without an entry. The entry stays, null once its last
-    /// listener is gone.
+    /// Runs after a removal, even for a name without an entry. The entry goes once its last
+    /// listener is gone, so a later Broadcast finds no entry instead of a null one.
     /// </summary>
     public static void OnListenerRemoved(string eventType)
     {
+        if (eventTable.ContainsKey(eventType) && eventTable[eventType] == null)
+        {
+            eventTable.Remove(eventType);
+        }
     }
 
     public static BroadcastException CreateBroadcastSignatureException(string eventType)

@@ -380,13 +380,27 @@ public partial class TutorialSystem
         {
             pIsBlackJack = false;
             // 是否黑杰克，牌数量为2张，点数为21
-            if (rstCards.Length == 2 && iNum == 21)
+            if (CardCount(rstCards) == 2 && iNum == 21)
             {
                 pIsBlackJack = true;
             }
         }
 
         return iNum;
+    }
+
+    // The card arrays are fixed-size (unused slots 0), so the cards held are the non-zero ones.
+    private static int CardCount(byte[] rstCards)
+    {
+        int count = 0;
+        for (int i = 0; i < rstCards.Length; i++)
+        {
+            if (rstCards[i] > 0)
+            {
+                count++;
+            }
+        }
+        return count;
     }
 
     //计算庄家的赢多少
@@ -408,7 +422,7 @@ public partial class TutorialSystem
             }
 
             // 牌数量相同，比较牌数量
-            if (rstOtherCards.Length > rstBankerCards.Length)
+            if (CardCount(rstOtherCards) > CardCount(rstBankerCards))
             {
                 return enmTypeCompareWithBankerResult.ETCWBR_OTHER_WIN;
             }

@@ -1,6 +1,7 @@
 using System;
 using System.Security;
 using System.Text;
+using System.Xml;
 
 /// <summary>
 /// Turns a config table's XML bytes into a SecurityElement tree for the *CfgLoader classes: the
@@ -24,7 +25,11 @@ public class XMLReader
         text = StripProlog(text);
         try
         {
-            root = SecurityElement.FromString(text);
+            // SecurityElement.FromString reads nothing on this runtime, so the tree is built from
+            // an XmlDocument.
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(text);
+            root = ToElement(doc.DocumentElement);
         }
         catch (Exception e)
         {
@@ -42,6 +47,29 @@ public class XMLReader
         }
         resHeadAll.stResHead.iCount = root.Children != null ? root.Children.Count : 0;
         return 0;
+    }
+
+    private static SecurityElement ToElement(XmlElement node)
+    {
+        SecurityElement e = new SecurityElement(node.Name);
+        foreach (XmlAttribute a in node.Attributes)
+        {
+            e.AddAttribute(a.Name, SecurityElement.Escape(a.Value));
+        }
+        bool hasChild = false;
+        foreach (XmlNode child in node.ChildNodes)
+        {
+            if (child is XmlElement)
+            {
+                e.AddChild(ToElement((XmlElement)child));
+                hasChild = true;
+            }
+        }
+        if (!hasChild && node.InnerText.Length > 0)
+        {
+            e.Text = SecurityElement.Escape(node.InnerText);
+        }
+        return e;
     }
 
     /// <summary>

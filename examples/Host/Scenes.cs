@@ -60,6 +60,7 @@ namespace PocketHost
 				break;
 			case "HundredScene":
 				GameScene("HundredScene");
+				RoundStates(GameObject.Find("GameRoot"));
 				break;
 			case "StuffyBrandScene":
 				GameScene("StuffyBrandGameScene");
@@ -131,6 +132,22 @@ namespace PocketHost
 			GameObject uiRoot = UIRoot();
 			Placeholder(Obj("CenterRoot", uiRoot));
 			Placeholder(Obj("BottomAnchor", uiRoot));
+		}
+
+		/// <summary>
+		/// HundredScene's GameRoot also holds the round's state graph (a NodeCanvas FSM whose nodes are
+		/// the client's states, InitState first) and the FSMSystem that drives it.
+		/// </summary>
+		static void RoundStates(GameObject root)
+		{
+			NodeCanvas.StateMachines.FSM fsm = root.AddComponent<NodeCanvas.StateMachines.FSM>();
+			fsm.AddNode<InitState>();
+			fsm.AddNode<WaitCountDownState>();
+			fsm.AddNode<StartCountDownState>();
+			fsm.AddNode<XiaZhuState>();
+			fsm.AddNode<GameSettleState>();
+			root.AddComponent<NodeCanvas.StateMachines.FSMOwner>().FSM = fsm;
+			root.AddComponent<FSMSystem>();
 		}
 
 		static GameObject Obj(string name, GameObject parent)

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the client's stored tutorial progress (19981, the "freshman" bits).
+// Stand-in for the game server: the client's stored tutorial progress (19981, the "freshman" bits) and the lesson reward (19996).
 using System.Collections.Generic;
 using Pocket;
 
@@ -28,6 +28,54 @@ namespace PocketServer
 			}
 			rsp.iResult = 0;
 			return rsp;
+		}
+
+		/// <summary>
+		/// The lesson reward: the gold is paid once, when the lesson's freshman bit
+		/// (chSetFreshManFlag) is not yet set; the answer carries the stored bits.
+		/// </summary>
+		[Answers(19996)]
+		frame_encode_decode_interface ClientOperItem(Session session, int id, frame_encode_decode_interface request)
+		{
+			CReqClientOperItem req = (CReqClientOperItem)request;
+			CRspClientOperItem rsp = new CRspClientOperItem();
+			CNotifyPlayerDataChange gold = null;
+			lock (_lock)
+			{
+				ulong bits;
+				_freshman.TryGetValue(session.Uin, out bits);
+				ulong flag = (ulong)1 << req.chSetFreshManFlag;
+				if (req.chOperType == (sbyte)ItemOper.ITEM_OPER_INC && (bits & flag) == 0)
+				{
+					session.Player.Gold += req.iItemCnt;
+					bits |= flag;
+					_freshman[session.Uin] = bits;
+					gold = new CNotifyPlayerDataChange();
+					gold.ullUin = session.Uin;
+					gold.nType = (ushort)EnumNotifyDataType.NOTIFY_DATA_TYPE_GOLD;
+					gold.llValue = session.Player.Gold;
+				}
+				rsp.ullFreshmanData = bits;
+			}
+			if (gold != null)
+			{
+				session.Push(19923, gold);
+			}
+			rsp.iResult = 0;
+			return rsp;
+		}
+
+		/// <summary>
+		/// The stored tutorial bits of a player (tests look at them).
+		/// </summary>
+		public ulong FreshmanOf(ulong uin)
+		{
+			lock (_lock)
+			{
+				ulong bits;
+				_freshman.TryGetValue(uin, out bits);
+				return bits;
+			}
 		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the IIPSMobile version/resource updater: reports that nothing is new, unless POCKET_UPDATE_DIR names a local folder whose files are a resource update.
+// Stand-in for the IIPSMobile version/resource updater: reports that nothing is new, unless POCKET_UPDATE_DIR names a local folder whose files (zips unpacked) are a resource update.
 using System;
 using System.IO;
 using System.Text.RegularExpressions;
@@ -223,7 +223,7 @@ namespace IIPSMobile
 
         /// <summary>
         /// Copies every file of the update folder (but "version") into the extract path, keeping
-        /// sub-folders, and reports the bytes as progress.
+        /// sub-folders, unpacks the zips there, and reports the bytes as progress.
         /// </summary>
         private bool CopyUpdate()
         {
@@ -250,6 +250,13 @@ namespace IIPSMobile
                     string target = Path.Combine(extractPath, relative);
                     Directory.CreateDirectory(Path.GetDirectoryName(target));
                     File.Copy(files[i], target, true);
+                    if (target.EndsWith(".zip"))
+                    {
+                        using (Ionic.Zip.ZipFile zip = Ionic.Zip.ZipFile.Read(target))
+                        {
+                            zip.ExtractAll(extractPath, Ionic.Zip.ExtractExistingFileAction.OverwriteSilently);
+                        }
+                    }
                     done += (ulong)new FileInfo(files[i]).Length;
                     callBack.OnProgress(IIPSMobileVersionCallBack.VERSIONSTAGE.VS_FullUpdate, total, done);
                 }

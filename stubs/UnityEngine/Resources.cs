@@ -223,7 +223,8 @@ namespace UnityEngine
 		// A prefab in its plainest form: a placeholder prefab plus the scripts it carries, one line per
 		// object: "<path below the root, or .>: Type, Type"; and serialized fields the scripts hold,
 		// "<path> Type.field = value, value" (objects as paths below the root, else plain values; a
-		// list of values makes an array). Anything else below it stays placeholder.
+		// list of values makes an array; an enum by name, a Vector4 as four numbers apart by spaces).
+		// Anything else below it stays placeholder.
 		static GameObject LoadPrefab(string file, string name)
 		{
 			GameObject root = EngineRuntime.CreatePlaceholder(name, true);
@@ -278,6 +279,16 @@ namespace UnityEngine
 				else if (typeof(Component).IsAssignableFrom(element))
 				{
 					array.SetValue(PrefabPath(root, text).gameObject.GetComponent(element), i);
+				}
+				else if (element.IsEnum)
+				{
+					array.SetValue(Enum.Parse(element, text), i);
+				}
+				else if (element == typeof(Vector4))
+				{
+					string[] n = text.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+					System.Globalization.CultureInfo inv = System.Globalization.CultureInfo.InvariantCulture;
+					array.SetValue(new Vector4(float.Parse(n[0], inv), float.Parse(n[1], inv), float.Parse(n[2], inv), float.Parse(n[3], inv)), i);
 				}
 				else
 				{

@@ -120,11 +120,25 @@ public class ClientFixture : IDisposable
 	/// </summary>
 	public void AtHome()
 	{
+		string level = Application.loadedLevelName;
+		if (level != "HomeScene" && level != "LoginScene" && level != "Startup")
+		{
+			// A test that failed inside a table leaves the client there: back home the client's way.
+			SceneManager.GetInstance().LoadLevel("HomeScene", false);
+			RunUntil(delegate() { return Application.loadedLevelName == "HomeScene"; }, 30);
+		}
 		if (Application.loadedLevelName != "HomeScene")
 		{
 			Assert.True(RunUntil(AtLoginScreen, 30), "the login screen with its QQ button");
 			Tap(LoginQQ);
 			Assert.True(RunUntil(delegate() { return Application.loadedLevelName == "HomeScene" && Find("UI Root/HomeSceneMenu") != null; }, 30), "the home screen");
+		}
+		// Back from a table the client shows the room list again; its back button closes it.
+		const string roomListBack = "UI Root/HomeSceneMenu/ChoiceRoom/TopInfo/BackHomeBtn";
+		if (Active(roomListBack))
+		{
+			Tap(roomListBack);
+			RunUntil(delegate() { return !Active(roomListBack); }, 10);
 		}
 	}
 }

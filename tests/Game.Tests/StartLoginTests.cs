@@ -1,5 +1,4 @@
 using PocketServer;
-using UnityEngine;
 using Xunit;
 
 /// <summary>
@@ -20,15 +19,15 @@ public class StartLoginTests
 	public void QQLoginRegistersTheNewPlayerAndOpensTheHomeScreen()
 	{
 		c.AtHome();
+		// The stand-in registered the new uin (19902); the home screen shows the name and the gold
+		// the store holds (other tests in the collection may have played since).
+		Player player = c.Server.GetPlayer(c.Server.UinOf(ClientFixture.OpenId));
+		Assert.NotNull(player);
 		const string name = "UI Root/HomeSceneMenu/LeftTopInfo/LeftTopInfoRoot/LabelName";
 		const string gold = "UI Root/HomeSceneMenu/RightTopInfo/RightTopInfoRoot/GoldInfo/GoldNum";
 		Assert.True(c.RunUntil(delegate()
 		{
-			return c.Label(name) == ClientFixture.Nickname && c.Label(gold) == "[b]" + GameServer.NewPlayerGold + "[-]";
-		}, 30), "the home screen with the player's name and gold: " + c.Label(name) + " / " + c.Label(gold));
-
-		Player player = c.Server.GetPlayer(c.Server.UinOf(ClientFixture.OpenId));
-		Assert.NotNull(player);
-		Assert.Equal(GameServer.NewPlayerGold, player.Gold);
+			return c.Label(name) == ClientFixture.Nickname && c.Label(gold) == "[b]" + player.Gold + "[-]";
+		}, 30), "the home screen with the player's name and gold: " + c.Label(name) + " / " + c.Label(gold) + ", store " + player.Gold);
 	}
 }

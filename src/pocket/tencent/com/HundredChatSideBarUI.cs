@@ -352,7 +352,7 @@ namespace pocket.tencent.com
 			Hide();
 			_chatIndex = chatCfgIndex;
 			Log.D(ELogTag.Chat, "=====>CRequestTalkOnTable: chatCfgIndex:{0}", chatCfgIndex);
-			GameSvrLogic.Instance().ReqTOUserChat( DataReader.GetInstance().GetHundredModel().RoomId, 1, chatCfgIndex, dstUin ); 
+			GameSvrLogic.Instance().ReqHPUserChat( DataReader.GetInstance().GetHundredModel().RoomId, 1, chatCfgIndex, dstUin ); 
 		}
 
 		private void OnChat(int result)

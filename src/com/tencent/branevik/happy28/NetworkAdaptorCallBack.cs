@@ -62,9 +62,24 @@ namespace com.tencent.branevik.happy28
             NetworkAdaptor.SetConnectFailedCallback(s_connectFailedCallback);
         }
 
+        /// <summary>
+        /// The plug-in calls back from native code, where an exception cannot pass: a script error
+        /// while a message is handled is logged, as for any other script, and the pump goes on.
+        /// </summary>
         public static void SetRecvLotusMessageCallback(OnRecvLotusMessageDelegate callback)
         {
-            s_recvCallback = callback;
+            s_recvCallback = delegate(IntPtr ptr, int length)
+            {
+                try
+                {
+                    return callback(ptr, length);
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                    return false;
+                }
+            };
             NetworkAdaptor.SetLotusMessageHandle(s_recvCallback);
         }
 

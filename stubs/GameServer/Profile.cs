@@ -1,0 +1,129 @@
+// Stand-in for the game server's player store parts behind profile, titles and backpack: a per-player bag of items.
+using System;
+using System.Collections.Generic;
+using Pocket;
+using tsf4g_tdr_csharp;
+
+namespace PocketServer
+{
+	public partial class GameServer
+	{
+		readonly Dictionary<ulong, Dictionary<int, int>> _bags = new Dictionary<ulong, Dictionary<int, int>>();
+
+		Dictionary<int, int> BagOf(ulong uin)
+		{
+			Dictionary<int, int> bag;
+			if (!_bags.TryGetValue(uin, out bag))
+			{
+				bag = new Dictionary<int, int>();
+				_bags[uin] = bag;
+			}
+			return bag;
+		}
+
+		/// <summary>
+		/// Puts count of an item into the player's bag (a negative count takes them out).
+		/// </summary>
+		public void BagAdd(ulong uin, int id, int count)
+		{
+			lock (_lock)
+			{
+				Dictionary<int, int> bag = BagOf(uin);
+				int have;
+				bag.TryGetValue(id, out have);
+				if (have + count > 0)
+				{
+					bag[id] = have + count;
+				}
+				else
+				{
+					bag.Remove(id);
+				}
+			}
+		}
+
+		public int BagCount(ulong uin, int id)
+		{
+			lock (_lock)
+			{
+				int have;
+				BagOf(uin).TryGetValue(id, out have);
+				return have;
+			}
+		}
+
+		/// <summary>Result of using an item the player does not own (enough of).</summary>
+		public const int ResultItemNotOwned = 1994101;
+
+		/// <summary>The store (19918): every item in the player's bag.</summary>
+		[Answers(19918)]
+		frame_encode_decode_interface ItemStore(Session session, int id, frame_encode_decode_interface request)
+		{
+			CRspGetItemStorePara rsp = new CRspGetItemStorePara();
+			rsp.iResult = 0;
+			lock (_lock)
+			{
+				foreach (KeyValuePair<int, int> item in BagOf(session.Uin))
+				{
+					CItemStoreElement e = rsp.stItemStore.astArray[rsp.stItemStore.wCount++];
+					e.iId = item.Key;
+					e.iCount = item.Value;
+				}
+			}
+			return rsp;
+		}
+
+		/// <summary>
+		/// Using items (19941): refused unless the bag holds them all; the new counts are pushed (19940).
+		/// </summary>
+		[Answers(19941)]
+		frame_encode_decode_interface UseItem(Session session, int id, frame_encode_decode_interface request)
+		{
+			CReqCostItem req = (CReqCostItem)request;
+			CRspCostItem rsp = new CRspCostItem();
+			for (int i = 0; i < req.iDetailsCnt; i++)
+			{
+				if (req.astDetails[i].iItemCnt <= 0 || BagCount(session.Uin, req.astDetails[i].iItemID) < req.astDetails[i].iItemCnt)
+				{
+					rsp.iResult = ResultItemNotOwned;
+					return rsp;
+				}
+			}
+			CNotifyBagItemsChange change = new CNotifyBagItemsChange();
+			change.ullUin = session.Uin;
+			for (int i = 0; i < req.iDetailsCnt; i++)
+			{
+				BagAdd(session.Uin, req.astDetails[i].iItemID, -req.astDetails[i].iItemCnt);
+				rsp.astDetails[rsp.iDetailsCnt++] = req.astDetails[i];
+				CItemStoreElement e = change.stItems.astArray[change.stItems.wCount++];
+				e.iId = req.astDetails[i].iItemID;
+				e.iCount = BagCount(session.Uin, e.iId);
+			}
+			session.Push(19940, change);
+			return rsp;
+		}
+
+		/// <summary>
+		/// Puts items into the player's bag and tells the client (19940), as a grant from mail or an activity does.
+		/// </summary>
+		public void GiveItem(ulong uin, int itemId, int count)
+		{
+			BagAdd(uin, itemId, count);
+			Session session;
+			lock (_lock)
+			{
+				_sessions.TryGetValue(uin, out session);
+			}
+			if (session == null)
+			{
+				return;
+			}
+			CNotifyBagItemsChange change = new CNotifyBagItemsChange();
+			change.ullUin = uin;
+			change.stItems.wCount = 1;
+			change.stItems.astArray[0].iId = itemId;
+			change.stItems.astArray[0].iCount = BagCount(uin, itemId);
+			session.Push(19940, change);
+		}
+	}
+}

@@ -1,0 +1,351 @@
+// Stand-in for the game server's quest service (daily/weekly tasks, achievements): per-player progress from QuestCfg, claims granted into the store.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Xml;
+using Pocket;
+using tsf4g_tdr_csharp;
+
+namespace PocketServer
+{
+	/// <summary>
+	/// One quest as a player's store keeps it: state 1 going, 2 done (prize waiting), 3 claimed.
+	/// </summary>
+	public class QuestRecord
+	{
+		public int Id;
+		public int Cond;
+		public int Need;
+		public int Done;
+		public byte State = 1;
+		public int PrizeId;
+		public int PrizeCount;
+	}
+
+	public partial class GameServer
+	{
+		/// <summary>Condition types of the QuestCfg rows the stand-in counts.</summary>
+		public const int CondLogin = 1;
+		public const int CondRounds = 2;
+
+		/// <summary>Result of a claim the server refuses (not done yet, or already claimed).</summary>
+		public const int ResultQuestNotDone = 1970301;
+
+		const int QuestSmallDaily = 1;
+		const int QuestSmallWeekly = 2;
+		const int QuestSmallAchieve = 9;
+
+		readonly Dictionary<ulong, List<QuestRecord>> _quests = new Dictionary<ulong, List<QuestRecord>>();
+		readonly Dictionary<ulong, Session> _sessions = new Dictionary<ulong, Session>();
+		readonly Dictionary<ulong, int> _achieveExp = new Dictionary<ulong, int>();
+		List<QuestRecord> _questTable;
+
+		static string ResourcesDir
+		{
+			get { return Path.GetDirectoryName(Path.GetDirectoryName(DefaultMsgconfig)); }
+		}
+
+		static int SmallType(int id)
+		{
+			string s = id.ToString();
+			return s.Length == 10 ? int.Parse(s.Substring(4, 2)) : 0;
+		}
+
+		/// <summary>
+		/// The rows of QuestCfg the stand-in serves: daily, weekly and achievement quests.
+		/// </summary>
+		List<QuestRecord> QuestTable()
+		{
+			if (_questTable != null)
+			{
+				return _questTable;
+			}
+			_questTable = new List<QuestRecord>();
+			XmlDocument doc = new XmlDocument();
+			doc.Load(Path.Combine(ResourcesDir, "XML/QuestCfg.xml"));
+			foreach (XmlNode row in doc.SelectNodes("QuestCfg/TQuestCfg"))
+			{
+				QuestRecord q = new QuestRecord();
+				q.Id = int.Parse(row["ID"].InnerText);
+				int type = SmallType(q.Id);
+				if (type != QuestSmallDaily && type != QuestSmallWeekly && type != QuestSmallAchieve)
+				{
+					continue;
+				}
+				q.Cond = int.Parse(row["ConditionList"]["Type"].InnerText);
+				q.Need = int.Parse(row["ConditionList"]["Value"].InnerText);
+				q.PrizeId = int.Parse(row["PrizeList"]["ID"].InnerText);
+				q.PrizeCount = int.Parse(row["PrizeList"]["Count"].InnerText);
+				_questTable.Add(q);
+			}
+			return _questTable;
+		}
+
+		/// <summary>
+		/// The player's quests (made from the table on first use, the login counted once).
+		/// </summary>
+		public List<QuestRecord> QuestsOf(ulong uin)
+		{
+			lock (_lock)
+			{
+				List<QuestRecord> list;
+				if (!_quests.TryGetValue(uin, out list))
+				{
+					list = new List<QuestRecord>();
+					foreach (QuestRecord t in QuestTable())
+					{
+						QuestRecord q = new QuestRecord();
+						q.Id = t.Id;
+						q.Cond = t.Cond;
+						q.Need = t.Need;
+						q.PrizeId = t.PrizeId;
+						q.PrizeCount = t.PrizeCount;
+						list.Add(q);
+					}
+					_quests[uin] = list;
+					Count(list, CondLogin, 1);
+				}
+				return list;
+			}
+		}
+
+		static List<QuestRecord> Count(List<QuestRecord> list, int cond, int n)
+		{
+			List<QuestRecord> changed = new List<QuestRecord>();
+			foreach (QuestRecord q in list)
+			{
+				if (q.Cond == cond && q.State == 1)
+				{
+					q.Done = Math.Min(q.Need, q.Done + n);
+					if (q.Done >= q.Need)
+					{
+						q.State = 2;
+					}
+					changed.Add(q);
+				}
+			}
+			return changed;
+		}
+
+		/// <summary>
+		/// Advances the player's quests of a condition type (rounds played ...) and pushes the change (19702).
+		/// </summary>
+		public void AdvanceQuests(ulong uin, int cond, int n)
+		{
+			List<QuestRecord> changed;
+			Session session;
+			lock (_lock)
+			{
+				changed = Count(QuestsOf(uin), cond, n);
+				_sessions.TryGetValue(uin, out session);
+			}
+			if (session == null || changed.Count == 0)
+			{
+				return;
+			}
+			CNotifyUpdateQuest note = new CNotifyUpdateQuest();
+			note.ullUin = uin;
+			foreach (QuestRecord q in changed)
+			{
+				Detail(note.astQuestInfoList[note.nCount++], q);
+			}
+			session.Push(19702, note);
+		}
+
+		static void Detail(CQuestInfoDetail d, QuestRecord q)
+		{
+			d.iQuestID = q.Id;
+			d.bQuestState = q.State;
+			d.iCondCount = 1;
+			d.astCondList[0].iExpectNum = q.Need;
+			d.astCondList[0].iFinishedNum = q.Done;
+			d.llProgressCur = q.Done;
+			d.llProgressMax = q.Need;
+		}
+
+		/// <summary>
+		/// Gold and diamonds go to the player (and are pushed to it, 19923), anything else into the item store.
+		/// </summary>
+		void Grant(ulong uin, int id, int count)
+		{
+			Player p = GetPlayer(uin);
+			lock (_lock)
+			{
+				if (id == PocketMacros.SPEC_ITEM_ID_GOLD && p != null)
+				{
+					p.Gold += count;
+				}
+				else if (id == PocketMacros.SPEC_ITEM_ID_JEWEL && p != null)
+				{
+					p.Diamonds += count;
+				}
+				else if (id == PocketMacros.SPEC_ITEM_ID_ACHIEVE)
+				{
+					int exp;
+					_achieveExp.TryGetValue(uin, out exp);
+					_achieveExp[uin] = exp + count;
+				}
+				else
+				{
+					BagAdd(uin, id, count);
+				}
+			}
+			Session session;
+			lock (_lock)
+			{
+				_sessions.TryGetValue(uin, out session);
+			}
+			if (session != null && p != null && (id == PocketMacros.SPEC_ITEM_ID_GOLD || id == PocketMacros.SPEC_ITEM_ID_JEWEL))
+			{
+				PushMoney(session, p);
+			}
+		}
+
+		[Answers(19700)]
+		frame_encode_decode_interface QuestInfo(Session session, int id, frame_encode_decode_interface request)
+		{
+			lock (_lock)
+			{
+				_sessions[session.Uin] = session;
+			}
+			CRspGetQuestInfoPara rsp = new CRspGetQuestInfoPara();
+			rsp.iResult = 0;
+			rsp.stAchievePrizeInfo.iLv = 1;
+			rsp.stAchievePrizeInfo.iNexLvExp = 100;
+			lock (_lock)
+			{
+				int exp;
+				_achieveExp.TryGetValue(session.Uin, out exp);
+				rsp.stAchievePrizeInfo.iExp = exp;
+				foreach (QuestRecord q in QuestsOf(session.Uin))
+				{
+					switch (SmallType(q.Id))
+					{
+					case QuestSmallDaily:
+						Detail(rsp.astDailyList[rsp.nDailyCnt++], q);
+						break;
+					case QuestSmallWeekly:
+						Detail(rsp.astWeeklyList[rsp.nWeeklyCnt++], q);
+						break;
+					default:
+						if (q.State == 3)
+						{
+							rsp.FinishAchieveList[rsp.nFinishAchieveCnt++] = q.Id;
+						}
+						else
+						{
+							Detail(rsp.astAchieveList[rsp.nAchieveCnt++], q);
+						}
+						break;
+					}
+				}
+			}
+			return rsp;
+		}
+
+		[Answers(19703)]
+		frame_encode_decode_interface QuestPrize(Session session, int id, frame_encode_decode_interface request)
+		{
+			CReqGetQuestPrizePara req = (CReqGetQuestPrizePara)request;
+			CRspGetQuestPrizePara rsp = new CRspGetQuestPrizePara();
+			rsp.iQuestID = req.iQuestID;
+			QuestRecord q = QuestsOf(session.Uin).Find(delegate(QuestRecord r) { return r.Id == req.iQuestID; });
+			if (q == null || q.State != 2)
+			{
+				rsp.iResult = ResultQuestNotDone;
+				return rsp;
+			}
+			q.State = 3;
+			Grant(session.Uin, q.PrizeId, q.PrizeCount);
+			rsp.nPrizeCount = 1;
+			rsp.astPrizeList[0].iID = q.PrizeId;
+			rsp.astPrizeList[0].iPara = q.PrizeCount;
+			return rsp;
+		}
+
+		[Answers(19709)]
+		frame_encode_decode_interface QuestPrizeAll(Session session, int id, frame_encode_decode_interface request)
+		{
+			CRspOneKeyGetQuestPrizePara rsp = new CRspOneKeyGetQuestPrizePara();
+			foreach (QuestRecord q in QuestsOf(session.Uin))
+			{
+				if (q.State == 2 && SmallType(q.Id) != QuestSmallAchieve)
+				{
+					q.State = 3;
+					Grant(session.Uin, q.PrizeId, q.PrizeCount);
+					rsp.FinishQuestIDList[rsp.nFinishQuestCnt++] = q.Id;
+					rsp.astPrizeList[rsp.nPrizeCount].iID = q.PrizeId;
+					rsp.astPrizeList[rsp.nPrizeCount++].iPara = q.PrizeCount;
+				}
+			}
+			return rsp;
+		}
+
+		// ---- day login (sign-in): 19950 aux info, 19951 claim ----
+
+		/// <summary>Result of a second sign-in the same day (the client's "already claimed").</summary>
+		public const int ResultAlreadyClaimed = 20;
+		public const int SignInGold = 1000;
+
+		/// <summary>uin -> { day of the last sign-in (days since 1970), week mask, signs this month }.</summary>
+		readonly Dictionary<ulong, long[]> _signIns = new Dictionary<ulong, long[]>();
+
+		public long[] SignInOf(ulong uin)
+		{
+			lock (_lock)
+			{
+				long[] s;
+				if (!_signIns.TryGetValue(uin, out s))
+				{
+					s = new long[] { -1, 0, 0 };
+					_signIns[uin] = s;
+				}
+				return s;
+			}
+		}
+
+		static long Today
+		{
+			get { return DateTimeOffset.UtcNow.ToUnixTimeSeconds() / 86400; }
+		}
+
+		[Answers(19950)]
+		frame_encode_decode_interface AuxInfo(Session session, int id, frame_encode_decode_interface request)
+		{
+			CRspFetchPlayerAuxInfoPara rsp = new CRspFetchPlayerAuxInfoPara();
+			long[] s = SignInOf(session.Uin);
+			rsp.iResult = 0;
+			rsp.stSignInInfo.dwWeekSignMask = (uint)s[1];
+			rsp.stSignInInfo.iMonthSignCount = (int)s[2];
+			rsp.stSignInInfo.ch7DaysSignFlag = (sbyte)(s[0] == Today ? 1 : 0);
+			return rsp;
+		}
+
+		[Answers(19951)]
+		frame_encode_decode_interface ClaimReward(Session session, int id, frame_encode_decode_interface request)
+		{
+			CReqClaimRewardPara req = (CReqClaimRewardPara)request;
+			CRspClaimRewardPara rsp = new CRspClaimRewardPara();
+			rsp.iRewardType = req.iRewardType;
+			rsp.iRewardPara = req.iRewardPara;
+			long[] s = SignInOf(session.Uin);
+			lock (_lock)
+			{
+				if (req.iRewardType != (int)EnumClaimRewardType.ECRT_WEEK_SIGN_IN || s[0] == Today || req.iRewardPara < 1 || req.iRewardPara > 7)
+				{
+					rsp.iResult = ResultAlreadyClaimed;
+					rsp.chParaCount = 2;
+					return rsp;
+				}
+				s[0] = Today;
+				s[1] |= 1L << (req.iRewardPara - 1);
+				s[2]++;
+			}
+			Grant(session.Uin, PocketMacros.SPEC_ITEM_ID_GOLD, SignInGold);
+			rsp.chRewardCount = 1;
+			rsp.astRewardList[0].iID = PocketMacros.SPEC_ITEM_ID_GOLD;
+			rsp.astRewardList[0].iPara = SignInGold;
+			return rsp;
+		}
+	}
+}

@@ -1,0 +1,251 @@
+// Stand-in for the game server: the wheel (activity 32: free spin 19930, paid tickets 19957) and the slot machine (activity 11, tickets 19957), per player.
+using System;
+using System.Collections.Generic;
+using Pocket;
+using tsf4g_tdr_csharp;
+
+namespace PocketServer
+{
+	public partial class GameServer
+	{
+		public const int WheelActivity = 32;
+		public const int ResultNoFreeSpin = 1110;
+		const int WheelInfoType = 12;
+		const int SlotsInfoType = 11;
+
+		/// <summary>uin -> the day (unix seconds) of the last free wheel spin; 0 none yet.</summary>
+		readonly Dictionary<ulong, long> _lastFreeSpin = new Dictionary<ulong, long>();
+		readonly Random _draw = new Random();
+		/// <summary>uin -> paid spins this round (the round's balls); a round holds WheelRoundBalls.</summary>
+		readonly Dictionary<ulong, int> _wheelBalls = new Dictionary<ulong, int>();
+		const int WheelRoundBalls = 1000;
+
+		public long LastFreeSpin(ulong uin)
+		{
+			lock (_lastFreeSpin)
+			{
+				long t;
+				return _lastFreeSpin.TryGetValue(uin, out t) ? t : 0;
+			}
+		}
+
+		/// <summary>Wheel tickets 2099030201-203 (1, 10, 50 spins) and slot bets 2099030101-105.</summary>
+		static bool IsSpinTicket(int itemId)
+		{
+			return (itemId >= 2099030201 && itemId <= 2099030203) || (itemId >= 2099030101 && itemId <= 2099030105);
+		}
+
+		/// <summary>Activity info: the wheel's last free spin (12), the slot machine's state (11).</summary>
+		[Answers(19929)]
+		frame_encode_decode_interface ActivityInfo(Session session, int id, frame_encode_decode_interface request)
+		{
+			CReqGetPlayerActivityInfoPara req = (CReqGetPlayerActivityInfoPara)request;
+			lock (_shopSessions)
+			{
+				_shopSessions[session.Uin] = session;
+			}
+			CRspGetPlayerActivityInfoPara rsp = new CRspGetPlayerActivityInfoPara();
+			// The wheel is asked for by its activity id (32) or its info type (12), the slots by 11.
+			rsp.nActivityType = req.nActivityType == WheelActivity ? (short)WheelInfoType : req.nActivityType;
+			rsp.stDetail.construct(rsp.nActivityType);
+			if (rsp.nActivityType == WheelInfoType)
+			{
+				rsp.stDetail.stWheelActData.llLastFreeTime = LastFreeSpin(session.Uin);
+			}
+			else if (rsp.nActivityType == SlotsInfoType)
+			{
+				// The bets are the slot tickets' MarketCfg prices, each with its prize pool.
+				CSlotData data = rsp.stDetail.stSlotActData.stSlotData;
+				data.construct(0);
+				CSlotInfo info = data.stSlotInfo;
+				for (int i = 0; i < 5; i++)
+				{
+					int bet = int.Parse(Row("MarketCfg", 2099030101 + i)["Price1"]);
+					info.astPrizePool[i].dwGoldCost = (uint)bet;
+					info.astPrizePool[i].dwGoldNum = (uint)(bet * 100);
+				}
+				info.bCount = 5;
+			}
+			rsp.iResult = 0;
+			return rsp;
+		}
+
+		/// <summary>The activity entries: the slots (31) and the wheel (32), both open.</summary>
+		[Answers(19952)]
+		frame_encode_decode_interface ActivityEntries(Session session, int id, frame_encode_decode_interface request)
+		{
+			CRspActivityEntryPara rsp = new CRspActivityEntryPara();
+			int[] ids = new int[] { 31, WheelActivity };
+			rsp.chNum = (sbyte)ids.Length;
+			for (int i = 0; i < ids.Length; i++)
+			{
+				rsp.astActivityEntry[i].iID = ids[i];
+				rsp.astActivityEntry[i].llBeginTime = 0;
+				rsp.astActivityEntry[i].llEndTime = DateTimeOffset.UtcNow.AddYears(1).ToUnixTimeSeconds();
+			}
+			rsp.iResult = 0;
+			return rsp;
+		}
+
+		/// <summary>Activity prize: activity 32 is the day's free wheel spin, refused once used.</summary>
+		[Answers(19930)]
+		frame_encode_decode_interface ActivityPrize(Session session, int id, frame_encode_decode_interface request)
+		{
+			CReqGetActivityPrizePara req = (CReqGetActivityPrizePara)request;
+			CRspGetActivityPrizePara rsp = new CRspGetActivityPrizePara();
+			rsp.iActivityID = req.iActivityID;
+			Player p = session.Player;
+			if (req.iActivityID != WheelActivity || p == null)
+			{
+				return rsp;
+			}
+			long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+			lock (_lastFreeSpin)
+			{
+				long last;
+				if (_lastFreeSpin.TryGetValue(p.Uin, out last) && last / 86400 == now / 86400)
+				{
+					rsp.iResult = ResultNoFreeSpin;
+					return rsp;
+				}
+				_lastFreeSpin[p.Uin] = now;
+			}
+			DrawWheel(p, 0, 1, rsp);
+			PushMoney(session, p);
+			return rsp;
+		}
+
+		/// <summary>
+		/// count draws from the WheelActivity rows of that FeeType (0 free, 1 paid); each row's
+		/// PacketID is its packet of gold, credited at once. AddedParaArray[1] is the first stop.
+		/// </summary>
+		void DrawWheel(Player p, int feeType, int count, CRspGetActivityPrizePara rsp)
+		{
+			List<Dictionary<string, string>> rows = new List<Dictionary<string, string>>();
+			foreach (Dictionary<string, string> r in Table("WheelActivity"))
+			{
+				if (r["FeeType"] == feeType.ToString())
+				{
+					rows.Add(r);
+				}
+			}
+			// Draws past the message's room (MAX_ACTIVITY_PRIZE_COUNT) add to the earlier entries.
+			rsp.nPrizeNum = (short)Math.Min(count, rsp.astPrizeArray.Length);
+			for (int i = 0; i < count; i++)
+			{
+				Dictionary<string, string> r = rows[_draw.Next(rows.Count)];
+				CPrizeItem prize = rsp.astPrizeArray[i % rsp.astPrizeArray.Length];
+				prize.iID = IDUtilGold;
+				prize.iPara += int.Parse(r["PacketID"]);
+				lock (_lock)
+				{
+					p.Gold += int.Parse(r["PacketID"]);
+				}
+				if (i == 0)
+				{
+					rsp.AddedParaArray[1] = int.Parse(r["ID"]);
+				}
+			}
+			rsp.iResult = 0;
+			Log("[Server] " + p.Name + " wheel " + count + " spin(s), first stop " + rsp.AddedParaArray[1] + ": gold " + p.Gold);
+		}
+
+		/// <summary>The wheel's round (30002): round 1, its balls (one a paid spin) out of WheelRoundBalls.</summary>
+		[Answers(30002)]
+		frame_encode_decode_interface WheelRound(Session session, int id, frame_encode_decode_interface request)
+		{
+			CRspWheelSvrFetchRoundInfoPara rsp = new CRspWheelSvrFetchRoundInfoPara();
+			rsp.ullCurRoundID = 1;
+			rsp.iMaxBallCount = WheelRoundBalls;
+			rsp.iCoinRewardCount = 1000000;
+			rsp.nSyncInterval = 10;
+			lock (_wheelBalls)
+			{
+				rsp.iCurPlayerCount = _wheelBalls.Count;
+				foreach (KeyValuePair<ulong, int> b in _wheelBalls)
+				{
+					rsp.iCurBallCount += b.Value;
+				}
+				_wheelBalls.TryGetValue(session.Uin, out rsp.iMyBallCount);
+			}
+			rsp.iResult = 0;
+			return rsp;
+		}
+
+		/// <summary>
+		/// A ticket bought: its MarketCfg Price1 paid (PriceType1 2 gold, else diamonds), then the
+		/// wheel spins (prizes pushed as 19930) or the reels roll (state pushed as 19929 type 11):
+		/// three equal numbers pay ten times the bet, two equal twice.
+		/// </summary>
+		frame_encode_decode_interface Spin(Session session, Player p, CReqBuyItem req, CRspBuyItem rsp)
+		{
+			int item = (int)req.dwItemID;
+			Dictionary<string, string> cfg = Row("MarketCfg", item);
+			if (cfg == null)
+			{
+				rsp.iResult = ResultNoSuchItem;
+				return rsp;
+			}
+			int price = int.Parse(cfg["Price1"]);
+			bool gold = cfg["PriceType1"] == "2";
+			lock (_lock)
+			{
+				if (gold ? p.Gold < price : p.Diamonds < price)
+				{
+					rsp.iResult = ResultNoMoney;
+					return rsp;
+				}
+				if (gold)
+				{
+					p.Gold -= price;
+					rsp.dwGoldCost = (uint)price;
+				}
+				else
+				{
+					p.Diamonds -= price;
+					rsp.dwJewelCost = (uint)price;
+				}
+			}
+			rsp.iResult = 0;
+			rsp.iItemCnt = 1;
+			if (item >= 2099030201)
+			{
+				CRspGetActivityPrizePara prize = new CRspGetActivityPrizePara();
+				prize.iActivityID = WheelActivity;
+				int spins = item == 2099030201 ? 1 : item == 2099030202 ? 10 : 50;
+				DrawWheel(p, 1, spins, prize);
+				lock (_wheelBalls)
+				{
+					int had;
+					_wheelBalls.TryGetValue(p.Uin, out had);
+					_wheelBalls[p.Uin] = had + spins;
+				}
+				session.Push(19930, prize);
+			}
+			else
+			{
+				CRspGetPlayerActivityInfoPara info = new CRspGetPlayerActivityInfoPara();
+				info.nActivityType = SlotsInfoType;
+				info.stDetail.construct(SlotsInfoType);
+				CSlotActData slot = info.stDetail.stSlotActData;
+				slot.bType = 1;
+				slot.stSlotData.construct(1);
+				byte[] n = slot.stSlotData.stDoSlot.szNumber;
+				for (int i = 0; i < 3; i++)
+				{
+					n[i] = (byte)_draw.Next(1, 8);
+				}
+				int times = n[0] == n[1] && n[1] == n[2] ? 10 : (n[0] == n[1] || n[1] == n[2] || n[0] == n[2]) ? 2 : 0;
+				slot.stSlotData.stDoSlot.dwGoldNum = (uint)(price * times);
+				lock (_lock)
+				{
+					p.Gold += price * times;
+				}
+				Log("[Server] " + p.Name + " slots bet " + price + ": " + n[0] + n[1] + n[2] + " wins " + price * times + ", gold " + p.Gold);
+				session.Push(19929, info);
+			}
+			PushMoney(session, p);
+			return rsp;
+		}
+	}
+}

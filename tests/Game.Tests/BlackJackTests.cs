@@ -1,0 +1,214 @@
+using System.Collections.Generic;
+using Pocket;
+using PocketServer;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Job 10: BlackJack (TO room 29100+room) from the home screen against the server stand-in: enter a
+/// room, one round (grab the bank, bet, ask for cards, result, gold), leave; then the 21 rule.
+/// </summary>
+[Collection("client")]
+public class BlackJackTests
+{
+	const string ModeBtn = "UI Root/HomeSceneMenu/RightMenu/RightMenuRoot/PlayMode/BlackJackModeBtnRoot/BlackJackModeBtn";
+	const string RoomItem = "UI Root/HomeSceneMenu/ChoiceRoom/BlackJackRoomRoot/scrollViewRoot/GameObject1/Item(Clone)";
+	const string Main = "UI Root/BlackJackGameMainView(Clone)/";
+	const string QZ = "UI Root/CenterRoot/BlackJackGameQZ(Clone)";
+	const string XZ = "UI Root/CenterRoot/BlackJackGameXiaZhu(Clone)";
+	const string Result = "UI Root/CenterRoot/BlackJackResultView(Clone)/";
+
+	readonly ClientFixture c;
+
+	public BlackJackTests(ClientFixture client)
+	{
+		c = client;
+	}
+
+	/// <summary>
+	/// From home to the table: the player has done the BlackJack lessons (stored through the
+	/// client's own tutorial sync), taps the mode and the first room.
+	/// </summary>
+	static void EnterTable(ClientFixture c)
+	{
+		c.AtHome();
+		ulong done = (1UL << 14) | (1UL << 41) | (1UL << 54) | 32;
+		if ((GameInfo.Instance().tutorState & done) != done)
+		{
+			GameSvrLogic.Instance().SyncTutor(ClientCommonOperType.CLIENTCOMMON_OPER_SET, GameInfo.Instance().tutorState | done);
+			Assert.True(c.RunUntil(delegate() { return (GameInfo.Instance().tutorState & done) == done; }, 10), "tutorial progress stored");
+		}
+		c.Tap(ModeBtn);
+		Assert.True(c.RunUntil(delegate() { return c.Active(RoomItem); }, 10), "the BlackJack room list");
+		c.Tap(RoomItem);
+	}
+
+	static bool Shows(string text)
+	{
+		foreach (UILabel label in Object.FindObjectsOfType<UILabel>())
+		{
+			if (label.gameObject.activeInHierarchy && label.text != null && label.text.Contains(text))
+			{
+				return true;
+			}
+		}
+		return false;
+	}
+
+	static void Leave(ClientFixture c)
+	{
+		c.Tap(Main + "backToHomeBtn");
+		Transform menu = c.Find("UI Root/MenuUI/MenuPanel").transform;
+		Assert.True(c.RunUntil(delegate() { return menu.childCount == 3; }, 5), "the table menu");
+		c.Wait(1);
+		Assert.True(UICamera.Tap(menu.GetChild(2).gameObject, Vector2.zero), "exit");
+		// Mid-hand the client asks first.
+		c.RunUntil(delegate() { return ConfirmDialog() || Application.loadedLevelName == "HomeScene"; }, 3);
+		Assert.True(c.RunUntil(delegate() { return Application.loadedLevelName == "HomeScene" && c.Find("UI Root/HomeSceneMenu") != null; }, 20), "back home");
+	}
+
+	static bool ConfirmDialog()
+	{
+		foreach (UIButton b in Object.FindObjectsOfType<UIButton>())
+		{
+			if (b.name == "Button_1" && b.gameObject.activeInHierarchy)
+			{
+				return UICamera.Tap(b.gameObject, Vector2.zero);
+			}
+		}
+		return false;
+	}
+
+	[Fact]
+	public void OneRoundFromHomeChangesGoldAndLeaves()
+	{
+		EnterTable(c);
+		Assert.True(c.RunUntil(delegate() { return Application.loadedLevelName == "BlackJackScene" && c.Active(Main + "Heads/Seat2"); }, 15), "the table");
+		ulong uin = GameInfo.Instance().Uin;
+		long before = c.Server.GetPlayer(uin).Gold;
+		Assert.Equal("底注:" + GameServer.BJackBasicScore, c.Label(Main + "baseScoreLab"));
+
+		// Grab the bank: the panel offers "no grab" and the table's multiples; the player passes.
+		Assert.True(c.RunUntil(delegate() { return c.Active(QZ); }, 15), "the grab-the-bank panel");
+		Assert.Equal("1倍", c.Label(QZ + "/Multi/1/Label"));
+		c.Tap(QZ + "/Multi/0");
+		// Bet once a robot holds the bank.
+		Assert.True(c.RunUntil(delegate() { return c.Active(XZ); }, 15), "the bet panel");
+		Assert.Equal("2倍", c.Label(XZ + "/Multi/1/Label"));
+		c.Tap(XZ + "/Multi/1");
+		Assert.True(c.RunUntil(delegate() { return c.Server.BJackTableOf(uin).Seats[0].XZMulti == 2; }, 5), "the bet reached the table");
+		// Second card, then every seat asks for cards: one more card, then stand.
+		Assert.True(c.RunUntil(delegate() { return c.Active(Main + "cardState"); }, 15), "the hit / stand buttons");
+		if (GameServer.BJackPoints(c.Server.BJackTableOf(uin).Seats[0].Cards) < 21)
+		{
+			c.Tap(Main + "needCard");
+			Assert.True(c.RunUntil(delegate() { return c.Server.BJackTableOf(uin).Seats[0].Cards.Count == 3; }, 5), "a third card");
+		}
+		if (!c.Server.BJackTableOf(uin).Seats[0].Done)
+		{
+			Assert.True(c.RunUntil(delegate() { return c.Active(Main + "cardState"); }, 5), "the buttons again");
+			c.Tap(Main + "dontCard");
+		}
+		// The result: victory or failure as the server settled it, and the gold moved by that much.
+		Assert.True(c.RunUntil(delegate() { return c.Active(Result + "VictoryObj") || c.Active(Result + "FailureObj"); }, 15), "the result view");
+		BJackSeat me = c.Server.BJackTableOf(uin).Seats[0];
+		Assert.Equal(me.Won > 0, c.Active(Result + "VictoryObj"));
+		Assert.NotEqual(0, me.Won);
+		Assert.Equal(before + me.Won, c.Server.GetPlayer(uin).Gold);
+		Leave(c);
+		Assert.Null(c.Server.BJackTableOf(uin));
+		const string gold = "UI Root/HomeSceneMenu/RightTopInfo/RightTopInfoRoot/GoldInfo/GoldNum";
+		Assert.True(c.RunUntil(delegate() { return c.Label(gold) == "[b]" + (before + me.Won) + "[-]"; }, 10), "the home gold: " + c.Label(gold));
+	}
+
+	/// <summary>
+	/// The table refuses a player whose gold (in the server's store) is below its minimum: the
+	/// client shows the "not enough gold" tip (609) and stays on the room list, unlocked.
+	/// </summary>
+	[Fact]
+	public void EnterRefusedForGoldShowsTheTipAndStaysHome()
+	{
+		c.AtHome();
+		Player p = c.Server.GetPlayer(GameInfo.Instance().Uin);
+		long keep = p.Gold;
+		p.Gold = GameServer.BJackBasicScore;
+		try
+		{
+			EnterTable(c);
+			string tip = ConfigManager.GetInstance().GetLanguage("#91023");
+			Assert.True(c.RunUntil(delegate() { return Shows(tip); }, 10), "the tip " + tip);
+			Assert.Equal("HomeScene", Application.loadedLevelName);
+			Assert.Null(c.Server.BJackTableOf(p.Uin));
+			Assert.True(ConfirmDialog(), "the tip closes");
+		}
+		finally
+		{
+			p.Gold = keep;
+		}
+		// The client learns its gold back (19900) before the next test.
+		GameSvrLogic.Instance().GetPlayerInfo(p.Uin);
+		Assert.True(c.RunUntil(delegate() { return DataReader.GetInstance().GetPlayerModel().PlayerPocketInfo.llCoin64 == keep; }, 10), "the gold restored");
+		// The list takes taps again (not locked), and goes back home.
+		c.Tap("UI Root/HomeSceneMenu/ChoiceRoom/TopInfo/BackHomeBtn");
+		Assert.True(c.RunUntil(delegate() { return !c.Active(RoomItem); }, 5), "the room list closes");
+	}
+
+	/// <summary>
+	/// The client's own count of a hand (BJackModel, what the table shows and what greys out "need
+	/// card"): aces 11 or 1, faces 10; card codes 1-52 by suit (BlackJackCardBase).
+	/// </summary>
+	[Theory]
+	[InlineData(new int[] { 1, 13 }, false, 21)]
+	[InlineData(new int[] { 1, 14, 9 }, false, 21)]
+	[InlineData(new int[] { 1, 5, 6 }, false, 12)]
+	[InlineData(new int[] { 10, 24, 51 }, false, 30)]
+	[InlineData(new int[] { 26, 40, 3 }, true, 14)]
+	public void HandPointsCountAcesAsElevenOrOne(int[] cards, bool ignoreHidden, int points)
+	{
+		pocket.tencent.com.BJackModel model = new pocket.tencent.com.BJackModel();
+		CTOTableData table = new CTOTableData();
+		table.bPlayerCount = 1;
+		table.astPlayer[0].dwUin = 42;
+		table.astPlayer[0].bCardCount = (byte)cards.Length;
+		for (int i = 0; i < cards.Length; i++)
+		{
+			table.astPlayer[0].szCardCharArray[i] = (byte)cards[i];
+		}
+		model.SyncTableData(table);
+		Assert.Equal(points, model.GetTotalPointByUin(42, ignoreHidden));
+		Assert.Equal(13, new BlackJackCardBase(26).CardNum);
+		Assert.Equal(eCardShape.Diamond, new BlackJackCardBase(40).CardShape);
+	}
+
+	/// <summary>
+	/// The 21 rule as the client's practice table settles it (TutorialSystem.CompareWithBanker):
+	/// the higher hand wins, 3x at 21 and 2x at 20; two busts and equal hands go to the banker
+	/// unless the player holds more cards.
+	/// </summary>
+	[Theory]
+	[InlineData(new int[] { 10, 9 }, new int[] { 10, 13 }, "ETCWBR_OTHER_WIN", 2)]
+	[InlineData(new int[] { 1, 13 }, new int[] { 9, 22 }, "ETCWBR_BANKER_WIN", 3)]
+	[InlineData(new int[] { 10, 12, 5 }, new int[] { 10, 9, 5 }, "ETCWBR_BANKER_WIN", 1)]
+	[InlineData(new int[] { 10, 8 }, new int[] { 10, 5, 3 }, "ETCWBR_OTHER_WIN", 1)]
+	[InlineData(new int[] { 10, 8 }, new int[] { 9, 9 }, "ETCWBR_BANKER_WIN", 1)]
+	[InlineData(new int[] { 7, 8 }, new int[] { 2, 3, 4, 5, 1 }, "ETCWBR_OTHER_WIN", 1)]
+	public void CompareWithBankerBy21Rule(int[] banker, int[] other, string winner, int multi)
+	{
+		System.Reflection.MethodInfo compare = typeof(TutorialSystem).GetMethod("CompareWithBanker",
+			System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+		object[] args = { Bytes(banker), Bytes(other), 0 };
+		object result = compare.Invoke(TutorialSystem.GetInstance(), args);
+		Assert.Equal(winner, result.ToString());
+		Assert.Equal(multi, (int)args[2]);
+	}
+
+	static byte[] Bytes(int[] cards)
+	{
+		byte[] b = new byte[cards.Length];
+		for (int i = 0; i < cards.Length; i++)
+		{
+			b[i] = (byte)cards[i];
+		}
+		return b;
+	}
+}

@@ -1,0 +1,52 @@
+using System;
+using System.Collections;
+using com.tencent.branevik.happy28;
+using Xunit;
+
+/// <summary>
+/// Jobs 41-42: the Messenger hub (Root.cs) and the config tables the client loads at login.
+/// In the client collection: the Messenger table and the configs are the running client's.
+/// </summary>
+[Collection("client")]
+public class LibraryTests
+{
+	readonly ClientFixture c;
+
+	public LibraryTests(ClientFixture client)
+	{
+		c = client;
+	}
+
+	[Fact]
+	public void MessengerCallsListenersAndRefusesAnotherSignature()
+	{
+		int got = 0;
+		Messenger<int>.AddListener("LibraryTests.Int", delegate(int v) { got += v; });
+		Messenger<int>.Broadcast("LibraryTests.Int", 5);
+		Assert.Equal(5, got);
+
+		// One name, one signature: broadcasting or adding it with other arguments throws.
+		Assert.Throws<MessengerInternal.BroadcastException>(delegate() { Messenger<string>.Broadcast("LibraryTests.Int", "x"); });
+		Assert.Throws<InvalidCastException>(delegate() { Messenger.AddListener("LibraryTests.Int", delegate() { }); });
+
+		// A name nobody listens to is ignored.
+		Messenger<int>.Broadcast("LibraryTests.Nobody", 1);
+	}
+
+	[Fact]
+	public void EveryConfigTableLoadsAtLogin()
+	{
+		c.AtHome();
+		ConfigManager configs = ConfigManager.GetInstance();
+		Type[] tables = new Type[] { typeof(TLanguageCfg), typeof(TMarketCfg), typeof(TItemInfoCfg), typeof(TQuestCfg), typeof(TActivityCfg), typeof(TChatCfg), typeof(TEmotionCfg), typeof(TRuleCfg), typeof(TTutorialCfg), typeof(TWheelActivity) };
+		foreach (Type t in tables)
+		{
+			ArrayList rows = (ArrayList)typeof(ConfigManager).GetMethod("GetConfigList").MakeGenericMethod(t).Invoke(configs, null);
+			Assert.True(rows != null && rows.Count > 0, t.Name + " has rows");
+		}
+		TLanguageCfg first = (TLanguageCfg)configs.GetConfigList<TLanguageCfg>()[0];
+		Assert.Equal(first.Content, configs.GetLanguage(first.Key));
+		// A key with no row falls back to the key itself.
+		Assert.Equal("NO_SUCH_KEY {0}", configs.GetLanguage("NO_SUCH_KEY {0}", new object[0]));
+	}
+}

@@ -1,0 +1,129 @@
+using System;
+using pocket.tencent.com;
+using PocketServer;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Jobs 30-33: the own profile, settings saved through GameSetting (PlayerPrefs), the backpack.
+/// </summary>
+[Collection("client")]
+public class ProfileTests
+{
+	const string Bottom = "UI Root/HomeSceneMenu/BottomMenu/BottomMenuRoot/Container/";
+
+	readonly ClientFixture c;
+
+	public ProfileTests(ClientFixture client)
+	{
+		c = client;
+	}
+
+	/// <summary>
+	/// The path of the panel a prefab made under UI Root (its name, or its name as Instantiate gives it).
+	/// </summary>
+	string Panel(string name)
+	{
+		GameObject root = c.Find("UI Root");
+		foreach (Transform t in root.transform)
+		{
+			if (t.name == name || t.name == name + "(Clone)")
+			{
+				return "UI Root/" + t.name;
+			}
+		}
+		return null;
+	}
+
+	[Fact]
+	public void OwnProfileShowsTheNameAndGold()
+	{
+		c.AtHome();
+		c.Tap("UI Root/HomeSceneMenu/LeftTopInfo/LeftTopInfoRoot/LeftTopBg");
+		Player player = c.Server.GetPlayer(c.Server.UinOf(ClientFixture.OpenId));
+		string nick = null;
+		string gold = null;
+		Assert.True(c.RunUntil(delegate()
+		{
+			string panel = Panel("Game Profile Panel");
+			nick = panel == null ? null : c.Label(panel + "/Root/Left/top/Sp_Gender/Nick");
+			gold = panel == null ? null : c.Label(panel + "/Root/Left/top/GoldInfo/Gold");
+			return nick == ClientFixture.Nickname && gold == PlayerDataUtil.GetItemCountString(player.Gold, false);
+		}, 20), "the profile panel with the player's name and gold: " + nick + " / " + gold);
+		string p = Panel("Game Profile Panel");
+		c.Tap(p + "/Root/Bg/Back Button");
+		Assert.True(c.RunUntil(delegate() { return Panel("Game Profile Panel") == null; }, 10), "the profile panel closed");
+	}
+
+	[Fact]
+	public void TurningTheMusicOffIsSavedThroughGameSetting()
+	{
+		c.AtHome();
+		c.Tap(Bottom + "MoreBtn");
+		c.Tap(Bottom + "MoreBtn/MoreBtnGroup/BtnGameSet");
+		string toggles = null;
+		Assert.True(c.RunUntil(delegate()
+		{
+			string panel = Panel("GameSettingPanel");
+			toggles = panel + "/root/BaseSetting/SettingScrollView/Root/MusicGr/";
+			return panel != null && c.Active(toggles + "MusicOffToggle");
+		}, 20), "the settings panel");
+		int before = PlayerPrefs.GetInt("Music");
+		c.Tap(toggles + "MusicOffToggle");
+		int after = PlayerPrefs.GetInt("Music");
+		Assert.NotEqual(before, after);
+		Assert.Equal(after == (int)EMusicEnable.Disable, c.Find(toggles + "MusicOffToggle").GetComponent<UIToggle>().value);
+		c.Tap(toggles + "MusicOnToggle");
+		Assert.Equal(before, PlayerPrefs.GetInt("Music"));
+		c.Tap(Panel("GameSettingPanel") + "/root/BaseSetting/CloseBtn");
+		Assert.True(c.RunUntil(delegate() { string panel = Panel("GameSettingPanel"); return panel == null || !c.Active(panel); }, 10), "the settings panel closed");
+	}
+
+	static IItemModel Items()
+	{
+		return ((Pocket3DContext)GameObject.Find("GlobalObject").GetComponent<Pocket3DProjectRoot>().context).GetComponent<IItemModel>() as IItemModel;
+	}
+
+	static int CountOf(int itemId)
+	{
+		Pocket.CItemStoreElement e = Items().GetItemByID(itemId);
+		return e == null ? 0 : e.iCount;
+	}
+
+	static void Use(int itemId, int count)
+	{
+		Pocket.CostItemInfo item = new Pocket.CostItemInfo();
+		item.iItemID = itemId;
+		item.iItemCnt = count;
+		System.Collections.Generic.List<Pocket.CostItemInfo> list = new System.Collections.Generic.List<Pocket.CostItemInfo>();
+		list.Add(item);
+		GameSvrLogic.Instance().UseItem(GameInfo.Instance().Uin, list, 0, null);
+	}
+
+	[Fact]
+	public void UsingAnItemFromTheBackpackTakesOneAndAnItemNotOwnedIsRefused()
+	{
+		c.AtHome();
+		ulong uin = c.Server.UinOf(ClientFixture.OpenId);
+		const int ticket = (int)ItemID.ITEM_TICKET;
+		int start = c.Server.BagCount(uin, ticket);
+		c.Server.GiveItem(uin, ticket, 3);
+		Assert.True(c.RunUntil(delegate() { return CountOf(ticket) == start + 3; }, 10), "the granted tickets reach the item model (19940)");
+
+		c.Tap(Bottom + "PackBtn");
+		Assert.True(c.RunUntil(delegate() { return c.Find("GlobalObject/BackpackUI") != null; }, 10), "the backpack");
+		// What the backpack's mediator sends for the item panel's use button.
+		Use(ticket, 1);
+		Assert.True(c.RunUntil(delegate() { return CountOf(ticket) == start + 2; }, 10), "one ticket used: " + CountOf(ticket));
+		Assert.Equal(start + 2, c.Server.BagCount(uin, ticket));
+
+		// An item the player does not own, and more tickets than the bag holds: refused, nothing taken.
+		Use(2003000099, 1);
+		Use(ticket, start + 5);
+		c.Wait(1.5);
+		Assert.Equal(start + 2, c.Server.BagCount(uin, ticket));
+		Assert.Equal(start + 2, CountOf(ticket));
+		UnityEngine.Object.Destroy(c.Find("GlobalObject/BackpackUI"));
+		c.Wait(0.2);
+	}
+}

@@ -1,0 +1,127 @@
+using System;
+using System.Reflection;
+using com.tencent.branevik.happy28;
+using Pocket;
+using pocket.tencent.com;
+using PocketServer;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Jobs 35-37: the new player's tutorial entry (progress 19981, reward 19996), the StuffyBrand
+/// lesson (welcome, introduction, questions, a wrong answer's own path) and the local rules the
+/// offline practice settles with.
+/// </summary>
+[Collection("client")]
+public class TutorialTests
+{
+	const string Lesson = "UI Root/StuffyBrandTutorialsMgr(Clone)/_SubTutorialsRoot/";
+
+	readonly ClientFixture c;
+
+	public TutorialTests(ClientFixture client)
+	{
+		c = client;
+	}
+
+	ulong Uin
+	{
+		get { return c.Server.UinOf(ClientFixture.OpenId); }
+	}
+
+	// Stores the bits on the server the client's way and waits for the answer.
+	void StoreTutor(ulong bits)
+	{
+		GameSvrLogic.Instance().SyncTutor(ClientCommonOperType.CLIENTCOMMON_OPER_SET, bits);
+		Assert.True(c.RunUntil(delegate() { return GameInfo.Instance().tutorState == bits || c.Server.FreshmanOf(Uin) == bits; }, 10), "tutorial progress stored");
+	}
+
+	// Puts the lesson away as its own close does (deactivated now, destroyed 2 s later).
+	void CloseLesson()
+	{
+		TutorialManager.GetInstance().CloseTutorialsStuffyBrand(true);
+		c.Wait(2.5);
+		Assert.Null(c.Find("UI Root/StuffyBrandTutorialsMgr(Clone)"));
+	}
+
+	[Fact]
+	public void NewPlayerGetsTheLessonTheRewardAndSavedProgress()
+	{
+		c.AtHome();
+		// A first login's own entry settles first (and its lesson is put away).
+		Assert.True(c.RunUntil(delegate() { return (GameInfo.Instance().tutorState & 32) != 0 && c.Server.FreshmanOf(Uin) == GameInfo.Instance().tutorState; }, 10), "progress settled");
+		CloseLesson();
+		ulong before = GameInfo.Instance().tutorState;
+		long gold = c.Server.GetPlayer(Uin).Gold;
+		try
+		{
+			// Progress cleared: the stored answer finds bit 5 clear and opens the entry on the home screen.
+			GameSvrLogic.Instance().SyncTutor(ClientCommonOperType.CLIENTCOMMON_OPER_SET, 0);
+			Assert.True(c.RunUntil(delegate() { return c.Active(Lesson + "StuffyBrandTutorials1(Clone)/Bt_Newbie"); }, 10), "the StuffyBrand welcome");
+			// The lesson's reward arrives once and its step is saved with the entry's.
+			ulong saved = 32UL | (1UL << (5 + (int)TutorialNewStep.TutorialNewStep_17_StuffyBrand_Welcome));
+			Assert.True(c.RunUntil(delegate() { return (c.Server.FreshmanOf(Uin) & saved) == saved && (GameInfo.Instance().tutorState & saved) == saved; }, 10), "progress saved: " + c.Server.FreshmanOf(Uin));
+			Assert.Equal(gold + 5776, c.Server.GetPlayer(Uin).Gold);
+			Assert.True(c.RunUntil(delegate() { return DataReader.GetInstance().GetPlayerModel().PlayerPocketInfo.llCoin64 == gold + 5776; }, 10), "the client's gold follows the reward");
+
+			// Newbie: the introduction, its confirm button after 4 s, then the first question.
+			c.Tap(Lesson + "StuffyBrandTutorials1(Clone)/Bt_Newbie");
+			Assert.True(c.RunUntil(delegate() { return c.Active(Lesson + "StuffyBrandTutorials2(Clone)/Confirm/Bt_Ok"); }, 10), "the introduction's confirm");
+			Assert.False(c.Active(Lesson + "StuffyBrandTutorials1(Clone)"));
+			c.Tap(Lesson + "StuffyBrandTutorials2(Clone)/Confirm/Bt_Ok");
+			const string q1 = Lesson + "StuffyBrandTutorialsQuestion1(Clone)/";
+			Assert.True(c.RunUntil(delegate() { return c.Active(q1 + "btn_a"); }, 5), "the first question");
+			Assert.False(c.Active(q1 + "tips1"));
+
+			// A wrong answer shows the tips and stays on the question; the right one opens the answer.
+			c.Tap(q1 + "btn_b");
+			Assert.True(c.Active(q1 + "tips1") && c.Active(q1 + "tips2"), "the wrong answer's tips");
+			c.Tap(q1 + "btn_a");
+			Assert.True(c.RunUntil(delegate() { return c.Active(Lesson + "StuffyBrandTutorialsAnswer(Clone)"); }, 5), "the answer panel");
+			Assert.Equal(1, TutorialManager.GetInstance().StuffyBrandAnswerNumber);
+			Assert.False(c.Active(q1 + "btn_a"));
+		}
+		finally
+		{
+			CloseLesson();
+			StoreTutor(before | c.Server.FreshmanOf(Uin));
+		}
+
+		// A later entry finds the lesson's bit set: no second reward.
+		gold = c.Server.GetPlayer(Uin).Gold;
+		TutorialManager.GetInstance().ReqGameReward(TutorialNewStep.TutorialNewStep_17_StuffyBrand_Welcome);
+		c.Wait(1);
+		Assert.Equal(gold, c.Server.GetPlayer(Uin).Gold);
+	}
+
+	// The offline 21 round settles each player against the banker with TutorialSystem's own rule
+	// (cards as 1..52, a hand in the room's fixed five slots, unused slots 0).
+	static int Compare(byte[] banker, byte[] other, out int multi)
+	{
+		MethodInfo m = typeof(TutorialSystem).GetMethod("CompareWithBanker", BindingFlags.Instance | BindingFlags.NonPublic);
+		object[] args = new object[] { banker, other, 0 };
+		int result = Convert.ToInt32(m.Invoke(TutorialSystem.GetInstance(), args));
+		multi = (int)args[2];
+		return result;
+	}
+
+	[Fact]
+	public void OfflineTwentyOneSettlesWithTheLocalRules()
+	{
+		const int Banker = 1, Other = 2;
+		int multi;
+		// 10+8 against 9+7: the higher hand wins at 1x.
+		Assert.Equal(Banker, Compare(new byte[] { 10, 8, 0, 0, 0 }, new byte[] { 9, 7, 0, 0, 0 }, out multi));
+		Assert.Equal(1, multi);
+		// A tie goes to the player holding more cards (4+5+9 against 10+8), else to the banker.
+		Assert.Equal(Other, Compare(new byte[] { 10, 8, 0, 0, 0 }, new byte[] { 4, 5, 9, 0, 0 }, out multi));
+		Assert.Equal(Banker, Compare(new byte[] { 4, 5, 9, 0, 0 }, new byte[] { 10, 8, 0, 0, 0 }, out multi));
+		// Aces drop from 11 to 1 only while the hand is bust: A+A+9 is 21, at 3x; 20 gives 2x.
+		Assert.Equal(Other, Compare(new byte[] { 10, 7, 0, 0, 0 }, new byte[] { 1, 14, 9, 0, 0 }, out multi));
+		Assert.Equal(3, multi);
+		Assert.Equal(Banker, Compare(new byte[] { 13, 12, 0, 0, 0 }, new byte[] { 9, 9, 0, 0, 0 }, out multi));
+		Assert.Equal(2, multi);
+		// Both bust score 0 and the banker takes it, whatever the card counts.
+		Assert.Equal(Banker, Compare(new byte[] { 10, 9, 5, 0, 0 }, new byte[] { 10, 8, 6, 2, 0 }, out multi));
+	}
+}

@@ -1,0 +1,124 @@
+using PocketServer;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Jobs 13-14 from the home screen's activity icons: the wheel (the day's free spin through
+/// activity prize 32, then paid spins bought with 19957) and the slot machine.
+/// </summary>
+[Collection("client")]
+public class WheelSlotsTests
+{
+	const string Icons = "UI Root/HomeSceneMenu/IconGrid/";
+	const string Wheel = "GlobalObject/UI Root(2D)/WheelPanel/";
+	const string Award = "GlobalObject/UI Root(2D)/AwardUI(Clone)";
+	const string TopUp = "UI Root/MarketConfirmPanel(Clone)/";
+
+	readonly ClientFixture c;
+
+	public WheelSlotsTests(ClientFixture client)
+	{
+		c = client;
+	}
+
+	/// <summary>Puts the store and the client back to the money the test started with.</summary>
+	void Restore(long gold, int diamonds)
+	{
+		c.Server.SetMoney(Me.Uin, gold, diamonds);
+		Assert.True(c.RunUntil(delegate() { return c.Label("UI Root/HomeSceneMenu/RightTopInfo/RightTopInfoRoot/GoldInfo/GoldNum") == "[b]" + gold + "[-]"; }, 10), "the home screen's gold back");
+	}
+
+	Player Me
+	{
+		get { return c.Server.GetPlayer(c.Server.UinOf(ClientFixture.OpenId)); }
+	}
+
+	void OpenWheel()
+	{
+		c.AtHome();
+		Assert.True(c.RunUntil(delegate() { return c.Active(Icons + "WHEELPANEL"); }, 10), "the wheel's icon");
+		c.Tap(Icons + "WHEELPANEL");
+		Assert.True(c.RunUntil(delegate() { return c.Active(Wheel + "StartBtn1"); }, 10), "the wheel");
+		Assert.Equal(Money(Me.Diamonds), c.Label(Wheel + "CostTypeLabel"));
+	}
+
+	void CloseWheel()
+	{
+		c.Tap(Wheel + "BackBtn");
+		Assert.True(c.RunUntil(delegate() { return !c.Active(Wheel + "StartBtn1"); }, 10), "the wheel closed");
+	}
+
+	static string Money(long n)
+	{
+		return n.ToString();
+	}
+
+	void CloseAward()
+	{
+		c.Tap(Award + "/CloseButton");
+		Assert.True(c.RunUntil(delegate() { return !c.Active(Award); }, 10), "the prize closed");
+	}
+
+	[Fact]
+	public void TheDaysFreeSpinThenAPaidSpinPayTheirPrizes()
+	{
+		OpenWheel();
+		long gold0 = Me.Gold;
+		int diamonds0 = Me.Diamonds;
+		bool free = c.Server.LastFreeSpin(Me.Uin) == 0;
+		if (free)
+		{
+			Assert.False(c.Active(Wheel + "CostLabel1"), "a free spin shows no price");
+			long gold = Me.Gold;
+			c.Tap(Wheel + "StartBtn1");
+			Assert.True(c.RunUntil(delegate() { return c.Active(Award); }, 15), "the free spin's prize");
+			Assert.NotEqual(0, c.Server.LastFreeSpin(Me.Uin));
+			Assert.True(Me.Gold > gold, "the prize's gold in the store");
+			CloseAward();
+		}
+		Assert.True(c.RunUntil(delegate() { return c.Active(Wheel + "CostLabel1"); }, 10), "the single spin now has a price");
+		Assert.Equal("10", c.Label(Wheel + "CostLabel1"));
+
+		int diamonds = Me.Diamonds;
+		long before = Me.Gold;
+		c.Tap(Wheel + "StartBtn1");
+		Assert.True(c.RunUntil(delegate() { return c.Label(Wheel + "CostTypeLabel") == Money(diamonds - 10); }, 15), "the paid spin's diamonds: " + c.Label(Wheel + "CostTypeLabel"));
+		Assert.Equal(diamonds - 10, Me.Diamonds);
+		Assert.True(c.RunUntil(delegate() { return c.Active(Award); }, 15), "the paid spin's prize");
+		Assert.True(Me.Gold > before, "the paid prize's gold in the store");
+		CloseAward();
+		CloseWheel();
+		Restore(gold0, diamonds0);
+	}
+
+	[Fact]
+	public void FiftySpinsThePlayerCannotPayForOfferATopUpAndSendNothing()
+	{
+		OpenWheel();
+		Assert.True(Me.Diamonds < 400, "fewer diamonds than fifty spins cost");
+		int diamonds = Me.Diamonds;
+		long gold = Me.Gold;
+		c.Tap(Wheel + "StartBtn50");
+		Assert.True(c.RunUntil(delegate() { return c.Find(TopUp + "Root/Diamond Not Enough Tip") != null; }, 10), "the top-up offer");
+		c.Wait(1);
+		Assert.Equal(diamonds, Me.Diamonds);
+		Assert.Equal(gold, Me.Gold);
+		c.Tap(TopUp + "Root/Cancel Button");
+		c.Wait(0.5);
+		CloseWheel();
+	}
+
+	[Fact]
+	public void TheSlotMachineOpensWithItsBetsAndThePlayersGold()
+	{
+		c.AtHome();
+		const string Slots = "UI Root/SlotsUI/";
+		Assert.True(c.RunUntil(delegate() { return c.Active(Icons + "SLOTSUI"); }, 10), "the slots' icon");
+		c.Tap(Icons + "SLOTSUI");
+		Assert.True(c.RunUntil(delegate() { return c.Label(Slots + "BetLbl") == "100"; }, 10), "the smallest bet: " + c.Label(Slots + "BetLbl"));
+		Assert.Equal("10000", c.Label(Slots + "BetList/4"));
+		Assert.True(c.RunUntil(delegate() { return c.Label(Slots + "MyTreasureLbl") == Me.Gold.ToString(); }, 10), "the player's gold: " + c.Label(Slots + "MyTreasureLbl"));
+		c.Tap(Slots + "CloseBtn");
+		Assert.True(c.RunUntil(delegate() { return !c.Active(Slots + "RollBtn"); }, 10), "the slots closed");
+	}
+}
