@@ -95,4 +95,87 @@ public class QuestTests
 		Assert.True(c.Server.GetPlayer(Uin).Gold <= gold + 500, "at most the one claim that was due is paid");
 		CloseTasks();
 	}
+
+	const string SignInBtn = "UI Root/HomeSceneMenu/LeftTopInfo/LeftTopInfoRoot/SignInBtn";
+
+	/// <summary>
+	/// The sign-in button of the day-login panel that is showing, or null.
+	/// </summary>
+	static GameObject ShownClaimButton()
+	{
+		GameObject uiRoot = GameObject.Find("UI Root");
+		if (uiRoot == null)
+		{
+			return null;
+		}
+		for (int i = 0; i < uiRoot.transform.childCount; i++)
+		{
+			Transform panel = uiRoot.transform.GetChild(i);
+			Transform btn = panel.name == "DayLoginRewardPanel" ? panel.Find("view/root/GetRewardBtn/BtRoot") : null;
+			if (btn != null && btn.gameObject.activeInHierarchy)
+			{
+				return btn.gameObject;
+			}
+		}
+		return null;
+	}
+
+	GameObject OpenDayLogin()
+	{
+		c.Tap(SignInBtn);
+		GameObject btn = null;
+		c.RunUntil(delegate() { btn = ShownClaimButton(); return btn != null; }, 10);
+		return btn;
+	}
+
+	[Fact]
+	public void DayLoginSignsInOnceADayAndPaysItsGold()
+	{
+		c.AtHome();
+		GameObject claim = OpenDayLogin();
+		if (claim == null)
+		{
+			// The panel the home screen opened by itself earlier in the session may be left without
+			// its view (home scene built again): drop it, the button builds a fresh one.
+			Transform old = GameObject.Find("GlobalObject").transform.Find("DayLoginPanel");
+			if (old != null)
+			{
+				UnityEngine.Object.Destroy(old.gameObject);
+				c.Wait(0.5);
+			}
+			claim = OpenDayLogin();
+		}
+		Assert.True(claim != null, "the day-login panel with its sign-in button");
+		c.Wait(1);
+
+		long today = DateTimeOffset.UtcNow.ToUnixTimeSeconds() / 86400;
+		long[] signIn = c.Server.SignInOf(Uin);
+		long signs = signIn[2];
+		bool claimedHere = signIn[0] != today;
+		if (claimedHere)
+		{
+			long before = c.Server.GetPlayer(Uin).Gold;
+			Assert.True(UICamera.Tap(claim, Vector2.zero), "the sign-in button takes the tap");
+			Assert.True(c.RunUntil(delegate() { return c.Server.SignInOf(Uin)[0] == today; }, 10), "the server counts the sign-in (19951)");
+			Assert.Equal(signs + 1, c.Server.SignInOf(Uin)[2]);
+			Assert.Equal(before + GameServer.SignInGold, c.Server.GetPlayer(Uin).Gold);
+			signs++;
+			c.Wait(1.5);
+		}
+
+		// A second claim the same day is refused and pays nothing.
+		long gold = c.Server.GetPlayer(Uin).Gold;
+		GameSvrLogic.Instance().GetClaimRewardRequest(GameInfo.Instance().Uin, Pocket.EnumClaimRewardType.ECRT_WEEK_SIGN_IN, (int)signs + 1, null);
+		c.Wait(1.5);
+		Assert.Equal(signs, c.Server.SignInOf(Uin)[2]);
+		Assert.Equal(gold, c.Server.GetPlayer(Uin).Gold);
+
+		// Signed here today, the same button closes the panel (signed before, the panel may hold
+		// older info: its close button).
+		claim = ShownClaimButton();
+		Assert.True(claim != null, "the panel still shows after the refused claim");
+		GameObject close = claimedHere ? claim : claim.transform.parent.parent.Find("CloseBtn").gameObject;
+		Assert.True(UICamera.Tap(close, Vector2.zero), "the close tap");
+		Assert.True(c.RunUntil(delegate() { return ShownClaimButton() == null; }, 10), "the panel closes");
+	}
 }
