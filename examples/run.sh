@@ -3,7 +3,7 @@
 set -euo pipefail
 cd "$(dirname "$0")/.."
 export POCKET_SERVER="${POCKET_SERVER:-127.0.0.1:18088}"
-export HAPPY28_AUTH_URL="${HAPPY28_AUTH_URL:-http://127.0.0.1:18089}"
+export POCKET_AUTH_URL="${POCKET_AUTH_URL:-http://127.0.0.1:18089}"
 dotnet build stubs/GameServer/GameServer.csproj -nologo -v:q -clp:ErrorsOnly
 dotnet build examples/Host/Host.csproj -nologo -v:q -clp:ErrorsOnly
 dotnet stubs/GameServer/bin/Debug/net10.0/GameServer.dll &

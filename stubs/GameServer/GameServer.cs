@@ -533,12 +533,12 @@ namespace PocketServer
 
 		/// <summary>
 		/// Ports from the settings the client reads: POCKET_SERVER ("127.0.0.1:port", the native
-		/// plug-in's) and HAPPY28_AUTH_URL ("http://127.0.0.1:port").
+		/// plug-in's) and POCKET_AUTH_URL ("http://127.0.0.1:port").
 		/// </summary>
 		public static int Main(string[] args)
 		{
 			int gamePort = PortOf(Environment.GetEnvironmentVariable("POCKET_SERVER"), 18088);
-			int authPort = PortOf(Environment.GetEnvironmentVariable("HAPPY28_AUTH_URL"), 18089);
+			int authPort = PortOf(Environment.GetEnvironmentVariable("POCKET_AUTH_URL"), 18089);
 			GameServer server = new GameServer(gamePort, authPort, DefaultMsgconfig);
 			server.Start();
 			Thread.Sleep(Timeout.Infinite);

@@ -52,7 +52,7 @@ public class ClientFixture : IDisposable
 		Server = new GameServer(0, FreePort(), GameServer.DefaultMsgconfig);
 		Server.Start();
 		Setting("POCKET_SERVER", "127.0.0.1:" + Server.GamePort);
-		Setting("HAPPY28_AUTH_URL", "http://127.0.0.1:" + Server.AuthPort);
+		Setting("POCKET_AUTH_URL", "http://127.0.0.1:" + Server.AuthPort);
 		Scenes.Start();
 	}
 

@@ -9,11 +9,11 @@ namespace pocket.tencent.com
     /// Talks to the account (auth) server over HTTP JSON: trades the signed-in platform account
     /// (openid and access token) for the game uin and the session key the network plug-in logs in
     /// with, and fetches friend profiles and friends' QQ VIP flags. The server address is the
-    /// setting HAPPY28_AUTH_URL (e.g. http://127.0.0.1:port).
+    /// setting POCKET_AUTH_URL (e.g. http://127.0.0.1:port).
     /// </summary>
     public class AuthSvrLogic : IAuthSvrLogic
     {
-        private const string AUTH_URL_SETTING = "HAPPY28_AUTH_URL";
+        private const string AUTH_URL_SETTING = "POCKET_AUTH_URL";
 
         /// <summary>
         /// Milliseconds the login answer may take before "AuthLoginOverTime".
