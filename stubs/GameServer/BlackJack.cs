@@ -594,11 +594,7 @@ namespace PocketServer
 					{
 						p.Gold += s.Won;
 					}
-					CNotifyPlayerDataChange gold = new CNotifyPlayerDataChange();
-					gold.ullUin = p.Uin;
-					gold.nType = (ushort)EnumNotifyDataType.NOTIFY_DATA_TYPE_GOLD;
-					gold.llValue = p.Gold;
-					t.Session.Push(19923, gold);
+					PushGold(t.Session, p);
 					Log("[Server] BlackJack: uin " + s.Uin + " " + (s.Won >= 0 ? "wins " : "loses ") + Math.Abs(s.Won) + ", gold " + p.Gold);
 				}
 			}

@@ -441,6 +441,18 @@ namespace PocketServer
 			return plain;
 		}
 
+		/// <summary>
+		/// Pushes the player's gold (19923), as the server does after each change to it.
+		/// </summary>
+		internal void PushGold(Session session, Player p)
+		{
+			CNotifyPlayerDataChange gold = new CNotifyPlayerDataChange();
+			gold.ullUin = p.Uin;
+			gold.nType = (ushort)EnumNotifyDataType.NOTIFY_DATA_TYPE_GOLD;
+			gold.llValue = p.Gold;
+			session.Push(19923, gold);
+		}
+
 		static void Fill(CPocketPlayerInfo info, Player p)
 		{
 			info.ullUin = p.Uin;

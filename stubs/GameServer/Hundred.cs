@@ -327,11 +327,7 @@ namespace PocketServer
 			end.stPlayerResInfo.llCoinNum = player.Gold;
 			end.llPrizePool = table.PrizePool;
 
-			CNotifyPlayerDataChange gold = new CNotifyPlayerDataChange();
-			gold.ullUin = session.Uin;
-			gold.nType = (ushort)EnumNotifyDataType.NOTIFY_DATA_TYPE_GOLD;
-			gold.llValue = player.Gold;
-			session.Push(19923, gold);
+			PushGold(session, player);
 			return n;
 		}
 

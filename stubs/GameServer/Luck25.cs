@@ -548,11 +548,7 @@ namespace PocketServer
 			TFPush(t, n);
 			if (p != null)
 			{
-				CNotifyPlayerDataChange gold = new CNotifyPlayerDataChange();
-				gold.ullUin = p.Uin;
-				gold.nType = (ushort)EnumNotifyDataType.NOTIFY_DATA_TYPE_GOLD;
-				gold.llValue = p.Gold;
-				t.Session.Push(19923, gold);
+				PushGold(t.Session, p);
 			}
 			TFLater(t, 8 * TFStepMs, TFCountDown);
 		}

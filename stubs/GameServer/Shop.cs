@@ -101,11 +101,7 @@ namespace PocketServer
 		/// <summary>Pushes the player's gold and diamonds (19923), as the server does after every change.</summary>
 		public void PushMoney(Session session, Player p)
 		{
-			CNotifyPlayerDataChange gold = new CNotifyPlayerDataChange();
-			gold.ullUin = p.Uin;
-			gold.nType = (ushort)EnumNotifyDataType.NOTIFY_DATA_TYPE_GOLD;
-			gold.llValue = p.Gold;
-			session.Push(19923, gold);
+			PushGold(session, p);
 			CNotifyPlayerDataChange jewel = new CNotifyPlayerDataChange();
 			jewel.ullUin = p.Uin;
 			jewel.nType = (ushort)EnumNotifyDataType.NOTIFY_DATA_TYPE_JEWEL;
