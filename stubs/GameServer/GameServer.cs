@@ -92,6 +92,8 @@ namespace PocketServer
 		readonly Dictionary<int, Type[]> _messages = new Dictionary<int, Type[]>();
 		readonly Dictionary<int, MethodInfo> _answers = new Dictionary<int, MethodInfo>();
 		readonly object _lock = new object();
+		// The link each player last spoke on, for the pushes.
+		readonly Dictionary<ulong, Session> _online = new Dictionary<ulong, Session>();
 		ulong _nextUin = 10001;
 
 		TcpListener _game;
@@ -280,6 +282,14 @@ namespace PocketServer
 			catch (IOException)
 			{
 			}
+			lock (_lock)
+			{
+				Session last;
+				if (_online.TryGetValue(session.Uin, out last) && last == session)
+				{
+					_online.Remove(session.Uin);
+				}
+			}
 			client.Close();
 			Log("[Server] client gone");
 		}
@@ -351,6 +361,13 @@ namespace PocketServer
 				}
 			}
 			frame_encode_decode_interface response = Respond(session, id, request, types[1]);
+			if (session.Uin != 0)
+			{
+				lock (_lock)
+				{
+					_online[session.Uin] = session;
+				}
+			}
 			Log("[Server] <- " + id + " " + (types[0] != null ? types[0].Name : "-") + " seq " + head.dwMsgSeq + " -> " + (response != null ? types[1].Name + Result(response) : "no answer"));
 			if (response == null)
 			{
@@ -365,6 +382,16 @@ namespace PocketServer
 			back.wMsgSourceID = head.wMsgTargetID;
 			back.wMsgTargetID = head.wMsgSourceID;
 			Send(session, back, response);
+		}
+
+		/// <summary>The link the player is on, or null.</summary>
+		internal Session Online(ulong uin)
+		{
+			lock (_lock)
+			{
+				Session s;
+				return _online.TryGetValue(uin, out s) ? s : null;
+			}
 		}
 
 		frame_encode_decode_interface Respond(Session session, int id, frame_encode_decode_interface request, Type responseType)

@@ -29,7 +29,6 @@ namespace PocketServer
 		public TimeSpan ClockShift;
 
 		readonly Dictionary<ulong, HomeState> _home = new Dictionary<ulong, HomeState>();
-		readonly Dictionary<ulong, Session> _homeSessions = new Dictionary<ulong, Session>();
 
 		public HomeState Home(ulong uin)
 		{
@@ -45,30 +44,12 @@ namespace PocketServer
 			}
 		}
 
-		void SeenAtHome(Session session)
-		{
-			lock (_lock)
-			{
-				_homeSessions[session.Uin] = session;
-			}
-		}
-
-		Session HomeSession(ulong uin)
-		{
-			lock (_lock)
-			{
-				Session s;
-				return _homeSessions.TryGetValue(uin, out s) ? s : null;
-			}
-		}
-
 		/// <summary>
 		/// The friend rank by gold: the player and his friends, richest first.
 		/// </summary>
 		[Answers(19938)]
 		frame_encode_decode_interface RelationRank(Session session, int id, frame_encode_decode_interface request)
 		{
-			SeenAtHome(session);
 			CReqFetchRelationRankPara req = (CReqFetchRelationRankPara)request;
 			List<Player> players = new List<Player>();
 			Player me = session.Player;
@@ -194,7 +175,6 @@ namespace PocketServer
 			{
 				session.Uin = hello.ullUin;
 			}
-			SeenAtHome(session);
 			Home(session.Uin).Heartbeats++;
 			CRspNotifyJokerHello rsp = new CRspNotifyJokerHello();
 			rsp.iResult = 0;
@@ -213,7 +193,6 @@ namespace PocketServer
 			{
 				session.Uin = req.ullUin;
 			}
-			SeenAtHome(session);
 			Home(session.Uin).SessionRenewals++;
 			CRspUpdatePlayerSessionInfo rsp = new CRspUpdatePlayerSessionInfo();
 			rsp.iResult = 0;
@@ -225,7 +204,7 @@ namespace PocketServer
 		/// </summary>
 		public bool DropLink(ulong uin)
 		{
-			Session s = HomeSession(uin);
+			Session s = Online(uin);
 			NetworkStream stream = s != null ? s.Stream as NetworkStream : null;
 			if (stream == null)
 			{
@@ -233,7 +212,7 @@ namespace PocketServer
 			}
 			lock (_lock)
 			{
-				_homeSessions.Remove(uin);
+				_online.Remove(uin);
 			}
 			stream.Socket.Shutdown(SocketShutdown.Both);
 			return true;
@@ -245,7 +224,7 @@ namespace PocketServer
 		/// </summary>
 		public bool PushSystemNotice(ulong uin, int noticeId, string desc)
 		{
-			Session s = HomeSession(uin);
+			Session s = Online(uin);
 			if (s == null)
 			{
 				return false;

@@ -109,11 +109,7 @@ namespace PocketServer
 		public void GiveItem(ulong uin, int itemId, int count)
 		{
 			BagAdd(uin, itemId, count);
-			Session session;
-			lock (_lock)
-			{
-				_sessions.TryGetValue(uin, out session);
-			}
+			Session session = Online(uin);
 			if (session == null)
 			{
 				return;

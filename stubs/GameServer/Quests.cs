@@ -36,7 +36,6 @@ namespace PocketServer
 		const int QuestSmallAchieve = 9;
 
 		readonly Dictionary<ulong, List<QuestRecord>> _quests = new Dictionary<ulong, List<QuestRecord>>();
-		readonly Dictionary<ulong, Session> _sessions = new Dictionary<ulong, Session>();
 		readonly Dictionary<ulong, int> _achieveExp = new Dictionary<ulong, int>();
 		List<QuestRecord> _questTable;
 
@@ -137,8 +136,8 @@ namespace PocketServer
 			lock (_lock)
 			{
 				changed = Count(QuestsOf(uin), cond, n);
-				_sessions.TryGetValue(uin, out session);
 			}
+			session = Online(uin);
 			if (session == null || changed.Count == 0)
 			{
 				return;
@@ -190,11 +189,7 @@ namespace PocketServer
 					BagAdd(uin, id, count);
 				}
 			}
-			Session session;
-			lock (_lock)
-			{
-				_sessions.TryGetValue(uin, out session);
-			}
+			Session session = Online(uin);
 			if (session != null && p != null && (id == PocketMacros.SPEC_ITEM_ID_GOLD || id == PocketMacros.SPEC_ITEM_ID_JEWEL))
 			{
 				PushMoney(session, p);
@@ -204,10 +199,6 @@ namespace PocketServer
 		[Answers(19700)]
 		frame_encode_decode_interface QuestInfo(Session session, int id, frame_encode_decode_interface request)
 		{
-			lock (_lock)
-			{
-				_sessions[session.Uin] = session;
-			}
 			CRspGetQuestInfoPara rsp = new CRspGetQuestInfoPara();
 			rsp.iResult = 0;
 			rsp.stAchievePrizeInfo.iLv = 1;

@@ -76,17 +76,12 @@ namespace PocketServer
 		}
 
 		/// <summary>uin -> the connection that last asked the shop or the activities something.</summary>
-		readonly Dictionary<ulong, Session> _shopSessions = new Dictionary<ulong, Session>();
 
 		/// <summary>Sets a player's gold and diamonds in the store and tells the client, as a GM tool would.</summary>
 		public void SetMoney(ulong uin, long gold, int diamonds)
 		{
 			Player p = GetPlayer(uin);
-			Session session;
-			lock (_shopSessions)
-			{
-				_shopSessions.TryGetValue(uin, out session);
-			}
+			Session session = Online(uin);
 			lock (_lock)
 			{
 				p.Gold = gold;

@@ -30,7 +30,6 @@ namespace PocketServer
 
 		readonly Dictionary<ulong, List<Mail>> _mails = new Dictionary<ulong, List<Mail>>();
 		readonly Dictionary<ulong, Dictionary<int, int>> _mailBags = new Dictionary<ulong, Dictionary<int, int>>();
-		readonly Dictionary<ulong, Session> _socialSessions = new Dictionary<ulong, Session>();
 		int _nextMailId = 1;
 		ulong _lastMailTime;
 
@@ -134,23 +133,12 @@ namespace PocketServer
 
 		void PushTo(ulong uin, int id, frame_encode_decode_interface msg)
 		{
-			Session s;
-			lock (_lock)
+			Session s = Online(uin);
+			if (s == null)
 			{
-				if (!_socialSessions.TryGetValue(uin, out s))
-				{
-					return;
-				}
+				return;
 			}
 			s.Push(id, msg);
-		}
-
-		void SeenSocial(Session session)
-		{
-			lock (_lock)
-			{
-				_socialSessions[session.Uin] = session;
-			}
 		}
 
 		static byte[] SocialBytes(string s, int size)
@@ -171,7 +159,6 @@ namespace PocketServer
 		[Answers(19916)]
 		frame_encode_decode_interface MailUnread(Session session, int id, frame_encode_decode_interface request)
 		{
-			SeenSocial(session);
 			CRspGetNewMailNumPara rsp = new CRspGetNewMailNumPara();
 			lock (_lock)
 			{
@@ -183,7 +170,6 @@ namespace PocketServer
 		[Answers(19909)]
 		frame_encode_decode_interface MailList(Session session, int id, frame_encode_decode_interface request)
 		{
-			SeenSocial(session);
 			CRspGetMailListPara rsp = new CRspGetMailListPara();
 			lock (_lock)
 			{
@@ -453,7 +439,6 @@ namespace PocketServer
 		[Answers(19964)]
 		frame_encode_decode_interface Bulletin(Session session, int id, frame_encode_decode_interface request)
 		{
-			SeenSocial(session);
 			CRspGetBulletinPara rsp = new CRspGetBulletinPara();
 			rsp.iResult = 0;
 			FillBroadcast(rsp.stBroadCastCfg, rsp.stBulletin);
@@ -469,7 +454,7 @@ namespace PocketServer
 			lock (_lock)
 			{
 				Notices.Add(text);
-				online = new List<ulong>(_socialSessions.Keys);
+				online = new List<ulong>(_online.Keys);
 			}
 			foreach (ulong uin in online)
 			{
@@ -511,7 +496,6 @@ namespace PocketServer
 		[Answers(19935)]
 		frame_encode_decode_interface GameFriends(Session session, int id, frame_encode_decode_interface request)
 		{
-			SeenSocial(session);
 			CRspGetGameFriendPara rsp = new CRspGetGameFriendPara();
 			rsp.iResult = 0;
 			lock (_lock)
@@ -549,7 +533,7 @@ namespace PocketServer
 				state.iMoney = (int)Math.Min(p.Gold, int.MaxValue);
 				lock (_lock)
 				{
-					state.iState = _socialSessions.ContainsKey(p.Uin) ? 1 : 0;
+					state.iState = _online.ContainsKey(p.Uin) ? 1 : 0;
 				}
 			}
 			return rsp;

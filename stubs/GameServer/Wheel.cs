@@ -40,10 +40,6 @@ namespace PocketServer
 		frame_encode_decode_interface ActivityInfo(Session session, int id, frame_encode_decode_interface request)
 		{
 			CReqGetPlayerActivityInfoPara req = (CReqGetPlayerActivityInfoPara)request;
-			lock (_shopSessions)
-			{
-				_shopSessions[session.Uin] = session;
-			}
 			CRspGetPlayerActivityInfoPara rsp = new CRspGetPlayerActivityInfoPara();
 			// The wheel is asked for by its activity id (32) or its info type (12), the slots by 11.
 			rsp.nActivityType = req.nActivityType == WheelActivity ? (short)WheelInfoType : req.nActivityType;
