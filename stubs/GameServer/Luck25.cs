@@ -24,6 +24,9 @@ namespace PocketServer
 		public long[] Bets = new long[3];
 		public bool Playing;
 		public long Settled;
+		public DateTime LastTalk;
+		/// <summary>A "relax" room (PVPMatchCfg RoomType 32): game mode 2, the seats bet nothing beyond the ante.</summary>
+		public bool Relax;
 	}
 
 	public partial class GameServer
@@ -35,6 +38,9 @@ namespace PocketServer
 		public const int TFNoGold = 410;
 		public const int TFNotYourTurn = 411;
 		public const int TFOverGold = 412;
+		/// <summary>The client's ERET_TFSVR_TALK_TOO_MUCH: a chat sooner than TFTalkGapMs after the last one.</summary>
+		public const int TFTalkTooMuch = 411;
+		public const int TFTalkGapMs = 3000;
 		public const uint TFRobotUin = 900000;
 		/// <summary>Milliseconds between the table's steps (start count-down, robot turns, next game).</summary>
 		public static int TFStepMs = 1000;
@@ -72,7 +78,7 @@ namespace PocketServer
 					{
 						msg.stCRspTFUserFetchRoomMsgPara.bOnTable = 1;
 						msg.stCRspTFUserFetchRoomMsgPara.stTableData = Masked(table.Data);
-						TFConfig(msg.stCRspTFUserFetchRoomMsgPara.stGameConfig);
+						TFConfig(table, msg.stCRspTFUserFetchRoomMsgPara.stGameConfig);
 					}
 					break;
 				case 101:
@@ -93,7 +99,7 @@ namespace PocketServer
 					{
 						msg.stCRspTFUserEnterRoomMsgPara = new CRspTFUserEnterRoomMsgPara();
 						msg.stCRspTFUserEnterRoomMsgPara.stTableData = Masked(table.Data);
-						TFConfig(msg.stCRspTFUserEnterRoomMsgPara.stGameConfig);
+						TFConfig(table, msg.stCRspTFUserEnterRoomMsgPara.stGameConfig);
 					}
 					else
 					{
@@ -130,6 +136,14 @@ namespace PocketServer
 					break;
 				case 109:
 					msg.stCResponseTalkOnTable = new CResponseTalkOnTable();
+					if (table == null || (DateTime.UtcNow - table.LastTalk).TotalMilliseconds < TFTalkGapMs)
+					{
+						rsp.iResult = TFTalkTooMuch;
+					}
+					else
+					{
+						table.LastTalk = DateTime.UtcNow;
+					}
 					break;
 				case 110:
 					msg.stCResponseTFShowBalls = new CRspTFShowBalls();
@@ -150,9 +164,9 @@ namespace PocketServer
 			return rsp;
 		}
 
-		static void TFConfig(CTFGameConfig config)
+		static void TFConfig(TFTable t, CTFGameConfig config)
 		{
-			config.iGameModeID = 1;
+			config.iGameModeID = t.Data.iGameModeID;
 			config.iMaxGameRound = TFMaxRound;
 			config.iTicket = TFAnte;
 			config.dwWaitCountTime = 60;
@@ -171,7 +185,11 @@ namespace PocketServer
 			TFTable t = new TFTable();
 			t.Room = room;
 			t.Session = session;
-			t.Data.iGameModeID = 1;
+			foreach (Dictionary<string, string> r in Table("PVPMatchCfg"))
+			{
+				t.Relax |= r["RoomType"] == "32" && r["SceneId"] == room.ToString();
+			}
+			t.Data.iGameModeID = t.Relax ? 2 : 1;
 			t.Data.iRoomID = room;
 			t.Data.iTableID = _tfRandom.Next(1, 1000);
 			t.Data.bRoundIdx = 1;
@@ -351,7 +369,7 @@ namespace PocketServer
 		void TFRobot(TFTable t)
 		{
 			CTFPlayerInfo seat = t.Data.astPlayer[t.Turn];
-			TFBet(t, t.Turn, TFBetList[0], TFOpenSum(seat) < 20 && t.Pool.Count > 0);
+			TFBet(t, t.Turn, t.Relax ? 0 : TFBetList[0], TFOpenSum(seat) < 20 && t.Pool.Count > 0);
 		}
 
 		static int TFOpenSum(CTFPlayerInfo seat)

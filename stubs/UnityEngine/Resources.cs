@@ -47,6 +47,7 @@ namespace UnityEngine
 		static readonly string[] s_ImageExtensions = { ".png", ".jpg", ".jpeg" };
 		static readonly string[] s_PrefabExtensions = { ".prefab" };
 		static Dictionary<string, Object> s_Cache = new Dictionary<string, Object>();
+		static HashSet<string> s_PrefabNames;
 
 		internal static string Root
 		{
@@ -55,6 +56,24 @@ namespace UnityEngine
 				string v = Environment.GetEnvironmentVariable("POCKET_RESOURCES");
 				return string.IsNullOrEmpty(v) ? Path.Combine(AppContext.BaseDirectory, "Assets/Resources") : v;
 			}
+		}
+
+		// Whether a prefab of that name ships (in any folder under the root).
+		internal static bool ShipsPrefab(string name)
+		{
+			if (s_PrefabNames == null)
+			{
+				HashSet<string> names = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+				if (Directory.Exists(Root))
+				{
+					foreach (string f in Directory.GetFiles(Root, "*.prefab", SearchOption.AllDirectories))
+					{
+						names.Add(Path.GetFileNameWithoutExtension(f));
+					}
+				}
+				s_PrefabNames = names;
+			}
+			return s_PrefabNames.Contains(name);
 		}
 
 		// Case-insensitive lookup of a path relative to the root (Unity's resource paths ignore case).
@@ -224,7 +243,8 @@ namespace UnityEngine
 		// object: "<path below the root, or .>: Type, Type"; and serialized fields the scripts hold,
 		// "<path> Type.field = value, value" (objects as paths below the root, else plain values; a
 		// list of values makes an array; an enum by name, a Vector4 as four numbers apart by spaces).
-		// Anything else below it stays placeholder.
+		// Anything else below it stays placeholder, but for an object whose path ends in "!": it holds
+		// only what the file lists.
 		static GameObject LoadPrefab(string file, string name)
 		{
 			GameObject root = EngineRuntime.CreatePlaceholder(name, true);
@@ -243,7 +263,11 @@ namespace UnityEngine
 					continue;
 				}
 				string childPath = line.Substring(0, colon).Trim();
-				Transform target = childPath == "." ? root.transform : root.transform.Find(childPath);
+				Transform target = PrefabPath(root, childPath.TrimEnd('!'));
+				if (childPath.EndsWith("!"))
+				{
+					target.gameObject.m_Placeholder = false;
+				}
 				foreach (string typeName in line.Substring(colon + 1).Split(','))
 				{
 					if (typeName.Trim().Length > 0)
@@ -300,7 +324,16 @@ namespace UnityEngine
 
 		static Transform PrefabPath(GameObject root, string path)
 		{
-			return path == "." ? root.transform : root.transform.Find(path);
+			Transform t = root.transform;
+			foreach (string part in path.Split('/'))
+			{
+				if (part != ".")
+				{
+					Transform next = t.Find(part);
+					t = next != null ? next : EngineRuntime.CreatePlaceholderChild(t, part);
+				}
+			}
+			return t;
 		}
 
 		// The kind of asset a folder holds, for an untyped Load of a missing one: the folder's

@@ -137,7 +137,8 @@ namespace UnityEngine
 				}
 				if (next == null)
 				{
-					if (!current.m_GameObject.m_Placeholder || current.m_Destroyed)
+					// Content that ships as a prefab is made by the code from it, not held below a placeholder.
+					if (!current.m_GameObject.m_Placeholder || current.m_Destroyed || Resources.ShipsPrefab(part))
 					{
 						return null;
 					}

@@ -14,6 +14,12 @@ public class Luck25Tests
 	const string ModeBtn = "UI Root/HomeSceneMenu/RightMenu/RightMenuRoot/PlayMode/Other/ClassicModeBtn";
 	const string View = "UI Root/Luck25GameMainView(Clone)/";
 	const string Room1 = "UI Root/HomeSceneMenu/ChoiceRoom/Luck25RoomRoot/scrollViewRoot/GameObject1/Item(Clone)";
+	const string Phrases = "UI Root/ChatSideBar/Container/StaticChatUI/Scroll View/Box";
+	const string Toast = "GlobalObject/UI Root(2D)/ToastUI(Clone)/Content";
+	const string Confirm = "GlobalObject/UI Root(2D)/DialogUI(Clone)/root/Button_1";
+	const string RoomList = "UI Root/HomeSceneMenu/ChoiceRoom/Luck25RoomRoot/";
+	/// <summary>The 28 lessons' bits: a player past them, so the room requests go to the server.</summary>
+	const ulong Lessons28 = (1UL << 1) | (1UL << 40) | (1UL << 51) | 32;
 
 	readonly ClientFixture c;
 
@@ -22,12 +28,12 @@ public class Luck25Tests
 		c = client;
 	}
 
-	[Fact]
-	public void EnterRoomPlayARoundAndLeave()
+	/// <summary>
+	/// From the home screen into room 1's table, as a player past the 28 lessons.
+	/// </summary>
+	TFTable EnterTable()
 	{
-		c.AtHome();
-		// A player past the 28 lessons (their bits set), so the room request goes to the server.
-		GameInfo.Instance().tutorState |= (1UL << 1) | (1UL << 40) | (1UL << 51) | 32;
+		GameInfo.Instance().tutorState |= Lessons28;
 		c.Tap(ModeBtn);
 		if (!c.Active("UI Root/HomeSceneMenu/ChoiceRoom/Luck25RoomRoot"))
 		{
@@ -36,14 +42,41 @@ public class Luck25Tests
 		}
 		Assert.True(c.RunUntil(delegate() { return c.Find(Room1) != null; }, 10), "the room list");
 		c.Tap(Room1);
-		ulong uin = c.Server.UinOf(ClientFixture.OpenId);
-		Assert.True(c.RunUntil(delegate() { return Application.loadedLevelName == "Luck25Scene"; }, 15), "the table scene");
-		TFTable table = c.Server.TableOf(uin);
+		Assert.True(c.RunUntil(delegate() { return Application.loadedLevelName == "Luck25Scene" && c.Find("UI Root/ChatSideBar") != null; }, 15), "the table");
+		TFTable table = c.Server.TableOf(Uin);
 		Assert.NotNull(table);
+		return table;
+	}
+
+	/// <summary>
+	/// The table menu: change table, then exit; back on the home screen.
+	/// </summary>
+	void LeaveTable()
+	{
+		c.Tap(View + "backToHomeBtn");
+		Assert.True(c.RunUntil(delegate() { GameObject m = c.Find("UI Root/MenuUI/MenuPanel"); return m != null && m.transform.childCount == 2; }, 5), "the table menu");
+		c.Wait(1);
+		Assert.True(UICamera.Tap(c.Find("UI Root/MenuUI/MenuPanel").transform.GetChild(1).gameObject, Vector2.zero), "tap exit");
+		// Mid-game the client asks first.
+		Assert.True(c.RunUntil(delegate() { return c.Active(Confirm) && UICamera.Tap(c.Find(Confirm), Vector2.zero) || c.Server.TableOf(Uin) == null; }, 10), "left the table");
+		Assert.True(c.RunUntil(delegate() { return c.Server.TableOf(Uin) == null; }, 10), "left the table");
+		Assert.True(c.RunUntil(delegate() { return Application.loadedLevelName == "HomeScene" && c.Find("UI Root/HomeSceneMenu") != null; }, 30), "back home");
+	}
+
+	ulong Uin
+	{
+		get { return c.Server.UinOf(ClientFixture.OpenId); }
+	}
+
+	[Fact]
+	public void EnterRoomPlayARoundAndLeave()
+	{
+		c.AtHome();
+		TFTable table = EnterTable();
 		Assert.Equal(1, table.Room);
 		// The server starts the game; the player's turn comes first.
 		Assert.True(c.RunUntil(delegate() { return table.Playing && table.Turn == 0; }, 15), "the game starts");
-		long before = c.Server.GetPlayer(uin).Gold;
+		long before = c.Server.GetPlayer(Uin).Gold;
 		// A bet over the player's gold is refused: nothing on the table changes.
 		GameSvrLogic.Instance().ReqTfUserBet(1, before + 1, true);
 		c.Wait(1);
@@ -59,16 +92,78 @@ public class Luck25Tests
 		Assert.True(c.RunUntil(delegate() { return table.Playing && table.Turn == 0; }, 15), "the player's turn again");
 		c.Tap(View + "giveUpBtn");
 		Assert.True(c.RunUntil(delegate() { return !table.Playing; }, 30), "the game ends");
-		Player p = c.Server.GetPlayer(uin);
+		Player p = c.Server.GetPlayer(Uin);
 		Assert.Equal(before - GameServer.TFAnte - 100, p.Gold);
 		Assert.True(c.RunUntil(delegate() { return DataReader.GetInstance().GetPlayerModel().PlayerPocketInfo.llCoin64 == p.Gold; }, 10), "the client's gold follows");
-		c.Tap(View + "backToHomeBtn");
-		// The table menu: change table, then exit.
-		Assert.True(c.RunUntil(delegate() { GameObject m = c.Find("UI Root/MenuUI/MenuPanel"); return m != null && m.transform.childCount == 2; }, 5), "the table menu");
-		c.Wait(1);
-		Assert.True(UICamera.Tap(c.Find("UI Root/MenuUI/MenuPanel").transform.GetChild(1).gameObject, Vector2.zero), "tap exit");
-		Assert.True(c.RunUntil(delegate() { return c.Server.TableOf(uin) == null; }, 10), "left the table");
-		Assert.True(c.RunUntil(delegate() { return Application.loadedLevelName == "HomeScene" && c.Find("UI Root/HomeSceneMenu") != null; }, 30), "back home");
+		LeaveTable();
+	}
+
+	/// <summary>
+	/// The chat button slides the side bar in (its phrases first).
+	/// </summary>
+	void OpenChat()
+	{
+		c.Tap(View + "chatBtn");
+		Assert.True(c.RunUntil(delegate() { return c.Active(Phrases) && !c.Find("UI Root/ChatSideBar/Container").GetComponent<TweenPosition>().enabled; }, 5), "the chat side bar's phrases");
+	}
+
+	[Fact]
+	public void ChatAPhraseAtTheTable()
+	{
+		c.AtHome();
+		EnterTable();
+		const string bubble = "UI Root/ChatBubble/Bubble 1";
+		OpenChat();
+		c.Tap(Phrases + "/StaticChatBox(Clone)");
+		Assert.True(c.RunUntil(delegate() { return c.Active(bubble) && c.Label(bubble + "/Panel/Label") == "Content 1"; }, 5), "the player's bubble");
+		Assert.True(c.RunUntil(delegate() { return !c.Active("UI Root/ChatSideBar"); }, 5), "the side bar slides away");
+		// Another phrase at once is too much talk: the server refuses it, the client says so and
+		// keeps the bubble.
+		OpenChat();
+		Assert.True(UICamera.Tap(c.Find(Phrases).transform.GetChild(2).gameObject, Vector2.zero), "tap the second phrase");
+		Assert.True(c.RunUntil(delegate() { return c.Label(Toast) == "#00501"; }, 5), "the too-much toast: " + c.Label(Toast));
+		Assert.Equal("Content 1", c.Label(bubble + "/Panel/Label"));
+		LeaveTable();
+	}
+
+	[Fact]
+	public void QuickEnterARelaxTableSwitchTableAndDraw()
+	{
+		c.AtHome();
+		GameInfo.Instance().tutorState |= Lessons28;
+		int step = GameServer.TFStepMs;
+		TFTable table;
+		try
+		{
+			// The first game starts 9 s after sitting down: time to change tables before it.
+			GameServer.TFStepMs = 3000;
+			pocket.tencent.com.HomeSceneUI.Instacne.OpsSignal.Dispatch("luck28Relax", 0);
+			Assert.True(c.RunUntil(delegate() { return c.Active(RoomList + "quickEnterBtn"); }, 10), "the relax room list");
+			c.Tap(RoomList + "quickEnterBtn");
+			Assert.True(c.RunUntil(delegate() { return c.Find("UI Root/ChatSideBar") != null && c.Server.TableOf(Uin) != null; }, 15), "the table");
+			TFTable first = c.Server.TableOf(Uin);
+			Assert.True(first.Relax);
+			Assert.Equal(pocket.tencent.com.HOME_GAME_MODE.HOMEMODE_LUCK28_RELAX, DataReader.GetInstance().GetLuck25Model().GameMode);
+			// The table menu's "change table", confirmed: another table of the same room.
+			c.Tap(View + "backToHomeBtn");
+			Assert.True(c.RunUntil(delegate() { GameObject m = c.Find("UI Root/MenuUI/MenuPanel"); return m != null && m.transform.childCount == 2; }, 5), "the table menu");
+			c.Wait(1);
+			Assert.True(UICamera.Tap(c.Find("UI Root/MenuUI/MenuPanel").transform.GetChild(0).gameObject, Vector2.zero), "tap change table");
+			Assert.True(c.RunUntil(delegate() { return c.Active(Confirm) && UICamera.Tap(c.Find(Confirm), Vector2.zero); }, 5), "confirm");
+			Assert.True(c.RunUntil(delegate() { return c.Server.TableOf(Uin) != first; }, 5), "another table");
+			table = c.Server.TableOf(Uin);
+			Assert.Equal(first.Room, table.Room);
+		}
+		finally
+		{
+			GameServer.TFStepMs = step;
+		}
+		// A relax table's bets are nothing: the first turn draws a ball for the ante alone.
+		Assert.True(c.RunUntil(delegate() { return table.Playing && table.Turn == 0; }, 15), "the game starts");
+		c.Tap(View + "quickNeedBallBtn");
+		Assert.True(c.RunUntil(delegate() { return table.Data.astPlayer[0].bBallCount == 2; }, 10), "a ball drawn");
+		Assert.Equal(GameServer.TFAnte, table.Bets[0]);
+		LeaveTable();
 	}
 
 	string Sprite(string path)

@@ -2269,7 +2269,7 @@ namespace pocket.tencent.com{
             choiceRoomTopInfo.SetActive(true);
             //设置成默认选项
             ChoiceRoomPanel choicePanelControl = choiceRoomPanel.GetComponent<ChoiceRoomPanel>();
-            if(mode == HOME_GAME_MODE.HOMEMODE_LUCK25)
+            if(mode == HOME_GAME_MODE.HOMEMODE_LUCK25 || mode == HOME_GAME_MODE.HOMEMODE_LUCK28_RELAX)
             {
                 Luck25Model.GameMode = mode;
             }
