@@ -2,7 +2,9 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using System.IO;
 using System.Threading;
+using System.Xml;
 using Pocket;
 
 namespace PocketServer
@@ -41,12 +43,16 @@ namespace PocketServer
 		/// <summary>The client's ERET_TFSVR_TALK_TOO_MUCH: a chat sooner than TFTalkGapMs after the last one.</summary>
 		public const int TFTalkTooMuch = 411;
 		public const int TFTalkGapMs = 3000;
+		public const int TFCoinItem = 2004000003;
+		public const int TFDiamondItem = 2004000004;
 		public const uint TFRobotUin = 900000;
 		/// <summary>Milliseconds between the table's steps (start count-down, robot turns, next game).</summary>
 		public static int TFStepMs = 1000;
 		static readonly int[] TFBetList = new int[] { 100, 300, 500 };
 
 		readonly Dictionary<ulong, TFTable> _tfTables = new Dictionary<ulong, TFTable>();
+		/// <summary>uin -> the player's round quest (a RandomQuestInTFCfg ID).</summary>
+		readonly Dictionary<ulong, int> _tfQuests = new Dictionary<ulong, int>();
 		readonly Random _tfRandom = new Random();
 
 		public TFTable TableOf(ulong uin)
@@ -288,6 +294,7 @@ namespace PocketServer
 			CNotifyTFGameNotify n = TFNotify(1);
 			n.stDetail.stGameStartCountDown = new CTFCountDownNotify();
 			n.stDetail.stGameStartCountDown.dwStartCountDownTime = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+			n.stDetail.stGameStartCountDown.iQuestID = TFQuest(t.Session.Uin);
 			TFPush(t, n);
 			TFLater(t, 3 * TFStepMs, TFStart);
 		}
@@ -333,6 +340,7 @@ namespace PocketServer
 			t.Data.bBallCount = (byte)t.Pool.Count;
 			t.Data.szBall = new byte[15];
 			t.Pool.CopyTo(t.Data.szBall);
+			t.Data.astPlayer[0].iQuestID = TFQuest(t.Session.Uin);
 			CTFTableData shown = Masked(t.Data);
 			for (int i = 0; i < 3; i++)
 			{
@@ -559,6 +567,7 @@ namespace PocketServer
 			Player p = t.Session.Player;
 			if (p != null)
 			{
+				TFQuestDone(t, p, winner == 0, end.astGameRes[0]);
 				p.Gold = t.Data.astPlayer[0].llCoinNum;
 				t.Settled = p.Gold;
 				Log("[Server] TF room " + t.Room + " game over, winner seat " + winner + ", " + p.Name + " gold " + p.Gold);
@@ -569,6 +578,58 @@ namespace PocketServer
 				PushGold(t.Session, p);
 			}
 			TFLater(t, 8 * TFStepMs, TFCountDown);
+		}
+
+		/// <summary>
+		/// The player's round quest, drawn at random from RandomQuestInTFCfg when there is none.
+		/// </summary>
+		int TFQuest(ulong uin)
+		{
+			int id;
+			if (!_tfQuests.TryGetValue(uin, out id))
+			{
+				List<Dictionary<string, string>> rows = Table("RandomQuestInTFCfg");
+				id = int.Parse(rows[_tfRandom.Next(rows.Count)]["ID"]);
+				_tfQuests[uin] = id;
+			}
+			return id;
+		}
+
+		/// <summary>
+		/// A won game finishes the round quest (the stand-in's rule for every quest type: the client
+		/// does not define their QUEST_TYPE_ENUM): its prize for the room's scene, (room - 1) %
+		/// SceneCount as the client shows it, goes to the player, and a new quest is drawn.
+		/// </summary>
+		void TFQuestDone(TFTable t, Player p, bool won, CTFPlayerResInfo res)
+		{
+			res.iQuestID = TFQuest(p.Uin);
+			if (!won)
+			{
+				return;
+			}
+			XmlDocument doc = new XmlDocument();
+			doc.Load(Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(DefaultMsgconfig)), "XML/RandomQuestInTFCfg.xml"));
+			foreach (XmlNode row in doc.DocumentElement.ChildNodes)
+			{
+				if (row["ID"] != null && row["ID"].InnerText == res.iQuestID.ToString())
+				{
+					XmlNodeList counts = row.SelectNodes("ScenePrize/PrizeItemCnt");
+					res.astPrizeArray[0].iID = int.Parse(row["PrizeItem"].InnerText);
+					res.astPrizeArray[0].iPara = int.Parse(counts[(t.Room - 1) % int.Parse(row["SceneCount"].InnerText)].InnerText);
+				}
+			}
+			if (res.astPrizeArray[0].iID == TFCoinItem)
+			{
+				t.Data.astPlayer[0].llCoinNum += res.astPrizeArray[0].iPara;
+			}
+			else if (res.astPrizeArray[0].iID == TFDiamondItem)
+			{
+				p.Diamonds += res.astPrizeArray[0].iPara;
+			}
+			res.chHasQuestFinished = 1;
+			res.nPrizeNum = 1;
+			_tfQuests.Remove(p.Uin);
+			res.iQuestID = TFQuest(p.Uin);
 		}
 	}
 }

@@ -3,6 +3,7 @@ using PocketServer;
 using Pocket;
 using UnityEngine;
 using Xunit;
+using com.tencent.branevik.happy28;
 
 /// <summary>
 /// Job 9: Luck25 / 28 (TF room 28100+room) from the home screen against the server stand-in, and
@@ -163,6 +164,34 @@ public class Luck25Tests
 		c.Tap(View + "quickNeedBallBtn");
 		Assert.True(c.RunUntil(delegate() { return table.Data.astPlayer[0].bBallCount == 2; }, 10), "a ball drawn");
 		Assert.Equal(GameServer.TFAnte, table.Bets[0]);
+		LeaveTable();
+	}
+
+	[Fact]
+	public void TheRoundQuestShowsAndAWinFinishesIt()
+	{
+		c.AtHome();
+		// A player who has seen the new-player tip of a first draw, stored as the client stores it
+		// (the tip's view, TutorialMainView, needs its tip list as prefab data not here yet).
+		ulong seen = 1UL << (5 + (int)pocket.tencent.com.TutorialNewStep.TutorialNewStep_5);
+		GameSvrLogic.Instance().SyncTutor(ClientCommonOperType.CLIENTCOMMON_OPER_SET, GameInfo.Instance().tutorState | seen);
+		Assert.True(c.RunUntil(delegate() { return (GameInfo.Instance().tutorState & seen) != 0; }, 5), "the tip seen");
+		TFTable table = EnterTable();
+		Assert.True(c.RunUntil(delegate() { return table.Playing && table.Turn == 0; }, 15), "the game starts");
+		int quest = table.Data.astPlayer[0].iQuestID;
+		// The quest icon opens the panel with the server's quest.
+		Assert.True(c.RunUntil(delegate() { return c.Active(View + "btn_roundQuest"); }, 5), "the quest icon");
+		c.Tap(View + "btn_roundQuest");
+		TRandomQuestInTFCfg cfg = ConfigManager.GetInstance().GetConfig<TRandomQuestInTFCfg>(quest);
+		Assert.Equal(cfg.DescAll, c.Label("UI Root/RoundQuestUI/lb_questDes"));
+		Assert.Equal(cfg.ScenePrize[0].PrizeItemCnt.ToString(), c.Label("UI Root/RoundQuestUI/lb_prizeNum"));
+		// The opponents are out (set in the server's store): the player's draw wins the game and the quest's prize.
+		long before = c.Server.GetPlayer(Uin).Gold;
+		table.Out[1] = table.Out[2] = true;
+		c.Tap(View + "quickNeedBallBtn");
+		Assert.True(c.RunUntil(delegate() { return !table.Playing; }, 10), "the game ends");
+		Assert.Equal(before - GameServer.TFAnte - 100 + table.Data.PrizePoolInfo[0] + cfg.ScenePrize[0].PrizeItemCnt, c.Server.GetPlayer(Uin).Gold);
+		Assert.True(c.RunUntil(delegate() { return c.Active("UI Root/RoundQuestUI/go_finishMask"); }, 10), "the finished quest");
 		LeaveTable();
 	}
 
