@@ -535,6 +535,7 @@ namespace PocketServer
 			case "/login":
 				{
 					string openId = "";
+					ulong asked = 0;
 					using (JsonDocument doc = JsonDocument.Parse(string.IsNullOrEmpty(body) ? "{}" : body))
 					{
 						JsonElement e;
@@ -542,15 +543,20 @@ namespace PocketServer
 						{
 							openId = e.GetString();
 						}
+						if (doc.RootElement.TryGetProperty("uin", out e) && e.ValueKind == JsonValueKind.Number)
+						{
+							e.TryGetUInt64(out asked);
+						}
 					}
 					if (openId.Length == 0)
 					{
 						return "{\"ret\":1,\"msg\":\"no openid\"}";
 					}
-					ulong uin;
+					// A signed-in account may ask for a test account's uin; else its own.
+					ulong uin = asked;
 					lock (_lock)
 					{
-						if (!_uinByOpenId.TryGetValue(openId, out uin))
+						if (uin == 0 && !_uinByOpenId.TryGetValue(openId, out uin))
 						{
 							uin = _nextUin++;
 							_uinByOpenId[openId] = uin;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using com.tencent.branevik.happy28;
 using Pocket;
 using pocket.tencent.com;
+using PocketHost;
 using PocketServer;
 using UnityEngine;
 using Xunit;
@@ -223,6 +224,33 @@ public class HomeTests
 		Assert.True(c.RunUntil(c.AtLoginScreen, 20), "the login screen after logging out");
 		Assert.Equal(0u, GameInfo.Instance().Uin);
 		c.AtHome();
+	}
+
+	[Fact]
+	public void GuestSwitchesToQQFromTheRankStrip()
+	{
+		c.AtHome();
+		LoginHelper.GetInstance().GameLogout();
+		Assert.True(c.RunUntil(c.AtLoginScreen, 20), "the login screen");
+		// The guest button of the guide panel (shown by nothing in the client, as in the editor).
+		Scenes.Activate("UI Root/GuestGuidePanel");
+		c.Tap("UI Root/GuestGuidePanel/LoginGuest");
+		const string rank = Menu + "LeftRankInfo/LeftRankInfoRoot/DetailInfo/";
+		const string switchBtn = rank + "AccountSwitchUI/SwitchBtn";
+		Assert.True(c.RunUntil(delegate() { return c.Active(rank + "ShrinkRankBtn/Button"); }, 30), "the home screen");
+		Assert.Equal(LoginMode.Guest, GameInfo.Instance().LoginMode);
+		// The guest's switch button shows on the opened rank strip.
+		c.Tap(rank + "ShrinkRankBtn/Button");
+		Assert.True(c.RunUntil(delegate() { return c.Active(switchBtn); }, 10), "the guest's switch-account button");
+		c.Tap(switchBtn);
+		const string panel = "UI Root/GuestSwitchAccountPanel(Clone)/root/Grid/LoginQQ";
+		Assert.True(c.RunUntil(delegate() { return c.Active(panel); }, 10), "the switch-account panel");
+		// QQ: logged out to the login screen, which signs in with QQ at once and goes home.
+		c.Tap(panel);
+		Assert.True(c.RunUntil(delegate() { return Application.loadedLevelName == "LoginScene"; }, 10), "back at the login screen");
+		Assert.True(c.RunUntil(delegate() { return Application.loadedLevelName == "HomeScene" && c.Label(Name) == ClientFixture.Nickname; }, 30), "home again");
+		Assert.Equal(LoginMode.QQ, GameInfo.Instance().LoginMode);
+		Assert.False(c.Active(switchBtn));
 	}
 
 	[Fact]

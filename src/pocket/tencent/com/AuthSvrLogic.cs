@@ -87,6 +87,8 @@ namespace pocket.tencent.com
             data.Add("accesstoken", LoginHelper.GetInstance().GetAccessTokenId());
             data.Add("platform", (int)accountInfo.Platform);
             data.Add("pf", accountInfo.Pf);
+            // The uin already chosen (the login screen's test account), 0 for none.
+            data.Add("uin", GameInfo.Instance().Uin);
             HttpHelper.GetResponseDataByJson(url + "/login", data, delegate(string result, Dictionary<string, object> rsp)
             {
                 if (seq != _loginSeq)
