@@ -130,6 +130,9 @@ namespace PocketHost
 		{
 			Script(Placeholder(Obj("GameRoot", null)), script);
 			GameObject uiRoot = UIRoot();
+			// The table views add their chat side bar and bubbles there.
+			EngineHost.MarkAbsent(uiRoot, "ChatSideBar");
+			EngineHost.MarkAbsent(uiRoot, "ChatBubble");
 			Placeholder(Obj("CenterRoot", uiRoot));
 			Placeholder(Obj("BottomAnchor", uiRoot));
 		}

@@ -29,6 +29,7 @@ namespace PocketServer
 	public class BJackTable
 	{
 		public int Room;
+		public int TableId;
 		public Session Session;
 		public byte Status;
 		public byte Round;
@@ -61,6 +62,7 @@ namespace PocketServer
 
 		readonly Dictionary<ulong, BJackTable> _bjackTables = new Dictionary<ulong, BJackTable>();
 		readonly Random _bjackRandom = new Random();
+		int _bjackTableCount;
 
 		/// <summary>
 		/// The table the player sits at, null when none.
@@ -134,6 +136,26 @@ namespace PocketServer
 			case 108:
 				rsp.iResult = t == null ? BJackResultRefused : BJackAct(t, (uint)session.Uin, 108, req.stTORoomReqMsg.stCReqTOUserRequestCardMsgPara.iReqType);
 				break;
+			case 110:
+				if (t == null)
+				{
+					rsp.iResult = BJackResultRefused;
+					break;
+				}
+				// The table's players hear the phrase or emote (the sender too).
+				lock (t)
+				{
+					CRspTORoomProtocol talk = BJackNotify(TO_GAME_NOTIFY.TO_GAME_NOTIFY_PLAYER_TALK);
+					CTONotifyTableTalkPara para = Detail(talk).stPlayerTalk;
+					para.nRoomID = (short)t.Room;
+					para.nTableID = (short)t.TableId;
+					para.iSrcUin = (int)session.Uin;
+					para.nType = req.stTORoomReqMsg.stCRequestTOTalkOnTable.nType;
+					para.nTalkID = req.stTORoomReqMsg.stCRequestTOTalkOnTable.nTalkID;
+					para.iDstUin = (int)req.stTORoomReqMsg.stCRequestTOTalkOnTable.dwDstUin;
+					BJackSend(t, talk);
+				}
+				break;
 			}
 			return rsp;
 		}
@@ -144,6 +166,7 @@ namespace PocketServer
 		{
 			BJackTable t = new BJackTable();
 			t.Room = room;
+			t.TableId = Interlocked.Increment(ref _bjackTableCount);
 			t.Session = session;
 			BJackSeat me = new BJackSeat();
 			me.Uin = (uint)session.Uin;
@@ -162,7 +185,7 @@ namespace PocketServer
 			{
 				_bjackTables[session.Uin] = t;
 			}
-			Log("[Server] BlackJack: uin " + session.Uin + " sits at room " + room);
+			Log("[Server] BlackJack: uin " + session.Uin + " sits at room " + room + " table " + t.TableId);
 			return t;
 		}
 
@@ -244,7 +267,7 @@ namespace PocketServer
 		void BJackFillTable(BJackTable t, CTOTableData d, ulong viewer)
 		{
 			d.iRoomID = t.Room;
-			d.iTableID = 1;
+			d.iTableID = t.TableId;
 			d.bTableStatus = t.Status;
 			d.bRoundIdx = t.Round;
 			d.dwTime = t.PhaseStart;

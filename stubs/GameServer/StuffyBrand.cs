@@ -46,6 +46,7 @@ namespace PocketServer
 		public static int FBNextRoundMs = 10000;
 
 		readonly Dictionary<ulong, FBTable> _fbTables = new Dictionary<ulong, FBTable>();
+		int _fbTableCount;
 
 		/// <summary>
 		/// Deals the next round's cards by hand instead of from the shuffled deck (uin -> two cards).
@@ -91,6 +92,10 @@ namespace PocketServer
 					{
 						rsp.iResult = FBResultCoinNotEnough;
 						break;
+					}
+					if (t != null)
+					{
+						FBStand(session, t);
 					}
 					t = FBSit(session, id - FBRoomBase);
 					if (req.nMsgID == 101)
@@ -149,6 +154,27 @@ namespace PocketServer
 					FBSeatOf(t, me).Out = true;
 					FBLater(session, t, 0, delegate(Session s, FBTable tt) { FBOut(s, tt, me); FBEndIfDone(s, tt); });
 					break;
+				case 111:
+					if (t == null)
+					{
+						rsp.iResult = 1;
+						break;
+					}
+					// The table's players hear the phrase or emote (the sender too).
+					CRequestFBTalkOnTable talk = r.stCRequestFBTalkOnTable;
+					FBLater(session, t, 0, delegate(Session s, FBTable tt)
+					{
+						CNotifyFBGameNotify n = FBNotify(FB_GAME_NOTIFY.FB_GAME_NOTIFY_TALK);
+						CFBNotifyTableTalkPara para = n.stDetail.stPlayerTalk;
+						para.nRoomID = (short)tt.Room;
+						para.nTableID = (short)tt.TableId;
+						para.iSrcUin = (int)me;
+						para.nType = talk.nType;
+						para.nTalkID = talk.nTalkID;
+						para.iDstUin = (int)talk.dwDstUin;
+						FBPush(s, tt, n);
+					});
+					break;
 				case 112:
 					if (t == null)
 					{
@@ -174,7 +200,7 @@ namespace PocketServer
 		{
 			FBTable t = new FBTable();
 			t.Room = room;
-			t.TableId = 1;
+			t.TableId = ++_fbTableCount;
 			FBSeat mine = new FBSeat();
 			mine.Uin = (uint)session.Uin;
 			mine.Coin = session.Player.Gold;

@@ -40,6 +40,12 @@ namespace UnityEngine
 			EngineRuntime.MarkPlaceholder(go);
 		}
 
+		// The scene holds no child of that name below the placeholder (the code adds it): lookups do not make it.
+		public static void MarkAbsent(GameObject go, string childName)
+		{
+			EngineRuntime.MarkAbsent(go, childName);
+		}
+
 		public static bool IsPlaceholder(GameObject go)
 		{
 			return go != null && go.m_Placeholder;

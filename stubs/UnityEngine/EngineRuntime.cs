@@ -423,6 +423,15 @@ namespace UnityEngine
 			}
 		}
 
+		internal static void MarkAbsent(GameObject go, string childName)
+		{
+			if (go.m_Absent == null)
+			{
+				go.m_Absent = new List<string>();
+			}
+			go.m_Absent.Add(childName);
+		}
+
 		// Serialized fields: public or [SerializeField], not static/readonly/[NonSerialized], of script types (not the engine's own).
 		internal static FieldInfo[] SerializedFields(Type type)
 		{
@@ -840,6 +849,7 @@ namespace UnityEngine
 			go.layer = src.layer;
 			go.m_ActiveSelf = src.m_ActiveSelf;
 			go.m_Placeholder = src.m_Placeholder;
+			go.m_Absent = src.m_Absent;
 			go.hideFlags = src.hideFlags;
 			Transform t = go.m_Transform;
 			t.localPosition = src.m_Transform.localPosition;

@@ -27,6 +27,8 @@ namespace UnityEngine
 		internal bool m_ActiveSelf = true;
 		internal bool m_IsAsset;
 		internal bool m_Placeholder;
+		// Names a placeholder does not hold (the code adds them itself): lookups do not make these.
+		internal List<string> m_Absent;
 		internal bool m_DontDestroyOnLoad;
 		string m_Tag = "Untagged";
 		int m_Layer;

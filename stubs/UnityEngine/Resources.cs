@@ -223,8 +223,8 @@ namespace UnityEngine
 		// A prefab in its plainest form: a placeholder prefab plus the scripts it carries, one line per
 		// object: "<path below the root, or .>: Type, Type"; and serialized fields the scripts hold,
 		// "<path> Type.field = value, value" (objects as paths below the root, else plain values; a
-		// list of values makes an array; an enum by name, a Vector4 as four numbers apart by spaces).
-		// Anything else below it stays placeholder.
+		// list of values makes an array; an enum by name, a Vector4 as four numbers apart by spaces);
+		// "- <path>": nothing is there (the code adds it). Anything else below it stays placeholder.
 		static GameObject LoadPrefab(string file, string name)
 		{
 			GameObject root = EngineRuntime.CreatePlaceholder(name, true);
@@ -233,6 +233,13 @@ namespace UnityEngine
 				string line = raw.Trim();
 				int colon = line.IndexOf(':');
 				int equals = line.IndexOf('=');
+				if (line.StartsWith("- "))
+				{
+					string path = line.Substring(2).Trim();
+					int slash = path.LastIndexOf('/');
+					EngineRuntime.MarkAbsent(slash < 0 ? root : root.transform.Find(path.Substring(0, slash)).gameObject, path.Substring(slash + 1));
+					continue;
+				}
 				if (line.Length > 0 && line[0] != '#' && equals > 0)
 				{
 					SetPrefabField(root, line.Substring(0, equals).Trim(), line.Substring(equals + 1).Split(','));

@@ -137,7 +137,8 @@ namespace UnityEngine
 				}
 				if (next == null)
 				{
-					if (!current.m_GameObject.m_Placeholder || current.m_Destroyed)
+					if (!current.m_GameObject.m_Placeholder || current.m_Destroyed
+						|| current.m_GameObject.m_Absent != null && current.m_GameObject.m_Absent.Contains(part))
 					{
 						return null;
 					}

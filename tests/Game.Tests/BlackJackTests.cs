@@ -67,7 +67,7 @@ public class BlackJackTests
 		Assert.True(c.RunUntil(delegate() { return Application.loadedLevelName == "HomeScene" && c.Find("UI Root/HomeSceneMenu") != null; }, 20), "back home");
 	}
 
-	static bool ConfirmDialog()
+	internal static bool ConfirmDialog()
 	{
 		foreach (UIButton b in Object.FindObjectsOfType<UIButton>())
 		{
@@ -119,6 +119,42 @@ public class BlackJackTests
 		Assert.Null(c.Server.BJackTableOf(uin));
 		const string gold = "UI Root/HomeSceneMenu/RightTopInfo/RightTopInfoRoot/GoldInfo/GoldNum";
 		Assert.True(c.RunUntil(delegate() { return c.Label(gold) == "[b]" + (before + me.Won) + "[-]"; }, 10), "the home gold: " + c.Label(gold));
+	}
+
+	/// <summary>
+	/// Switch table before the first deal (the server seats the player at another table), then
+	/// say a phrase from the chat side bar (job 18): the server echoes it to the table and it shows
+	/// in the player's bubble.
+	/// </summary>
+	[Fact]
+	public void SwitchTableThenChatShowsThePhrase()
+	{
+		EnterTable(c);
+		ulong uin = GameInfo.Instance().Uin;
+		Assert.True(c.RunUntil(delegate() { return Application.loadedLevelName == "BlackJackScene" && c.Server.BJackTableOf(uin) != null; }, 15), "the table");
+		BJackTable first = c.Server.BJackTableOf(uin);
+		Assert.True(c.RunUntil(delegate() { return PocketHost.Scenes.Tap(Main + "changeTabBtn").StartsWith("tapped"); }, 10), "the switch button");
+		Assert.True(c.RunUntil(delegate()
+		{
+			BJackTable t = c.Server.BJackTableOf(uin);
+			return t != null && t != first && DataReader.GetInstance().GetBJackModel().TableId == t.TableId;
+		}, 10), "seated at another table");
+		c.Tap(Main + "chatBtn");
+		SayFirstPhrase(c, "Content 4");
+		Leave(c);
+	}
+
+	/// <summary>
+	/// Taps the first phrase of the open chat side bar (ChatCfg, this game's rows); the player's
+	/// bubble shows it once the server takes it.
+	/// </summary>
+	internal static void SayFirstPhrase(ClientFixture c, string phrase)
+	{
+		const string box = "UI Root/ChatSideBar/Container/StaticChatUI/Scroll View/Box";
+		const string bubble = "UI Root/ChatBubble/Bubble 1/Panel/Label";
+		Assert.True(c.RunUntil(delegate() { return c.Active(box); }, 5), "the phrases");
+		Assert.True(UICamera.Tap(c.Find(box).transform.GetChild(0).gameObject, Vector2.zero), "a phrase");
+		Assert.True(c.RunUntil(delegate() { return c.Active(bubble) && c.Label(bubble) == phrase; }, 5), "the bubble: " + c.Label(bubble));
 	}
 
 	/// <summary>

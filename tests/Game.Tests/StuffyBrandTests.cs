@@ -30,7 +30,7 @@ public class StuffyBrandTests
 
 	/// <summary>
 	/// From the home screen into room 1 with the player's lesson done (the stored tutorial bits), until
-	/// the round is dealt and it is the player's turn.
+	/// the table's view is up (the round is dealt a second later).
 	/// </summary>
 	void EnterTable(byte[] mine, byte[] first, byte[] second)
 	{
@@ -42,8 +42,7 @@ public class StuffyBrandTests
 		c.Tap(ModeBtn);
 		Assert.True(c.RunUntil(delegate() { return c.Active(Room1); }, 10), "the StuffyBrand room list");
 		c.Tap(Room1);
-		Assert.True(c.RunUntil(delegate() { return Application.loadedLevelName == "StuffyBrandScene" && c.Label(Pool) == "[b]300[/b]"; }, 15), "the table with the antes in the pool: " + c.Label(Pool));
-		Assert.True(c.RunUntil(delegate() { return c.Active(Me + "KanPaiBtn"); }, 15), "my seat dealt, its see-cards button");
+		Assert.True(c.RunUntil(delegate() { return Application.loadedLevelName == "StuffyBrandScene" && StuffyBrandGameMainView.Instance != null; }, 15), "the table");
 	}
 
 	/// <summary>
@@ -75,6 +74,8 @@ public class StuffyBrandTests
 				UIEventListener.Get(item.gameObject).onClick(item.gameObject);
 			}
 		}
+		// Mid-round the client asks first.
+		c.RunUntil(delegate() { return BlackJackTests.ConfirmDialog() || Application.loadedLevelName == "HomeScene"; }, 3);
 		Assert.True(c.RunUntil(delegate() { return Application.loadedLevelName == "HomeScene" && c.Find("UI Root/HomeSceneMenu") != null; }, 15), "back on the home screen");
 		Assert.Null(c.Server.GetFBTable(GameInfo.Instance().Uin));
 		// The home screen comes back with the room list open; its back button closes it.
@@ -89,17 +90,18 @@ public class StuffyBrandTests
 	}
 
 	/// <summary>
-	/// One visit (the table's chat side bar breaks the view's teardown here, so a second visit in the
-	/// same client finds the old round's queue): a round won by seeing the cards, betting and two
-	/// compares, then a round given up, the cards shown, and leave.
+	/// One visit: a round won by seeing the cards, betting and two compares, then a round given up,
+	/// the cards shown, and leave.
 	/// </summary>
 	[Fact]
 	public void RoundsFromHomeWinThenGiveUpAndShowCards()
 	{
-		c.AtHome();
-		long gold = Me_().Gold;
 		// A pair of ones against 2+3 and 4+5: the player wins both compares.
 		EnterTable(new byte[] { 1, 11 }, new byte[] { 2, 13 }, new byte[] { 4, 15 });
+		Assert.True(c.RunUntil(delegate() { return c.Label(Pool) == "[b]300[/b]"; }, 15), "the antes in the pool: " + c.Label(Pool));
+		Assert.True(c.RunUntil(delegate() { return c.Active(Me + "KanPaiBtn"); }, 15), "my seat dealt, its see-cards button");
+		// The stored gold, taken at the table (a lesson reward after the first login may come late).
+		long gold = Me_().Gold;
 		TapWhenReady(Me + "KanPaiBtn");
 		Assert.True(c.RunUntil(delegate() { return !c.Active(Me + "KanPaiBtn") && c.Server.GetFBTable(GameInfo.Instance().Uin).Seats[0].Seen; }, 5), "cards seen");
 		c.Wait(2);
@@ -129,6 +131,27 @@ public class StuffyBrandTests
 		Assert.Equal(gold + 500, Me_().Gold);
 		TapWhenReady(Me + "LiangPaiBtn");
 		Assert.True(c.RunUntil(delegate() { return !c.Active(Me + "LiangPaiBtn"); }, 5));
+		Leave();
+	}
+
+	/// <summary>
+	/// Switch table before the first deal (the server seats the player at another table), then
+	/// say a phrase from the chat side bar (job 18, 111): the server echoes it to the table and it
+	/// shows in the player's bubble.
+	/// </summary>
+	[Fact]
+	public void SwitchTableThenChatShowsThePhrase()
+	{
+		EnterTable(new byte[] { 2, 13 }, new byte[] { 1, 11 }, new byte[] { 4, 15 });
+		FBTable first = c.Server.GetFBTable(GameInfo.Instance().Uin);
+		TapWhenReady(Main + "changeTabBtn");
+		Assert.True(c.RunUntil(delegate()
+		{
+			FBTable t = c.Server.GetFBTable(GameInfo.Instance().Uin);
+			return t != null && t != first && DataReader.GetInstance().GetStuffyBrandModel().TableId == t.TableId;
+		}, 10), "seated at another table");
+		c.Tap(Main + "chatBtn");
+		BlackJackTests.SayFirstPhrase(c, "Content 5");
 		Leave();
 	}
 }
