@@ -103,6 +103,19 @@ namespace PocketHost
 					}
 				}
 				break;
+			case "drag":
+				{
+					// drag <path> <dx> <dy>: the path may hold spaces, the two numbers are the last words.
+					string[] w = rest.Split(' ');
+					float dx, dy;
+					if (w.Length < 3 || !float.TryParse(w[w.Length - 2], NumberStyles.Float, CultureInfo.InvariantCulture, out dx) || !float.TryParse(w[w.Length - 1], NumberStyles.Float, CultureInfo.InvariantCulture, out dy))
+					{
+						Say("drag <path> <dx> <dy>");
+						break;
+					}
+					Say(Scenes.Drag(string.Join(" ", w, 0, w.Length - 2), dx, dy));
+				}
+				break;
 			case "wait":
 				if (!float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
 				{
@@ -118,7 +131,7 @@ namespace PocketHost
 			case "quit":
 				return false;
 			default:
-				Say("commands: tap <path> | type <path> <text> | wait <seconds> | show [path] | activate <path> | quit");
+				Say("commands: tap <path> | type <path> <text> | drag <path> <dx> <dy> | wait <seconds> | show [path] | activate <path> | quit");
 				break;
 			}
 			return true;

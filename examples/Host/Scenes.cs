@@ -263,6 +263,20 @@ namespace PocketHost
 		}
 
 		/// <summary>
+		/// A drag on the object by (dx, dy), as NGUI sends it while a touch moves (OnDrag).
+		/// </summary>
+		public static string Drag(string path, float dx, float dy)
+		{
+			GameObject go = Find(path);
+			if (go == null || !go.activeInHierarchy)
+			{
+				return "no active object " + path;
+			}
+			UICamera.Notify(go, "OnDrag", new Vector2(dx, dy));
+			return "dragged " + path;
+		}
+
+		/// <summary>
 		/// Typing into the UIInput on the object.
 		/// </summary>
 		public static string Type(string path, string text)

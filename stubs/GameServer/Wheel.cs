@@ -221,6 +221,7 @@ namespace PocketServer
 			else
 			{
 				CRspGetPlayerActivityInfoPara info = new CRspGetPlayerActivityInfoPara();
+				info.iResult = 0;
 				info.nActivityType = SlotsInfoType;
 				info.stDetail.construct(SlotsInfoType);
 				CSlotActData slot = info.stDetail.stSlotActData;
@@ -233,6 +234,7 @@ namespace PocketServer
 				}
 				int times = n[0] == n[1] && n[1] == n[2] ? 10 : (n[0] == n[1] || n[1] == n[2] || n[0] == n[2]) ? 2 : 0;
 				slot.stSlotData.stDoSlot.dwGoldNum = (uint)(price * times);
+				slot.stSlotData.stDoSlot.dwPoolGoldNum = (uint)(price * 100);
 				lock (_lock)
 				{
 					p.Gold += price * times;

@@ -108,17 +108,77 @@ public class WheelSlotsTests
 		CloseWheel();
 	}
 
-	[Fact]
-	public void TheSlotMachineOpensWithItsBetsAndThePlayersGold()
+	const string Slots = "UI Root/SlotsUI/";
+
+	void OpenSlots()
 	{
 		c.AtHome();
-		const string Slots = "UI Root/SlotsUI/";
 		Assert.True(c.RunUntil(delegate() { return c.Active(Icons + "SLOTSUI"); }, 10), "the slots' icon");
 		c.Tap(Icons + "SLOTSUI");
 		Assert.True(c.RunUntil(delegate() { return c.Label(Slots + "BetLbl") == "100"; }, 10), "the smallest bet: " + c.Label(Slots + "BetLbl"));
-		Assert.Equal("10000", c.Label(Slots + "BetList/4"));
-		Assert.True(c.RunUntil(delegate() { return c.Label(Slots + "MyTreasureLbl") == Me.Gold.ToString(); }, 10), "the player's gold: " + c.Label(Slots + "MyTreasureLbl"));
+	}
+
+	void CloseSlots()
+	{
 		c.Tap(Slots + "CloseBtn");
 		Assert.True(c.RunUntil(delegate() { return !c.Active(Slots + "RollBtn"); }, 10), "the slots closed");
+	}
+
+	/// <summary>The lever pulled down: the roll (19957) is asked for when its animation ends.</summary>
+	void PullLever()
+	{
+		Assert.Equal("dragged " + Slots + "RollBtn", PocketHost.Scenes.Drag(Slots + "RollBtn", 0, -20));
+	}
+
+	[Fact]
+	public void TheSlotMachineOpensWithItsBetsAndThePlayersGold()
+	{
+		OpenSlots();
+		Assert.Equal("10000", c.Label(Slots + "BetList/4"));
+		Assert.True(c.RunUntil(delegate() { return c.Label(Slots + "MyTreasureLbl") == Me.Gold.ToString(); }, 10), "the player's gold: " + c.Label(Slots + "MyTreasureLbl"));
+		CloseSlots();
+	}
+
+	[Fact]
+	public void ARollShowsTheServersReelsAndPaysWhatTheyWin()
+	{
+		OpenSlots();
+		long gold = Me.Gold;
+		PullLever();
+		Assert.True(c.RunUntil(delegate() { return Me.Gold != gold || c.Active(Slots + "DefaultIconRoot") == false; }, 10), "the roll sent");
+		// The reels stop after their 5 s spin and the balance is shown again.
+		Assert.True(c.RunUntil(delegate() { return c.Label(Slots + "MyTreasureLbl") == Me.Gold.ToString() && !SlotsMediatorRolling(); }, 10), "the gold after the roll: " + c.Label(Slots + "MyTreasureLbl"));
+		int[] n = new int[3];
+		for (int i = 0; i < 3; i++)
+		{
+			n[i] = int.Parse(c.Find(Slots + "Reels/" + i).GetComponent<UISprite>().spriteName.Substring(4));
+		}
+		int times = n[0] == n[1] && n[1] == n[2] ? 10 : (n[0] == n[1] || n[1] == n[2] || n[0] == n[2]) ? 2 : 0;
+		Assert.Equal(gold - 100 + 100 * times, Me.Gold);
+		CloseSlots();
+	}
+
+	static bool SlotsMediatorRolling()
+	{
+		return pocket.tencent.com.SlotsMediator.PlayRollAnimation;
+	}
+
+	[Fact]
+	public void ARollThePlayerCannotPayForOffersTheGoldExchangeAndSendsNothing()
+	{
+		OpenSlots();
+		long gold0 = Me.Gold;
+		int diamonds0 = Me.Diamonds;
+		c.Server.SetMoney(Me.Uin, 50, diamonds0);
+		Assert.True(c.RunUntil(delegate() { return c.Label(Slots + "MyTreasureLbl") == "50"; }, 10), "the gold shown");
+		PullLever();
+		Assert.True(c.RunUntil(delegate() { return c.Find(TopUp + "Root") != null; }, 10), "the exchange offer");
+		c.Wait(1);
+		Assert.Equal(50, Me.Gold);
+		Assert.True(c.Active(Slots + "DefaultIconRoot"), "the reels did not roll");
+		c.Tap(TopUp + "Root/Cancel Button");
+		c.Wait(0.5);
+		CloseSlots();
+		Restore(gold0, diamonds0);
 	}
 }
