@@ -309,6 +309,7 @@ namespace PocketServer
 			rsp.stSignInInfo.dwWeekSignMask = (uint)s[1];
 			rsp.stSignInInfo.iMonthSignCount = (int)s[2];
 			rsp.stSignInInfo.ch7DaysSignFlag = (sbyte)(s[0] == Today ? 1 : 0);
+			rsp.stBankruptInfo.nTodayRewardLeft = (short)ReliefsLeft(session.Uin);
 			return rsp;
 		}
 
@@ -319,6 +320,10 @@ namespace PocketServer
 			CRspClaimRewardPara rsp = new CRspClaimRewardPara();
 			rsp.iRewardType = req.iRewardType;
 			rsp.iRewardPara = req.iRewardPara;
+			if (req.iRewardType == (int)EnumClaimRewardType.ECRT_DAILY_BANKRUPT)
+			{
+				return Relief(session, rsp);
+			}
 			long[] s = SignInOf(session.Uin);
 			lock (_lock)
 			{

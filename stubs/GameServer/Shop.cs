@@ -201,6 +201,66 @@ namespace PocketServer
 			return rsp;
 		}
 
+		/// <summary>Bankruptcy reliefs a day (the client's own default when MiscKeyValueCfg 21 is absent).</summary>
+		public const int ReliefsADay = 3;
+
+		/// <summary>uin -> { day (days since 1970), reliefs left that day }.</summary>
+		readonly Dictionary<ulong, long[]> _reliefs = new Dictionary<ulong, long[]>();
+
+		/// <summary>The reliefs a player has left today.</summary>
+		public int ReliefsLeft(ulong uin)
+		{
+			lock (_reliefs)
+			{
+				long[] r;
+				long today = DateTimeOffset.UtcNow.ToUnixTimeSeconds() / 86400;
+				if (!_reliefs.TryGetValue(uin, out r) || r[0] != today)
+				{
+					r = new long[] { today, ReliefsADay };
+					_reliefs[uin] = r;
+				}
+				return (int)r[1];
+			}
+		}
+
+		/// <summary>Sets the reliefs a player has left today, as a GM tool would.</summary>
+		public void SetReliefsLeft(ulong uin, int left)
+		{
+			ReliefsLeft(uin);
+			lock (_reliefs)
+			{
+				_reliefs[uin][1] = left;
+			}
+		}
+
+		/// <summary>
+		/// Bankruptcy relief (claim 19951, type 4): below the line (NumberCfg 1) with a relief left
+		/// today, NumberCfg 2 gold; else "already claimed" (20). ParaList: reliefs left, 1 (not a
+		/// first bankruptcy).
+		/// </summary>
+		frame_encode_decode_interface Relief(Session session, CRspClaimRewardPara rsp)
+		{
+			Player p = session.Player;
+			int left = ReliefsLeft(session.Uin);
+			int give = int.Parse(Row("NumberCfg", 2)["Value"]);
+			rsp.chParaCount = 2;
+			rsp.ParaList[1] = 1;
+			if (p == null || left <= 0 || p.Gold >= int.Parse(Row("NumberCfg", 1)["Value"]))
+			{
+				rsp.iResult = ResultAlreadyClaimed;
+				rsp.ParaList[0] = left;
+				return rsp;
+			}
+			SetReliefsLeft(session.Uin, left - 1);
+			rsp.ParaList[0] = left - 1;
+			Grant(session.Uin, PocketMacros.SPEC_ITEM_ID_GOLD, give);
+			rsp.chRewardCount = 1;
+			rsp.astRewardList[0].iID = PocketMacros.SPEC_ITEM_ID_GOLD;
+			rsp.astRewardList[0].iPara = give;
+			Log("[Server] " + p.Name + " bankruptcy relief " + give + ", " + (left - 1) + " left today: gold " + p.Gold);
+			return rsp;
+		}
+
 		const int IDUtilGold = 2004000003;
 	}
 }

@@ -115,4 +115,27 @@ public class ShopTests
 		Assert.Equal(Money(diamonds), c.Label(Market + "DiamondInfo/DiamondNum"));
 		CloseMarket();
 	}
+
+	[Fact]
+	public void GoldBelowTheLineClaimsTheDaysReliefWhileAnyIsLeft()
+	{
+		c.AtHome();
+		long gold0 = Me.Gold;
+		int diamonds0 = Me.Diamonds;
+		c.Server.SetReliefsLeft(Me.Uin, 1);
+		GameSvrLogic.Instance().GetPlayerAuxInfoRequest((uint)Me.Uin);
+		Assert.True(c.RunUntil(delegate() { return DataReader.GetInstance().GetPlayerModel().BrokenLeft == 1; }, 10), "one relief left");
+
+		c.Server.SetMoney(Me.Uin, 500, diamonds0);
+		Assert.True(c.RunUntil(delegate() { return c.Label(HomeGold + "GoldNum") == Money(10500); }, 10), "the relief's gold: " + c.Label(HomeGold + "GoldNum"));
+		Assert.Equal(10500, Me.Gold);
+		Assert.Equal(0, c.Server.ReliefsLeft(Me.Uin));
+		Assert.Equal(0, DataReader.GetInstance().GetPlayerModel().BrokenLeft);
+
+		// None left: the client asks for nothing more.
+		c.Server.SetMoney(Me.Uin, 500, diamonds0);
+		c.Wait(1.5);
+		Assert.Equal(500, Me.Gold);
+		Restore(gold0, diamonds0);
+	}
 }

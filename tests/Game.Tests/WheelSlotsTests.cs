@@ -169,6 +169,8 @@ public class WheelSlotsTests
 		OpenSlots();
 		long gold0 = Me.Gold;
 		int diamonds0 = Me.Diamonds;
+		// No bankruptcy relief left today: the claim the low gold sets off is refused.
+		c.Server.SetReliefsLeft(Me.Uin, 0);
 		c.Server.SetMoney(Me.Uin, 50, diamonds0);
 		Assert.True(c.RunUntil(delegate() { return c.Label(Slots + "MyTreasureLbl") == "50"; }, 10), "the gold shown");
 		PullLever();
