@@ -96,6 +96,37 @@ public class QuestTests
 		CloseTasks();
 	}
 
+	[Fact]
+	public void OneTapClaimsEveryDoneTaskButNoAchievement()
+	{
+		c.AtHome();
+		// The daily and weekly rounds tasks going again, then done by 20 rounds (pushed, 19702).
+		foreach (QuestRecord q in c.Server.QuestsOf(Uin))
+		{
+			if (q.Id == DailyRounds || q.Id == WeeklyRounds)
+			{
+				q.State = 1;
+				q.Done = 0;
+			}
+		}
+		c.Server.AdvanceQuests(Uin, GameServer.CondRounds, 20);
+		OpenTasks();
+		long due = 0;
+		foreach (QuestRecord q in c.Server.QuestsOf(Uin))
+		{
+			due += q.State == 2 && q.Id / 10000 % 100 != 9 ? q.PrizeCount : 0;
+		}
+		QuestRecord achieve = c.Server.QuestsOf(Uin).Find(delegate(QuestRecord q) { return q.Id == 2005090002; });
+		byte achieveState = achieve.State;
+		long gold = c.Server.GetPlayer(Uin).Gold;
+		Assert.True(UICamera.Tap(NewTaskCtrl.Instance.btn_OneKeyGetReward.gameObject, Vector2.zero), "the one-tap button takes the tap");
+		Assert.True(c.RunUntil(delegate() { return c.Server.GetPlayer(Uin).Gold == gold + due; }, 10), "every done task paid once (19709)");
+		Assert.Equal(3, c.Server.QuestsOf(Uin).Find(delegate(QuestRecord q) { return q.Id == WeeklyRounds; }).State);
+		Assert.Equal(achieveState, achieve.State);
+		Assert.True(c.RunUntil(delegate() { return Row("Play 3 rounds") == null; }, 10), "the claimed tasks leave the list");
+		CloseTasks();
+	}
+
 	const string SignInBtn = "UI Root/HomeSceneMenu/LeftTopInfo/LeftTopInfoRoot/SignInBtn";
 
 	/// <summary>
