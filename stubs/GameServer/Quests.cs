@@ -20,6 +20,9 @@ namespace PocketServer
 		public byte State = 1;
 		public int PrizeId;
 		public int PrizeCount;
+		/// <summary>An achievement's second prize (its gold; the first is its points).</summary>
+		public int Prize2Id;
+		public int Prize2Count;
 	}
 
 	public partial class GameServer
@@ -75,6 +78,12 @@ namespace PocketServer
 				q.Need = int.Parse(row["ConditionList"]["Value"].InnerText);
 				q.PrizeId = int.Parse(row["PrizeList"]["ID"].InnerText);
 				q.PrizeCount = int.Parse(row["PrizeList"]["Count"].InnerText);
+				XmlNodeList prizes = row.SelectNodes("PrizeList");
+				if (prizes.Count > 1)
+				{
+					q.Prize2Id = int.Parse(prizes[1]["ID"].InnerText);
+					q.Prize2Count = int.Parse(prizes[1]["Count"].InnerText);
+				}
 				_questTable.Add(q);
 			}
 			return _questTable;
@@ -99,6 +108,8 @@ namespace PocketServer
 						q.Need = t.Need;
 						q.PrizeId = t.PrizeId;
 						q.PrizeCount = t.PrizeCount;
+						q.Prize2Id = t.Prize2Id;
+						q.Prize2Count = t.Prize2Count;
 						list.Add(q);
 					}
 					_quests[uin] = list;
@@ -149,6 +160,21 @@ namespace PocketServer
 				Detail(note.astQuestInfoList[note.nCount++], q);
 			}
 			session.Push(19702, note);
+			foreach (QuestRecord q in changed)
+			{
+				if (q.State == 2 && SmallType(q.Id) == QuestSmallAchieve)
+				{
+					CAchieveFinishNotify done = new CAchieveFinishNotify();
+					done.iQuestID = q.Id;
+					done.iAddedExp = q.PrizeCount;
+					CAchievePrizeInfo info = new CAchievePrizeInfo();
+					AchieveLevel(uin, info);
+					done.iLv = info.iLv;
+					done.iNowExp = info.iExp;
+					done.iNextLvExp = info.iNexLvExp;
+					session.Push(19711, done);
+				}
+			}
 		}
 
 		static void Detail(CQuestInfoDetail d, QuestRecord q)
@@ -165,7 +191,7 @@ namespace PocketServer
 		/// <summary>
 		/// Gold and diamonds go to the player (and are pushed to it, 19923), anything else into the item store.
 		/// </summary>
-		void Grant(ulong uin, int id, int count)
+		public void Grant(ulong uin, int id, int count)
 		{
 			Player p = GetPlayer(uin);
 			lock (_lock)
@@ -201,13 +227,9 @@ namespace PocketServer
 		{
 			CRspGetQuestInfoPara rsp = new CRspGetQuestInfoPara();
 			rsp.iResult = 0;
-			rsp.stAchievePrizeInfo.iLv = 1;
-			rsp.stAchievePrizeInfo.iNexLvExp = 100;
+			AchieveLevel(session.Uin, rsp.stAchievePrizeInfo);
 			lock (_lock)
 			{
-				int exp;
-				_achieveExp.TryGetValue(session.Uin, out exp);
-				rsp.stAchievePrizeInfo.iExp = exp;
 				foreach (QuestRecord q in QuestsOf(session.Uin))
 				{
 					switch (SmallType(q.Id))
@@ -251,6 +273,12 @@ namespace PocketServer
 			rsp.nPrizeCount = 1;
 			rsp.astPrizeList[0].iID = q.PrizeId;
 			rsp.astPrizeList[0].iPara = q.PrizeCount;
+			if (q.Prize2Id != 0)
+			{
+				Grant(session.Uin, q.Prize2Id, q.Prize2Count);
+				rsp.astPrizeList[rsp.nPrizeCount].iID = q.Prize2Id;
+				rsp.astPrizeList[rsp.nPrizeCount++].iPara = q.Prize2Count;
+			}
 			return rsp;
 		}
 
@@ -269,6 +297,119 @@ namespace PocketServer
 					rsp.astPrizeList[rsp.nPrizeCount++].iPara = q.PrizeCount;
 				}
 			}
+			return rsp;
+		}
+
+		// ---- achievement levels (AchievePrizeCfg: a level's exp is the points it needs) ----
+
+		/// <summary>Result of a level prize refused (level not reached, or claimed before).</summary>
+		public const int ResultAchievePrizeRefused = 1971001;
+
+		readonly Dictionary<ulong, long> _achievePrizeFlags = new Dictionary<ulong, long>();
+
+		/// <summary>Each level of AchievePrizeCfg: { level, exp, prize id, count, prize id, count ... }.</summary>
+		static List<int[]> AchieveLevels()
+		{
+			List<int[]> levels = new List<int[]>();
+			XmlDocument doc = new XmlDocument();
+			doc.Load(Path.Combine(ResourcesDir, "XML/AchievePrizeCfg.xml"));
+			foreach (XmlNode row in doc.SelectNodes("AchievePrizeCfg/TAchievePrizeCfg"))
+			{
+				List<int> l = new List<int>();
+				l.Add(int.Parse(row["Level"].InnerText));
+				l.Add(int.Parse(row["exp"].InnerText));
+				foreach (XmlNode prize in row.SelectNodes("PrizeList"))
+				{
+					l.Add(int.Parse(prize["ID"].InnerText));
+					l.Add(int.Parse(prize["Count"].InnerText));
+				}
+				levels.Add(l.ToArray());
+			}
+			return levels;
+		}
+
+		/// <summary>
+		/// The player's achievement points, the level they reach, the next level's points and the claimed level prizes.
+		/// </summary>
+		public void AchieveLevel(ulong uin, CAchievePrizeInfo info)
+		{
+			lock (_lock)
+			{
+				int exp;
+				long flags;
+				_achieveExp.TryGetValue(uin, out exp);
+				_achievePrizeFlags.TryGetValue(uin, out flags);
+				info.iExp = exp;
+				info.llPrizeFlag = flags;
+				info.iLv = 1;
+				info.iNexLvExp = 0;
+				foreach (int[] l in AchieveLevels())
+				{
+					info.iNexLvExp = l[1];
+					if (exp < l[1])
+					{
+						break;
+					}
+					info.iLv = l[0];
+				}
+			}
+		}
+
+		/// <summary>A level's prizes (19710): refused unless the level is reached and its prize not yet taken.</summary>
+		[Answers(19710)]
+		frame_encode_decode_interface AchievePrize(Session session, int id, frame_encode_decode_interface request)
+		{
+			CReqGetAchievePrize req = (CReqGetAchievePrize)request;
+			CRspGetAchievePrize rsp = new CRspGetAchievePrize();
+			rsp.iLv = req.iLv;
+			CAchievePrizeInfo info = new CAchievePrizeInfo();
+			AchieveLevel(session.Uin, info);
+			int[] level = AchieveLevels().Find(delegate(int[] l) { return l[0] == req.iLv; });
+			long bit = 1L << (req.iLv - 1);
+			lock (_lock)
+			{
+				if (level == null || level.Length < 4 || req.iLv > info.iLv || (info.llPrizeFlag & bit) != 0)
+				{
+					rsp.iResult = ResultAchievePrizeRefused;
+					return rsp;
+				}
+				_achievePrizeFlags[session.Uin] = info.llPrizeFlag | bit;
+			}
+			for (int i = 2; i + 1 < level.Length; i += 2)
+			{
+				Grant(session.Uin, level[i], level[i + 1]);
+				rsp.astPrizeList[rsp.nPrizeCount].iID = level[i];
+				rsp.astPrizeList[rsp.nPrizeCount++].iPara = level[i + 1];
+			}
+			return rsp;
+		}
+
+		/// <summary>Another player's achievements (19707): the claimed ones by id, the others in detail, and the level.</summary>
+		[Answers(19707)]
+		frame_encode_decode_interface OtherAchievements(Session session, int id, frame_encode_decode_interface request)
+		{
+			CReqGetOtherPlayerQuestInfoPara req = (CReqGetOtherPlayerQuestInfoPara)request;
+			CRspGetOtherPlayerQuestInfoPara rsp = new CRspGetOtherPlayerQuestInfoPara();
+			AchieveLevel(req.ullUin, rsp.stAchievePrizeInfo);
+			lock (_lock)
+			{
+				foreach (QuestRecord q in QuestsOf(req.ullUin))
+				{
+					if (SmallType(q.Id) != QuestSmallAchieve)
+					{
+						continue;
+					}
+					if (q.State == 3)
+					{
+						rsp.FinishAchieveList[rsp.nFinishAchieveCnt++] = q.Id;
+					}
+					else
+					{
+						Detail(rsp.astAchieveList[rsp.nAchieveCnt++], q);
+					}
+				}
+			}
+			rsp.iResult = 0;
 			return rsp;
 		}
 

@@ -127,6 +127,95 @@ public class QuestTests
 		CloseTasks();
 	}
 
+	const int FirstSteps = 2005090001;
+
+	static QuestModel Quests()
+	{
+		return (QuestModel)((Pocket3DContext)GameObject.Find("GlobalObject").GetComponent<Pocket3DProjectRoot>().context).GetComponent<IQuestModel>();
+	}
+
+	[Fact]
+	public void AchievementsListTheGroupsAndClaimingOnePaysItsPointsAndGold()
+	{
+		c.AtHome();
+		QuestRecord first = c.Server.QuestsOf(Uin).Find(delegate(QuestRecord q) { return q.Id == FirstSteps; });
+		first.State = 2;
+		c.Tap(Bottom + "AhievementBtn");
+		GameObject item = null;
+		Assert.True(c.RunUntil(delegate()
+		{
+			item = c.Find("UI Root/Achievement/ScrollView/Grid/" + FirstSteps);
+			return item != null && item.activeInHierarchy && c.Label("UI Root/Achievement/ScrollView/Grid/" + FirstSteps + "/Label") == "First steps";
+		}, 20), "the achievement panel lists the login group");
+		Assert.True(UICamera.Tap(item, Vector2.zero), "the group takes the tap");
+		AchievementItem bronze = null;
+		Assert.True(c.RunUntil(delegate()
+		{
+			GameObject sub = c.Find("UI Root/Achievement/subPanel/Root/achievement1");
+			bronze = sub != null ? sub.GetComponent<AchievementItem>() : null;
+			return bronze != null && bronze.getReward.activeInHierarchy;
+		}, 10), "the group's detail offers the done level's prize");
+
+		long gold = c.Server.GetPlayer(Uin).Gold;
+		Pocket.CAchievePrizeInfo before = new Pocket.CAchievePrizeInfo();
+		c.Server.AchieveLevel(Uin, before);
+		Assert.True(UICamera.Tap(bronze.getReward, Vector2.zero), "the prize button takes the tap");
+		Assert.True(c.RunUntil(delegate() { return first.State == 3; }, 10), "the server marks the achievement claimed (19703)");
+		Pocket.CAchievePrizeInfo after = new Pocket.CAchievePrizeInfo();
+		c.Server.AchieveLevel(Uin, after);
+		Assert.Equal(before.iExp + 10, after.iExp);
+		Assert.Equal(gold + 1000, c.Server.GetPlayer(Uin).Gold);
+		Assert.True(c.RunUntil(delegate() { return bronze.got.activeSelf && !bronze.getReward.activeSelf; }, 10), "the item shows the prize taken");
+
+		UICamera.Tap(c.Find("UI Root/Achievement").GetComponent<AchievementUIControl>().Btn_Close, Vector2.zero);
+		Assert.True(c.RunUntil(delegate() { return c.Find("UI Root/Achievement") == null; }, 10), "the achievement panel closed");
+	}
+
+	[Fact]
+	public void ALevelPrizeIsPaidOnceAndOnlyWhenTheLevelIsReached()
+	{
+		c.AtHome();
+		Pocket.CAchievePrizeInfo info = new Pocket.CAchievePrizeInfo();
+		c.Server.AchieveLevel(Uin, info);
+		int next = info.iLv + 1;
+		Player p = c.Server.GetPlayer(Uin);
+		// What the panel's claim button sends for the next level, not reached yet: refused.
+		GameSvrLogic.Instance().GetAchievePrizeRequest(next);
+		c.Wait(1.5);
+		Pocket.CAchievePrizeInfo now = new Pocket.CAchievePrizeInfo();
+		c.Server.AchieveLevel(Uin, now);
+		Assert.Equal(info.llPrizeFlag, now.llPrizeFlag);
+		long gold = p.Gold;
+
+		// The points that reach it, then the claim twice: paid once.
+		c.Server.Grant(Uin, Pocket.PocketMacros.SPEC_ITEM_ID_ACHIEVE, info.iNexLvExp - info.iExp);
+		com.tencent.branevik.happy28.TAchievePrizeCfg cfg = (com.tencent.branevik.happy28.TAchievePrizeCfg)ConfigManager.GetInstance().GetConfigList<com.tencent.branevik.happy28.TAchievePrizeCfg>()[next - 1];
+		GameSvrLogic.Instance().GetAchievePrizeRequest(next);
+		Assert.True(c.RunUntil(delegate() { return p.Gold == gold + cfg.PrizeList[0].Count; }, 10), "the level's gold paid (19710)");
+		Assert.True(c.RunUntil(delegate() { return (Quests().AchievePrizeInfo.llPrizeFlag & (1L << (next - 1))) != 0; }, 10), "the client marks the level claimed");
+		GameSvrLogic.Instance().GetAchievePrizeRequest(next);
+		c.Wait(1.5);
+		Assert.Equal(gold + cfg.PrizeList[0].Count, p.Gold);
+	}
+
+	[Fact]
+	public void AnAchievementDoneIsPushedAndMarksTheHomeButton()
+	{
+		c.AtHome();
+		// 50 rounds finish the rounds group's second level (19702, then 19711).
+		QuestRecord seasoned = c.Server.QuestsOf(Uin).Find(delegate(QuestRecord q) { return q.Id == 2005090004; });
+		seasoned.State = 1;
+		seasoned.Done = 0;
+		GameSvrLogic.Instance().PlayerFetchQuestInfoRequest(GameInfo.Instance().Uin);
+		c.Wait(1);
+		c.Server.AdvanceQuests(Uin, GameServer.CondRounds, 50);
+		Assert.True(c.RunUntil(delegate()
+		{
+			return Quests().AchieveDic[2].Exists(delegate(Pocket.CQuestInfoDetail d) { return d.iQuestID == 2005090004 && d.bQuestState == 4; });
+		}, 10), "the done achievement reaches the quest model");
+		Assert.True(c.Active(Bottom + "AhievementBtn/MsgSign"), "the achievement button's red dot");
+	}
+
 	const string SignInBtn = "UI Root/HomeSceneMenu/LeftTopInfo/LeftTopInfoRoot/SignInBtn";
 
 	/// <summary>
