@@ -148,7 +148,18 @@ namespace PocketServer
 					}
 					else
 					{
+						// The table's players hear the phrase or emote (the sender too).
 						table.LastTalk = DateTime.UtcNow;
+						CRequestTalkOnTable said = req.stTFRoomReqMsg.stCRequestTalkOnTable;
+						CNotifyTFGameNotify talk = TFNotify(10);
+						talk.stDetail.stPlayerTalk = new CNotifyTableTalkPara();
+						talk.stDetail.stPlayerTalk.nRoomID = (short)table.Room;
+						talk.stDetail.stPlayerTalk.nTableID = (short)table.Data.iTableID;
+						talk.stDetail.stPlayerTalk.iSrcUin = (int)session.Uin;
+						talk.stDetail.stPlayerTalk.nType = said.nType;
+						talk.stDetail.stPlayerTalk.nTalkID = said.nTalkID;
+						talk.stDetail.stPlayerTalk.iDstUin = (int)said.dwDstUin;
+						TFPush(table, talk);
 					}
 					break;
 				case 110:

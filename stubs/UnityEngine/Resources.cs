@@ -47,7 +47,6 @@ namespace UnityEngine
 		static readonly string[] s_ImageExtensions = { ".png", ".jpg", ".jpeg" };
 		static readonly string[] s_PrefabExtensions = { ".prefab" };
 		static Dictionary<string, Object> s_Cache = new Dictionary<string, Object>();
-		static HashSet<string> s_PrefabNames;
 
 		internal static string Root
 		{
@@ -56,24 +55,6 @@ namespace UnityEngine
 				string v = Environment.GetEnvironmentVariable("POCKET_RESOURCES");
 				return string.IsNullOrEmpty(v) ? Path.Combine(AppContext.BaseDirectory, "Assets/Resources") : v;
 			}
-		}
-
-		// Whether a prefab of that name ships (in any folder under the root).
-		internal static bool ShipsPrefab(string name)
-		{
-			if (s_PrefabNames == null)
-			{
-				HashSet<string> names = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
-				if (Directory.Exists(Root))
-				{
-					foreach (string f in Directory.GetFiles(Root, "*.prefab", SearchOption.AllDirectories))
-					{
-						names.Add(Path.GetFileNameWithoutExtension(f));
-					}
-				}
-				s_PrefabNames = names;
-			}
-			return s_PrefabNames.Contains(name);
 		}
 
 		// Case-insensitive lookup of a path relative to the root (Unity's resource paths ignore case).
@@ -242,9 +223,8 @@ namespace UnityEngine
 		// A prefab in its plainest form: a placeholder prefab plus the scripts it carries, one line per
 		// object: "<path below the root, or .>: Type, Type"; and serialized fields the scripts hold,
 		// "<path> Type.field = value, value" (objects as paths below the root, else plain values; a
-		// list of values makes an array; an enum by name, a Vector4 as four numbers apart by spaces).
-		// Anything else below it stays placeholder, but for an object whose path ends in "!": it holds
-		// only what the file lists.
+		// list of values makes an array; an enum by name, a Vector4 as four numbers apart by spaces);
+		// "- <path>": nothing is there (the code adds it). Anything else below it stays placeholder.
 		static GameObject LoadPrefab(string file, string name)
 		{
 			GameObject root = EngineRuntime.CreatePlaceholder(name, true);
@@ -253,6 +233,13 @@ namespace UnityEngine
 				string line = raw.Trim();
 				int colon = line.IndexOf(':');
 				int equals = line.IndexOf('=');
+				if (line.StartsWith("- "))
+				{
+					string path = line.Substring(2).Trim();
+					int slash = path.LastIndexOf('/');
+					EngineRuntime.MarkAbsent(slash < 0 ? root : root.transform.Find(path.Substring(0, slash)).gameObject, path.Substring(slash + 1));
+					continue;
+				}
 				if (line.Length > 0 && line[0] != '#' && equals > 0)
 				{
 					SetPrefabField(root, line.Substring(0, equals).Trim(), line.Substring(equals + 1).Split(','));
@@ -263,11 +250,7 @@ namespace UnityEngine
 					continue;
 				}
 				string childPath = line.Substring(0, colon).Trim();
-				Transform target = PrefabPath(root, childPath.TrimEnd('!'));
-				if (childPath.EndsWith("!"))
-				{
-					target.gameObject.m_Placeholder = false;
-				}
+				Transform target = childPath == "." ? root.transform : root.transform.Find(childPath);
 				foreach (string typeName in line.Substring(colon + 1).Split(','))
 				{
 					if (typeName.Trim().Length > 0)
@@ -324,16 +307,7 @@ namespace UnityEngine
 
 		static Transform PrefabPath(GameObject root, string path)
 		{
-			Transform t = root.transform;
-			foreach (string part in path.Split('/'))
-			{
-				if (part != ".")
-				{
-					Transform next = t.Find(part);
-					t = next != null ? next : EngineRuntime.CreatePlaceholderChild(t, part);
-				}
-			}
-			return t;
+			return path == "." ? root.transform : root.transform.Find(path);
 		}
 
 		// The kind of asset a folder holds, for an untyped Load of a missing one: the folder's

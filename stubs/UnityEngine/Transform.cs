@@ -137,8 +137,8 @@ namespace UnityEngine
 				}
 				if (next == null)
 				{
-					// Content that ships as a prefab is made by the code from it, not held below a placeholder.
-					if (!current.m_GameObject.m_Placeholder || current.m_Destroyed || Resources.ShipsPrefab(part))
+					if (!current.m_GameObject.m_Placeholder || current.m_Destroyed
+						|| current.m_GameObject.m_Absent != null && current.m_GameObject.m_Absent.Contains(part))
 					{
 						return null;
 					}
