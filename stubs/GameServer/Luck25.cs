@@ -1,8 +1,8 @@
 // Stand-in for the game server: the Luck25/28 table server (TF rooms 28101-28112).
 using System;
 using System.Collections.Generic;
-using System.Text;
 using System.IO;
+using System.Text;
 using System.Threading;
 using System.Xml;
 using Pocket;
@@ -42,7 +42,8 @@ namespace PocketServer
 		public const int TFOverGold = 412;
 		/// <summary>The client's ERET_TFSVR_TALK_TOO_MUCH: a chat sooner than TFTalkGapMs after the last one.</summary>
 		public const int TFTalkTooMuch = 411;
-		public const int TFTalkGapMs = 3000;
+		/// <summary>The chat panels' own _chatCD (5 s).</summary>
+		public const int TFTalkGapMs = 5000;
 		public const int TFCoinItem = 2004000003;
 		public const int TFDiamondItem = 2004000004;
 		public const uint TFRobotUin = 900000;
