@@ -124,7 +124,8 @@ public class GameConfig
     {
         get
         {
-                 return "http://version.gamehall.example/Happy28QueryVersion";
+                 // The version server's address: the setting POCKET_VERSION_URL, else the built-in one.
+                 return Environment.GetEnvironmentVariable("POCKET_VERSION_URL") ?? "http://version.gamehall.example/Happy28QueryVersion";
             
         }
     }

@@ -20,7 +20,8 @@ public class ReportProtocol
 
     private const string MERGE_PARAM_SPLIT_FLAG = "#";        //使用“#”作为合并logContent的分隔符
     private const string PARAM_INTERNAL_SPLIT_FLAG = "|";     //用于拆分logContent参数的分割符
-    private const string url = "http://clientreport.example/ClientReport";
+    // The report server's address: the setting POCKET_REPORT_URL, else the built-in one.
+    private static string url { get { return Environment.GetEnvironmentVariable("POCKET_REPORT_URL") ?? "http://clientreport.example/ClientReport"; } }
     public static string OpenID { get; private set; }
     public static string GameAppID { get; private set; }
     public static int PlatID { get; private set; }

@@ -1,5 +1,6 @@
-// Stand-in for the game server: the client package config files (19914, ClientPkgSync).
+// Stand-in for the game server: the client package config files (19914, ClientPkgSync); anti-cheat data pushed to a player (19970) and the reports his client answers with (19969).
 using System;
+using System.Collections.Generic;
 using System.Text;
 using Pocket;
 
@@ -24,6 +25,67 @@ namespace PocketServer
 				Buffer.BlockCopy(text, 0, rsp.stCfgInfo.szBuf, 0, text.Length);
 				rsp.stCfgInfo.wCount = (ushort)text.Length;
 			}
+			return rsp;
+		}
+
+		readonly Dictionary<ulong, List<byte[]>> _tssReports = new Dictionary<ulong, List<byte[]>>();
+
+		/// <summary>
+		/// Sends anti-cheat data to the player's client (19970); false when he is not online.
+		/// </summary>
+		public bool PushTssData(ulong uin, byte[] data)
+		{
+			Session s = Online(uin);
+			if (s == null)
+			{
+				return false;
+			}
+			CNotifyTssMessage push = new CNotifyTssMessage();
+			push.iTssLength = data.Length;
+			Buffer.BlockCopy(data, 0, push.szTssBody, 0, data.Length);
+			s.Push(19970, push);
+			return true;
+		}
+
+		/// <summary>
+		/// The anti-cheat reports the player's client sent, oldest first.
+		/// </summary>
+		public List<byte[]> TssReportsOf(ulong uin)
+		{
+			lock (_lock)
+			{
+				List<byte[]> list;
+				return _tssReports.TryGetValue(uin, out list) ? new List<byte[]>(list) : new List<byte[]>();
+			}
+		}
+
+		/// <summary>
+		/// Keeps a report (19969) for the player logged in on the link; refused (1) from a link
+		/// nobody logged in on or with a length the body cannot hold.
+		/// </summary>
+		[Answers(19969)]
+		frame_encode_decode_interface TssReport(Session session, int id, frame_encode_decode_interface request)
+		{
+			CReqTssMessage req = (CReqTssMessage)request;
+			CRspTssMessage rsp = new CRspTssMessage();
+			if (session.Player == null || req.iTssLength < 0 || req.iTssLength > req.szTssBody.Length)
+			{
+				rsp.iResult = 1;
+				return rsp;
+			}
+			byte[] body = new byte[req.iTssLength];
+			Buffer.BlockCopy(req.szTssBody, 0, body, 0, body.Length);
+			lock (_lock)
+			{
+				List<byte[]> list;
+				if (!_tssReports.TryGetValue(session.Uin, out list))
+				{
+					list = new List<byte[]>();
+					_tssReports[session.Uin] = list;
+				}
+				list.Add(body);
+			}
+			rsp.iResult = 0;
 			return rsp;
 		}
 	}

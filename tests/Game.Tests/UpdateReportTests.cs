@@ -1,5 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using System.Reflection;
 using System.Text;
 using com.tencent.branevik.happy28;
@@ -8,7 +12,8 @@ using Xunit;
 
 /// <summary>
 /// Jobs 38-44: the resource update through the IIPSMobile stand-in (POCKET_UPDATE_DIR), the
-/// client package config sync (19914) cached to a file, and the config tables' missing rows.
+/// client package config sync (19914) cached to a file, the config tables' missing rows; the
+/// version and white-list check, the report batches, ... against loopback listeners the settings name.
 /// </summary>
 [Collection("client")]
 public class UpdateReportTests
@@ -166,5 +171,156 @@ public class UpdateReportTests
 		TItemInfoCfg first = (TItemInfoCfg)configs.GetConfigList<TItemInfoCfg>()[0];
 		Assert.Same(first, configs.GetConfig<TItemInfoCfg>(first.ID));
 		Assert.Null(configs.GetConfig<TItemInfoCfg>(-424242));
+	}
+
+	[Fact]
+	public void ReportBatchesReachTheReportServerTheSettingNames()
+	{
+		c.AtHome();
+		using (Loopback server = new Loopback())
+		{
+			Environment.SetEnvironmentVariable("POCKET_REPORT_URL", server.Url + "ClientReport");
+			try
+			{
+				ReportProtocol.ReportPing(4321, 8765, 1234, 1);
+				ReportProtocol.ReportFriendNum(77);
+				Assert.True(c.RunUntil(delegate() { return server.Received("|4|4321|8765|1234|1|0|0|0") && server.Received("|1|77|0|0|0|0|0|0"); }, 20), "the ping and friend reports posted");
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("POCKET_REPORT_URL", null);
+			}
+			// Each post is one log name's batch: entries of 5 identity fields and 8 numbers, joined by '#'.
+			foreach (string body in server.Bodies())
+			{
+				Assert.StartsWith("LogName=CLIENT_GENERAL_REPORT_BILL&LogContent=", body);
+				foreach (string entry in body.Substring(body.IndexOf("LogContent=") + 11).Split('#'))
+				{
+					Assert.Equal(13, entry.Split('|').Length);
+				}
+			}
+		}
+	}
+
+	[Fact]
+	public void MaintenanceLetsOnlyTheWhiteListIn()
+	{
+		c.AtHome();
+		using (Loopback server = new Loopback())
+		{
+			server.Answer = "{\"PocketStopSvrEndTime\":1999999999,\"stopTips\":\"down for maintenance\",\"apkForce\":0,\"apkNoForceVersion\":\"" + GameConfig.NumberVersion + "\"}";
+			Environment.SetEnvironmentVariable("POCKET_VERSION_URL", server.Url + "QueryVersion");
+			string tip = GameConfig.stopsrvTip;
+			uint apkForce = GameConfig.apkForce;
+			try
+			{
+				bool answered = false;
+				new WhiteListCheck().GetGameVersion(delegate() { answered = true; });
+				Assert.True(c.RunUntil(delegate() { return answered; }, 10), "the version server's answer");
+				Assert.Equal(1999999999u, GameConfig.PocketStopSvrEndTime);
+				Assert.Equal(0u, GameConfig.apkForce);
+
+				// During maintenance a player not on the white list is stopped after signing in.
+				LoginHelper.GetInstance().GameLogout();
+				Assert.True(c.RunUntil(c.AtLoginScreen, 20), "the login screen");
+				c.Tap(ClientFixture.LoginQQ);
+				Assert.True(c.RunUntil(delegate() { return LoginInTipsUI.Instance.UIRoot.activeSelf && LoginInTipsUI.Instance.TipsLbl.text == "down for maintenance"; }, 20), "the maintenance tip");
+				Assert.True(c.RunUntil(c.AtLoginScreen, 5), "the login buttons back");
+
+				// A listed uin goes on.
+				WhiteListCheck.AuthorizationState state = WhiteListCheck.AuthorizationState.NONE;
+				GameInfo.Instance().Uin = 1;
+				new WhiteListCheck().CheckAuthorization(delegate(WhiteListCheck.AuthorizationState s) { state = s; });
+				Assert.Equal(WhiteListCheck.AuthorizationState.ENABLE, state);
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("POCKET_VERSION_URL", null);
+				GameConfig.PocketStopSvrEndTime = 0;
+				GameConfig.stopsrvTip = tip;
+				GameConfig.apkForce = apkForce;
+				GameInfo.Instance().Uin = 0;
+				LoginInTipsUI.Instance.UIRoot.SetActive(false);
+			}
+		}
+		c.AtHome();
+	}
+
+	[Fact]
+	public void AntiCheatDataIsAnsweredWithAReport()
+	{
+		c.AtHome();
+		ulong uin = c.Server.UinOf(ClientFixture.OpenId);
+		int before = c.Server.TssReportsOf(uin).Count;
+		byte[] data = Encoding.ASCII.GetBytes("tss-challenge-1");
+		// 19970 hands the data to the SDK; its report goes back every 4 s (19969) while connected.
+		Assert.True(c.Server.PushTssData(uin, data));
+		Assert.True(c.RunUntil(delegate() { return c.Server.TssReportsOf(uin).Count > before; }, 10), "the anti-cheat report");
+		Assert.Equal(data, c.Server.TssReportsOf(uin)[before]);
+	}
+}
+
+/// <summary>
+/// A loopback HTTP server standing for a report, version or log server: keeps each request's
+/// body and answers every request with Answer.
+/// </summary>
+class Loopback : IDisposable
+{
+	readonly HttpListener _listener = new HttpListener();
+	readonly List<string> _bodies = new List<string>();
+	public readonly string Url;
+	public string Answer = "{}";
+
+	public Loopback()
+	{
+		TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+		l.Start();
+		int port = ((IPEndPoint)l.LocalEndpoint).Port;
+		l.Stop();
+		Url = "http://127.0.0.1:" + port + "/";
+		_listener.Prefixes.Add(Url);
+		_listener.Start();
+		new Thread(Serve) { IsBackground = true }.Start();
+	}
+
+	void Serve()
+	{
+		while (_listener.IsListening)
+		{
+			try
+			{
+				HttpListenerContext ctx = _listener.GetContext();
+				string body = new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd();
+				lock (_bodies)
+				{
+					_bodies.Add(body);
+				}
+				byte[] bytes = Encoding.UTF8.GetBytes(Answer);
+				ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
+				ctx.Response.Close();
+			}
+			catch (Exception)
+			{
+				return;
+			}
+		}
+	}
+
+	public List<string> Bodies()
+	{
+		lock (_bodies)
+		{
+			return new List<string>(_bodies);
+		}
+	}
+
+	public bool Received(string text)
+	{
+		return Bodies().Exists(delegate(string b) { return b.Contains(text); });
+	}
+
+	public void Dispose()
+	{
+		_listener.Close();
 	}
 }
