@@ -11,7 +11,8 @@ public class LogUploadHelper
 {
     public delegate void UploadAction(string result);
 
-    private const string URL = "http://log.example/cgi-bin/ClientLogReport?";
+    // The log server's address: the setting POCKET_LOG_URL, else the built-in one.
+    private static string URL { get { return Environment.GetEnvironmentVariable("POCKET_LOG_URL") ?? "http://log.example/cgi-bin/ClientLogReport?"; } }
 
     public LogUploadHelper()
     {

@@ -258,6 +258,47 @@ public class UpdateReportTests
 		Assert.True(c.RunUntil(delegate() { return c.Server.TssReportsOf(uin).Count > before; }, 10), "the anti-cheat report");
 		Assert.Equal(data, c.Server.TssReportsOf(uin)[before]);
 	}
+
+	[Fact]
+	public void CheckedLogFilesUploadToTheLogServerTheSettingNames()
+	{
+		c.AtHome();
+		const string more = "UI Root/HomeSceneMenu/BottomMenu/BottomMenuRoot/Container/MoreBtn";
+		const string settings = "UI Root/GameSettingPanel(Clone)/root/BaseSetting/";
+		const string row = "UI Root/UploadLogUI/Grid/0";
+		using (Loopback server = new Loopback())
+		{
+			server.Answer = "{\"ret\":0,\"msg\":\"ok\"}";
+			Environment.SetEnvironmentVariable("POCKET_LOG_URL", server.Url + "ClientLogReport?");
+			try
+			{
+				Log.E(ELogTag.Login, "log upload test line");
+				c.Tap(more);
+				c.Tap(more + "/MoreBtnGroup/BtnGameSet");
+				Assert.True(c.RunUntil(delegate() { return c.Active(settings + "SettingScrollView/Root/UploadLogGr/EnterBtn"); }, 10), "the settings");
+				c.Tap(settings + "SettingScrollView/Root/UploadLogGr/EnterBtn");
+				// Today's log is listed first; tapping its row checks it, confirm uploads it.
+				Assert.True(c.RunUntil(delegate() { return c.Active(row); }, 10), "the log list");
+				string name = DateTime.Now.ToString("yyyy-MM-dd") + ".log";
+				Assert.Equal(name, c.Label(row + "/LogNameLbl"));
+				c.Tap(row);
+				c.Tap("UI Root/UploadLogUI/ConfirmBtn");
+				Assert.True(c.RunUntil(delegate() { return server.Received("log upload test line"); }, 10), "the log posted");
+				Assert.StartsWith("content=", server.Bodies()[0]);
+				Assert.Contains("&uin=" + GameInfo.Instance().Uin + "&time=" + name.Substring(0, 10) + "&logtype=Error", server.Urls()[0]);
+				// The live log is open again for new lines.
+				Assert.NotNull(Log.GetInstance().GetLogWriter()._streamWriter);
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("POCKET_LOG_URL", null);
+				c.Tap("UI Root/UploadLogUI/CloseBtn");
+				c.Tap(settings + "CloseBtn");
+				c.Wait(1);
+			}
+		}
+		Assert.Null(c.Find("UI Root/UploadLogUI"));
+	}
 }
 
 /// <summary>
@@ -268,6 +309,7 @@ class Loopback : IDisposable
 {
 	readonly HttpListener _listener = new HttpListener();
 	readonly List<string> _bodies = new List<string>();
+	readonly List<string> _urls = new List<string>();
 	public readonly string Url;
 	public string Answer = "{}";
 
@@ -294,6 +336,7 @@ class Loopback : IDisposable
 				lock (_bodies)
 				{
 					_bodies.Add(body);
+					_urls.Add(ctx.Request.RawUrl);
 				}
 				byte[] bytes = Encoding.UTF8.GetBytes(Answer);
 				ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
@@ -311,6 +354,14 @@ class Loopback : IDisposable
 		lock (_bodies)
 		{
 			return new List<string>(_bodies);
+		}
+	}
+
+	public List<string> Urls()
+	{
+		lock (_bodies)
+		{
+			return new List<string>(_urls);
 		}
 	}
 
