@@ -299,6 +299,41 @@ public class UpdateReportTests
 		}
 		Assert.Null(c.Find("UI Root/UploadLogUI"));
 	}
+
+	static UITexture LoadingBackground()
+	{
+		foreach (UITexture t in UnityEngine.Object.FindObjectsOfType<UITexture>())
+		{
+			if (t.name == "Background" && t.transform.parent != null && t.transform.parent.name.StartsWith("SwitchUI"))
+			{
+				return t;
+			}
+		}
+		return null;
+	}
+
+	[Fact]
+	public void SceneSwitchShowsTheLoadingBackgroundOfTheDay()
+	{
+		c.AtHome();
+		// LoadingBgConfig's row whose time window holds today names the background.
+		SceneManager.GetInstance().LoadLevel("HomeScene", true);
+		UITexture bg = LoadingBackground();
+		Assert.NotNull(bg);
+		Assert.Equal("LoginBg", bg.mainTexture.name);
+		Assert.True(c.RunUntil(delegate() { return Application.loadedLevelName == "HomeScene" && c.Find("UI Root/HomeSceneMenu") != null && LoadingBackground() == null; }, 30), "home again, the loading screen gone");
+	}
+
+	[Theory]
+	[InlineData("2016-01-01 00:00:00", "2099-12-31 23:59:59", true)]
+	[InlineData("2098-01-01 00:00:00", "2099-12-31 23:59:59", false)]
+	[InlineData("2016-01-01 00:00:00", "2017-01-01 00:00:00", false)]
+	[InlineData("", "2099-12-31 23:59:59", true)]
+	[InlineData("2016-01-01 00:00:00", "", false)]
+	public void TimeWindowHoldsNowOnlyBetweenItsEnds(string start, string end, bool holds)
+	{
+		Assert.Equal(holds, TimeHelper.JudgeTheTime(start, end, TimeHelper.ConvertDateTimeToUtc(DateTime.Now)) > 0);
+	}
 }
 
 /// <summary>
