@@ -49,4 +49,32 @@ public class LibraryTests
 		// A key with no row falls back to the key itself.
 		Assert.Equal("NO_SUCH_KEY {0}", configs.GetLanguage("NO_SUCH_KEY {0}", new object[0]));
 	}
+
+	[Fact]
+	public void NamedTimersFireTheirCountOnTheFixedStep()
+	{
+		c.AtHome();
+		GameTimer timers = GameTimer.GetInstance();
+		int once = 0, thrice = 0, forever = 0;
+		Assert.True(timers.Register("LibraryTests.Once", 100, 1, delegate(int n, float ms) { once++; }));
+		Assert.False(timers.Register("LibraryTests.Once", 100, 1, delegate(int n, float ms) { once += 100; }));
+		timers.Register("LibraryTests.Thrice", 50, 3, delegate(int n, float ms) { thrice = n; });
+		timers.Register("LibraryTests.Forever", 50, 0, delegate(int n, float ms) { forever = n; });
+		try
+		{
+			// A finished timer drops out without the next one in the list missing its step.
+			Assert.True(c.RunUntil(delegate() { return forever > 5; }, 5), "the repeating timer");
+			Assert.Equal(1, once);
+			Assert.Equal(3, thrice);
+			Assert.False(timers.Contains("LibraryTests.Once"));
+			Assert.False(timers.Contains("LibraryTests.Thrice"));
+		}
+		finally
+		{
+			timers.UnRegister("LibraryTests.Forever");
+		}
+		int last = forever;
+		c.Wait(0.3);
+		Assert.Equal(last, forever);
+	}
 }
