@@ -130,6 +130,9 @@ namespace PocketHost
 		{
 			Script(Placeholder(Obj("GameRoot", null)), script);
 			GameObject uiRoot = UIRoot();
+			// The table views add their chat side bar and bubbles there.
+			EngineHost.MarkAbsent(uiRoot, "ChatSideBar");
+			EngineHost.MarkAbsent(uiRoot, "ChatBubble");
 			Placeholder(Obj("CenterRoot", uiRoot));
 			Placeholder(Obj("BottomAnchor", uiRoot));
 		}
@@ -260,6 +263,20 @@ namespace PocketHost
 				return "not tappable (inactive or collider off): " + path;
 			}
 			return "tapped " + path;
+		}
+
+		/// <summary>
+		/// A drag on the object by (dx, dy), as NGUI sends it while a touch moves (OnDrag).
+		/// </summary>
+		public static string Drag(string path, float dx, float dy)
+		{
+			GameObject go = Find(path);
+			if (go == null || !go.activeInHierarchy)
+			{
+				return "no active object " + path;
+			}
+			UICamera.Notify(go, "OnDrag", new Vector2(dx, dy));
+			return "dragged " + path;
 		}
 
 		/// <summary>
