@@ -1,6 +1,7 @@
 // Stand-in for the game server: the client package config files (19914, ClientPkgSync); anti-cheat data pushed to a player (19970) and the reports his client answers with (19969).
 using System;
 using System.Collections.Generic;
+using System.Security.Cryptography;
 using System.Text;
 using Pocket;
 
@@ -10,7 +11,8 @@ namespace PocketServer
 	{
 		/// <summary>
 		/// Client package files: 1 the room list (none sent: every room open), 3 the game modes
-		/// (gameMode.ini: mode, state, order a line; all open).
+		/// (gameMode.ini: mode, state, order a line; all open). A file whose MD5 the client already
+		/// holds is not sent again.
 		/// </summary>
 		[Answers(19914)]
 		frame_encode_decode_interface ClientPackCfg(Session session, int id, frame_encode_decode_interface request)
@@ -22,8 +24,14 @@ namespace PocketServer
 			if (req.stHashInfo.wID == 3)
 			{
 				byte[] text = Encoding.ASCII.GetBytes("1 0 1\n2 0 2\n3 0 3\n4 0 4\n5 0 5\n");
-				Buffer.BlockCopy(text, 0, rsp.stCfgInfo.szBuf, 0, text.Length);
-				rsp.stCfgInfo.wCount = (ushort)text.Length;
+				byte[] hash = MD5.HashData(text);
+				byte[] held = new byte[Math.Min((int)req.stHashInfo.wCount, req.stHashInfo.szHash.Length)];
+				Array.Copy(req.stHashInfo.szHash, held, held.Length);
+				if (!hash.AsSpan().SequenceEqual(held))
+				{
+					Buffer.BlockCopy(text, 0, rsp.stCfgInfo.szBuf, 0, text.Length);
+					rsp.stCfgInfo.wCount = (ushort)text.Length;
+				}
 			}
 			return rsp;
 		}

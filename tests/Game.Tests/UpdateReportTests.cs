@@ -140,6 +140,12 @@ public class UpdateReportTests
 		Assert.True(c.RunUntil(delegate() { return File.Exists(file) && GameModeField(type, sync, "byBlackJackModeOrder") == 3; }, 10), "gameMode.ini written and read");
 		Assert.Equal(0, GameModeField(type, sync, "byBlackJackModeState"));
 
+		// The copy held matches the server's (its MD5 goes with the request): nothing is sent again.
+		DateTime old = new DateTime(2020, 1, 1);
+		File.SetLastWriteTime(file, old);
+		type.GetMethod("GetClienPkg").Invoke(sync, new object[] { (ushort)3 });
+		Assert.False(c.RunUntil(delegate() { return File.GetLastWriteTime(file) != old; }, 2), "gameMode.ini written again");
+
 		// Read back from the file: a listed mode takes its values, the others keep their defaults.
 		string saved = File.ReadAllText(file);
 		try
