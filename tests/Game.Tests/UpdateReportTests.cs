@@ -127,6 +127,22 @@ public class UpdateReportTests
 	}
 
 	[Fact]
+	public void MissingUnpackedFileUnpacksAgainAtTheLoginScreen()
+	{
+		c.AtHome();
+		// The first launch unpacked the shipped resources and recorded the app version.
+		Assert.Equal(GameConfig.NumberVersion, PlayerPrefs.GetString("DecIFSAPKVersion"));
+		string list = GameConfig.fileSavePath + "(listfile)";
+		Directory.CreateDirectory(GameConfig.fileSavePath);
+		File.WriteAllText(list, "XML\\Gone.assetbundle\n");
+		// A listed bundle is gone: the folder is dropped and unpacked again before the login buttons.
+		LoginHelper.GetInstance().GameLogout();
+		Assert.True(c.RunUntil(delegate() { return !File.Exists(list) && c.AtLoginScreen(); }, 30), "unpacked again, then the login screen");
+		Assert.Equal(GameConfig.IFSVersion, GameConfig.LocalResVersion);
+		c.AtHome();
+	}
+
+	[Fact]
 	public void ClientPackageConfigIsCachedToAFileAndReadBack()
 	{
 		c.AtHome();
