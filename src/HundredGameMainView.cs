@@ -9,7 +9,9 @@ using pocket.tencent.com;
 /// turns the player's taps into requests: a tap on a bet area ("index{n}_big"/"_small" under
 /// GoldPool) bets the chosen chip (HP 106; the chips' amounts are the table config's XiaZhuArray),
 /// the auto-bet button sets or cancels auto betting (HP 111), and back/switch leave or change the
-/// table. It shows the bets as they are made, and goes home when the room is left.
+/// table. It shows the bets as they are made, and goes home when the room is left. Its side buttons
+/// open the trend (HP 110, HistoryView), the wealth rank (world rank HundredWealth, HundredRankUI),
+/// and the prize pool's info (HundredJackPotInfoView).
 /// </summary>
 public class HundredGameMainView : MonoBehaviour
 {
@@ -54,9 +56,19 @@ public class HundredGameMainView : MonoBehaviour
     /// </summary>
     public GameObject[] betChipBtns;
 
+    public GameObject trendBtn;
+    public HundredHistoryView historyView;
+    public GameObject rankBtn;
+    public HundredRankUI rankUI;
+    public GameObject prizePoolBtn;
+
+    [Inject]
+    public UpdateListUISignal UpdateListUiSignal { get; set; }
+
+    private bool _rankInited;
+
     private int _chipIndex;
     private bool _canBet;
-    private bool _autoBet;
 
     public void Initialize()
     {
@@ -89,6 +101,13 @@ public class HundredGameMainView : MonoBehaviour
             UIEventListener.Get(GoldPool.transform.Find(GoldMgr.GetPoolName(i, 0)).gameObject).onClick = OnBetAreaClick;
             UIEventListener.Get(GoldPool.transform.Find(GoldMgr.GetPoolName(i, 1)).gameObject).onClick = OnBetAreaClick;
         }
+        UIEventListener.Get(trendBtn).onClick = OnTrendClick;
+        UIEventListener.Get(rankBtn).onClick = OnRankClick;
+        UIEventListener.Get(prizePoolBtn).onClick = OnPrizePoolClick;
+        UpdateListUiSignal.AddListener(OnRankList);
+        Messenger<CRspHPGetXianJiaTrend>.AddListener("Event_4119", OnTrend);
+        Messenger<CRspHPOperAutoXZ>.AddListener("Event_4303", OnAutoBetNotify);
+        Messenger.AddListener("Event_UpdateAutoBet", RefreshAutoBet);
         Messenger.AddListener("Event_4102", OnLeaveRoom);
         Messenger<CHPPlayerXiaZhuNotify>.AddListener("Event_4112", OnXiaZhuNotify);
         Messenger<CRspHPUserXiaZhuMsgPara, int>.AddListener("Event_4307", OnXiaZhuRsp);
@@ -96,6 +115,7 @@ public class HundredGameMainView : MonoBehaviour
         RefreshBetButton();
         UpdateTaskState();
         RefreshMyHead();
+        RefreshAutoBet();
 
         // The table is shown: the round state the table is in, then the notices that came meanwhile.
         HundredModel model = DataReader.GetInstance().GetHundredModel();
@@ -107,6 +127,10 @@ public class HundredGameMainView : MonoBehaviour
 
     void OnDestroy()
     {
+        UpdateListUiSignal.RemoveListener(OnRankList);
+        Messenger<CRspHPGetXianJiaTrend>.RemoveListener("Event_4119", OnTrend);
+        Messenger<CRspHPOperAutoXZ>.RemoveListener("Event_4303", OnAutoBetNotify);
+        Messenger.RemoveListener("Event_UpdateAutoBet", RefreshAutoBet);
         Messenger.RemoveListener("Event_4102", OnLeaveRoom);
         Messenger<CHPPlayerXiaZhuNotify>.RemoveListener("Event_4112", OnXiaZhuNotify);
         Messenger<CRspHPUserXiaZhuMsgPara, int>.RemoveListener("Event_4307", OnXiaZhuRsp);
@@ -192,10 +216,64 @@ public class HundredGameMainView : MonoBehaviour
         GameSvrLogic.Instance().ReqHPUserSwitchTable(RoomId());
     }
 
+    /// <summary>
+    /// Sets auto betting, or cancels it when the table has it set (the server's word, HundredModel.IsAutoXz).
+    /// </summary>
     private void OnAutoBetClick(GameObject go)
     {
-        _autoBet = !_autoBet;
-        GameSvrLogic.Instance().ReqHPUserReqAutoXiaZhu(RoomId(), _autoBet ? HPEnumOperAutoXZ.HP_ENUM_SET_AUTO_XZ : HPEnumOperAutoXZ.HP_ENUM_CANCAL_AUTO_XZ);
+        bool auto = DataReader.GetInstance().GetHundredModel().IsAutoXz;
+        GameSvrLogic.Instance().ReqHPUserReqAutoXiaZhu(RoomId(), auto ? HPEnumOperAutoXZ.HP_ENUM_CANCAL_AUTO_XZ : HPEnumOperAutoXZ.HP_ENUM_SET_AUTO_XZ);
+    }
+
+    /// <summary>
+    /// The auto-bet button's mark ("on") shows whether auto betting is set.
+    /// </summary>
+    private void OnAutoBetNotify(CRspHPOperAutoXZ para)
+    {
+        RefreshAutoBet();
+    }
+
+    private void RefreshAutoBet()
+    {
+        autoBetBtn.transform.Find("on").gameObject.SetActive(DataReader.GetInstance().GetHundredModel().IsAutoXz);
+    }
+
+    private void OnTrendClick(GameObject go)
+    {
+        historyView.Show();
+        GameSvrLogic.Instance().ReqHPTrend(RoomId());
+    }
+
+    private void OnTrend(CRspHPGetXianJiaTrend para)
+    {
+        historyView.Refresh(para);
+    }
+
+    private void OnRankClick(GameObject go)
+    {
+        GameSvrLogic.Instance().RequestWorldRank((int)RankType.HundredWealth);
+    }
+
+    /// <summary>
+    /// The wealth rank came (WorldRankHandler): the rank panel shows it.
+    /// </summary>
+    private void OnRankList(ListType type, int rankId)
+    {
+        if (type != ListType.RankList || rankId != (int)RankType.HundredWealth)
+        {
+            return;
+        }
+        if (!_rankInited)
+        {
+            rankUI.Initialize();
+            _rankInited = true;
+        }
+        rankUI.Show();
+    }
+
+    private void OnPrizePoolClick(GameObject go)
+    {
+        HundredController.GetInstance().ShowPotInfoView();
     }
 
     private void OnChipClick(GameObject go)

@@ -26,6 +26,15 @@ namespace PocketServer
 		public long LastWin;
 		public long PrizePool = 500000;
 		public Timer Timer;
+		/// <summary>
+		/// Auto betting: the bets placed again each round while it is set.
+		/// </summary>
+		public bool AutoBet;
+		public List<CXZPara> AutoBets = new List<CXZPara>();
+		/// <summary>
+		/// Each settled round's results (one per hand), newest first.
+		/// </summary>
+		public List<byte[]> Trend = new List<byte[]>();
 	}
 
 	public partial class GameServer
@@ -35,10 +44,15 @@ namespace PocketServer
 		/// </summary>
 		public static readonly uint[] HundredPhaseSeconds = { 1, 2, 10, 22 };
 		public static readonly int[] HundredChips = { 100, 1000, 5000, 10000, 50000 };
+		/// <summary>
+		/// The pool's share (per cent) for 28杠, two whites, two nines, two eights (HPEnumSpecialCardType 1-4).
+		/// </summary>
+		public static readonly byte[] HundredSpecialPairs = { 20, 10, 5, 5 };
 		public const int HundredResultNoGold = 63;
 		public const int HundredResultNotBetting = 64;
 		const int HundredBaseId = 31100;
 		const int HundredHands = 3;
+		const int HundredTrendLength = 12;
 
 		readonly Dictionary<ulong, HundredTable> _hundredTables = new Dictionary<ulong, HundredTable>();
 		readonly Random _hundredRandom = new Random();
@@ -111,6 +125,32 @@ namespace PocketServer
 				break;
 			case 106:
 				rsp.iResult = table == null ? 627 : Bet(session, table, req.stHPRoomReqMsg.stCReqHPUserXiaZhuMsgPara);
+				rsp.stHPRoomRspMsg.stCRspHPUserXiaZhuMsgPara.bIsAutoXZ = (byte)(table != null && table.AutoBet ? 1 : 0);
+				break;
+			case 108:
+				rsp.iResult = table == null ? 627 : Talk(session, req.stHPRoomReqMsg.stCRequestHPTalkOnTable);
+				break;
+			case 110:
+				if (table != null)
+				{
+					lock (table)
+					{
+						CRspHPGetXianJiaTrend trend = rsp.stHPRoomRspMsg.stCRspHPGetXianJiaTrend;
+						trend.nXianJiaCount = HundredHands;
+						for (int i = 0; i < HundredHands; i++)
+						{
+							trend.astXianJiaTrend[i].nTrendCount = (short)table.Trend.Count;
+							for (int k = 0; k < table.Trend.Count; k++)
+							{
+								trend.astXianJiaTrend[i].szTrendArray[k] = (sbyte)table.Trend[k][i];
+							}
+						}
+					}
+				}
+				break;
+			case 111:
+				rsp.iResult = table == null ? 627 : AutoBet(session, table, (HPEnumOperAutoXZ)req.stHPRoomReqMsg.stCReqHPOperAutoXZ.chOperType);
+				rsp.stHPRoomRspMsg.stCRspHPOperAutoXZ.bIsAutoXZ = (byte)(table != null && table.AutoBet ? 1 : 0);
 				break;
 			case 109:
 				if (table != null)
@@ -142,31 +182,113 @@ namespace PocketServer
 				{
 					return HundredResultNoGold;
 				}
-				session.Player.Gold -= bet.llXZNum;
-				CXZPara mine = null;
-				foreach (CXZPara b in table.Bets)
-				{
-					if (b.nXZPlayerIndex == bet.nXZPlayerIndex && b.nXZBigOrSmall == bet.nXZBigOrSmall)
-					{
-						mine = b;
-					}
-				}
-				if (mine == null)
-				{
-					mine = new CXZPara();
-					mine.nXZPlayerIndex = bet.nXZPlayerIndex;
-					mine.nXZBigOrSmall = bet.nXZBigOrSmall;
-					table.Bets.Add(mine);
-				}
-				mine.llXZNum += bet.llXZNum;
-
-				CNotifyHPGameNotify n = Notify(HP_GAME_NOTIFY.HP_GAME_NOTIFY_PLAYER_XZ);
-				n.stDetail.stPlayerXiaZhu.dwUin = (uint)session.Uin;
-				n.stDetail.stPlayerXiaZhu.nXZCount = 1;
-				n.stDetail.stPlayerXiaZhu.astXZDataArray[0] = bet;
-				PushHundred(session, table, n);
+				AddBet(session, table, bet);
 			}
 			return 0;
+		}
+
+		/// <summary>
+		/// Takes a bet's stake, adds it to the player's bet on that pool and tells the table.
+		/// </summary>
+		void AddBet(Session session, HundredTable table, CXZPara bet)
+		{
+			session.Player.Gold -= bet.llXZNum;
+			CXZPara mine = null;
+			foreach (CXZPara b in table.Bets)
+			{
+				if (b.nXZPlayerIndex == bet.nXZPlayerIndex && b.nXZBigOrSmall == bet.nXZBigOrSmall)
+				{
+					mine = b;
+				}
+			}
+			if (mine == null)
+			{
+				mine = new CXZPara();
+				mine.nXZPlayerIndex = bet.nXZPlayerIndex;
+				mine.nXZBigOrSmall = bet.nXZBigOrSmall;
+				table.Bets.Add(mine);
+			}
+			mine.llXZNum += bet.llXZNum;
+
+			CNotifyHPGameNotify n = Notify(HP_GAME_NOTIFY.HP_GAME_NOTIFY_PLAYER_XZ);
+			n.stDetail.stPlayerXiaZhu.dwUin = (uint)session.Uin;
+			n.stDetail.stPlayerXiaZhu.nXZCount = 1;
+			n.stDetail.stPlayerXiaZhu.astXZDataArray[0] = bet;
+			n.stDetail.stPlayerXiaZhu.bIsAutoXZ = (byte)(table.AutoBet ? 1 : 0);
+			PushHundred(session, table, n);
+		}
+
+		/// <summary>
+		/// Sets auto betting (the bets of this round, else of the last, placed again each round) or
+		/// cancels it; refused when there are no bets to repeat or not the gold for them.
+		/// </summary>
+		int AutoBet(Session session, HundredTable table, HPEnumOperAutoXZ op)
+		{
+			lock (table)
+			{
+				if (op != HPEnumOperAutoXZ.HP_ENUM_SET_AUTO_XZ)
+				{
+					table.AutoBet = false;
+					return 0;
+				}
+				List<CXZPara> repeat = table.Bets.Count > 0 ? table.Bets : table.AutoBets;
+				if (repeat.Count == 0)
+				{
+					return HundredResultNotBetting;
+				}
+				if (Staked(repeat) > session.Player.Gold)
+				{
+					return HundredResultNoGold;
+				}
+				table.AutoBets = Copy(repeat);
+				table.AutoBet = true;
+			}
+			return 0;
+		}
+
+		/// <summary>
+		/// A chat line is free; a magic emote (type 3, the dealer's tip among them) costs the table's
+		/// iCostMagicCoin.
+		/// </summary>
+		int Talk(Session session, CRequestHPTalkOnTable req)
+		{
+			if (req.nType != 3)
+			{
+				return 0;
+			}
+			int cost = HundredConfig().iCostMagicCoin;
+			Player player = session.Player;
+			if (player.Gold < cost)
+			{
+				return HundredResultNoGold;
+			}
+			player.Gold -= cost;
+			PushGold(session, player);
+			return 0;
+		}
+
+		static long Staked(List<CXZPara> bets)
+		{
+			long sum = 0;
+			foreach (CXZPara bet in bets)
+			{
+				sum += bet.llXZNum;
+			}
+			return sum;
+		}
+
+		static List<CXZPara> Copy(List<CXZPara> bets)
+		{
+			List<CXZPara> copy = new List<CXZPara>();
+			foreach (CXZPara bet in bets)
+			{
+				CXZPara c = new CXZPara();
+				c.nXZPlayerIndex = bet.nXZPlayerIndex;
+				c.nXZBigOrSmall = bet.nXZBigOrSmall;
+				c.llXZNum = bet.llXZNum;
+				copy.Add(c);
+			}
+			return copy;
 		}
 
 		/// <summary>
@@ -204,11 +326,25 @@ namespace PocketServer
 					n.stDetail.stGameStart.stTableData = TableData(session, table);
 					break;
 				default:
-					PushHundred(session, table, Notify(HP_GAME_NOTIFY.HP_GAME_NOTIFY_XZ_END));
+					n = Notify(HP_GAME_NOTIFY.HP_GAME_NOTIFY_XZ_END);
+					n.stDetail.stXiaZhuEnd.bIsAutoXZ = (byte)(table.AutoBet ? 1 : 0);
+					PushHundred(session, table, n);
 					n = Settle(session, table);
 					break;
 				}
 				PushHundred(session, table, n);
+				// Auto betting places the bets again as betting opens, while the gold lasts.
+				if (phase == HP_GAME_STATE.HP_GAME_XZ && table.AutoBet)
+				{
+					table.AutoBet = Staked(table.AutoBets) <= session.Player.Gold;
+					if (table.AutoBet)
+					{
+						foreach (CXZPara bet in Copy(table.AutoBets))
+						{
+							AddBet(session, table, bet);
+						}
+					}
+				}
 			}
 			HP_GAME_STATE next = phase == HP_GAME_STATE.HP_GAME_SETTLE ? HP_GAME_STATE.HP_GAME_WAIT : phase + 1;
 			table.Timer = new Timer(delegate(object state)
@@ -308,7 +444,16 @@ namespace PocketServer
 			Player player = session.Player;
 			player.Gold += back;
 			table.LastWin = back - staked;
+			if (table.Bets.Count > 0)
+			{
+				table.AutoBets = Copy(table.Bets);
+			}
 			table.Bets.Clear();
+			table.Trend.Insert(0, table.Results);
+			if (table.Trend.Count > HundredTrendLength)
+			{
+				table.Trend.RemoveAt(HundredTrendLength);
+			}
 
 			CNotifyHPGameNotify n = Notify(HP_GAME_NOTIFY.HP_GAME_NOTIFY_GAME_END);
 			CHPGameEndNotify end = n.stDetail.stGameEnd;
@@ -326,6 +471,11 @@ namespace PocketServer
 			end.stPlayerResInfo.llWinCoinNum = table.LastWin;
 			end.stPlayerResInfo.llCoinNum = player.Gold;
 			end.llPrizePool = table.PrizePool;
+			// The player sits at the table: the result shown at the seat too.
+			end.iDeskShowPlayerCount = 1;
+			end.astDeskShowPlayerResArray[0].dwUin = end.stPlayerResInfo.dwUin;
+			end.astDeskShowPlayerResArray[0].llWinCoinNum = table.LastWin;
+			end.astDeskShowPlayerResArray[0].llCoinNum = player.Gold;
 
 			PushGold(session, player);
 			return n;
@@ -360,6 +510,13 @@ namespace PocketServer
 			config.bDeskShowPlayerNum = PocketMacros.MAX_HP_DESK_PLAYER_NUM;
 			config.iCostMagicCoin = 100;
 			config.llXZUpLimit = 1000000;
+			// The special pairs the prize pool pays for, and the share of the pool each pays (per cent).
+			config.bSpecialCardCount = (byte)HundredSpecialPairs.Length;
+			for (int i = 0; i < HundredSpecialPairs.Length; i++)
+			{
+				config.astSpecialCardArray[i].bCardType = (byte)(i + 1);
+				config.astSpecialCardArray[i].bChance = HundredSpecialPairs[i];
+			}
 			return config;
 		}
 
@@ -378,6 +535,7 @@ namespace PocketServer
 			data.bLeftCardCount = (byte)table.Wall.Count;
 			data.bDiceCount = 2;
 			Array.Copy(table.Dice, data.szDiceArray, 2);
+			data.bIsAutoXZ = (byte)(table.AutoBet ? 1 : 0);
 			data.iPlayerCount = 1;
 			CHPPlayerInfo me = data.astAllPlayerData[0];
 			me.dwUin = (uint)session.Uin;

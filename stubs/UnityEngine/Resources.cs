@@ -223,7 +223,8 @@ namespace UnityEngine
 		// A prefab in its plainest form: a placeholder prefab plus the scripts it carries, one line per
 		// object: "<path below the root, or .>: Type, Type"; and serialized fields the scripts hold,
 		// "<path> Type.field = value, value" (objects as paths below the root, else plain values; a
-		// list of values makes an array; an enum by name, a Vector4 as four numbers apart by spaces).
+		// list of values makes an array; an enum by name, a Vector4 as four numbers apart by spaces;
+		// "<path> GameObject.active = false" an object saved switched off).
 		// Anything else below it stays placeholder.
 		static GameObject LoadPrefab(string file, string name)
 		{
@@ -260,6 +261,11 @@ namespace UnityEngine
 			int space = left.LastIndexOf(' ');
 			int dot = left.LastIndexOf('.');
 			Transform target = PrefabPath(root, left.Substring(0, space).Trim());
+			if (left.Substring(space + 1) == "GameObject.active")
+			{
+				target.gameObject.SetActive(bool.Parse(values[0].Trim()));
+				return;
+			}
 			Component c = target.gameObject.GetComponent(left.Substring(space + 1, dot - space - 1));
 			System.Reflection.FieldInfo f = c.GetType().GetField(left.Substring(dot + 1),
 				System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);

@@ -60,6 +60,83 @@ public class HundredTests
 	}
 
 	/// <summary>
+	/// At the table: the trend of the last rounds, the wealth rank, the prize pool's info, a tip to
+	/// the dealer (it costs the table's magic-emote price), and auto betting (refused with nothing
+	/// to repeat; once set, the next round's bets are placed by the table).
+	/// </summary>
+	[Fact]
+	public void TheTablesSideButtonsWork()
+	{
+		c.AtHome();
+		Player player = c.Server.GetPlayer(c.Server.UinOf(ClientFixture.OpenId));
+		player.Gold = 200000;
+		c.Tap("UI Root/HomeSceneMenu/RightMenu/RightMenuRoot/PlayMode/Other/HundrenModeBtn");
+		const string room = "UI Root/HomeSceneMenu/ChoiceRoom/HundrenRoomRoot/scrollViewRoot/GameObject1/selectRoomItemPrefab(Clone)";
+		Assert.True(c.RunUntil(delegate() { return c.Active(room); }, 5), "the room list");
+		c.Wait(0.2);
+		c.Tap(room);
+		Assert.True(c.RunUntil(delegate() { return c.Find(View) != null && c.Server.GetHundredTable(player.Uin) != null; }, 10), "the Hundred table");
+		HundredTable table = c.Server.GetHundredTable(player.Uin);
+		lock (table)
+		{
+			table.Trend.Add(new byte[] { 0, 1, 2 });
+			table.Trend.Add(new byte[] { 1, 1, 0 });
+		}
+
+		// The trend: per hand, newest first (big won, small won, even).
+		c.Tap(View + "trendBtn");
+		const string grid = View + "historyView/Root/Trend/";
+		Assert.True(c.RunUntil(delegate() { return c.Find(grid + "2/Buqued") != null; }, 5), "the trend");
+		Assert.Equal("dade", c.Find(grid + "0/TrendPrefab0").GetComponent<UISprite>().spriteName);
+		Assert.Equal("xiaode", c.Find(grid + "0/TrendPrefab1").GetComponent<UISprite>().spriteName);
+		Assert.Equal("pingshou", c.Find(grid + "2/TrendPrefab0").GetComponent<UISprite>().spriteName);
+
+		// The wealth rank, with the player's place in it.
+		c.Tap(View + "rankBtn");
+		int place = c.Server.WorldRank().FindIndex(delegate(Player p) { return p.Uin == player.Uin; }) + 1;
+		Assert.True(c.RunUntil(delegate() { return c.Label(View + "rankUI/Root/Bg/MyRankLbl") == "第" + place + "名"; }, 5), "the rank: " + c.Label(View + "rankUI/Root/Bg/MyRankLbl"));
+
+		// The prize pool: its total and the special pairs it pays for.
+		c.Tap(View + "prizePoolBtn");
+		const string pot = "UI Root/HundredJackPotInfoView/";
+		Assert.True(c.RunUntil(delegate() { return c.Active(pot + "CardInfo/Type0"); }, 5), "the prize pool's info");
+		Assert.Equal(PlayerDataUtil.GetHundredCountString((ulong)table.PrizePool), c.Label(pot + "TotalCount"));
+		Assert.Equal(new string[] { "28杠", "双白板", "20%", "10%" }, new string[] { c.Label(pot + "CardInfo/Type0"), c.Label(pot + "CardInfo/Type1"), c.Label(pot + "CardInfo/Percent0"), c.Label(pot + "CardInfo/Percent1") });
+		c.Tap(pot + "CloseBtn");
+
+		// A tip to the dealer (a second apart at least).
+		c.Wait(1);
+		long gold = player.Gold;
+		c.Tap(View + "HeGuan/goHeGuanRewardBtn");
+		Assert.True(c.RunUntil(delegate() { return player.Gold == gold - 100; }, 5), "the tip: " + player.Gold);
+		Assert.True(c.RunUntil(delegate() { return c.Label(View + "Heads/Seat0/playerMoneyLab") == PlayerDataUtil.GetHundredCountString((ulong)(gold - 100)); }, 5), "the gold shown: " + c.Label(View + "Heads/Seat0/playerMoneyLab"));
+
+		// Auto betting: nothing to repeat yet, refused; after a bet, set; the next round bets alone.
+		c.Tap(View + "autoBetBtn");
+		c.Wait(0.5);
+		Assert.False(table.AutoBet);
+		Assert.False(c.Active(View + "autoBetBtn/on"));
+		Assert.True(c.RunUntil(delegate() { return (c.Label(View + "startCountDownTipsLab") ?? "").StartsWith("下注"); }, 20), "betting open");
+		c.Tap(View + "Chips/Chip1");
+		c.Tap(View + "GoldPool/index2_small");
+		Assert.True(c.RunUntil(delegate() { return c.Label(View + "GoldPool/index2_small/bet/Label") == "1,000"; }, 5), "the bet");
+		c.Tap(View + "autoBetBtn");
+		Assert.True(c.RunUntil(delegate() { return c.Active(View + "autoBetBtn/on"); }, 5), "auto betting set");
+		Assert.True(table.AutoBet);
+		Assert.True(c.RunUntil(delegate() { return c.Active(View + "ResultView/MaskObj"); }, 40), "the result");
+		long settled = player.Gold;
+		Assert.True(c.RunUntil(delegate() { return table.Bets.Count > 0; }, 40), "the auto bet");
+		Assert.Equal(settled - 1000, player.Gold);
+		Assert.True(c.RunUntil(delegate() { return c.Label(View + "Heads/Seat0/playerMoneyLab") == PlayerDataUtil.GetHundredCountString((ulong)(settled - 1000)); }, 5), "the gold shown: " + c.Label(View + "Heads/Seat0/playerMoneyLab"));
+		Assert.Equal("1,000", c.Label(View + "GoldPool/index2_small/bet/Label"));
+
+		c.Tap(View + "backBtn");
+		Assert.True(c.RunUntil(delegate() { return Application.loadedLevelName == "HomeScene" && c.Active(room); }, 10), "back at the room list");
+		c.Tap("UI Root/HomeSceneMenu/ChoiceRoom/TopInfo/BackHomeBtn");
+		Assert.True(c.RunUntil(delegate() { return c.Active("UI Root/HomeSceneMenu/RightMenu/RightMenuRoot/PlayMode/Other/HundrenModeBtn"); }, 5), "the home screen");
+	}
+
+	/// <summary>
 	/// The label a tile pair shows when it opens: equal tiles are 豹子, 2 then 8 is 28杠, the rest
 	/// their sum's last digit (the white tile counts 10).
 	/// </summary>
