@@ -426,8 +426,10 @@ namespace PocketServer
 				int hand = PairRank(table.Tiles[i + 1][0], table.Tiles[i + 1][1]);
 				table.Results[i] = (byte)(hand > banker ? EHundredGameResult.BIG : hand < banker ? EHundredGameResult.SMALL : (EHundredGameResult)2);
 			}
+			CNotifyHPGameNotify n = Notify(HP_GAME_NOTIFY.HP_GAME_NOTIFY_GAME_END);
+			CHPGameEndNotify end = n.stDetail.stGameEnd;
 			long staked = 0;
-			long back = 0;
+			long back = HundredPrizes(session, table, end);
 			foreach (CXZPara bet in table.Bets)
 			{
 				staked += bet.llXZNum;
@@ -455,8 +457,6 @@ namespace PocketServer
 				table.Trend.RemoveAt(HundredTrendLength);
 			}
 
-			CNotifyHPGameNotify n = Notify(HP_GAME_NOTIFY.HP_GAME_NOTIFY_GAME_END);
-			CHPGameEndNotify end = n.stDetail.stGameEnd;
 			CHPAllCardList cards = end.stAllCardArray;
 			cards.stZJCardArray.bCardCount = 2;
 			Array.Copy(table.Tiles[0], cards.stZJCardArray.szCardCharArray, 2);
@@ -479,6 +479,48 @@ namespace PocketServer
 
 			PushGold(session, player);
 			return n;
+		}
+
+		/// <summary>
+		/// A hand with a special pair (28杠, two whites, two nines, two eights) hits the prize pool: its
+		/// share of the pool (HundredSpecialPairs) goes to the player's bets on that hand. The prizes won.
+		/// </summary>
+		long HundredPrizes(Session session, HundredTable table, CHPGameEndNotify end)
+		{
+			long won = 0;
+			for (int i = 0; i < HundredHands; i++)
+			{
+				byte[] pair = table.Tiles[i + 1];
+				int special = pair[0] == 2 && pair[1] == 8 ? 1 : pair[0] != pair[1] || pair[0] < 8 ? 0 : 12 - pair[0];
+				if (special == 0)
+				{
+					continue;
+				}
+				long prize = 0;
+				foreach (CXZPara bet in table.Bets)
+				{
+					if (bet.nXZPlayerIndex == i)
+					{
+						prize = table.PrizePool * HundredSpecialPairs[special - 1] / 100;
+					}
+				}
+				HitPrizeTopNData hit = end.astHitPrizeDataArray[end.nHitPrizeRegionCount++];
+				hit.nHitPrizeRegion = (short)i;
+				hit.llTotalPrizeNum = prize;
+				if (prize > 0)
+				{
+					table.PrizePool -= prize;
+					won += prize;
+					hit.iTopNCount = 1;
+					hit.astTopNData[0].dwUin = (uint)session.Uin;
+					hit.astTopNData[0].iRankPlace = 1;
+					hit.astTopNData[0].llPrizeNum = prize;
+					MyPrizeDataUnit mine = end.stPlayerResInfo.astMyPrizeDataArray[end.stPlayerResInfo.nHitPrizeRegionCount++];
+					mine.nHitPrizeRegion = (short)i;
+					mine.llPrizeNum = prize;
+				}
+			}
+			return won;
 		}
 
 		static CNotifyHPGameNotify Notify(HP_GAME_NOTIFY type)

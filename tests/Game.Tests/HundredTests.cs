@@ -61,8 +61,9 @@ public class HundredTests
 
 	/// <summary>
 	/// At the table: the trend of the last rounds, the wealth rank, the prize pool's info, a tip to
-	/// the dealer (it costs the table's magic-emote price), and auto betting (refused with nothing
-	/// to repeat; once set, the next round's bets are placed by the table).
+	/// the dealer (it costs the table's magic-emote price), a round whose 28杠 hits the prize pool,
+	/// and auto betting (refused with nothing to repeat; once set, the next round's bets are placed
+	/// by the table).
 	/// </summary>
 	[Fact]
 	public void TheTablesSideButtonsWork()
@@ -123,11 +124,27 @@ public class HundredTests
 		c.Tap(View + "autoBetBtn");
 		Assert.True(c.RunUntil(delegate() { return c.Active(View + "autoBetBtn/on"); }, 5), "auto betting set");
 		Assert.True(table.AutoBet);
-		Assert.True(c.RunUntil(delegate() { return c.Active(View + "ResultView/MaskObj"); }, 40), "the result");
-		long settled = player.Gold;
+
+		// The banker gets 1 and 3, the hands 4 and 5, 6 and 7, 2 and 8 (28杠): the bet on the third
+		// hand's small loses, and the prize pool pays its share for 28杠 to the bets on that hand.
+		long before = player.Gold;
+		lock (table)
+		{
+			byte[] tiles = { 1, 3, 4, 5, 6, 7, 2, 8 };
+			for (int i = 0; i < tiles.Length; i++)
+			{
+				table.Wall[i] = tiles[i];
+			}
+		}
+		const string prize = "UI Root/HundredJackPotResultView/";
+		Assert.True(c.RunUntil(delegate() { return c.Label(prize + "MyInfo/Label") == "+100000"; }, 40), "the prize: " + c.Label(prize + "MyInfo/Label"));
+		Assert.Equal("100,000", c.Label(prize + "count"));
+		Assert.Equal(before + 100000, player.Gold);
+		Assert.Equal(400000, table.PrizePool);
+		long autoBet = before + 100000 - 1000;
 		Assert.True(c.RunUntil(delegate() { return table.Bets.Count > 0; }, 40), "the auto bet");
-		Assert.Equal(settled - 1000, player.Gold);
-		Assert.True(c.RunUntil(delegate() { return c.Label(View + "Heads/Seat0/playerMoneyLab") == PlayerDataUtil.GetHundredCountString((ulong)(settled - 1000)); }, 5), "the gold shown: " + c.Label(View + "Heads/Seat0/playerMoneyLab"));
+		Assert.Equal(autoBet, player.Gold);
+		Assert.True(c.RunUntil(delegate() { return c.Label(View + "Heads/Seat0/playerMoneyLab") == PlayerDataUtil.GetHundredCountString((ulong)autoBet); }, 5), "the gold shown: " + c.Label(View + "Heads/Seat0/playerMoneyLab"));
 		Assert.Equal("1,000", c.Label(View + "GoldPool/index2_small/bet/Label"));
 
 		c.Tap(View + "backBtn");
