@@ -11,7 +11,8 @@ using pocket.tencent.com;
 /// the auto-bet button sets or cancels auto betting (HP 111), and back/switch leave or change the
 /// table. It shows the bets as they are made, and goes home when the room is left. Its side buttons
 /// open the trend (HP 110, HistoryView), the wealth rank (world rank HundredWealth, HundredRankUI),
-/// and the prize pool's info (HundredJackPotInfoView).
+/// the prize pool's info (HundredJackPotInfoView) and the players at the table
+/// (ScenePlayersDisplayCtrl).
 /// </summary>
 public class HundredGameMainView : MonoBehaviour
 {
@@ -104,6 +105,7 @@ public class HundredGameMainView : MonoBehaviour
         UIEventListener.Get(trendBtn).onClick = OnTrendClick;
         UIEventListener.Get(rankBtn).onClick = OnRankClick;
         UIEventListener.Get(prizePoolBtn).onClick = OnPrizePoolClick;
+        UIEventListener.Get(peopleBtn).onClick = OnPeopleClick;
         UpdateListUiSignal.AddListener(OnRankList);
         Messenger<CRspHPGetXianJiaTrend>.AddListener("Event_4119", OnTrend);
         Messenger<CRspHPOperAutoXZ>.AddListener("Event_4303", OnAutoBetNotify);
@@ -269,6 +271,11 @@ public class HundredGameMainView : MonoBehaviour
             _rankInited = true;
         }
         rankUI.Show();
+    }
+
+    private void OnPeopleClick(GameObject go)
+    {
+        ScenePlayersDisplayCtrl.ShowView();
     }
 
     private void OnPrizePoolClick(GameObject go)

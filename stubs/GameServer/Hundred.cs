@@ -87,10 +87,14 @@ namespace PocketServer
 					{
 						_hundredTables[session.Uin] = table;
 					}
+					// A new table starts its rounds; fetching a table in play leaves its round as it is.
+					lock (table)
+					{
+						EnterPhase(session, table, HP_GAME_STATE.HP_GAME_WAIT, false);
+					}
 				}
 				lock (table)
 				{
-					EnterPhase(session, table, HP_GAME_STATE.HP_GAME_WAIT, false);
 					if (req.nMsgID == 100)
 					{
 						rsp.stHPRoomRspMsg.stCRspHPUserFetchRoomMsgPara.bOnTable = 1;

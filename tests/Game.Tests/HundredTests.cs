@@ -60,10 +60,10 @@ public class HundredTests
 	}
 
 	/// <summary>
-	/// At the table: the trend of the last rounds, the wealth rank, the prize pool's info, a tip to
-	/// the dealer (it costs the table's magic-emote price), a round whose 28杠 hits the prize pool,
-	/// and auto betting (refused with nothing to repeat; once set, the next round's bets are placed
-	/// by the table).
+	/// At the table: the trend of the last rounds, the wealth rank, the players, the prize pool's
+	/// info, a tip to the dealer (it costs the table's magic-emote price), a round whose 28杠 hits
+	/// the prize pool, and auto betting (refused with nothing to repeat; once set, the next round's
+	/// bets are placed by the table).
 	/// </summary>
 	[Fact]
 	public void TheTablesSideButtonsWork()
@@ -96,6 +96,10 @@ public class HundredTests
 		c.Tap(View + "rankBtn");
 		int place = c.Server.WorldRank().FindIndex(delegate(Player p) { return p.Uin == player.Uin; }) + 1;
 		Assert.True(c.RunUntil(delegate() { return c.Label(View + "rankUI/Root/Bg/MyRankLbl") == "第" + place + "名"; }, 5), "the rank: " + c.Label(View + "rankUI/Root/Bg/MyRankLbl"));
+
+		// The players at the table: the player alone.
+		c.Tap(View + "peopleBtn");
+		Assert.True(c.RunUntil(delegate() { return c.Label(View + "peopleViewParent/ScenePlayersDisplayView/lb_allPlayersNum") == "1"; }, 5), "the players");
 
 		// The prize pool: its total and the special pairs it pays for.
 		c.Tap(View + "prizePoolBtn");
