@@ -70,6 +70,7 @@ namespace PocketServer
 					e.iCount = item.Value;
 				}
 			}
+			FillQuota(session.Uin, rsp);
 			return rsp;
 		}
 

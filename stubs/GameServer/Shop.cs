@@ -75,7 +75,28 @@ namespace PocketServer
 			}
 		}
 
-		/// <summary>uin -> the connection that last asked the shop or the activities something.</summary>
+		/// <summary>The player's purchase counts (the quotas) for the item store's answer (19918).</summary>
+		void FillQuota(ulong uin, CRspGetItemStorePara rsp)
+		{
+			lock (_shop)
+			{
+				Dictionary<int, int[]> items;
+				if (!_shop.TryGetValue(uin, out items))
+				{
+					return;
+				}
+				foreach (KeyValuePair<int, int[]> item in items)
+				{
+					if (rsp.iMarketQuotaCnt < rsp.astMarketQuota.Length)
+					{
+						CMarketQuota q = rsp.astMarketQuota[rsp.iMarketQuotaCnt++];
+						q.iId = item.Key;
+						q.iCount = item.Value[1];
+						q.iTodayCnt = item.Value[2];
+					}
+				}
+			}
+		}
 
 		/// <summary>Sets a player's gold and diamonds in the store and tells the client, as a GM tool would.</summary>
 		public void SetMoney(ulong uin, long gold, int diamonds)
@@ -190,10 +211,14 @@ namespace PocketServer
 					rec[0] += count;
 					rec[1] += count;
 					rec[2] += count;
-					rsp.iItemCnt = rec[0];
+					rsp.iItemCnt = count;
 					rsp.iEverBuyCnt = rec[1];
 					rsp.iTodayBuyCnt = rec[2];
 				}
+			}
+			if (req.iItemType != (int)ENUM_ITEM_TYPE.GOLD_ITEM)
+			{
+				GiveItem(p.Uin, (int)req.dwItemID, (int)req.dwCount);
 			}
 			Log("[Server] " + p.Name + " bought " + req.dwCount + " x " + req.dwItemID + " (type " + req.iItemType + "): gold " + p.Gold + ", diamonds " + p.Diamonds);
 			rsp.iResult = 0;
@@ -258,6 +283,33 @@ namespace PocketServer
 			rsp.astRewardList[0].iID = PocketMacros.SPEC_ITEM_ID_GOLD;
 			rsp.astRewardList[0].iPara = give;
 			Log("[Server] " + p.Name + " bankruptcy relief " + give + ", " + (left - 1) + " left today: gold " + p.Gold);
+			return rsp;
+		}
+
+		/// <summary>uin -> the platform's VIP state (0 none, 1 QQ VIP, 2 super VIP), which billing sets.</summary>
+		readonly Dictionary<ulong, int> _vip = new Dictionary<ulong, int>();
+
+		/// <summary>Sets a player's VIP state, as the billing side does once a subscription is paid.</summary>
+		public void SetVip(ulong uin, int stat)
+		{
+			lock (_vip)
+			{
+				_vip[uin] = stat;
+			}
+		}
+
+		/// <summary>The VIP refresh (19972): the player's VIP state as billing left it.</summary>
+		[Answers(19972)]
+		frame_encode_decode_interface RefreshVip(Session session, int id, frame_encode_decode_interface request)
+		{
+			CRspRefreshVIPInfoPara rsp = new CRspRefreshVIPInfoPara();
+			int stat;
+			lock (_vip)
+			{
+				_vip.TryGetValue(session.Uin, out stat);
+			}
+			rsp.stPlatVIPInfo.chVIPStat = (sbyte)stat;
+			rsp.iResult = 0;
 			return rsp;
 		}
 

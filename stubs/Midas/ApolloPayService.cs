@@ -1,4 +1,4 @@
-// Stand-in for Midas pay behind the Apollo pay service: every payment answers unpaid (an error response, one frame later); nothing is charged.
+// Stand-in for Midas pay behind the Apollo pay service: every payment answers unpaid (an error response, one frame later), nothing charged, unless a test's own call sets PayNext.
 using System;
 
 namespace Apollo
@@ -58,6 +58,12 @@ namespace Apollo
 
         private RegisterInfo registered;
 
+        /// <summary>
+        /// Whether the next payment answers paid; false unless a test's own call sets it, and
+        /// cleared by that payment.
+        /// </summary>
+        public bool PayNext;
+
         private ApolloPayService()
         {
         }
@@ -69,7 +75,8 @@ namespace Apollo
         }
 
         /// <summary>
-        /// Takes the order (true) and answers through PayEvent that it was not paid.
+        /// Takes the order (true) and answers through PayEvent that it was not paid (paid when
+        /// PayNext is set).
         /// </summary>
         public bool Pay(ApolloPayInfoBase payInfo)
         {
@@ -78,9 +85,10 @@ namespace Apollo
                 return false;
             }
             ApolloPayResponseInfo response = new ApolloPayResponseInfo();
-            response.rstCode = APOLLO_RESULT.APOLLO_RESULT_ERROR;
+            response.rstCode = PayNext ? APOLLO_RESULT.APOLLO_RESULT_SUCCESS : APOLLO_RESULT.APOLLO_RESULT_ERROR;
             response.needRelogin = 0;
-            response.payState = APO_PAY_STATUS.APO_PAYSTATE_PAYERROR;
+            response.payState = PayNext ? APO_PAY_STATUS.APO_PAYSTATE_PAYSUCC : APO_PAY_STATUS.APO_PAYSTATE_PAYERROR;
+            PayNext = false;
             ApolloPump.Post(delegate()
             {
                 if (PayEvent != null)

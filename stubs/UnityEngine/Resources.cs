@@ -58,6 +58,13 @@ namespace UnityEngine
 		}
 
 		// Case-insensitive lookup of a path relative to the root (Unity's resource paths ignore case).
+		// A view the code makes itself from its prefab (UIView/<name>): no scene holds one, so a
+		// placeholder parent does not make one up when the code looks for it before making it.
+		internal static bool IsView(string name)
+		{
+			return FindFile("UIView/" + name, s_PrefabExtensions) != null;
+		}
+
 		static string FindFile(string relative, string[] extensions)
 		{
 			string root = Root;

@@ -137,7 +137,7 @@ namespace UnityEngine
 				}
 				if (next == null)
 				{
-					if (!current.m_GameObject.m_Placeholder || current.m_Destroyed)
+					if (!current.m_GameObject.m_Placeholder || current.m_Destroyed || Resources.IsView(part))
 					{
 						return null;
 					}

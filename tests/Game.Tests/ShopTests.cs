@@ -1,10 +1,12 @@
+using pocket.tencent.com;
 using PocketServer;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 22-25 from the home screen: the market (exchanging diamonds for gold through 19957),
-/// recharge through billing (answers unpaid), bankruptcy relief.
+/// Jobs 22-25 from the home screen: the market (exchanging diamonds for gold, items in a chosen
+/// count within their quota, through 19957), the room list's quick gold buy and several tickets,
+/// recharge and QQ VIP through billing (answers unpaid), bankruptcy relief.
 /// </summary>
 [Collection("client")]
 public class ShopTests
@@ -137,5 +139,189 @@ public class ShopTests
 		c.Wait(1.5);
 		Assert.Equal(500, Me.Gold);
 		Restore(gold0, diamonds0);
+	}
+
+	const int Ticket = 2003000001;
+	const string Count = "UI Root/CountPropPanel/Root/";
+	const string TopUp = "UI Root/MarketConfirmPanel(Clone)/";
+
+	/// <summary>
+	/// The market open, the ticket's purchases today set in the store and told to the client
+	/// (the item store 19918 carries the quotas), then the buy the market's item rows ask for.
+	/// </summary>
+	void BuyTicket(int boughtToday)
+	{
+		OpenMarket();
+		c.Server.ShopRecord(Me.Uin, Ticket)[2] = boughtToday;
+		GameSvrLogic.Instance().PlayerFetchStoreRequest((uint)Me.Uin);
+		Assert.True(c.RunUntil(delegate() { return DataReader.GetInstance().GetDayQuotaByID(Ticket) == boughtToday; }, 10), "the quota known");
+		c.Find("GlobalObject/MarketUI").GetComponent<MarketUI>().BuySignal.Dispatch(Ticket);
+	}
+
+	[Fact]
+	public void BuyingAChosenCountThroughTheCountPanelChargesItsPrice()
+	{
+		c.AtHome();
+		int diamonds = Me.Diamonds;
+		int bag = c.Server.BagCount(Me.Uin, Ticket);
+		BuyTicket(0);
+		Assert.True(c.RunUntil(delegate() { return c.Active(Count + "Confirm Button"); }, 10), "the count panel");
+		Assert.Equal("10", c.Label(Count + "Confirm Button/Price"));
+		c.Tap(Count + "Countor/Plus Button");
+		c.Tap(Count + "Countor/Plus Button");
+		Assert.Equal("3", c.Label(Count + "Countor/Count/Number"));
+		Assert.Equal("30", c.Label(Count + "Confirm Button/Price"));
+		c.Tap(Count + "Confirm Button");
+		Assert.True(c.RunUntil(delegate() { return c.Label(Market + "DiamondInfo/DiamondNum") == Money(diamonds - 30); }, 10), "the diamonds paid: " + c.Label(Market + "DiamondInfo/DiamondNum"));
+		Assert.Equal(diamonds - 30, Me.Diamonds);
+		Assert.Equal(bag + 3, c.Server.BagCount(Me.Uin, Ticket));
+		Assert.Equal(3, DataReader.GetInstance().GetDayQuotaByID(Ticket));
+		Assert.True(c.RunUntil(delegate() { return c.Find("UI Root/CountPropPanel") == null; }, 10), "the count panel closed");
+		CloseMarket();
+		Me.Diamonds = diamonds;
+	}
+
+	/// <summary>
+	/// The day's quota of 5 tickets at 10 diamonds: the client refuses a sixth itself, offers a
+	/// top-up for more than its diamonds pay, and caps the count at what is left; the server
+	/// refuses (1109) a count its own record puts over the quota.
+	/// </summary>
+	[Fact]
+	public void BuysOverTheQuotaOrTheDiamondsAreRefused()
+	{
+		c.AtHome();
+		int diamonds = Me.Diamonds;
+		int bag = c.Server.BagCount(Me.Uin, Ticket);
+		try
+		{
+			BuyTicket(5);
+			c.Wait(1);
+			Assert.Null(c.Find("UI Root/CountPropPanel"));
+			CloseMarket();
+
+			c.Server.SetMoney(Me.Uin, Me.Gold, 25);
+			BuyTicket(2);
+			Assert.True(c.RunUntil(delegate() { return c.Active(Count + "Confirm Button"); }, 10), "the count panel");
+			for (int i = 0; i < 4; i++)
+			{
+				c.Tap(Count + "Countor/Plus Button");
+			}
+			Assert.Equal("3", c.Label(Count + "Countor/Count/Number"));
+			c.Tap(Count + "Confirm Button");
+			Assert.True(c.RunUntil(delegate() { return c.Find(TopUp + "Root/Diamond Not Enough Tip") != null; }, 10), "the top-up offer");
+			c.Tap(TopUp + "Root/Cancel Button");
+			c.Wait(1);
+			Assert.Equal(25, Me.Diamonds);
+			CloseMarket();
+
+			BuyTicket(2);
+			Assert.True(c.RunUntil(delegate() { return c.Active(Count + "Confirm Button"); }, 10), "the count panel");
+			c.Tap(Count + "Countor/Plus Button");
+			c.Server.ShopRecord(Me.Uin, Ticket)[2] = 4;
+			c.Tap(Count + "Confirm Button");
+			c.Wait(1.5);
+			Assert.Equal(25, Me.Diamonds);
+			Assert.Equal(bag, c.Server.BagCount(Me.Uin, Ticket));
+			CloseMarket();
+		}
+		finally
+		{
+			c.Server.SetMoney(Me.Uin, Me.Gold, diamonds);
+		}
+	}
+
+	const string Rooms = "UI Root/HomeSceneMenu/ChoiceRoom/";
+
+	/// <summary>The Luck25 room list, as the classic mode button opens it (with the 28 lessons done).</summary>
+	void OpenLuck25Rooms()
+	{
+		GameInfo.Instance().tutorState |= (1UL << 1) | (1UL << 40) | (1UL << 51) | 32;
+		c.Tap("UI Root/HomeSceneMenu/RightMenu/RightMenuRoot/PlayMode/Other/ClassicModeBtn");
+		if (!c.Active(Rooms + "Luck25RoomRoot"))
+		{
+			HomeSceneUI.Instacne.ShowSelectRoomView(HOME_GAME_MODE.HOMEMODE_LUCK25);
+		}
+	}
+
+	void CloseRooms()
+	{
+		c.Tap(Rooms + "TopInfo/BackHomeBtn");
+		Assert.True(c.RunUntil(delegate() { return !c.Active(Rooms + "TopInfo/BackHomeBtn"); }, 10), "the room list closed");
+	}
+
+	[Fact]
+	public void TooLittleGoldForARoomOffersItsQuickGoldBuy()
+	{
+		c.AtHome();
+		long gold0 = Me.Gold;
+		int diamonds0 = Me.Diamonds;
+		c.Server.SetMoney(Me.Uin, 5000, 100);
+		Assert.True(c.RunUntil(delegate() { return c.Label(HomeGold + "GoldNum") == Money(5000); }, 10), "the gold shown");
+		OpenLuck25Rooms();
+		// The second room asks 10000 to enter; its quick buy is ExchangeGoldCfg 1: 10000 gold for 10 diamonds.
+		const string Room2 = Rooms + "Luck25RoomRoot/scrollViewRoot/GameObject2/Item(Clone)";
+		Assert.True(c.RunUntil(delegate() { return c.Active(Room2); }, 10), "the room list");
+		c.Tap(Room2);
+		const string Panel = "UI Root/FastBuyGoldPanel/";
+		Assert.True(c.RunUntil(delegate() { return c.Active(Panel + "ConfirmBtn"); }, 10), "the quick buy");
+		Assert.Equal("10", c.Label(Panel + "DiamondLabel"));
+		c.Tap(Panel + "ConfirmBtn");
+		Assert.True(c.RunUntil(delegate() { return Me.Gold == 15000 && c.Label(HomeGold + "GoldNum") == Money(15000); }, 10), "the gold bought: " + Me.Gold);
+		Assert.Equal(90, Me.Diamonds);
+		Assert.True(c.RunUntil(delegate() { return !c.Active(Panel + "ConfirmBtn"); }, 10), "the quick buy closed");
+		Assert.Equal("HomeScene", Application.loadedLevelName);
+		CloseRooms();
+		Restore(gold0, diamonds0);
+	}
+
+	[Fact]
+	public void BuyingSeveralTicketsFromTheRoomListChargesEach()
+	{
+		c.AtHome();
+		int diamonds = Me.Diamonds;
+		int bag = c.Server.BagCount(Me.Uin, Ticket);
+		c.Server.ShopRecord(Me.Uin, Ticket)[2] = 0;
+		c.Wait(3);
+		c.Tap("UI Root/HomeSceneMenu/RightMenu/RightMenuRoot/PlayMode/OtherModeBtn");
+		Assert.True(c.RunUntil(delegate() { return c.Active(Rooms + "TopRight/TicketInfo/BuyTicketBtn"); }, 10), "the StuffyBrand room list with its tickets");
+		c.Tap(Rooms + "TopRight/TicketInfo/BuyTicketBtn");
+		const string Panel = "UI Root/BuyingItemsUI/";
+		Assert.True(c.RunUntil(delegate() { return c.Active(Panel + "BuyBtn"); }, 10), "the purchase panel");
+		c.Tap(Panel + "AddBtn");
+		Assert.Equal("2", c.Label(Panel + "Count"));
+		Assert.Equal("20", c.Label(Panel + "Price"));
+		c.Tap(Panel + "BuyBtn");
+		Assert.True(c.RunUntil(delegate() { return c.Server.BagCount(Me.Uin, Ticket) == bag + 2; }, 10), "two tickets bought");
+		Assert.Equal(diamonds - 20, Me.Diamonds);
+		Assert.True(c.RunUntil(delegate() { return !c.Active(Panel + "BuyBtn"); }, 10), "the purchase panel closed");
+		CloseRooms();
+		c.Server.SetMoney(Me.Uin, Me.Gold, diamonds);
+	}
+
+	/// <summary>
+	/// QQ VIP from its intro panel: billing answers unpaid, so the client asks for no VIP refresh
+	/// (19972); a payment the test makes paid runs the refresh, which reads the state billing left.
+	/// </summary>
+	[Fact]
+	public void AQQVipSubscriptionRefreshesTheVipStateOnlyWhenPaid()
+	{
+		c.AtHome();
+		c.Server.SetVip(Me.Uin, 1);
+		GameInfo.Instance().vipType = GameInfo.VIPType.NONE;
+		HomeSceneUI.Instacne.OnQQVIPIntroClick(null);
+		const string Buy = "UI Root/QQVIPIntroUI/root/Content/QQVIP/buyQQVIPBtn";
+		Assert.True(c.RunUntil(delegate() { return c.Active(Buy); }, 10), "the QQ VIP panel");
+		c.Tap(Buy);
+		c.Wait(1.5);
+		Assert.Equal(GameInfo.VIPType.NONE, GameInfo.Instance().vipType);
+
+		Apollo.ApolloPayService.Instance.PayNext = true;
+		c.Tap(Buy);
+		Assert.True(c.RunUntil(delegate() { return GameInfo.Instance().vipType == GameInfo.VIPType.QQ_VIP; }, 10), "the VIP state refreshed");
+		c.Server.SetVip(Me.Uin, 0);
+		GameSvrLogic.Instance().SyncQQVIPInfo(GameInfo.Instance().Uin);
+		Assert.True(c.RunUntil(delegate() { return GameInfo.Instance().vipType == GameInfo.VIPType.NONE; }, 10), "the VIP state back");
+		UnityEngine.Object.Destroy(c.Find("GlobalObject/QQVIPUI"));
+		c.Wait(0.2);
 	}
 }
