@@ -389,6 +389,10 @@ namespace PocketServer
 		frame_encode_decode_interface TopRank(Session session, int id, frame_encode_decode_interface request)
 		{
 			CReqQueryTopRank_Int64 req = (CReqQueryTopRank_Int64)request;
+			if (req.nRankID == WheelRank)
+			{
+				return WheelHistory(req);
+			}
 			CRspQueryTopRank_Int64 rsp = new CRspQueryTopRank_Int64();
 			rsp.nRankID = req.nRankID;
 			List<Player> all = WorldRank();

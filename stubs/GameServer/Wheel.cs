@@ -1,6 +1,7 @@
-// Stand-in for the game server: the wheel (activity 32: free spin 19930, paid tickets 19957) and the slot machine (activity 11, tickets 19957), per player.
+// Stand-in for the game server: the wheel (activity 32: free spin 19930, paid tickets 19957, its rounds 30001/30002 and history rank 5001) and the slot machine (activity 11, tickets 19957), per player.
 using System;
 using System.Collections.Generic;
+using BestRankSvr;
 using Pocket;
 using tsf4g_tdr_csharp;
 
@@ -16,9 +17,21 @@ namespace PocketServer
 		/// <summary>uin -> the day (unix seconds) of the last free wheel spin; 0 none yet.</summary>
 		readonly Dictionary<ulong, long> _lastFreeSpin = new Dictionary<ulong, long>();
 		readonly Random _draw = new Random();
-		/// <summary>uin -> paid spins this round (the round's balls); a round holds WheelRoundBalls.</summary>
-		readonly Dictionary<ulong, int> _wheelBalls = new Dictionary<ulong, int>();
-		const int WheelRoundBalls = 1000;
+		/// <summary>The current round's balls (one a paid spin), ball i + 1 held by _roundBalls[i].</summary>
+		readonly List<ulong> _roundBalls = new List<ulong>();
+		/// <summary>The balls a round holds: when the last is bought, a lucky ball wins WheelRoundReward.</summary>
+		public int WheelRoundBalls = 1000;
+
+		public int WheelBallsBought
+		{
+			get { lock (_roundBalls) { return _roundBalls.Count; } }
+		}
+		public const int WheelRoundReward = 1000000;
+		public const int WheelRank = 5001;
+		ulong _wheelRound = 1;
+		/// <summary>The closed rounds, newest first, with the players who held balls in each.</summary>
+		public readonly List<CWheelSvrHistoryRoundInfo> WheelRounds = new List<CWheelSvrHistoryRoundInfo>();
+		readonly Dictionary<ulong, List<ulong>> _roundPlayers = new Dictionary<ulong, List<ulong>>();
 
 		public long LastFreeSpin(ulong uin)
 		{
@@ -146,25 +159,113 @@ namespace PocketServer
 			Log("[Server] " + p.Name + " wheel " + count + " spin(s), first stop " + rsp.AddedParaArray[1] + ": gold " + p.Gold);
 		}
 
-		/// <summary>The wheel's round (30002): round 1, its balls (one a paid spin) out of WheelRoundBalls.</summary>
+		/// <summary>The wheel's round (30002): its balls bought out of WheelRoundBalls, by how many players.</summary>
 		[Answers(30002)]
 		frame_encode_decode_interface WheelRound(Session session, int id, frame_encode_decode_interface request)
 		{
 			CRspWheelSvrFetchRoundInfoPara rsp = new CRspWheelSvrFetchRoundInfoPara();
-			rsp.ullCurRoundID = 1;
-			rsp.iMaxBallCount = WheelRoundBalls;
-			rsp.iCoinRewardCount = 1000000;
+			rsp.iCoinRewardCount = WheelRoundReward;
 			rsp.nSyncInterval = 10;
-			lock (_wheelBalls)
+			lock (_roundBalls)
 			{
-				rsp.iCurPlayerCount = _wheelBalls.Count;
-				foreach (KeyValuePair<ulong, int> b in _wheelBalls)
-				{
-					rsp.iCurBallCount += b.Value;
-				}
-				_wheelBalls.TryGetValue(session.Uin, out rsp.iMyBallCount);
+				rsp.ullCurRoundID = _wheelRound;
+				rsp.iMaxBallCount = WheelRoundBalls;
+				rsp.iCurBallCount = _roundBalls.Count;
+				rsp.iCurPlayerCount = new HashSet<ulong>(_roundBalls).Count;
+				rsp.iMyBallCount = _roundBalls.FindAll(delegate(ulong u) { return u == session.Uin; }).Count;
 			}
 			rsp.iResult = 0;
+			return rsp;
+		}
+
+		/// <summary>The player's balls (30001): their numbers in this round, and the closed rounds they held balls in.</summary>
+		[Answers(30001)]
+		frame_encode_decode_interface WheelBalls(Session session, int id, frame_encode_decode_interface request)
+		{
+			CRspWheelSvrFetchPlayerBallInfoPara rsp = new CRspWheelSvrFetchPlayerBallInfoPara();
+			lock (_roundBalls)
+			{
+				CWheelSvrPlayerBallInfo mine = rsp.stCurRoundBallInfo;
+				for (int i = 0; i < _roundBalls.Count && mine.nBallCount < mine.BallSeqs.Length; i++)
+				{
+					if (_roundBalls[i] == session.Uin)
+					{
+						mine.BallSeqs[mine.nBallCount++] = (short)(i + 1);
+					}
+				}
+				CHistoryRoundList joined = rsp.stHistRoundInfo;
+				foreach (CWheelSvrHistoryRoundInfo round in WheelRounds)
+				{
+					if (joined.nCount < joined.astRoundList.Length && _roundPlayers[round.ullRoundID].Contains(session.Uin))
+					{
+						joined.astRoundList[joined.nCount++] = round;
+					}
+				}
+			}
+			rsp.iResult = 0;
+			return rsp;
+		}
+
+		/// <summary>
+		/// Paid spins add their balls to the round; the last ball closes it: a ball drawn at random
+		/// wins its holder WheelRoundReward gold, the round goes into the history and the next begins.
+		/// </summary>
+		void AddWheelBalls(Player p, int spins)
+		{
+			Player lucky = null;
+			lock (_roundBalls)
+			{
+				for (int i = 0; i < spins; i++)
+				{
+					_roundBalls.Add(p.Uin);
+					if (_roundBalls.Count < WheelRoundBalls)
+					{
+						continue;
+					}
+					CWheelSvrHistoryRoundInfo round = new CWheelSvrHistoryRoundInfo();
+					round.ullRoundID = _wheelRound++;
+					round.dwBalanceTime = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+					round.iCoinReward = WheelRoundReward;
+					round.iLuckySeq = _draw.Next(_roundBalls.Count) + 1;
+					round.dwLuckyUin = (uint)_roundBalls[round.iLuckySeq - 1];
+					lucky = GetPlayer(round.dwLuckyUin);
+					round.stProfile.dwUin = round.dwLuckyUin;
+					byte[] nick = System.Text.Encoding.UTF8.GetBytes(lucky.Name ?? "");
+					Buffer.BlockCopy(nick, 0, round.stProfile.szNick, 0, Math.Min(nick.Length, round.stProfile.szNick.Length - 1));
+					WheelRounds.Insert(0, round);
+					_roundPlayers[round.ullRoundID] = new List<ulong>(new HashSet<ulong>(_roundBalls));
+					_roundBalls.Clear();
+					lock (_lock)
+					{
+						lucky.Gold += WheelRoundReward;
+					}
+					Log("[Server] wheel round " + round.ullRoundID + " closed: ball " + round.iLuckySeq + " of " + lucky.Name + " wins " + WheelRoundReward);
+				}
+			}
+			if (lucky != null && Online(lucky.Uin) != null)
+			{
+				PushMoney(Online(lucky.Uin), lucky);
+			}
+		}
+
+		/// <summary>The wheel rank (world rank 5001): the closed rounds, newest first, each packed in a row's ext info.</summary>
+		CRspQueryTopRank_Int64 WheelHistory(CReqQueryTopRank_Int64 req)
+		{
+			CRspQueryTopRank_Int64 rsp = new CRspQueryTopRank_Int64();
+			rsp.nRankID = req.nRankID;
+			lock (_roundBalls)
+			{
+				rsp.nTotalCount = (short)WheelRounds.Count;
+				for (int i = 0; i < WheelRounds.Count && rsp.nFoundCount < rsp.astBestRankInfos.Length; i++)
+				{
+					TBestRankInfo_Int64 row = rsp.astBestRankInfos[rsp.nFoundCount++];
+					row.iRank = i + 1;
+					row.dwUin = WheelRounds[i].dwLuckyUin;
+					int used = 0;
+					WheelRounds[i].Encode(ref row.szExtInfo, ref used);
+					row.nExtLen = (short)used;
+				}
+			}
 			return rsp;
 		}
 
@@ -210,12 +311,7 @@ namespace PocketServer
 				prize.iActivityID = WheelActivity;
 				int spins = item == 2099030201 ? 1 : item == 2099030202 ? 10 : 50;
 				DrawWheel(p, 1, spins, prize);
-				lock (_wheelBalls)
-				{
-					int had;
-					_wheelBalls.TryGetValue(p.Uin, out had);
-					_wheelBalls[p.Uin] = had + spins;
-				}
+				AddWheelBalls(p, spins);
 				session.Push(19930, prize);
 			}
 			else

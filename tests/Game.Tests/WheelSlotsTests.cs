@@ -108,6 +108,58 @@ public class WheelSlotsTests
 		CloseWheel();
 	}
 
+	/// <summary>
+	/// Ten paid spins fill the round (its size set in the store): its lucky ball wins the round's
+	/// gold, and the history tab (world rank 5001) shows the round with the winner and the ball.
+	/// </summary>
+	[Fact]
+	public void AFullRoundPaysItsLuckyBallAndShowsInTheHistory()
+	{
+		OpenWheel();
+		long gold0 = Me.Gold;
+		int diamonds0 = Me.Diamonds;
+		int rounds = c.Server.WheelRounds.Count;
+		c.Server.SetMoney(Me.Uin, gold0, 200);
+		c.Server.WheelRoundBalls = c.Server.WheelBallsBought + 10;
+		try
+		{
+			Assert.True(c.RunUntil(delegate() { return c.Label(Wheel + "CostTypeLabel") == "200"; }, 10), "the diamonds shown");
+			c.Tap(Wheel + "StartBtn10");
+			Assert.True(c.RunUntil(delegate() { return c.Active(Award); }, 15), "the ten spins' prizes");
+			CloseAward();
+			Assert.Equal(rounds + 1, c.Server.WheelRounds.Count);
+			Pocket.CWheelSvrHistoryRoundInfo round = c.Server.WheelRounds[0];
+			Assert.Equal((uint)Me.Uin, round.dwLuckyUin);
+			Assert.True(Me.Gold >= gold0 + GameServer.WheelRoundReward, "the round's gold in the store");
+			Assert.True(c.RunUntil(delegate() { return c.Label(Wheel + "ProgressLabel") == "0/" + c.Server.WheelRoundBalls; }, 15), "the next round: " + c.Label(Wheel + "ProgressLabel"));
+
+			c.Tap(Wheel + "PreListToggle");
+			WheelHistoryPanel row = null;
+			Assert.True(c.RunUntil(delegate() { row = History(round.ullRoundID); return row != null; }, 10), "the round in the history");
+			Assert.Equal(Me.Name, row.NameLabel.text);
+			Assert.Equal(round.iLuckySeq.ToString("d8"), row.BallNumLabel.text);
+			Assert.Equal(ConfigManager.GetInstance().GetLanguage("#91009"), row.JoinInfoLabel.text);
+		}
+		finally
+		{
+			c.Server.WheelRoundBalls = 1000;
+		}
+		CloseWheel();
+		Restore(gold0, diamonds0);
+	}
+
+	WheelHistoryPanel History(ulong round)
+	{
+		foreach (WheelHistoryPanel row in c.Find(Wheel + "PreListScrollView").GetComponentsInChildren<WheelHistoryPanel>(true))
+		{
+			if (row.Info != null && row.Info.ullRoundID == round)
+			{
+				return row;
+			}
+		}
+		return null;
+	}
+
 	const string Slots = "UI Root/SlotsUI/";
 
 	void OpenSlots()
