@@ -118,6 +118,25 @@ public class ShopTests
 		CloseMarket();
 	}
 
+	/// <summary>
+	/// A recharge the test's own call makes paid: billing credits the diamonds on its side (the
+	/// store, no push) and the client polls its player info until it sees them.
+	/// </summary>
+	[Fact]
+	public void APaidRechargeRefreshesTheDiamondsBillingCredited()
+	{
+		OpenMarket();
+		int diamonds = Me.Diamonds;
+		c.Tap(Market + "Tab Component/Button_2");
+		Assert.True(c.RunUntil(delegate() { return c.Active(Items + "Shop Item 0/Buy Button/Yuan"); }, 10), "the recharge rows");
+		Apollo.ApolloPayService.Instance.PayNext = true;
+		Me.Diamonds = diamonds + 60;
+		c.Tap(Items + "Shop Item 0/Buy Button");
+		Assert.True(c.RunUntil(delegate() { return c.Label(Market + "DiamondInfo/DiamondNum") == Money(diamonds + 60); }, 10), "the diamonds refreshed: " + c.Label(Market + "DiamondInfo/DiamondNum"));
+		CloseMarket();
+		c.Server.SetMoney(Me.Uin, Me.Gold, diamonds);
+	}
+
 	[Fact]
 	public void GoldBelowTheLineClaimsTheDaysReliefWhileAnyIsLeft()
 	{
