@@ -121,5 +121,57 @@ namespace PocketServer
 			change.stItems.astArray[0].iCount = BagCount(uin, itemId);
 			session.Push(19940, change);
 		}
+
+		// ---- titles (items of type 15 in the bag; one equipped a player) ----
+
+		/// <summary>uin -> the title the player wears (0 none).</summary>
+		public readonly Dictionary<ulong, int> Titles = new Dictionary<ulong, int>();
+
+		public int TitleOf(ulong uin)
+		{
+			lock (_lock)
+			{
+				int title;
+				Titles.TryGetValue(uin, out title);
+				return title;
+			}
+		}
+
+		/// <summary>Equip (op 0) a title the bag holds, or take it off (op 1); refused for a title not owned.</summary>
+		[Answers(19963)]
+		frame_encode_decode_interface EquipTitle(Session session, int id, frame_encode_decode_interface request)
+		{
+			CReqUpdateEquip req = (CReqUpdateEquip)request;
+			CRspUpdateEquip rsp = new CRspUpdateEquip();
+			rsp.bOpType = req.bOpType;
+			rsp.iItemID = req.iItemID;
+			if (BagCount(session.Uin, req.iItemID) <= 0)
+			{
+				rsp.iResult = ResultItemNotOwned;
+				return rsp;
+			}
+			lock (_lock)
+			{
+				Titles[session.Uin] = req.bOpType == 0 ? req.iItemID : 0;
+			}
+			rsp.iResult = 0;
+			return rsp;
+		}
+
+		/// <summary>The titles the asked players wear (19997).</summary>
+		[Answers(19997)]
+		frame_encode_decode_interface WornTitles(Session session, int id, frame_encode_decode_interface request)
+		{
+			CReqBatchGetTitlePara req = (CReqBatchGetTitlePara)request;
+			CRspBatchGetTitlePara rsp = new CRspBatchGetTitlePara();
+			for (int i = 0; i < req.nNum && i < rsp.astTitleInfo.Length; i++)
+			{
+				rsp.astTitleInfo[i].dwUin = req.BatchUin[i];
+				rsp.astTitleInfo[i].iTitle = TitleOf(req.BatchUin[i]);
+				rsp.nNum++;
+			}
+			rsp.iResult = 0;
+			return rsp;
+		}
 	}
 }

@@ -126,4 +126,83 @@ public class ProfileTests
 		UnityEngine.Object.Destroy(c.Find("GlobalObject/BackpackUI"));
 		c.Wait(0.2);
 	}
+	const int Newcomer = 2015000001;
+	const int HighRoller = 2015000002;
+
+	static IPlayerModel Players()
+	{
+		return ((Pocket3DContext)GameObject.Find("GlobalObject").GetComponent<Pocket3DProjectRoot>().context).GetComponent<IPlayerModel>() as IPlayerModel;
+	}
+
+	string OpenOwnProfile()
+	{
+		c.Tap("UI Root/HomeSceneMenu/LeftTopInfo/LeftTopInfoRoot/LeftTopBg");
+		Assert.True(c.RunUntil(delegate() { return Panel("Game Profile Panel") != null; }, 20), "the profile panel");
+		return Panel("Game Profile Panel");
+	}
+
+	void CloseProfile()
+	{
+		c.Tap(Panel("Game Profile Panel") + "/Root/Bg/Back Button");
+		Assert.True(c.RunUntil(delegate() { return Panel("Game Profile Panel") == null; }, 10), "the profile panel closed");
+	}
+
+	[Fact]
+	public void EquippingAnOwnedTitleShowsItOnTheProfile()
+	{
+		c.AtHome();
+		ulong uin = c.Server.UinOf(ClientFixture.OpenId);
+		if (c.Server.BagCount(uin, Newcomer) == 0)
+		{
+			c.Server.GiveItem(uin, Newcomer, 1);
+		}
+		Assert.True(c.RunUntil(delegate() { return CountOf(Newcomer) == 1; }, 10), "the title in the item model");
+		string profile = OpenOwnProfile();
+		c.Tap(profile + "/Root/Left/down/TitleBtn");
+		TitleUI titles = null;
+		Assert.True(c.RunUntil(delegate() { titles = UnityEngine.Object.FindObjectOfType<TitleUI>(); return titles != null && titles.BtnEquip.activeSelf; }, 10), "the title list, the owned title first with its equip button");
+		Assert.Equal(2, titles.Grid.transform.childCount);
+
+		UICamera.Tap(titles.BtnEquip, Vector2.zero);
+		Assert.True(c.RunUntil(delegate() { return c.Server.TitleOf(uin) == Newcomer && Players().PlayerPocketInfo.iTitle == Newcomer; }, 10), "the title worn (19963)");
+		Assert.True(c.RunUntil(delegate() { return titles.BtnUnEquip.activeSelf; }, 10), "the list offers to take it off");
+		Assert.Equal(Newcomer + "_big", c.Find(profile + "/Root/Left/top/TitleSprite").GetComponent<UISprite>().spriteName);
+
+		// A title not owned is refused; taking the worn one off leaves none.
+		GameSvrLogic.Instance().EquipItem(GameInfo.Instance().Uin, 0, HighRoller, 0, 0);
+		c.Wait(1.5);
+		Assert.Equal(Newcomer, c.Server.TitleOf(uin));
+		UICamera.Tap(titles.BtnUnEquip, Vector2.zero);
+		Assert.True(c.RunUntil(delegate() { return c.Server.TitleOf(uin) == 0 && Players().PlayerPocketInfo.iTitle == 0; }, 10), "the title taken off");
+		UICamera.Tap(titles.Btn_Close, Vector2.zero);
+		c.Wait(0.2);
+		Assert.True(c.Active(profile + "/Root"), "back on the profile");
+		CloseProfile();
+	}
+
+	[Fact]
+	public void AnotherPlayersProfileShowsTheirGoldAchievementLevelAndTitle()
+	{
+		c.AtHome();
+		Player alice = c.Server.WorldRank().Find(delegate(Player p) { return p.Name == "Alice"; });
+		c.Server.Titles[alice.Uin] = HighRoller;
+		Pocket.CAchievePrizeInfo level = new Pocket.CAchievePrizeInfo();
+		c.Server.AchieveLevel(alice.Uin, level);
+		if (level.iLv < 2)
+		{
+			c.Server.Grant(alice.Uin, Pocket.PocketMacros.SPEC_ITEM_ID_ACHIEVE, level.iNexLvExp - level.iExp);
+		}
+		// What the rank and friend lists send for a tap on a player.
+		(((Pocket3DContext)GameObject.Find("GlobalObject").GetComponent<Pocket3DProjectRoot>().context).GetComponent<ShowUserProfileSignal>() as ShowUserProfileSignal).Dispatch((uint)alice.Uin, false);
+		string p = null;
+		Assert.True(c.RunUntil(delegate()
+		{
+			p = Panel("Game Profile Panel");
+			return p != null && c.Label(p + "/Root/Left/top/Sp_Gender/Nick") == "Alice" && c.Label(p + "/Root/Left/top/GoldInfo/Gold") == PlayerDataUtil.GetItemCountString(alice.Gold, false)
+				&& c.Label(p + "/Root/Left/middle/AchievementLevelLabel") == "成就等级:2"
+				&& c.Find(p + "/Root/Left/top/TitleSprite").GetComponent<UISprite>().spriteName == HighRoller + "_big";
+		}, 20), "Alice's name, gold (19900), achievement level (19707) and title (19997)");
+		Assert.False(c.Active(p + "/Root/Left/down/TitleBtn"), "no title list from another's profile");
+		CloseProfile();
+	}
 }
