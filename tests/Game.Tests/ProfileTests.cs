@@ -55,19 +55,34 @@ public class ProfileTests
 		Assert.True(c.RunUntil(delegate() { return Panel("Game Profile Panel") == null; }, 10), "the profile panel closed");
 	}
 
+	/// <summary>
+	/// The settings panel from the home screen's "more" menu; its path.
+	/// </summary>
+	string OpenSettings()
+	{
+		c.Tap(Bottom + "MoreBtn");
+		c.Tap(Bottom + "MoreBtn/MoreBtnGroup/BtnGameSet");
+		Assert.True(c.RunUntil(delegate()
+		{
+			string panel = Panel("GameSettingPanel");
+			return panel != null && c.Active(panel + Toggles + "MusicGr/MusicOffToggle");
+		}, 20), "the settings panel");
+		return Panel("GameSettingPanel");
+	}
+
+	void CloseSettings()
+	{
+		c.Tap(Panel("GameSettingPanel") + "/root/BaseSetting/CloseBtn");
+		Assert.True(c.RunUntil(delegate() { string panel = Panel("GameSettingPanel"); return panel == null || !c.Active(panel); }, 10), "the settings panel closed");
+	}
+
+	const string Toggles = "/root/BaseSetting/SettingScrollView/Root/";
+
 	[Fact]
 	public void TurningTheMusicOffIsSavedThroughGameSetting()
 	{
 		c.AtHome();
-		c.Tap(Bottom + "MoreBtn");
-		c.Tap(Bottom + "MoreBtn/MoreBtnGroup/BtnGameSet");
-		string toggles = null;
-		Assert.True(c.RunUntil(delegate()
-		{
-			string panel = Panel("GameSettingPanel");
-			toggles = panel + "/root/BaseSetting/SettingScrollView/Root/MusicGr/";
-			return panel != null && c.Active(toggles + "MusicOffToggle");
-		}, 20), "the settings panel");
+		string toggles = OpenSettings() + Toggles + "MusicGr/";
 		int before = PlayerPrefs.GetInt("Music");
 		c.Tap(toggles + "MusicOffToggle");
 		int after = PlayerPrefs.GetInt("Music");
@@ -75,8 +90,40 @@ public class ProfileTests
 		Assert.Equal(after == (int)EMusicEnable.Disable, c.Find(toggles + "MusicOffToggle").GetComponent<UIToggle>().value);
 		c.Tap(toggles + "MusicOnToggle");
 		Assert.Equal(before, PlayerPrefs.GetInt("Music"));
-		c.Tap(Panel("GameSettingPanel") + "/root/BaseSetting/CloseBtn");
-		Assert.True(c.RunUntil(delegate() { string panel = Panel("GameSettingPanel"); return panel == null || !c.Active(panel); }, 10), "the settings panel closed");
+		CloseSettings();
+	}
+
+	[Fact]
+	public void SoundSwitchedOffIsStillOffAfterARestart()
+	{
+		c.AtHome();
+		c.Tap(OpenSettings() + Toggles + "SoundGr/SoundOffToggle");
+		c.Wait(0.1);
+		CloseSettings();
+		// A restart reads the settings from the prefs file the frames wrote: drop what memory holds.
+		typeof(PlayerPrefs).GetField("s_Values", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+		Assert.Equal((int)ESoundEnable.Disable, PlayerPrefs.GetInt("Sound"));
+		// The panel reads it back through GameSetting.
+		string toggles = OpenSettings() + Toggles + "SoundGr/";
+		Assert.True(c.Find(toggles + "SoundOffToggle").GetComponent<UIToggle>().value, "the panel shows the sound off");
+		c.Tap(toggles + "SoundOnToggle");
+		Assert.Equal((int)ESoundEnable.Enable, PlayerPrefs.GetInt("Sound"));
+		CloseSettings();
+	}
+
+	[Theory]
+	[InlineData("FeedBackGr", "FeedBack")]
+	[InlineData("AboutGr", "About")]
+	public void FeedbackAndAboutOpenTheirViewsAndGoBack(string button, string view)
+	{
+		c.AtHome();
+		string panel = OpenSettings();
+		c.Tap(panel + Toggles + button + "/EnterBtn");
+		Assert.True(c.Active(panel + "/root/" + view), "the " + view + " view");
+		Assert.False(c.Active(panel + "/root/BaseSetting"), "the base settings hidden");
+		c.Tap(panel + "/root/" + view + "/CloseBtn");
+		Assert.True(c.Active(panel + "/root/BaseSetting") && !c.Active(panel + "/root/" + view), "back to the base settings");
+		CloseSettings();
 	}
 
 	static IItemModel Items()
