@@ -413,6 +413,131 @@ namespace PocketServer
 			return rsp;
 		}
 
+		// ---- activities: login days (11, info type 7) and top-up gifts (6, info type 5), tiers from ActivityCfg ----
+
+		public const int LoginDaysActivity = 11;
+		public const int TopUpActivity = 6;
+		/// <summary>Result of a tier prize refused (not reached, or taken before).</summary>
+		public const int ResultActivityPrizeRefused = 1993001;
+
+		/// <summary>uin -> { first login (unix seconds), login days, day of the last login, tiers taken (mask) }.</summary>
+		readonly Dictionary<ulong, long[]> _loginDays = new Dictionary<ulong, long[]>();
+		/// <summary>uin -> { diamonds topped up, tiers taken (mask) }.</summary>
+		public readonly Dictionary<ulong, long[]> TopUps = new Dictionary<ulong, long[]>();
+
+		/// <summary>The player's login days, today counted once.</summary>
+		public long[] LoginDaysOf(ulong uin)
+		{
+			lock (_lock)
+			{
+				long[] d;
+				if (!_loginDays.TryGetValue(uin, out d))
+				{
+					d = new long[] { DateTimeOffset.UtcNow.ToUnixTimeSeconds(), 0, -1, 0 };
+					_loginDays[uin] = d;
+				}
+				if (d[2] != Today)
+				{
+					d[2] = Today;
+					d[1]++;
+				}
+				return d;
+			}
+		}
+
+		public long[] TopUpOf(ulong uin)
+		{
+			lock (_lock)
+			{
+				long[] t;
+				if (!TopUps.TryGetValue(uin, out t))
+				{
+					t = new long[2];
+					TopUps[uin] = t;
+				}
+				return t;
+			}
+		}
+
+		/// <summary>An activity's tiers: { what it needs (ExpectNum), then its ActivityPrizeCfg items: id, count ... }.</summary>
+		static List<int[]> ActivityTiers(int activityId)
+		{
+			List<int[]> tiers = new List<int[]>();
+			XmlDocument cfg = new XmlDocument();
+			cfg.Load(Path.Combine(ResourcesDir, "XML/ActivityCfg.xml"));
+			XmlDocument prizes = new XmlDocument();
+			prizes.Load(Path.Combine(ResourcesDir, "XML/ActivityPrizeCfg.xml"));
+			XmlNode row = cfg.SelectSingleNode("ActivityCfg/TActivityCfg[ID='" + activityId + "']");
+			XmlNodeList conds = row.SelectNodes("ActFinishCond");
+			string[] ids = row["PrizeIDArray"].InnerText.Split(' ');
+			for (int i = 0; i < conds.Count && i < ids.Length; i++)
+			{
+				List<int> tier = new List<int>();
+				tier.Add(int.Parse(conds[i]["ExpectNum"].InnerText));
+				foreach (XmlNode item in prizes.SelectNodes("ActivityPrizeCfg/TActivityPrizeCfg[ID='" + ids[i] + "']/PrizeArray"))
+				{
+					tier.Add(int.Parse(item["ID"].InnerText));
+					tier.Add(int.Parse(item["Count"].InnerText));
+				}
+				tiers.Add(tier.ToArray());
+			}
+			return tiers;
+		}
+
+		void LoginDaysInfo(ulong uin, CAccumLoginActData data)
+		{
+			long[] d = LoginDaysOf(uin);
+			int tiers = ActivityTiers(LoginDaysActivity).Count;
+			data.dwFirstLoginTime = (uint)d[0];
+			data.chAccumLoginCount = (sbyte)d[1];
+			data.chRewardedCount = (sbyte)tiers;
+			for (int i = 0; i < tiers; i++)
+			{
+				data.szRewardedList[i] = (byte)((d[3] >> i) & 1);
+			}
+		}
+
+		void TopUpInfo(ulong uin, CTotalChargeData data)
+		{
+			long[] t = TopUpOf(uin);
+			int tiers = ActivityTiers(TopUpActivity).Count;
+			data.iTotalChargeNum = (int)t[0];
+			data.bCount = (byte)tiers;
+			for (int i = 0; i < tiers; i++)
+			{
+				data.szGetPrizeFlag[i] = (byte)((t[1] >> i) & 1);
+			}
+		}
+
+		/// <summary>
+		/// A tier of the login-days or top-up activity (AddedParaArray[0]): paid into the store unless not reached or taken before.
+		/// </summary>
+		CRspGetActivityPrizePara TierPrize(ulong uin, CReqGetActivityPrizePara req, CRspGetActivityPrizePara rsp)
+		{
+			bool login = req.iActivityID == LoginDaysActivity;
+			long[] state = login ? LoginDaysOf(uin) : TopUpOf(uin);
+			int taken = login ? 3 : 1;
+			List<int[]> tiers = ActivityTiers(req.iActivityID);
+			int tier = req.AddedParaArray[0];
+			lock (_lock)
+			{
+				if (tier < 0 || tier >= tiers.Count || state[login ? 1 : 0] < tiers[tier][0] || ((state[taken] >> tier) & 1) != 0)
+				{
+					rsp.iResult = ResultActivityPrizeRefused;
+					return rsp;
+				}
+				state[taken] |= 1L << tier;
+			}
+			for (int i = 1; i + 1 < tiers[tier].Length; i += 2)
+			{
+				Grant(uin, tiers[tier][i], tiers[tier][i + 1]);
+				rsp.astPrizeArray[rsp.nPrizeNum].iID = tiers[tier][i];
+				rsp.astPrizeArray[rsp.nPrizeNum++].iPara = tiers[tier][i + 1];
+			}
+			rsp.iResult = 0;
+			return rsp;
+		}
+
 		// ---- day login (sign-in): 19950 aux info, 19951 claim ----
 
 		/// <summary>Result of a second sign-in the same day (the client's "already claimed").</summary>

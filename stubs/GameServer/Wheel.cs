@@ -62,6 +62,14 @@ namespace PocketServer
 				}
 				info.bCount = 5;
 			}
+			else if (rsp.nActivityType == (short)EACTIVITY_TYPE.ACTIVITY_TYPE_TOTAL_LOGIN)
+			{
+				LoginDaysInfo(session.Uin, rsp.stDetail.stAccumLoginActData);
+			}
+			else if (rsp.nActivityType == (short)EACTIVITY_TYPE.ACTIVITY_TYPE_TOTAL_CHARGE)
+			{
+				TopUpInfo(session.Uin, rsp.stDetail.stTotalChargeData);
+			}
 			rsp.iResult = 0;
 			return rsp;
 		}
@@ -71,11 +79,20 @@ namespace PocketServer
 		frame_encode_decode_interface ActivityEntries(Session session, int id, frame_encode_decode_interface request)
 		{
 			CRspActivityEntryPara rsp = new CRspActivityEntryPara();
-			int[] ids = new int[] { 31, WheelActivity };
+			int[] ids = new int[] { 31, WheelActivity, LoginDaysActivity, TopUpActivity };
 			rsp.chNum = (sbyte)ids.Length;
 			for (int i = 0; i < ids.Length; i++)
 			{
 				rsp.astActivityEntry[i].iID = ids[i];
+				// The listed activities by their ActivityCfg row: name, type, order.
+				Dictionary<string, string> cfg = Row("ActivityCfg", ids[i]);
+				if (cfg != null)
+				{
+					byte[] name = System.Text.Encoding.UTF8.GetBytes(cfg["Name"]);
+					Buffer.BlockCopy(name, 0, rsp.astActivityEntry[i].szName, 0, Math.Min(name.Length, 39));
+					rsp.astActivityEntry[i].chActivityType = sbyte.Parse(cfg["Type"]);
+					rsp.astActivityEntry[i].nSort = short.Parse(cfg["Sort"]);
+				}
 				rsp.astActivityEntry[i].llBeginTime = 0;
 				rsp.astActivityEntry[i].llEndTime = DateTimeOffset.UtcNow.AddYears(1).ToUnixTimeSeconds();
 			}
@@ -91,6 +108,10 @@ namespace PocketServer
 			CRspGetActivityPrizePara rsp = new CRspGetActivityPrizePara();
 			rsp.iActivityID = req.iActivityID;
 			Player p = session.Player;
+			if (req.iActivityID == LoginDaysActivity || req.iActivityID == TopUpActivity)
+			{
+				return TierPrize(session.Uin, req, rsp);
+			}
 			if (req.iActivityID != WheelActivity || p == null)
 			{
 				return rsp;

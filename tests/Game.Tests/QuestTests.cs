@@ -216,6 +216,59 @@ public class QuestTests
 		Assert.True(c.Active(Bottom + "AhievementBtn/MsgSign"), "the achievement button's red dot");
 	}
 
+	const string ActivityRoot = "UI Root/ActivityUI/ActivityPanel/Root/";
+
+	[Fact]
+	public void TheActivityPanelListsTheActivitiesAndPaysALoginDaysTier()
+	{
+		c.AtHome();
+		c.Server.LoginDaysOf(Uin)[3] &= ~1L;
+		// What the client asks after each login (19929, type 7).
+		GameSvrLogic.Instance().ReqActivityInfo((int)Pocket.EnumClientActType.ECAT_ACCUM_LOGIN);
+		c.Wait(1);
+		c.Tap(Bottom + "ActivityBtn");
+		Assert.True(c.RunUntil(delegate()
+		{
+			return c.Label(ActivityRoot + "List/Grid/Item0/Label") == "Login days" && c.Label(ActivityRoot + "List/Grid/Item1/Label") == "Top-up gifts"
+				&& c.Active(ActivityRoot + "SubUIRoot/ActTotalLoginUI");
+		}, 20), "the activity list (19952) with the login days shown");
+		GameObject claim = c.Find(ActivityRoot + "SubUIRoot/ActTotalLoginUI/BtnGetPrize");
+		Assert.True(claim.GetComponent<UIButton>().isEnabled, "the first day's gift can be taken");
+		long gold = c.Server.GetPlayer(Uin).Gold;
+		Assert.True(UICamera.Tap(claim, Vector2.zero), "the take button takes the tap");
+		Assert.True(c.RunUntil(delegate() { return c.Server.GetPlayer(Uin).Gold == gold + 1000 && (c.Server.LoginDaysOf(Uin)[3] & 1) == 1; }, 10), "the gift paid (19930)");
+		Assert.True(c.RunUntil(delegate() { return c.Find(ActivityRoot + "SubUIRoot/ActTotalLoginUI/BtnGetPrize/Sprite").GetComponent<UISprite>().spriteName == "btn_text_get02i"; }, 10), "the button shows it taken");
+
+		c.Tap(ActivityRoot + "List/Grid/Item1");
+		Assert.True(c.Active(ActivityRoot + "SubUIRoot/ActTotalChargeUI") && !c.Active(ActivityRoot + "SubUIRoot/ActTotalLoginUI"), "the top-up gifts shown");
+		c.Tap(ActivityRoot + "CloseBtn");
+		Assert.True(c.RunUntil(delegate() { return c.Find("UI Root/ActivityUI") == null; }, 10), "the activity panel closed");
+	}
+
+	[Fact]
+	public void AnActivityTierIsPaidOnceAndOnlyWhenReached()
+	{
+		c.AtHome();
+		c.Server.TopUpOf(Uin)[0] = 600;
+		c.Server.TopUpOf(Uin)[1] = 0;
+		// What the views' take buttons send: tiers not reached, the top-up's second (1000) and the
+		// login days' third (7 days), refused.
+		GameSvrLogic.Instance().ReqActivityPrize(GameServer.TopUpActivity, new int[] { 1 });
+		GameSvrLogic.Instance().ReqActivityPrize(GameServer.LoginDaysActivity, new int[] { 2 });
+		c.Wait(1.5);
+		Assert.Equal(0, c.Server.TopUpOf(Uin)[1]);
+		Assert.Equal(0, c.Server.LoginDaysOf(Uin)[3] & 4);
+
+		// The top-up's first tier (500) twice: paid once.
+		Player p = c.Server.GetPlayer(Uin);
+		long gold = p.Gold;
+		GameSvrLogic.Instance().ReqActivityPrize(GameServer.TopUpActivity, new int[] { 0 });
+		GameSvrLogic.Instance().ReqActivityPrize(GameServer.TopUpActivity, new int[] { 0 });
+		c.Wait(1.5);
+		Assert.Equal(gold + 5000, p.Gold);
+		Assert.Equal(1, c.Server.TopUpOf(Uin)[1]);
+	}
+
 	const string SignInBtn = "UI Root/HomeSceneMenu/LeftTopInfo/LeftTopInfoRoot/SignInBtn";
 
 	/// <summary>
