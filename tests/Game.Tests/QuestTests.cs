@@ -269,6 +269,19 @@ public class QuestTests
 		Assert.Equal(1, c.Server.TopUpOf(Uin)[1]);
 	}
 
+	[Fact]
+	public void AnImportantNoticePopsUpAndIKnowClosesIt()
+	{
+		c.AtHome();
+		// What the version check does when the version file names a notice picture.
+		DataReader.GetInstance().noticeToShow = "notice.png";
+		DataReader.GetInstance().ProcessImportantNotice();
+		const string popup = "UI Root/ActivityPopup/ActivityPanel/Root/";
+		Assert.True(c.RunUntil(delegate() { return c.Active(popup + "JoinInBtn") && c.Label(popup + "JoinInBtn/LabelSprite") == "我知道了"; }, 10), "the notice pop-up");
+		c.Tap(popup + "JoinInBtn");
+		Assert.True(c.RunUntil(delegate() { return !c.Active("UI Root/ActivityPopup"); }, 10), "the pop-up closed");
+	}
+
 	const string SignInBtn = "UI Root/HomeSceneMenu/LeftTopInfo/LeftTopInfoRoot/SignInBtn";
 
 	/// <summary>
