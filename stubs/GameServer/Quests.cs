@@ -538,6 +538,76 @@ namespace PocketServer
 			return rsp;
 		}
 
+		// ---- the online box (prize 35, info type 18): PackageOnline gives each box's wait, ActivityCfg 35 its gift ----
+
+		public const int OnlineBoxActivity = 35;
+
+		/// <summary>uin -> { day, boxes opened that day, when the box now waiting started (unix seconds) }.</summary>
+		readonly Dictionary<ulong, long[]> _onlineBoxes = new Dictionary<ulong, long[]>();
+
+		public long[] OnlineBoxOf(ulong uin)
+		{
+			lock (_lock)
+			{
+				long[] b;
+				if (!_onlineBoxes.TryGetValue(uin, out b) || b[0] != Today)
+				{
+					b = new long[] { Today, 0, DateTimeOffset.UtcNow.ToUnixTimeSeconds() };
+					_onlineBoxes[uin] = b;
+				}
+				return b;
+			}
+		}
+
+		/// <summary>Box n's wait in seconds, -1 past the last box.</summary>
+		static int BoxWait(int box)
+		{
+			Dictionary<string, string> row = Row("PackageOnline", box);
+			return row == null ? -1 : int.Parse(row["CountDown"]);
+		}
+
+		/// <summary>State 1 waiting, 2 ready to open, 3 all opened today.</summary>
+		int OnlineBoxState(long[] b)
+		{
+			int wait = BoxWait((int)b[1] + 1);
+			return wait < 0 ? 3 : DateTimeOffset.UtcNow.ToUnixTimeSeconds() - b[2] >= wait ? 2 : 1;
+		}
+
+		void OnlineBoxInfo(ulong uin, COnlineRewardBox data)
+		{
+			long[] b = OnlineBoxOf(uin);
+			data.iOpenBoxCountToday = (int)b[1];
+			data.llCurrentBoxBeginTime = b[2];
+			data.iCurrentBoxState = OnlineBoxState(b);
+		}
+
+		/// <summary>Opening box AddedParaArray[0] (1 the first): refused unless it is the next one and its wait is over.</summary>
+		CRspGetActivityPrizePara OnlineBoxPrize(ulong uin, CReqGetActivityPrizePara req, CRspGetActivityPrizePara rsp)
+		{
+			long[] b = OnlineBoxOf(uin);
+			List<int[]> gifts = ActivityTiers(OnlineBoxActivity);
+			int box = req.AddedParaArray[0];
+			lock (_lock)
+			{
+				if (box != b[1] + 1 || box > gifts.Count || OnlineBoxState(b) != 2)
+				{
+					rsp.iResult = ResultActivityPrizeRefused;
+					return rsp;
+				}
+				b[1]++;
+				b[2] = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+			}
+			int[] gift = gifts[box - 1];
+			for (int i = 1; i + 1 < gift.Length; i += 2)
+			{
+				Grant(uin, gift[i], gift[i + 1]);
+				rsp.astPrizeArray[rsp.nPrizeNum].iID = gift[i];
+				rsp.astPrizeArray[rsp.nPrizeNum++].iPara = gift[i + 1];
+			}
+			rsp.iResult = 0;
+			return rsp;
+		}
+
 		// ---- day login (sign-in): 19950 aux info, 19951 claim ----
 
 		/// <summary>Result of a second sign-in the same day (the client's "already claimed").</summary>

@@ -70,6 +70,10 @@ namespace PocketServer
 			{
 				TopUpInfo(session.Uin, rsp.stDetail.stTotalChargeData);
 			}
+			else if (rsp.nActivityType == (short)EACTIVITY_TYPE.ACTIVITY_TYPE_ONLINE_REWARD)
+			{
+				OnlineBoxInfo(session.Uin, rsp.stDetail.stOnlineRewardBox);
+			}
 			rsp.iResult = 0;
 			return rsp;
 		}
@@ -111,6 +115,10 @@ namespace PocketServer
 			if (req.iActivityID == LoginDaysActivity || req.iActivityID == TopUpActivity)
 			{
 				return TierPrize(session.Uin, req, rsp);
+			}
+			if (req.iActivityID == OnlineBoxActivity)
+			{
+				return OnlineBoxPrize(session.Uin, req, rsp);
 			}
 			if (req.iActivityID != WheelActivity || p == null)
 			{

@@ -282,6 +282,30 @@ public class QuestTests
 		Assert.True(c.RunUntil(delegate() { return !c.Active("UI Root/ActivityPopup"); }, 10), "the pop-up closed");
 	}
 
+	[Fact]
+	public void TheOnlineBoxOpensWhenItsWaitIsOverAndPaysOnce()
+	{
+		c.AtHome();
+		long[] box = c.Server.OnlineBoxOf(Uin);
+		box[1] = 0;
+		box[2] = DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 60;
+		// What the box asks when it is shown or its count-down ends (19929, type 18).
+		GameSvrLogic.Instance().ReqActivityInfo(18);
+		const string btn = "UI Root/HomeSceneMenu/LeftTopInfo/LeftTopInfoRoot/OnlineRewardBox";
+		Assert.True(c.RunUntil(delegate() { return c.Label(btn + "/StateLabel") == "打开"; }, 10), "the first box ready to open");
+		c.Wait(1);
+		long gold = c.Server.GetPlayer(Uin).Gold;
+		c.Tap(btn);
+		Assert.True(c.RunUntil(delegate() { return c.Server.GetPlayer(Uin).Gold == gold + 200 && box[1] == 1; }, 10), "the box's gift paid (19930, activity 35)");
+		Assert.Equal("+200", c.Label(btn + "/RewardLabel"));
+
+		// The second box before its wait is over: refused.
+		GameSvrLogic.Instance().ReqActivityPrize(GameServer.OnlineBoxActivity, new int[] { 2 });
+		c.Wait(1.5);
+		Assert.Equal(gold + 200, c.Server.GetPlayer(Uin).Gold);
+		Assert.Equal(1, box[1]);
+	}
+
 	const string SignInBtn = "UI Root/HomeSceneMenu/LeftTopInfo/LeftTopInfoRoot/SignInBtn";
 
 	/// <summary>
