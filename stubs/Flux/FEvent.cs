@@ -1,4 +1,4 @@
-// Stand-in for Flux (FEvent, FEventAttribute, FRendererEvent): an event on a track, triggered, updated and finished as the sequence time passes its frame range.
+// Stand-in for Flux (FEvent, FEventAttribute, FRendererEvent, FWaitEvent, FResponseEvent): an event on a track, triggered, updated and finished as the sequence time passes its frame range.
 using System;
 using UnityEngine;
 
@@ -248,5 +248,30 @@ namespace Flux
 		}
 
 		protected abstract void ApplyProperty(float t);
+	}
+
+	///Pauses the sequence until the awaited event arrives: a click on the mask, or the game's step Count (Event_3000)
+	[FEvent("Skill/Wait Event")]
+	public class FWaitEvent : FEvent
+	{
+		public WaitEventType EventType = WaitEventType.ClickMask;
+		public int Count = 1;
+
+		protected override void OnTrigger(int framesSinceTrigger, float timeSinceTrigger)
+		{
+			Sequence.WaitFor(EventType, Count);
+		}
+	}
+
+	///Answers the game (Event_3001, a TutorialEvent) that the player has done the step
+	[FEvent("Skill/Response Event")]
+	public class FResponseEvent : FEvent
+	{
+		public int Response;
+
+		protected override void OnTrigger(int framesSinceTrigger, float timeSinceTrigger)
+		{
+			Messenger<int>.Broadcast("Event_3001", Response);
+		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for Flux (FSequence): plays its tracks' events over time at a frame rate, with Play/Pause/Stop and end callbacks.
+// Stand-in for Flux (FSequence): plays its tracks' events over time at a frame rate, with Play/Pause/Stop, waits for awaited events and end callbacks.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -37,6 +37,11 @@ namespace Flux
 		private bool _isPaused;
 		private float _currentTime;
 		private int _currentFrame = -1;
+
+		///What a wait event paused the sequence for (count -1: nothing), and the events that arrived unawaited
+		private WaitEventType _waitType;
+		private int _waitCount = -1;
+		private readonly List<KeyValuePair<WaitEventType, int>> _arrived = new List<KeyValuePair<WaitEventType, int>>();
 
 		public int FrameRate
 		{
@@ -89,6 +94,11 @@ namespace Flux
 			}
 			_currentTime = 0;
 			_currentFrame = -1;
+			_waitCount = -1;
+			_arrived.Clear();
+			// The game's steps (Event_3000, "TutorialRequest") arrive as game events while the sequence is ready
+			Messenger<int>.RemoveListener("Event_3000", OnTutorialRequest);
+			Messenger<int>.AddListener("Event_3000", OnTutorialRequest);
 			for (int i = 0; i < _tracks.Count; i++)
 			{
 				_tracks[i].Sequence = this;
@@ -164,6 +174,7 @@ namespace Flux
 				return;
 			}
 			StopTracks();
+			Messenger<int>.RemoveListener("Event_3000", OnTutorialRequest);
 			_isPlaying = false;
 			_isPaused = false;
 			_currentTime = 0;
@@ -180,13 +191,40 @@ namespace Flux
 			Stop();
 		}
 
-		///An awaited event (a click on the mask, a game event) has arrived: a paused sequence goes on
+		///Pauses the sequence until that event arrives; one that already arrived lets it go on at once
+		public void WaitFor(WaitEventType eventType, int count)
+		{
+			if (_arrived.Remove(new KeyValuePair<WaitEventType, int>(eventType, count)))
+			{
+				return;
+			}
+			_waitType = eventType;
+			_waitCount = count;
+			Pause();
+		}
+
+		///An event (a click on the mask, a game event) has arrived: a sequence paused for it goes on
 		public void OnEventArrive(WaitEventType eventType, int count)
 		{
-			if (_isPaused)
+			if (_isPaused && _waitCount == count && _waitType == eventType)
 			{
+				_waitCount = -1;
 				Resume();
 			}
+			else if (_isInit)
+			{
+				_arrived.Add(new KeyValuePair<WaitEventType, int>(eventType, count));
+			}
+		}
+
+		private void OnTutorialRequest(int step)
+		{
+			OnEventArrive(WaitEventType.GameEvent, step);
+		}
+
+		private void OnDestroy()
+		{
+			Messenger<int>.RemoveListener("Event_3000", OnTutorialRequest);
 		}
 
 		private void Update()
@@ -214,10 +252,11 @@ namespace Flux
 				_tracks[i].UpdateEvents(frame, time);
 			}
 
-			if (_isPlaying && frame >= _length)
+			if (_isPlaying && !_isPaused && frame >= _length)
 			{
 				_isPlaying = false;
 				_isInit = false;
+				Messenger<int>.RemoveListener("Event_3000", OnTutorialRequest);
 				if (OnSkillEnd != null)
 				{
 					OnSkillEnd(this);

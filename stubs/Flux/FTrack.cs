@@ -97,7 +97,8 @@ namespace Flux
 					e.Finish();
 				}
 
-				if (!isValid)
+				// A wait event paused the sequence: later events wait too
+				if (!isValid || _sequence.IsPaused())
 				{
 					return;
 				}

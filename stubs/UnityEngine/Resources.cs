@@ -223,7 +223,7 @@ namespace UnityEngine
 		// A prefab in its plainest form: a placeholder prefab plus the scripts it carries, one line per
 		// object: "<path below the root, or .>: Type, Type"; and serialized fields the scripts hold,
 		// "<path> Type.field = value, value" (objects as paths below the root, else plain values; a
-		// list of values makes an array; an enum by name, a Vector4 as four numbers apart by spaces).
+		// list of values fills an array or a List<>; an enum by name, a Vector4 as four numbers apart by spaces).
 		// Anything else below it stays placeholder.
 		static GameObject LoadPrefab(string file, string name)
 		{
@@ -261,9 +261,14 @@ namespace UnityEngine
 			int dot = left.LastIndexOf('.');
 			Transform target = PrefabPath(root, left.Substring(0, space).Trim());
 			Component c = target.gameObject.GetComponent(left.Substring(space + 1, dot - space - 1));
-			System.Reflection.FieldInfo f = c.GetType().GetField(left.Substring(dot + 1),
-				System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
-			Type element = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
+			System.Reflection.FieldInfo f = null;
+			// A script's serialized fields include its base classes' private ones
+			for (Type t = c.GetType(); f == null && t != null; t = t.BaseType)
+			{
+				f = t.GetField(left.Substring(dot + 1), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+			}
+			bool list = f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(System.Collections.Generic.List<>);
+			Type element = f.FieldType.IsArray ? f.FieldType.GetElementType() : list ? f.FieldType.GetGenericArguments()[0] : f.FieldType;
 			Array array = Array.CreateInstance(element, values.Length);
 			for (int i = 0; i < values.Length; i++)
 			{
@@ -295,7 +300,7 @@ namespace UnityEngine
 					array.SetValue(Convert.ChangeType(text, element, System.Globalization.CultureInfo.InvariantCulture), i);
 				}
 			}
-			f.SetValue(c, f.FieldType.IsArray ? array : array.GetValue(0));
+			f.SetValue(c, f.FieldType.IsArray ? array : list ? Activator.CreateInstance(f.FieldType, array) : array.GetValue(0));
 		}
 
 		static Transform PrefabPath(GameObject root, string path)

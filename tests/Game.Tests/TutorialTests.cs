@@ -8,14 +8,17 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 35-37: the new player's tutorial entry (progress 19981, reward 19996), the StuffyBrand
-/// lesson (welcome, introduction, questions, a wrong answer's own path) and the local rules the
-/// offline practice settles with.
+/// Jobs 34-37: the new player's tutorial entry (progress 19981, reward 19996), the step tips, the
+/// StuffyBrand and BlackJack lessons (welcome, introduction, questions, a wrong answer's own path),
+/// the guided practice rounds offline (the Flux sequence's prompts, TutorialSystem's robots) and
+/// the local rules the offline practice settles with.
 /// </summary>
 [Collection("client")]
 public class TutorialTests
 {
 	const string Lesson = "UI Root/StuffyBrandTutorialsMgr(Clone)/_SubTutorialsRoot/";
+	const string Guide = "GlobalObject/UI Root(2D)/TutorialRoot";
+	const string Mask = Guide + "/Mask(Clone)";
 
 	readonly ClientFixture c;
 
@@ -42,6 +45,74 @@ public class TutorialTests
 		TutorialManager.GetInstance().CloseTutorialsStuffyBrand(true);
 		c.Wait(2.5);
 		Assert.Null(c.Find("UI Root/StuffyBrandTutorialsMgr(Clone)"));
+	}
+
+	// The guide's prompt: the sequence shows its mask, dialog and pointing hand, and waits for a tap on the mask.
+	void TapPrompt(string dialog)
+	{
+		Assert.True(c.RunUntil(delegate() { return c.Active(Mask); }, 20), "the guide's prompt " + dialog);
+		bool text = false, hand = false;
+		foreach (UIWidget w in c.Find(Guide).GetComponentsInChildren<UIWidget>())
+		{
+			text |= w.gameObject.activeInHierarchy && w is UILabel && ((UILabel)w).text == dialog;
+			hand |= w.gameObject.activeInHierarchy && w is UISprite && ((UISprite)w).spriteName == "tutorial_hand";
+		}
+		Assert.True(text && hand, "the prompt's dialog and hand");
+		c.Tap(Mask);
+		Assert.True(c.RunUntil(delegate() { return !c.Active(Mask); }, 5), "the prompt goes");
+	}
+
+	// Back home from a practice table through its menu (the leave request goes to TutorialSystem).
+	void LeaveTable(string backButton, int exitIndex)
+	{
+		c.Tap(backButton);
+		Assert.True(c.RunUntil(delegate() { GameObject m = c.Find("UI Root/MenuUI/MenuPanel"); return m != null && m.transform.childCount > exitIndex; }, 5), "the table menu");
+		c.Wait(1);
+		Assert.True(UICamera.Tap(c.Find("UI Root/MenuUI/MenuPanel").transform.GetChild(exitIndex).gameObject, Vector2.zero), "tap exit");
+		Assert.True(c.RunUntil(delegate() { return Application.loadedLevelName == "HomeScene" && c.Find("UI Root/HomeSceneMenu") != null; }, 30), "back home");
+		Assert.False(TutorialSystem.GetInstance().IsTutorial);
+	}
+
+	// A practice left running by a failed test would take the next tests' room requests.
+	void EndPractice(ulong bits)
+	{
+		if (TutorialSystem.GetInstance().IsTutorial)
+		{
+			TutorialSystem.GetInstance().Destroy();
+		}
+		c.AtHome();
+		StoreTutor(bits);
+	}
+
+	[Fact]
+	public void GuidedTwentyEightRoundRunsOfflineWithItsPromptsAndTips()
+	{
+		c.AtHome();
+		ulong before = GameInfo.Instance().tutorState;
+		try
+		{
+			// A player before the 28 lesson (bit 1) who has not seen the step-5 tip (bit 9): the
+			// classic button starts the practice, its intro sequence and a robot table.
+			GameInfo.Instance().tutorState &= ~((1UL << 1) | (1UL << 9));
+			c.Tap("UI Root/HomeSceneMenu/RightMenu/RightMenuRoot/PlayMode/Other/ClassicModeBtn");
+			Assert.True(c.RunUntil(delegate() { return Application.loadedLevelName == "Luck25Scene"; }, 15), "the practice table");
+			// Want a ball: the drawn ball brings the step-5 tip over the table, saved as shown.
+			TapPrompt("#150004");
+			Assert.True(c.RunUntil(delegate() { return c.Active("UI Root/NewTutorialPanel(Clone)/Tips/4"); }, 10), "the step tip");
+			Assert.Equal("#110005", c.Label("UI Root/NewTutorialPanel(Clone)/Tips/4/Label"));
+			Assert.True(c.RunUntil(delegate() { return (c.Server.FreshmanOf(Uin) & (1UL << 9)) != 0; }, 10), "the tip's step saved");
+			// Want again, then pass; the win ends the guide and its views.
+			TapPrompt("#150006");
+			TapPrompt("#150009");
+			Assert.True(c.RunUntil(delegate() { return c.Find(Guide) == null; }, 15), "the guide ends");
+			// The robots' table was TutorialSystem's: the server never had the player at a table.
+			Assert.Null(c.Server.TableOf(Uin));
+			LeaveTable("UI Root/Luck25GameMainView(Clone)/backToHomeBtn", 1);
+		}
+		finally
+		{
+			EndPractice(before);
+		}
 	}
 
 	[Fact]
