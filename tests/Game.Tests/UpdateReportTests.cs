@@ -1,5 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using System.Reflection;
 using System.Text;
 using com.tencent.branevik.happy28;
@@ -8,7 +12,8 @@ using Xunit;
 
 /// <summary>
 /// Jobs 38-44: the resource update through the IIPSMobile stand-in (POCKET_UPDATE_DIR), the
-/// client package config sync (19914) cached to a file, and the config tables' missing rows.
+/// client package config sync (19914) cached to a file, the config tables' missing rows; the
+/// version and white-list check, the report batches, ... against loopback listeners the settings name.
 /// </summary>
 [Collection("client")]
 public class UpdateReportTests
@@ -122,6 +127,22 @@ public class UpdateReportTests
 	}
 
 	[Fact]
+	public void MissingUnpackedFileUnpacksAgainAtTheLoginScreen()
+	{
+		c.AtHome();
+		// The first launch unpacked the shipped resources and recorded the app version.
+		Assert.Equal(GameConfig.NumberVersion, PlayerPrefs.GetString("DecIFSAPKVersion"));
+		string list = GameConfig.fileSavePath + "(listfile)";
+		Directory.CreateDirectory(GameConfig.fileSavePath);
+		File.WriteAllText(list, "XML\\Gone.assetbundle\n");
+		// A listed bundle is gone: the folder is dropped and unpacked again before the login buttons.
+		LoginHelper.GetInstance().GameLogout();
+		Assert.True(c.RunUntil(delegate() { return !File.Exists(list) && c.AtLoginScreen(); }, 30), "unpacked again, then the login screen");
+		Assert.Equal(GameConfig.IFSVersion, GameConfig.LocalResVersion);
+		c.AtHome();
+	}
+
+	[Fact]
 	public void ClientPackageConfigIsCachedToAFileAndReadBack()
 	{
 		c.AtHome();
@@ -134,6 +155,12 @@ public class UpdateReportTests
 		type.GetMethod("GetClienPkg").Invoke(sync, new object[] { (ushort)3 });
 		Assert.True(c.RunUntil(delegate() { return File.Exists(file) && GameModeField(type, sync, "byBlackJackModeOrder") == 3; }, 10), "gameMode.ini written and read");
 		Assert.Equal(0, GameModeField(type, sync, "byBlackJackModeState"));
+
+		// The copy held matches the server's (its MD5 goes with the request): nothing is sent again.
+		DateTime old = new DateTime(2020, 1, 1);
+		File.SetLastWriteTime(file, old);
+		type.GetMethod("GetClienPkg").Invoke(sync, new object[] { (ushort)3 });
+		Assert.False(c.RunUntil(delegate() { return File.GetLastWriteTime(file) != old; }, 2), "gameMode.ini written again");
 
 		// Read back from the file: a listed mode takes its values, the others keep their defaults.
 		string saved = File.ReadAllText(file);
@@ -166,5 +193,242 @@ public class UpdateReportTests
 		TItemInfoCfg first = (TItemInfoCfg)configs.GetConfigList<TItemInfoCfg>()[0];
 		Assert.Same(first, configs.GetConfig<TItemInfoCfg>(first.ID));
 		Assert.Null(configs.GetConfig<TItemInfoCfg>(-424242));
+	}
+
+	[Fact]
+	public void ReportBatchesReachTheReportServerTheSettingNames()
+	{
+		c.AtHome();
+		using (Loopback server = new Loopback())
+		{
+			Environment.SetEnvironmentVariable("POCKET_REPORT_URL", server.Url + "ClientReport");
+			try
+			{
+				ReportProtocol.ReportPing(4321, 8765, 1234, 1);
+				ReportProtocol.ReportFriendNum(77);
+				Assert.True(c.RunUntil(delegate() { return server.Received("|4|4321|8765|1234|1|0|0|0") && server.Received("|1|77|0|0|0|0|0|0"); }, 20), "the ping and friend reports posted");
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("POCKET_REPORT_URL", null);
+			}
+			// Each post is one log name's batch: entries of 5 identity fields and 8 numbers, joined by '#'.
+			foreach (string body in server.Bodies())
+			{
+				Assert.StartsWith("LogName=CLIENT_GENERAL_REPORT_BILL&LogContent=", body);
+				foreach (string entry in body.Substring(body.IndexOf("LogContent=") + 11).Split('#'))
+				{
+					Assert.Equal(13, entry.Split('|').Length);
+				}
+			}
+		}
+	}
+
+	[Fact]
+	public void MaintenanceLetsOnlyTheWhiteListIn()
+	{
+		c.AtHome();
+		using (Loopback server = new Loopback())
+		{
+			server.Answer = "{\"PocketStopSvrEndTime\":1999999999,\"stopTips\":\"down for maintenance\",\"apkForce\":0,\"apkNoForceVersion\":\"" + GameConfig.NumberVersion + "\"}";
+			Environment.SetEnvironmentVariable("POCKET_VERSION_URL", server.Url + "QueryVersion");
+			string tip = GameConfig.stopsrvTip;
+			uint apkForce = GameConfig.apkForce;
+			try
+			{
+				bool answered = false;
+				new WhiteListCheck().GetGameVersion(delegate() { answered = true; });
+				Assert.True(c.RunUntil(delegate() { return answered; }, 10), "the version server's answer");
+				Assert.Equal(1999999999u, GameConfig.PocketStopSvrEndTime);
+				Assert.Equal(0u, GameConfig.apkForce);
+
+				// During maintenance a player not on the white list is stopped after signing in.
+				LoginHelper.GetInstance().GameLogout();
+				Assert.True(c.RunUntil(c.AtLoginScreen, 20), "the login screen");
+				c.Tap(ClientFixture.LoginQQ);
+				Assert.True(c.RunUntil(delegate() { return LoginInTipsUI.Instance.UIRoot.activeSelf && LoginInTipsUI.Instance.TipsLbl.text == "down for maintenance"; }, 20), "the maintenance tip");
+				Assert.True(c.RunUntil(c.AtLoginScreen, 5), "the login buttons back");
+
+				// A listed uin goes on.
+				WhiteListCheck.AuthorizationState state = WhiteListCheck.AuthorizationState.NONE;
+				GameInfo.Instance().Uin = 1;
+				new WhiteListCheck().CheckAuthorization(delegate(WhiteListCheck.AuthorizationState s) { state = s; });
+				Assert.Equal(WhiteListCheck.AuthorizationState.ENABLE, state);
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("POCKET_VERSION_URL", null);
+				GameConfig.PocketStopSvrEndTime = 0;
+				GameConfig.stopsrvTip = tip;
+				GameConfig.apkForce = apkForce;
+				GameInfo.Instance().Uin = 0;
+				LoginInTipsUI.Instance.UIRoot.SetActive(false);
+			}
+		}
+		c.AtHome();
+	}
+
+	[Fact]
+	public void AntiCheatDataIsAnsweredWithAReport()
+	{
+		c.AtHome();
+		ulong uin = c.Server.UinOf(ClientFixture.OpenId);
+		int before = c.Server.TssReportsOf(uin).Count;
+		byte[] data = Encoding.ASCII.GetBytes("tss-challenge-1");
+		// 19970 hands the data to the SDK; its report goes back every 4 s (19969) while connected.
+		Assert.True(c.Server.PushTssData(uin, data));
+		Assert.True(c.RunUntil(delegate() { return c.Server.TssReportsOf(uin).Count > before; }, 10), "the anti-cheat report");
+		Assert.Equal(data, c.Server.TssReportsOf(uin)[before]);
+	}
+
+	[Fact]
+	public void CheckedLogFilesUploadToTheLogServerTheSettingNames()
+	{
+		c.AtHome();
+		const string more = "UI Root/HomeSceneMenu/BottomMenu/BottomMenuRoot/Container/MoreBtn";
+		const string settings = "UI Root/GameSettingPanel(Clone)/root/BaseSetting/";
+		const string row = "UI Root/UploadLogUI/Grid/0";
+		using (Loopback server = new Loopback())
+		{
+			server.Answer = "{\"ret\":0,\"msg\":\"ok\"}";
+			Environment.SetEnvironmentVariable("POCKET_LOG_URL", server.Url + "ClientLogReport?");
+			try
+			{
+				Log.E(ELogTag.Login, "log upload test line");
+				c.Tap(more);
+				c.Tap(more + "/MoreBtnGroup/BtnGameSet");
+				Assert.True(c.RunUntil(delegate() { return c.Active(settings + "SettingScrollView/Root/UploadLogGr/EnterBtn"); }, 10), "the settings");
+				c.Tap(settings + "SettingScrollView/Root/UploadLogGr/EnterBtn");
+				// Today's log is listed first; tapping its row checks it, confirm uploads it.
+				Assert.True(c.RunUntil(delegate() { return c.Active(row); }, 10), "the log list");
+				string name = DateTime.Now.ToString("yyyy-MM-dd") + ".log";
+				Assert.Equal(name, c.Label(row + "/LogNameLbl"));
+				c.Tap(row);
+				c.Tap("UI Root/UploadLogUI/ConfirmBtn");
+				Assert.True(c.RunUntil(delegate() { return server.Received("log upload test line"); }, 10), "the log posted");
+				Assert.StartsWith("content=", server.Bodies()[0]);
+				Assert.Contains("&uin=" + GameInfo.Instance().Uin + "&time=" + name.Substring(0, 10) + "&logtype=Error", server.Urls()[0]);
+				// The live log is open again for new lines.
+				Assert.NotNull(Log.GetInstance().GetLogWriter()._streamWriter);
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("POCKET_LOG_URL", null);
+				c.Tap("UI Root/UploadLogUI/CloseBtn");
+				c.Tap(settings + "CloseBtn");
+				c.Wait(1);
+			}
+		}
+		Assert.Null(c.Find("UI Root/UploadLogUI"));
+	}
+
+	static UITexture LoadingBackground()
+	{
+		foreach (UITexture t in UnityEngine.Object.FindObjectsOfType<UITexture>())
+		{
+			if (t.name == "Background" && t.transform.parent != null && t.transform.parent.name.StartsWith("SwitchUI"))
+			{
+				return t;
+			}
+		}
+		return null;
+	}
+
+	[Fact]
+	public void SceneSwitchShowsTheLoadingBackgroundOfTheDay()
+	{
+		c.AtHome();
+		// LoadingBgConfig's row whose time window holds today names the background.
+		SceneManager.GetInstance().LoadLevel("HomeScene", true);
+		UITexture bg = LoadingBackground();
+		Assert.NotNull(bg);
+		Assert.Equal("LoginBg", bg.mainTexture.name);
+		Assert.True(c.RunUntil(delegate() { return Application.loadedLevelName == "HomeScene" && c.Find("UI Root/HomeSceneMenu") != null && LoadingBackground() == null; }, 30), "home again, the loading screen gone");
+	}
+
+	[Theory]
+	[InlineData("2016-01-01 00:00:00", "2099-12-31 23:59:59", true)]
+	[InlineData("2098-01-01 00:00:00", "2099-12-31 23:59:59", false)]
+	[InlineData("2016-01-01 00:00:00", "2017-01-01 00:00:00", false)]
+	[InlineData("", "2099-12-31 23:59:59", true)]
+	[InlineData("2016-01-01 00:00:00", "", false)]
+	public void TimeWindowHoldsNowOnlyBetweenItsEnds(string start, string end, bool holds)
+	{
+		Assert.Equal(holds, TimeHelper.JudgeTheTime(start, end, TimeHelper.ConvertDateTimeToUtc(DateTime.Now)) > 0);
+	}
+}
+
+/// <summary>
+/// A loopback HTTP server standing for a report, version or log server: keeps each request's
+/// body and answers every request with Answer.
+/// </summary>
+class Loopback : IDisposable
+{
+	readonly HttpListener _listener = new HttpListener();
+	readonly List<string> _bodies = new List<string>();
+	readonly List<string> _urls = new List<string>();
+	public readonly string Url;
+	public string Answer = "{}";
+
+	public Loopback()
+	{
+		TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+		l.Start();
+		int port = ((IPEndPoint)l.LocalEndpoint).Port;
+		l.Stop();
+		Url = "http://127.0.0.1:" + port + "/";
+		_listener.Prefixes.Add(Url);
+		_listener.Start();
+		new Thread(Serve) { IsBackground = true }.Start();
+	}
+
+	void Serve()
+	{
+		while (_listener.IsListening)
+		{
+			try
+			{
+				HttpListenerContext ctx = _listener.GetContext();
+				string body = new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd();
+				lock (_bodies)
+				{
+					_bodies.Add(body);
+					_urls.Add(ctx.Request.RawUrl);
+				}
+				byte[] bytes = Encoding.UTF8.GetBytes(Answer);
+				ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
+				ctx.Response.Close();
+			}
+			catch (Exception)
+			{
+				return;
+			}
+		}
+	}
+
+	public List<string> Bodies()
+	{
+		lock (_bodies)
+		{
+			return new List<string>(_bodies);
+		}
+	}
+
+	public List<string> Urls()
+	{
+		lock (_bodies)
+		{
+			return new List<string>(_urls);
+		}
+	}
+
+	public bool Received(string text)
+	{
+		return Bodies().Exists(delegate(string b) { return b.Contains(text); });
+	}
+
+	public void Dispose()
+	{
+		_listener.Close();
 	}
 }
