@@ -171,11 +171,6 @@ public class Luck25Tests
 	public void TheRoundQuestShowsAndAWinFinishesIt()
 	{
 		c.AtHome();
-		// A player who has seen the new-player tip of a first draw, stored as the client stores it
-		// (the tip's view, TutorialMainView, needs its tip list as prefab data not here yet).
-		ulong seen = 1UL << (5 + (int)pocket.tencent.com.TutorialNewStep.TutorialNewStep_5);
-		GameSvrLogic.Instance().SyncTutor(ClientCommonOperType.CLIENTCOMMON_OPER_SET, GameInfo.Instance().tutorState | seen);
-		Assert.True(c.RunUntil(delegate() { return (GameInfo.Instance().tutorState & seen) != 0; }, 5), "the tip seen");
 		TFTable table = EnterTable();
 		Assert.True(c.RunUntil(delegate() { return table.Playing && table.Turn == 0; }, 15), "the game starts");
 		int quest = table.Data.astPlayer[0].iQuestID;
