@@ -106,7 +106,12 @@ namespace PocketHost
 		/// </summary>
 		static GameObject UIRoot()
 		{
-			return Placeholder(Obj("UI Root", null));
+			GameObject uiRoot = Placeholder(Obj("UI Root", null));
+			// The shop's panels: the code that shows one looks for it there before making it.
+			EngineHost.MarkAbsent(uiRoot, "CountPropPanel");
+			EngineHost.MarkAbsent(uiRoot, "FastBuyGoldPanel");
+			EngineHost.MarkAbsent(uiRoot, "BuyingItemsUI");
+			return uiRoot;
 		}
 
 		/// <summary>
