@@ -132,6 +132,8 @@ public class ClientFixture : IDisposable
 			Assert.True(RunUntil(AtLoginScreen, 30), "the login screen with its QQ button");
 			Tap(LoginQQ);
 			Assert.True(RunUntil(delegate() { return Application.loadedLevelName == "HomeScene" && Find("UI Root/HomeSceneMenu") != null; }, 30), "the home screen");
+			// The first login's traffic (the new player's lesson reward among it) settles first.
+			Wait(2);
 		}
 		// Back from a table the client shows the room list again; its back button closes it.
 		const string roomListBack = "UI Root/HomeSceneMenu/ChoiceRoom/TopInfo/BackHomeBtn";
