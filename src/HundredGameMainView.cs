@@ -11,8 +11,8 @@ using pocket.tencent.com;
 /// the auto-bet button sets or cancels auto betting (HP 111), and back/switch leave or change the
 /// table. It shows the bets as they are made, and goes home when the room is left. Its side buttons
 /// open the trend (HP 110, HistoryView), the wealth rank (world rank HundredWealth, HundredRankUI),
-/// the prize pool's info (HundredJackPotInfoView) and the players at the table
-/// (ScenePlayersDisplayCtrl).
+/// the prize pool's info (HundredJackPotInfoView), the players at the table
+/// (ScenePlayersDisplayCtrl) and the chat bar (HundredChatSideBarUI).
 /// </summary>
 public class HundredGameMainView : MonoBehaviour
 {
@@ -62,6 +62,10 @@ public class HundredGameMainView : MonoBehaviour
     public GameObject rankBtn;
     public HundredRankUI rankUI;
     public GameObject prizePoolBtn;
+    public GameObject chatBtn;
+
+    [Inject]
+    public IItemModel ItemModel { get; set; }
 
     [Inject]
     public UpdateListUISignal UpdateListUiSignal { get; set; }
@@ -106,6 +110,10 @@ public class HundredGameMainView : MonoBehaviour
         UIEventListener.Get(rankBtn).onClick = OnRankClick;
         UIEventListener.Get(prizePoolBtn).onClick = OnPrizePoolClick;
         UIEventListener.Get(peopleBtn).onClick = OnPeopleClick;
+        UIEventListener.Get(chatBtn).onClick = OnChatClick;
+        GameObject chatObj = new GameObject("ChatSideBarUI");
+        chatObj.transform.parent = transform;
+        chatObj.AddComponent<HundredChatSideBarUI>().Initialize(ItemModel, GameObject.Find("UI Root"));
         UpdateListUiSignal.AddListener(OnRankList);
         Messenger<CRspHPGetXianJiaTrend>.AddListener("Event_4119", OnTrend);
         Messenger<CRspHPOperAutoXZ>.AddListener("Event_4303", OnAutoBetNotify);
@@ -133,6 +141,7 @@ public class HundredGameMainView : MonoBehaviour
         Messenger<CRspHPGetXianJiaTrend>.RemoveListener("Event_4119", OnTrend);
         Messenger<CRspHPOperAutoXZ>.RemoveListener("Event_4303", OnAutoBetNotify);
         Messenger.RemoveListener("Event_UpdateAutoBet", RefreshAutoBet);
+        Messenger<int>.Broadcast("Event_501", 0);
         Messenger.RemoveListener("Event_4102", OnLeaveRoom);
         Messenger<CHPPlayerXiaZhuNotify>.RemoveListener("Event_4112", OnXiaZhuNotify);
         Messenger<CRspHPUserXiaZhuMsgPara, int>.RemoveListener("Event_4307", OnXiaZhuRsp);
@@ -271,6 +280,11 @@ public class HundredGameMainView : MonoBehaviour
             _rankInited = true;
         }
         rankUI.Show();
+    }
+
+    private void OnChatClick(GameObject go)
+    {
+        Messenger<int>.Broadcast("Event_501", 1);
     }
 
     private void OnPeopleClick(GameObject go)

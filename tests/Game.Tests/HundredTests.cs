@@ -60,8 +60,8 @@ public class HundredTests
 	}
 
 	/// <summary>
-	/// At the table: the trend of the last rounds, the wealth rank, the players, the prize pool's
-	/// info, a tip to the dealer (it costs the table's magic-emote price), a round whose 28杠 hits
+	/// At the table: the trend of the last rounds, the wealth rank, the players, chat, the prize
+	/// pool's info, a tip to the dealer (it costs the table's magic-emote price), a round whose 28杠 hits
 	/// the prize pool, and auto betting (refused with nothing to repeat; once set, the next round's
 	/// bets are placed by the table).
 	/// </summary>
@@ -100,6 +100,10 @@ public class HundredTests
 		// The players at the table: the player alone.
 		c.Tap(View + "peopleBtn");
 		Assert.True(c.RunUntil(delegate() { return c.Label(View + "peopleViewParent/ScenePlayersDisplayView/lb_allPlayersNum") == "1"; }, 5), "the players");
+
+		// A phrase said from the chat bar shows in the player's bubble.
+		c.Tap(View + "chatBtn");
+		BlackJackTests.SayFirstPhrase(c, "Content 6");
 
 		// The prize pool: its total and the special pairs it pays for.
 		c.Tap(View + "prizePoolBtn");
