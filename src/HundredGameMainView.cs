@@ -118,6 +118,7 @@ public class HundredGameMainView : MonoBehaviour
         Messenger<CRspHPGetXianJiaTrend>.AddListener("Event_4119", OnTrend);
         Messenger<CRspHPOperAutoXZ>.AddListener("Event_4303", OnAutoBetNotify);
         Messenger.AddListener("Event_UpdateAutoBet", RefreshAutoBet);
+        Messenger.AddListener("Event_4101", OnChangeTable);
         Messenger.AddListener("Event_4102", OnLeaveRoom);
         Messenger<CHPPlayerXiaZhuNotify>.AddListener("Event_4112", OnXiaZhuNotify);
         Messenger<CRspHPUserXiaZhuMsgPara, int>.AddListener("Event_4307", OnXiaZhuRsp);
@@ -142,6 +143,7 @@ public class HundredGameMainView : MonoBehaviour
         Messenger<CRspHPOperAutoXZ>.RemoveListener("Event_4303", OnAutoBetNotify);
         Messenger.RemoveListener("Event_UpdateAutoBet", RefreshAutoBet);
         Messenger<int>.Broadcast("Event_501", 0);
+        Messenger.RemoveListener("Event_4101", OnChangeTable);
         Messenger.RemoveListener("Event_4102", OnLeaveRoom);
         Messenger<CHPPlayerXiaZhuNotify>.RemoveListener("Event_4112", OnXiaZhuNotify);
         Messenger<CRspHPUserXiaZhuMsgPara, int>.RemoveListener("Event_4307", OnXiaZhuRsp);
@@ -153,6 +155,16 @@ public class HundredGameMainView : MonoBehaviour
     }
 
     private const int BetAreaCount = 3;
+
+    /// <summary>
+    /// Seated at another table (HP 103): the table shows from its round state, the last one cleared.
+    /// </summary>
+    private void OnChangeTable()
+    {
+        ResetGameInfo();
+        RefreshMyHead();
+        HundredController.GetInstance().SwitchGameState((HP_GAME_STATE)DataReader.GetInstance().GetHundredModel().TableStatus, true);
+    }
 
     private void OnLeaveRoom()
     {
@@ -484,11 +496,20 @@ public class HundredGameMainView : MonoBehaviour
     }
 
     /// <summary>
-    /// Clears the last round from the table: pool lights, start marks, result.
+    /// Clears the last round from the table: pool lights and bets, start marks, result.
     /// </summary>
     public void ResetGameInfo()
     {
         HideBetPoolLigth();
+        for (int i = 0; i < BetAreaCount; i++)
+        {
+            for (int k = 0; k < 2; k++)
+            {
+                Transform pool = GoldPool.transform.Find(GoldMgr.GetPoolName(i, k));
+                pool.Find("bet").gameObject.SetActive(false);
+                pool.Find("TotalCount").gameObject.SetActive(false);
+            }
+        }
         if (GameStart != null)
         {
             GameStart.SetActive(false);

@@ -13,6 +13,7 @@ namespace PocketServer
 	public class HundredTable
 	{
 		public int Room;
+		public int TableId;
 		public HP_GAME_STATE Phase;
 		public uint PhaseStart;
 		public List<byte> Wall = new List<byte>();
@@ -56,6 +57,7 @@ namespace PocketServer
 
 		readonly Dictionary<ulong, HundredTable> _hundredTables = new Dictionary<ulong, HundredTable>();
 		readonly Random _hundredRandom = new Random();
+		int _hundredTableIds;
 
 		public HundredTable GetHundredTable(ulong uin)
 		{
@@ -81,17 +83,7 @@ namespace PocketServer
 			case 100:
 				if (table == null)
 				{
-					table = new HundredTable();
-					table.Room = id - HundredBaseId;
-					lock (_hundredTables)
-					{
-						_hundredTables[session.Uin] = table;
-					}
-					// A new table starts its rounds; fetching a table in play leaves its round as it is.
-					lock (table)
-					{
-						EnterPhase(session, table, HP_GAME_STATE.HP_GAME_WAIT, false);
-					}
+					table = NewHundredTable(session, id - HundredBaseId);
 				}
 				lock (table)
 				{
@@ -111,20 +103,20 @@ namespace PocketServer
 			case 102:
 				if (table != null)
 				{
-					lock (table)
-					{
-						table.Timer.Dispose();
-						// Bets of a round left before its settlement go back to the player.
-						foreach (CXZPara bet in table.Bets)
-						{
-							session.Player.Gold += bet.llXZNum;
-						}
-						table.Bets.Clear();
-					}
-					lock (_hundredTables)
-					{
-						_hundredTables.Remove(session.Uin);
-					}
+					LeaveHundred(session, table);
+				}
+				break;
+			case 103:
+				if (table == null)
+				{
+					rsp.iResult = 627;
+					break;
+				}
+				LeaveHundred(session, table);
+				table = NewHundredTable(session, table.Room);
+				lock (table)
+				{
+					rsp.stHPRoomRspMsg.stCRspHPUserSwitchTableMsgPara.stTableData = TableData(session, table);
 				}
 				break;
 			case 106:
@@ -168,6 +160,46 @@ namespace PocketServer
 				break;
 			}
 			return rsp;
+		}
+
+		/// <summary>
+		/// Seats the player at a new table of the room; its rounds start.
+		/// </summary>
+		HundredTable NewHundredTable(Session session, int room)
+		{
+			HundredTable table = new HundredTable();
+			table.Room = room;
+			lock (_hundredTables)
+			{
+				table.TableId = ++_hundredTableIds;
+				_hundredTables[session.Uin] = table;
+			}
+			lock (table)
+			{
+				EnterPhase(session, table, HP_GAME_STATE.HP_GAME_WAIT, false);
+			}
+			return table;
+		}
+
+		/// <summary>
+		/// The player leaves the table: its rounds stop, bets of a round left before its settlement
+		/// go back to the player.
+		/// </summary>
+		void LeaveHundred(Session session, HundredTable table)
+		{
+			lock (table)
+			{
+				table.Timer.Dispose();
+				foreach (CXZPara bet in table.Bets)
+				{
+					session.Player.Gold += bet.llXZNum;
+				}
+				table.Bets.Clear();
+			}
+			lock (_hundredTables)
+			{
+				_hundredTables.Remove(session.Uin);
+			}
 		}
 
 		/// <summary>
@@ -574,7 +606,7 @@ namespace PocketServer
 		{
 			CHPTableData data = new CHPTableData();
 			data.iRoomID = table.Room;
-			data.iTableID = 1;
+			data.iTableID = table.TableId;
 			data.bTableStatus = (byte)table.Phase;
 			data.dwTime = table.PhaseStart;
 			data.llPrizePool = table.PrizePool;

@@ -62,8 +62,8 @@ public class HundredTests
 	/// <summary>
 	/// At the table: the trend of the last rounds, the wealth rank, the players, chat, the prize
 	/// pool's info, a tip to the dealer (it costs the table's magic-emote price), a round whose 28杠 hits
-	/// the prize pool, and auto betting (refused with nothing to repeat; once set, the next round's
-	/// bets are placed by the table).
+	/// the prize pool, auto betting (refused with nothing to repeat; once set, the next round's
+	/// bets are placed by the table), and a switch to another table.
 	/// </summary>
 	[Fact]
 	public void TheTablesSideButtonsWork()
@@ -153,7 +153,14 @@ public class HundredTests
 		Assert.True(c.RunUntil(delegate() { return table.Bets.Count > 0; }, 40), "the auto bet");
 		Assert.Equal(autoBet, player.Gold);
 		Assert.True(c.RunUntil(delegate() { return c.Label(View + "Heads/Seat0/playerMoneyLab") == PlayerDataUtil.GetHundredCountString((ulong)autoBet); }, 5), "the gold shown: " + c.Label(View + "Heads/Seat0/playerMoneyLab"));
+		Assert.True(c.RunUntil(delegate() { return c.Active(View + "GoldPool/index2_small/bet"); }, 5), "the auto bet shown");
 		Assert.Equal("1,000", c.Label(View + "GoldPool/index2_small/bet/Label"));
+
+		// Another table: the round's bets come back, the table starts anew.
+		c.Tap(View + "changeTabBtn");
+		Assert.True(c.RunUntil(delegate() { HundredTable t = c.Server.GetHundredTable(player.Uin); return t != null && t != table && DataReader.GetInstance().GetHundredModel().TableId == t.TableId; }, 5), "the other table");
+		Assert.Equal(autoBet + 1000, player.Gold);
+		Assert.True(c.RunUntil(delegate() { return !c.Active(View + "GoldPool/index2_small/bet"); }, 5), "the bets cleared");
 
 		c.Tap(View + "backBtn");
 		Assert.True(c.RunUntil(delegate() { return Application.loadedLevelName == "HomeScene" && c.Active(room); }, 10), "back at the room list");
