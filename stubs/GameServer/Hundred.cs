@@ -176,6 +176,7 @@ namespace PocketServer
 			}
 			lock (table)
 			{
+				Shuffle(table);
 				EnterPhase(session, table, HP_GAME_STATE.HP_GAME_WAIT, false);
 			}
 			return table;
@@ -396,10 +397,21 @@ namespace PocketServer
 		}
 
 		/// <summary>
-		/// A round takes one stack of the wall (8 tiles: 1 to 9 and the white 10, four of each, 40 in
-		/// all, shuffled anew when used up): a pair for the banker and one for each hand.
+		/// A round's dice; its tiles are the wall's next stack.
 		/// </summary>
 		void Deal(HundredTable table)
+		{
+			table.Dice[0] = (byte)_hundredRandom.Next(1, 7);
+			table.Dice[1] = (byte)_hundredRandom.Next(1, 7);
+			table.Tiles = null;
+			table.Results = null;
+		}
+
+		/// <summary>
+		/// A round takes one stack of the wall (8 tiles: 1 to 9 and the white 10, four of each, 40 in
+		/// all, shuffled anew for a new table and when used up): a pair for the banker and one for each hand.
+		/// </summary>
+		void Shuffle(HundredTable table)
 		{
 			if (table.Wall.Count < 2 * (HundredHands + 1))
 			{
@@ -419,10 +431,6 @@ namespace PocketServer
 					table.Wall[j] = swap;
 				}
 			}
-			table.Dice[0] = (byte)_hundredRandom.Next(1, 7);
-			table.Dice[1] = (byte)_hundredRandom.Next(1, 7);
-			table.Tiles = null;
-			table.Results = null;
 		}
 
 		/// <summary>
@@ -455,6 +463,7 @@ namespace PocketServer
 				table.Tiles[i] = new byte[] { Math.Min(table.Wall[0], table.Wall[1]), Math.Max(table.Wall[0], table.Wall[1]) };
 				table.Wall.RemoveRange(0, 2);
 			}
+			Shuffle(table);
 			table.Results = new byte[HundredHands];
 			int banker = PairRank(table.Tiles[0][0], table.Tiles[0][1]);
 			for (int i = 0; i < HundredHands; i++)
