@@ -13,6 +13,7 @@ namespace PocketServer
 	public class HundredTable
 	{
 		public int Room;
+		public int TableId;
 		public HP_GAME_STATE Phase;
 		public uint PhaseStart;
 		public List<byte> Wall = new List<byte>();
@@ -56,6 +57,7 @@ namespace PocketServer
 
 		readonly Dictionary<ulong, HundredTable> _hundredTables = new Dictionary<ulong, HundredTable>();
 		readonly Random _hundredRandom = new Random();
+		int _hundredTableIds;
 
 		public HundredTable GetHundredTable(ulong uin)
 		{
@@ -81,17 +83,7 @@ namespace PocketServer
 			case 100:
 				if (table == null)
 				{
-					table = new HundredTable();
-					table.Room = id - HundredBaseId;
-					lock (_hundredTables)
-					{
-						_hundredTables[session.Uin] = table;
-					}
-					// A new table starts its rounds; fetching a table in play leaves its round as it is.
-					lock (table)
-					{
-						EnterPhase(session, table, HP_GAME_STATE.HP_GAME_WAIT, false);
-					}
+					table = NewHundredTable(session, id - HundredBaseId);
 				}
 				lock (table)
 				{
@@ -111,20 +103,20 @@ namespace PocketServer
 			case 102:
 				if (table != null)
 				{
-					lock (table)
-					{
-						table.Timer.Dispose();
-						// Bets of a round left before its settlement go back to the player.
-						foreach (CXZPara bet in table.Bets)
-						{
-							session.Player.Gold += bet.llXZNum;
-						}
-						table.Bets.Clear();
-					}
-					lock (_hundredTables)
-					{
-						_hundredTables.Remove(session.Uin);
-					}
+					LeaveHundred(session, table);
+				}
+				break;
+			case 103:
+				if (table == null)
+				{
+					rsp.iResult = 627;
+					break;
+				}
+				LeaveHundred(session, table);
+				table = NewHundredTable(session, table.Room);
+				lock (table)
+				{
+					rsp.stHPRoomRspMsg.stCRspHPUserSwitchTableMsgPara.stTableData = TableData(session, table);
 				}
 				break;
 			case 106:
@@ -168,6 +160,47 @@ namespace PocketServer
 				break;
 			}
 			return rsp;
+		}
+
+		/// <summary>
+		/// Seats the player at a new table of the room; its rounds start.
+		/// </summary>
+		HundredTable NewHundredTable(Session session, int room)
+		{
+			HundredTable table = new HundredTable();
+			table.Room = room;
+			lock (_hundredTables)
+			{
+				table.TableId = ++_hundredTableIds;
+				_hundredTables[session.Uin] = table;
+			}
+			lock (table)
+			{
+				Shuffle(table);
+				EnterPhase(session, table, HP_GAME_STATE.HP_GAME_WAIT, false);
+			}
+			return table;
+		}
+
+		/// <summary>
+		/// The player leaves the table: its rounds stop, bets of a round left before its settlement
+		/// go back to the player.
+		/// </summary>
+		void LeaveHundred(Session session, HundredTable table)
+		{
+			lock (table)
+			{
+				table.Timer.Dispose();
+				foreach (CXZPara bet in table.Bets)
+				{
+					session.Player.Gold += bet.llXZNum;
+				}
+				table.Bets.Clear();
+			}
+			lock (_hundredTables)
+			{
+				_hundredTables.Remove(session.Uin);
+			}
 		}
 
 		/// <summary>
@@ -364,10 +397,21 @@ namespace PocketServer
 		}
 
 		/// <summary>
-		/// A round takes one stack of the wall (8 tiles: 1 to 9 and the white 10, four of each, 40 in
-		/// all, shuffled anew when used up): a pair for the banker and one for each hand.
+		/// A round's dice; its tiles are the wall's next stack.
 		/// </summary>
 		void Deal(HundredTable table)
+		{
+			table.Dice[0] = (byte)_hundredRandom.Next(1, 7);
+			table.Dice[1] = (byte)_hundredRandom.Next(1, 7);
+			table.Tiles = null;
+			table.Results = null;
+		}
+
+		/// <summary>
+		/// A round takes one stack of the wall (8 tiles: 1 to 9 and the white 10, four of each, 40 in
+		/// all, shuffled anew for a new table and when used up): a pair for the banker and one for each hand.
+		/// </summary>
+		void Shuffle(HundredTable table)
 		{
 			if (table.Wall.Count < 2 * (HundredHands + 1))
 			{
@@ -387,10 +431,6 @@ namespace PocketServer
 					table.Wall[j] = swap;
 				}
 			}
-			table.Dice[0] = (byte)_hundredRandom.Next(1, 7);
-			table.Dice[1] = (byte)_hundredRandom.Next(1, 7);
-			table.Tiles = null;
-			table.Results = null;
 		}
 
 		/// <summary>
@@ -423,6 +463,7 @@ namespace PocketServer
 				table.Tiles[i] = new byte[] { Math.Min(table.Wall[0], table.Wall[1]), Math.Max(table.Wall[0], table.Wall[1]) };
 				table.Wall.RemoveRange(0, 2);
 			}
+			Shuffle(table);
 			table.Results = new byte[HundredHands];
 			int banker = PairRank(table.Tiles[0][0], table.Tiles[0][1]);
 			for (int i = 0; i < HundredHands; i++)
@@ -574,7 +615,7 @@ namespace PocketServer
 		{
 			CHPTableData data = new CHPTableData();
 			data.iRoomID = table.Room;
-			data.iTableID = 1;
+			data.iTableID = table.TableId;
 			data.bTableStatus = (byte)table.Phase;
 			data.dwTime = table.PhaseStart;
 			data.llPrizePool = table.PrizePool;
