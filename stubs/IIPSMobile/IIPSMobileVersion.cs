@@ -1,4 +1,4 @@
-// Stand-in for the IIPSMobile version/resource updater: reports that nothing is new, unless POCKET_UPDATE_DIR names a local folder whose files (zips unpacked) are a resource update.
+// Stand-in for the IIPSMobile version/resource updater: reports that nothing is new, unless POCKET_UPDATE_DIR names a local folder whose files (zips unpacked) are a resource update; extracts the shipped pack (a folder under the streaming assets).
 using System;
 using System.IO;
 using System.Text.RegularExpressions;
@@ -135,6 +135,14 @@ namespace IIPSMobile
                 string versionFile = Path.Combine(dir, "version");
                 newVersion = File.Exists(versionFile) ? File.ReadAllText(versionFile).Trim() : "0.0.0.1";
             }
+            // The pack shipped with the app ("apk://...?assets/<file>": a folder of that name under the
+            // streaming assets, its files unpacked) is extracted into m_ifs_extract_path.
+            m = Regex.Match(config, "\"filepath\"\\s*:\\s*\"[^\"]*\\?assets/([^\"]*)\"");
+            if (firstExtract && m.Success && Directory.Exists(Path.Combine(UnityEngine.Application.streamingAssetsPath, m.Groups[1].Value)))
+            {
+                updateDir = Path.Combine(UnityEngine.Application.streamingAssetsPath, m.Groups[1].Value);
+                extractPath = Regex.Match(config, "\"m_ifs_extract_path\"\\s*:\\s*\"([^\"]*)\"").Groups[1].Value;
+            }
         }
 
         public bool MgrCheckAppUpdate()
@@ -167,10 +175,15 @@ namespace IIPSMobile
             {
                 step = Step.WaitNextStage;
                 callBack.OnGetNewVersionInfo(VersionInfo());
-                // The pack shipped with the app is never there to extract: report it done.
                 if (firstExtract && step == Step.WaitNextStage)
                 {
                     step = Step.Done;
+                    if (updateDir != null && !CopyUpdate())
+                    {
+                        lastError = 1;
+                        callBack.OnError(IIPSMobileVersionCallBack.VERSIONSTAGE.VS_Fail, lastError);
+                        return;
+                    }
                     callBack.OnActionMsg("first_extract_finish");
                 }
             }

@@ -466,9 +466,19 @@ namespace UnityEngine
 	// Bundles are read from nothing real: an existing file gives an empty bundle (its assets are blank), a missing one null.
 	public sealed class AssetBundle : Object
 	{
+		Object m_MainAsset;
+
+		// A blank placeholder prefab (a component asked of it, such as an atlas, is blank too).
 		public Object mainAsset
 		{
-			get { return null; }
+			get
+			{
+				if (m_MainAsset == null)
+				{
+					m_MainAsset = EngineRuntime.CreatePlaceholder(name, true);
+				}
+				return m_MainAsset;
+			}
 		}
 
 		static AssetBundle Open(string path)

@@ -145,6 +145,37 @@ public class BlackJackTests
 	}
 
 	/// <summary>
+	/// An emote from the side bar's emote box (job 18; its thumbnail atlas is a blank bundle of the
+	/// shipped pack): the server echoes it to the table and it plays on the player's seat.
+	/// </summary>
+	[Fact]
+	public void EmoteFromTheBoxPlaysOnTheSeat()
+	{
+		// A failed update clears the client's unpacked files (UpdateReportTests): the pack again.
+		string pack = Application.streamingAssetsPath + "/happy28.ifs";
+		foreach (string file in System.IO.Directory.GetFiles(pack, "*", System.IO.SearchOption.AllDirectories))
+		{
+			string to = GameConfig.fileSavePath + System.IO.Path.GetRelativePath(pack, file);
+			System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(to));
+			System.IO.File.Copy(file, to, true);
+		}
+		EnterTable(c);
+		Assert.True(c.RunUntil(delegate() { return Application.loadedLevelName == "BlackJackScene" && c.Find("UI Root/ChatSideBar") != null; }, 15), "the table");
+		c.Tap(Main + "expressBtn");
+		const string icon = "UI Root/ChatSideBar/Container/EmotionChatUI/Scroll View 1/Box/Emotion10101";
+		Assert.True(c.RunUntil(delegate() { return c.Active(icon); }, 5), "the emote box");
+		Assert.Null(GameObject.Find("SideEmotion 0"));
+		c.Tap(icon);
+		Assert.True(c.RunUntil(delegate() { return GameObject.Find("SideEmotion 0") != null; }, 5), "the emote on the seat");
+		Transform emote = GameObject.Find("SideEmotion 0").transform;
+		Assert.Equal("Emotion_10101(Clone)", emote.GetChild(0).name);
+		Vector3 seat = BlackJackGameMainView.Instance.GetEmotionBindPos(0);
+		Assert.Equal(seat.x, emote.position.x, 3);
+		Assert.Equal(seat.y, emote.position.y, 3);
+		Leave(c);
+	}
+
+	/// <summary>
 	/// Taps the first phrase of the open chat side bar (ChatCfg, this game's rows); the player's
 	/// bubble shows it once the server takes it.
 	/// </summary>
