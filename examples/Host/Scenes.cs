@@ -82,7 +82,7 @@ namespace PocketHost
 			Script(global, "pocket.tencent.com.Pocket3DProjectRoot");
 			Script(global, "startup.te.se.com.StartupRoot");
 
-			GameObject ui2d = Placeholder(Obj("UI Root(2D)", global));
+			GameObject ui2d = Obj("UI Root(2D)", global);
 			GameObject camera = Placeholder(Obj("Camera", ui2d));
 			Script(camera, "UICamera");
 			GameObject logo = Placeholder(Obj("T-Card", camera));

@@ -560,7 +560,7 @@ namespace PocketServer
 					return "{\"ret\":0,\"uin\":" + uin + ",\"stkey\":\"st" + uin + "\",\"enckey\":\"enc" + uin + "\"}";
 				}
 			case "/profile":
-				return "{\"ret\":0,\"friendlist\":[]}";
+				return ProfileFriends(body);
 			case "/qqvip":
 				return "{\"ret\":0,\"lists\":[]}";
 			default:

@@ -1,7 +1,8 @@
-// Stand-in for the game server's social services: mail (19909-19917), ranks, broadcast, friends and friend gifts, from a small per-player store.
+// Stand-in for the game server's social services: mail (19909-19917), ranks, broadcast, friends, applications and friend gifts (19935-19949), from a small per-player store.
 using System;
 using System.Collections.Generic;
 using System.Text;
+using System.Text.Json;
 using BestRankSvr;
 using Pocket;
 using tsf4g_tdr_csharp;
@@ -330,6 +331,7 @@ namespace PocketServer
 			new object[] { 90002UL, "Bob", 56000L, 7 },
 			new object[] { 90003UL, "Carol", 9000L, 3 },
 			new object[] { 90004UL, "Dave", 150L, 1 },
+			new object[] { 90005UL, "Erin", 4000L, 2 },
 		};
 
 		void EnsurePeople()
@@ -467,12 +469,35 @@ namespace PocketServer
 			}
 		}
 	
-		// ---- game friends and friend gifts (the friends are Home.cs's HomeState.Friends) ----
+		// ---- game friends, applications and friend gifts (the friends are Home.cs's HomeState.Friends) ----
 
-		public const int FriendGiftGold = 100;
+		public const int FriendGiftGold = 1000;
+		public const int FriendGiftAcceptsPerDay = 10;
 		public const int ResultGiftSentToday = 1994501;
+		public const int ResultNoGiftToAccept = 1994801;
+		public const int ResultFriendOperRefused = 1993601;
 
-		readonly Dictionary<ulong, List<ulong>> _giftsSentToday = new Dictionary<ulong, List<ulong>>();
+		/// <summary>
+		/// A gift waiting in its receiver's list until accepted.
+		/// </summary>
+		public class FriendGift
+		{
+			public ulong From;
+			public uint Time;
+		}
+
+		// sender -> (friend -> day of the last gift); receiver -> gifts waiting; receiver -> (day, accepted that day)
+		readonly Dictionary<ulong, Dictionary<ulong, long>> _giftsSent = new Dictionary<ulong, Dictionary<ulong, long>>();
+		readonly Dictionary<ulong, List<FriendGift>> _giftsIn = new Dictionary<ulong, List<FriendGift>>();
+		readonly Dictionary<ulong, long[]> _giftsAccepted = new Dictionary<ulong, long[]>();
+		// player -> the players who applied to be his game friends
+		readonly Dictionary<ulong, List<ulong>> _applications = new Dictionary<ulong, List<ulong>>();
+		uint _lastGiftTime;
+
+		long GiftDay()
+		{
+			return (DateTimeOffset.UtcNow + ClockShift).ToUnixTimeSeconds() / 86400;
+		}
 
 		/// <summary>
 		/// Makes a and b game friends of each other.
@@ -493,21 +518,221 @@ namespace PocketServer
 			}
 		}
 
+		/// <summary>
+		/// Who applied to be uin's game friend; a player (not one of People) seen for the first time
+		/// finds Alice's and Bob's applications.
+		/// </summary>
+		public List<ulong> ApplicationsTo(ulong uin)
+		{
+			EnsurePeople();
+			lock (_lock)
+			{
+				List<ulong> list;
+				if (!_applications.TryGetValue(uin, out list))
+				{
+					list = new List<ulong>();
+					_applications[uin] = list;
+					bool person = false;
+					foreach (object[] row in People)
+					{
+						person |= (ulong)row[0] == uin;
+					}
+					if (!person)
+					{
+						list.Add((ulong)People[0][0]);
+						list.Add((ulong)People[1][0]);
+					}
+				}
+				return list;
+			}
+		}
+
+		/// <summary>
+		/// The gifts waiting for uin, oldest first.
+		/// </summary>
+		public List<FriendGift> GiftsFor(ulong uin)
+		{
+			lock (_lock)
+			{
+				List<FriendGift> list;
+				if (!_giftsIn.TryGetValue(uin, out list))
+				{
+					list = new List<FriendGift>();
+					_giftsIn[uin] = list;
+				}
+				return list;
+			}
+		}
+
+		/// <summary>
+		/// The platform friends the sign-in's profile lists (auth /profile): the player's friends.
+		/// </summary>
+		string ProfileFriends(string body)
+		{
+			ulong uin = 0;
+			using (JsonDocument doc = JsonDocument.Parse(string.IsNullOrEmpty(body) ? "{}" : body))
+			{
+				JsonElement e;
+				if (doc.RootElement.TryGetProperty("uin", out e) && e.ValueKind == JsonValueKind.Number)
+				{
+					uin = e.GetUInt64();
+				}
+			}
+			List<Dictionary<string, object>> list = new List<Dictionary<string, object>>();
+			lock (_lock)
+			{
+				foreach (ulong f in Home(uin).Friends)
+				{
+					Player p = GetPlayer(f);
+					string openId = f.ToString();
+					foreach (KeyValuePair<string, ulong> kv in _uinByOpenId)
+					{
+						if (kv.Value == f)
+						{
+							openId = kv.Key;
+						}
+					}
+					Dictionary<string, object> row = new Dictionary<string, object>();
+					row["uin"] = (long)f;
+					row["openid"] = openId;
+					row["nickname"] = p != null ? p.Name ?? "" : "";
+					row["albumurl"] = "";
+					list.Add(row);
+				}
+			}
+			Dictionary<string, object> answer = new Dictionary<string, object>();
+			answer["ret"] = 0;
+			answer["friendlist"] = list;
+			return JsonSerializer.Serialize(answer);
+		}
+
+		static void FillUins(CProtoGameUinList list, List<ulong> uins)
+		{
+			list.nCount = (short)Math.Min(uins.Count, list.UinList.Length);
+			for (int i = 0; i < list.nCount; i++)
+			{
+				list.UinList[i] = (uint)uins[i];
+			}
+		}
+
+		List<ulong> SentApplications(ulong uin)
+		{
+			List<ulong> sent = new List<ulong>();
+			foreach (KeyValuePair<ulong, List<ulong>> kv in _applications)
+			{
+				if (kv.Value.Contains(uin))
+				{
+					sent.Add(kv.Key);
+				}
+			}
+			return sent;
+		}
+
 		[Answers(19935)]
 		frame_encode_decode_interface GameFriends(Session session, int id, frame_encode_decode_interface request)
 		{
 			CRspGetGameFriendPara rsp = new CRspGetGameFriendPara();
 			rsp.iResult = 0;
+			List<ulong> applied = ApplicationsTo(session.Uin);
 			lock (_lock)
 			{
-				List<ulong> friends = Home(session.Uin).Friends;
-				rsp.stGameUinList.nCount = (short)Math.Min(friends.Count, rsp.stGameUinList.UinList.Length);
-				for (int i = 0; i < rsp.stGameUinList.nCount; i++)
-				{
-					rsp.stGameUinList.UinList[i] = (uint)friends[i];
-				}
+				FillUins(rsp.stGameUinList, Home(session.Uin).Friends);
+				FillUins(rsp.stSentApplyList, SentApplications(session.Uin));
+				FillUins(rsp.stRecvApplyList, applied);
 			}
 			return rsp;
+		}
+
+		[Answers(19936)]
+		frame_encode_decode_interface GameFriendOper(Session session, int id, frame_encode_decode_interface request)
+		{
+			CReqOperGameFriendPara req = (CReqOperGameFriendPara)request;
+			CRspOperGameFriendPara rsp = new CRspOperGameFriendPara();
+			rsp.chOperMode = (sbyte)GameFriendOperMode.GAMEFIREND_OPER_MODE_ACTIVE;
+			rsp.nOperType = req.nOperType;
+			rsp.dwPeerUin = req.dwPeerUin;
+			rsp.iResult = FriendOper(session.Uin, req.dwPeerUin, (GameFriendOperType)req.nOperType);
+			return rsp;
+		}
+
+		/// <summary>
+		/// What player me does to a friendship (19936): apply, grant or reject applications (one or
+		/// all), delete a friend; the peers hear of it (pushed, mode passive). Full lists (friends,
+		/// sent and received applications) take no new application.
+		/// </summary>
+		public int FriendOper(ulong me, ulong peer, GameFriendOperType type)
+		{
+			int result = 0;
+			List<ulong> told = new List<ulong>();
+			lock (_lock)
+			{
+				List<ulong> applied = ApplicationsTo(me);
+				List<ulong> friends = Home(me).Friends;
+				switch (type)
+				{
+				case GameFriendOperType.GAMEFIREND_OPER_TYPE_SEND_APPLY:
+					if (GetPlayer(peer) == null || peer == me || friends.Contains(peer))
+					{
+						result = ResultFriendOperRefused;
+					}
+					else if (friends.Count + applied.Count + SentApplications(me).Count >= PocketMacros.MAX_GAME_FRIEND_COUNT)
+					{
+						result = (int)EResultIDDefine.RET_GAME_FRIEND_TOP_LIMIT;
+					}
+					else if (!ApplicationsTo(peer).Contains(me))
+					{
+						ApplicationsTo(peer).Add(me);
+						told.Add(peer);
+					}
+					break;
+				case GameFriendOperType.GAMEFIREND_OPER_TYPE_GRANT_APPLY:
+				case GameFriendOperType.GAMEFIREND_OPER_TYPE_REJECT_APPLY:
+					if (!applied.Remove(peer))
+					{
+						result = ResultFriendOperRefused;
+						break;
+					}
+					if (type == GameFriendOperType.GAMEFIREND_OPER_TYPE_GRANT_APPLY)
+					{
+						MakeFriends(me, peer);
+					}
+					told.Add(peer);
+					break;
+				case GameFriendOperType.GAMEFIREND_OPER_TYPE_GRANT_ALL:
+				case GameFriendOperType.GAMEFIREND_OPER_TYPE_REJECT_ALL:
+					foreach (ulong u in applied)
+					{
+						if (type == GameFriendOperType.GAMEFIREND_OPER_TYPE_GRANT_ALL)
+						{
+							MakeFriends(me, u);
+						}
+						told.Add(u);
+					}
+					applied.Clear();
+					break;
+				case GameFriendOperType.GAMEFIREND_OPER_TYPE_DELETE_FRIEND:
+					if (!friends.Remove(peer))
+					{
+						result = ResultFriendOperRefused;
+						break;
+					}
+					Home(peer).Friends.Remove(me);
+					told.Add(peer);
+					break;
+				default:
+					result = ResultFriendOperRefused;
+					break;
+				}
+			}
+			foreach (ulong u in told)
+			{
+				CRspOperGameFriendPara push = new CRspOperGameFriendPara();
+				push.chOperMode = (sbyte)GameFriendOperMode.GAMEFIREND_OPER_MODE_PASSIVE;
+				push.nOperType = (short)type;
+				push.dwPeerUin = (uint)me;
+				PushTo(u, 19936, push);
+			}
+			return result;
 		}
 
 		/// <summary>
@@ -539,41 +764,159 @@ namespace PocketServer
 			return rsp;
 		}
 
-		/// <summary>
-		/// One gift of FriendGiftGold gold a day from a player to each friend; the friend gets it
-		/// at once.
-		/// </summary>
 		[Answers(19945)]
 		frame_encode_decode_interface SendFriendGift(Session session, int id, frame_encode_decode_interface request)
 		{
 			CReqSendFriendGfitPara req = (CReqSendFriendGfitPara)request;
 			CRspSendFriendGfitPara rsp = new CRspSendFriendGfitPara();
+			rsp.iResult = SendGift(session.Uin, req.ullFriendUin);
+			if (rsp.iResult == 0)
+			{
+				FillSendOut(rsp.stSendItem, req.ullFriendUin);
+			}
+			return rsp;
+		}
+
+		/// <summary>
+		/// One gift a day from a player to each friend (19945); it waits in the friend's list
+		/// (pushed, 19949) until accepted.
+		/// </summary>
+		public int SendGift(ulong from, ulong to)
+		{
 			lock (_lock)
 			{
-				List<ulong> sent;
-				if (!_giftsSentToday.TryGetValue(session.Uin, out sent))
+				Dictionary<ulong, long> sent;
+				if (!_giftsSent.TryGetValue(from, out sent))
 				{
-					sent = new List<ulong>();
-					_giftsSentToday[session.Uin] = sent;
+					sent = new Dictionary<ulong, long>();
+					_giftsSent[from] = sent;
 				}
-				Player friend = GetPlayer(req.ullFriendUin);
-				if (friend == null || !Home(session.Uin).Friends.Contains(req.ullFriendUin))
+				long last;
+				if (GetPlayer(to) == null || !Home(from).Friends.Contains(to))
 				{
-					rsp.iResult = 1;
-					return rsp;
+					return 1;
 				}
-				if (sent.Contains(req.ullFriendUin))
+				if (sent.TryGetValue(to, out last) && last == GiftDay())
 				{
-					rsp.iResult = ResultGiftSentToday;
-					return rsp;
+					return ResultGiftSentToday;
 				}
-				sent.Add(req.ullFriendUin);
-				friend.Gold += FriendGiftGold;
-				rsp.iResult = 0;
-				rsp.stSendItem.ullUin = req.ullFriendUin;
-				rsp.stSendItem.dwLastSendTime = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-				rsp.stSendItem.nSendCount = 1;
+				sent[to] = GiftDay();
+				FriendGift gift = new FriendGift();
+				gift.From = from;
+				// Each gift's time is its key on the receiving side, so no two are the same.
+				gift.Time = Math.Max((uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds(), _lastGiftTime + 1);
+				_lastGiftTime = gift.Time;
+				GiftsFor(to).Add(gift);
 			}
+			CNotifyFriendGiftPara push = new CNotifyFriendGiftPara();
+			push.ullUin = to;
+			push.ullSenderUin = from;
+			PushTo(to, 19949, push);
+			return 0;
+		}
+
+		// dwLastSendTime is when the next gift may go: the client counts down to it.
+		void FillSendOut(CFriendInteractSendOutItem item, ulong friend)
+		{
+			item.ullUin = friend;
+			item.dwLastSendTime = (uint)((GiftDay() + 1) * 86400 - (long)ClockShift.TotalSeconds);
+			item.nSendCount = 1;
+		}
+
+		/// <summary>
+		/// The gifts the player sent today (interact active).
+		/// </summary>
+		[Answers(19946)]
+		frame_encode_decode_interface GiftsSent(Session session, int id, frame_encode_decode_interface request)
+		{
+			CRspFetchFriendInteractActivePara rsp = new CRspFetchFriendInteractActivePara();
+			lock (_lock)
+			{
+				Dictionary<ulong, long> sent;
+				if (_giftsSent.TryGetValue(session.Uin, out sent))
+				{
+					foreach (KeyValuePair<ulong, long> kv in sent)
+					{
+						if (kv.Value == GiftDay() && rsp.iCount < rsp.astSendOutList.Length)
+						{
+							FillSendOut(rsp.astSendOutList[rsp.iCount++], kv.Key);
+						}
+					}
+				}
+				rsp.iTodayTotalSend = rsp.iCount;
+			}
+			return rsp;
+		}
+
+		int AcceptsLeft(ulong uin)
+		{
+			long[] accepted;
+			if (!_giftsAccepted.TryGetValue(uin, out accepted) || accepted[0] != GiftDay())
+			{
+				return FriendGiftAcceptsPerDay;
+			}
+			return FriendGiftAcceptsPerDay - (int)accepted[1];
+		}
+
+		/// <summary>
+		/// The gifts waiting for the player and how many more he may accept today (interact passive).
+		/// </summary>
+		[Answers(19947)]
+		frame_encode_decode_interface GiftsWaiting(Session session, int id, frame_encode_decode_interface request)
+		{
+			CRspFetchFriendInteractPassivePara rsp = new CRspFetchFriendInteractPassivePara();
+			lock (_lock)
+			{
+				rsp.iTodayAcceptLeft = AcceptsLeft(session.Uin);
+				foreach (FriendGift g in GiftsFor(session.Uin))
+				{
+					if (rsp.iCount < rsp.astRecvInList.Length)
+					{
+						CFriendInteractRecvInItem item = rsp.astRecvInList[rsp.iCount++];
+						item.ullUin = g.From;
+						item.dwSendTime = g.Time;
+						Player p = GetPlayer(g.From);
+						item.szNick = SocialBytes(p != null ? p.Name ?? "" : "", item.szNick.Length);
+					}
+				}
+			}
+			return rsp;
+		}
+
+		/// <summary>
+		/// Accepts one gift (by its key) or all (count 0), up to the day's accepts left; each
+		/// brings FriendGiftGold gold (pushed, 19923).
+		/// </summary>
+		[Answers(19948)]
+		frame_encode_decode_interface AcceptGifts(Session session, int id, frame_encode_decode_interface request)
+		{
+			CReqAcceptFriendGiftPara req = (CReqAcceptFriendGiftPara)request;
+			CRspAcceptFriendGiftPara rsp = new CRspAcceptFriendGiftPara();
+			Player me = session.Player;
+			lock (_lock)
+			{
+				List<FriendGift> gifts = GiftsFor(session.Uin);
+				int left = AcceptsLeft(session.Uin);
+				for (int i = 0; i < gifts.Count && rsp.iCount < left; i++)
+				{
+					FriendGift g = gifts[i];
+					if (req.iAcceptCount != 0 && (g.From != req.stGiftKey.ullUin || g.Time != req.stGiftKey.dwTimeStamp))
+					{
+						continue;
+					}
+					rsp.astAcceptList[rsp.iCount].ullUin = g.From;
+					rsp.astAcceptList[rsp.iCount++].dwTimeStamp = g.Time;
+					gifts.RemoveAt(i--);
+					me.Gold += FriendGiftGold;
+				}
+				if (rsp.iCount == 0)
+				{
+					rsp.iResult = ResultNoGiftToAccept;
+					return rsp;
+				}
+				_giftsAccepted[session.Uin] = new long[] { GiftDay(), FriendGiftAcceptsPerDay - left + rsp.iCount };
+			}
+			PushGold(session, me);
 			return rsp;
 		}
 	}

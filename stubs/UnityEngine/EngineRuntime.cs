@@ -840,6 +840,7 @@ namespace UnityEngine
 			go.layer = src.layer;
 			go.m_ActiveSelf = src.m_ActiveSelf;
 			go.m_Placeholder = src.m_Placeholder;
+			go.m_NotCarried = src.m_NotCarried;
 			go.hideFlags = src.hideFlags;
 			Transform t = go.m_Transform;
 			t.localPosition = src.m_Transform.localPosition;

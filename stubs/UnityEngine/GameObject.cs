@@ -27,6 +27,8 @@ namespace UnityEngine
 		internal bool m_ActiveSelf = true;
 		internal bool m_IsAsset;
 		internal bool m_Placeholder;
+		// Scripts a .prefab says its object does not carry ("-Type"): a look-up does not add them.
+		internal List<string> m_NotCarried;
 		internal bool m_DontDestroyOnLoad;
 		string m_Tag = "Untagged";
 		int m_Layer;
@@ -178,7 +180,7 @@ namespace UnityEngine
 					return c;
 				}
 			}
-			if (m_Placeholder && !m_Destroyed && EngineRuntime.CanAddForPlaceholder(type))
+			if (m_Placeholder && !m_Destroyed && EngineRuntime.CanAddForPlaceholder(type) && (m_NotCarried == null || !m_NotCarried.Contains(type.Name)))
 			{
 				return EngineRuntime.AddComponent(this, type, true);
 			}
@@ -255,7 +257,7 @@ namespace UnityEngine
 					}
 				}
 			}
-			if (m_Placeholder && !m_Destroyed && EngineRuntime.CanAddForPlaceholder(type))
+			if (m_Placeholder && !m_Destroyed && EngineRuntime.CanAddForPlaceholder(type) && (m_NotCarried == null || !m_NotCarried.Contains(type.Name)))
 			{
 				return EngineRuntime.AddComponent(this, type, true);
 			}

@@ -221,7 +221,7 @@ namespace UnityEngine
 		}
 
 		// A prefab in its plainest form: a placeholder prefab plus the scripts it carries, one line per
-		// object: "<path below the root, or .>: Type, Type"; and serialized fields the scripts hold,
+		// object: "<path below the root, or .>: Type, Type" ("-Type": a script it does not carry); and serialized fields the scripts hold,
 		// "<path> Type.field = value, value" (objects as paths below the root, else plain values; a
 		// list of values makes an array; an enum by name, a Vector4 as four numbers apart by spaces).
 		// Anything else below it stays placeholder.
@@ -246,7 +246,15 @@ namespace UnityEngine
 				Transform target = childPath == "." ? root.transform : root.transform.Find(childPath);
 				foreach (string typeName in line.Substring(colon + 1).Split(','))
 				{
-					if (typeName.Trim().Length > 0)
+					if (typeName.Trim().StartsWith("-"))
+					{
+						if (target.gameObject.m_NotCarried == null)
+						{
+							target.gameObject.m_NotCarried = new List<string>();
+						}
+						target.gameObject.m_NotCarried.Add(typeName.Trim().Substring(1));
+					}
+					else if (typeName.Trim().Length > 0)
 					{
 						target.gameObject.AddComponent(typeName.Trim());
 					}

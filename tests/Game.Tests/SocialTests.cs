@@ -174,6 +174,55 @@ public class SocialTests
 	}
 
 	/// <summary>
+	/// The friend rank (19938) as the client shows it: the player and his friends, richest first;
+	/// a row opens that player's profile.
+	/// </summary>
+	[Fact]
+	public void FriendRankListsThePlayerAndFriendsAndARowOpensTheProfile()
+	{
+		c.AtHome();
+		const ulong carol = 90003;
+		// Carol grants the player's application: the push makes the client fetch the friend rank again.
+		c.Server.FriendOper(Uin, carol, Pocket.GameFriendOperType.GAMEFIREND_OPER_TYPE_DELETE_FRIEND);
+		c.Server.FriendOper(Uin, carol, Pocket.GameFriendOperType.GAMEFIREND_OPER_TYPE_SEND_APPLY);
+		c.Server.FriendOper(carol, Uin, Pocket.GameFriendOperType.GAMEFIREND_OPER_TYPE_GRANT_APPLY);
+		List<Player> players = new List<Player>();
+		players.Add(c.Server.GetPlayer(Uin));
+		foreach (ulong f in c.Server.Home(Uin).Friends)
+		{
+			players.Add(c.Server.GetPlayer(f));
+		}
+		players.Sort(delegate(Player a, Player b) { return b.Gold.CompareTo(a.Gold); });
+		List<string> expected = new List<string>();
+		foreach (Player p in players)
+		{
+			expected.Add(p.Name);
+		}
+		Assert.True(c.RunUntil(delegate() { return DataReader.GetInstance().GetFriendModel().InGameFriendList((uint)carol); }, 10), "Carol's grant pushed");
+		c.Tap(Home + "RankBtn");
+		Assert.True(c.RunUntil(delegate() { return RankNames().Count >= 3; }, 10), "the world rank first");
+		c.Tap("UI Root/RankUI/Root/Tab/FTog");
+		Assert.True(c.RunUntil(delegate() { return RankNames().Count == expected.Count && RankNames().Contains("Carol"); }, 10), "the friend rank rows: " + string.Join(",", RankNames()));
+		Assert.Equal(expected, RankNames());
+
+		GameObject row = null;
+		foreach (pocket.tencent.com.RankItemInfo r in Object.FindObjectsOfType<pocket.tencent.com.RankItemInfo>())
+		{
+			if (r.RankNode != null && r.RankNode.dwUin == carol && r.gameObject.activeInHierarchy)
+			{
+				row = r.gameObject;
+			}
+		}
+		Assert.True(UICamera.Tap(row, Vector2.zero), "Carol's row");
+		string panel = "UI Root/Game Profile Panel";
+		Assert.True(c.RunUntil(delegate() { return c.Label(panel + "/Root/Left/top/Sp_Gender/Nick") == "Carol"; }, 10), "Carol's profile: " + c.Label(panel + "/Root/Left/top/Sp_Gender/Nick"));
+		c.Tap(panel + "/Root/Bg/Back Button");
+		Assert.True(c.RunUntil(delegate() { return c.Find(panel) == null; }, 10), "the profile closed");
+		c.Tap("UI Root/RankUI/Root/CloseBtn");
+		Assert.True(c.RunUntil(delegate() { return c.Find("UI Root/RankUI") == null; }, 10), "the rank closed");
+	}
+
+	/// <summary>
 	/// The next line the marquee would roll (BroadcastInfo is the client's internal queue behind
 	/// every table's marquee; the home screen has none), taken off the queue.
 	/// </summary>
@@ -203,25 +252,157 @@ public class SocialTests
 		}, 10), "the pushed notice queued: " + string.Join(",", seen));
 	}
 
+	const string Friends = "GlobalObject/UI Root(2D)/FriendList/";
+	const string GiftList = "GlobalObject/UI Root(2D)/FriendGiftListUI/";
+	const string Dialog = "GlobalObject/UI Root(2D)/DialogUI(Clone)/root/";
+
+	void OpenFriends(int tab)
+	{
+		c.Tap(Home + "FriendBtn");
+		Assert.True(c.RunUntil(delegate() { return c.Active(Friends + "root/TabContainer"); }, 10), "the friend list");
+		UICamera.Tap(c.Find(Friends + "root/TabContainer").transform.GetChild(tab).gameObject, Vector2.zero);
+	}
+
+	void Close(string view)
+	{
+		c.Tap(view + "root/CloseBtn");
+		Assert.True(c.RunUntil(delegate() { return c.Find(view) == null; }, 10), "closed: " + view);
+	}
+
+	/// <summary>
+	/// The friend list's row showing that player, null while none does.
+	/// </summary>
+	static GameObject FriendRow(ulong uin)
+	{
+		foreach (pocket.tencent.com.UserInfoDetailUI row in Object.FindObjectsOfType<pocket.tencent.com.UserInfoDetailUI>())
+		{
+			if (row.gameObject.activeInHierarchy && row.PlayerBaseState != null && row.PlayerBaseState.ullUin == uin)
+			{
+				return row.gameObject;
+			}
+		}
+		return null;
+	}
+
+	static void TapChild(GameObject row, string path)
+	{
+		Assert.True(UICamera.Tap(row.transform.Find(path).gameObject, Vector2.zero), "tapped " + path);
+	}
+
+	[Fact]
+	public void FriendApplicationAcceptedShowsTheNewFriendUntilHeLeaves()
+	{
+		c.AtHome();
+		const ulong erin = 90005;
+		c.Server.FriendOper(erin, Uin, Pocket.GameFriendOperType.GAMEFIREND_OPER_TYPE_SEND_APPLY);
+		Assert.True(c.RunUntil(delegate() { return DataReader.GetInstance().GetFriendModel().InRecvApplyList((uint)erin); }, 10), "the application pushed");
+		OpenFriends(2);
+		Assert.True(c.RunUntil(delegate() { return FriendRow(erin) != null; }, 10), "Erin's application");
+		GameObject row = FriendRow(erin);
+		Assert.Equal("Erin", row.transform.Find("UserHead/UserName").GetComponent<UILabel>().text);
+		TapChild(row, "ButtonGrid/AcceptedBtn");
+		Assert.True(c.RunUntil(delegate() { return row.transform.Find("ButtonGrid/AcceptedState").gameObject.activeSelf; }, 10), "accepted");
+		Assert.Contains(erin, c.Server.Home(Uin).Friends);
+		Assert.DoesNotContain(erin, c.Server.ApplicationsTo(Uin));
+
+		UICamera.Tap(c.Find(Friends + "root/TabContainer").transform.GetChild(1).gameObject, Vector2.zero);
+		Assert.True(c.RunUntil(delegate() { return FriendRow(erin) != null; }, 10), "Erin among the game friends");
+		// Erin is not connected: the offline state (iState 0).
+		Assert.Equal("#1517400", FriendRow(erin).transform.Find("UserHead/UserStatus").GetComponent<UILabel>().text);
+		c.Server.FriendOper(erin, Uin, Pocket.GameFriendOperType.GAMEFIREND_OPER_TYPE_DELETE_FRIEND);
+		Assert.True(c.RunUntil(delegate() { return FriendRow(erin) == null; }, 10), "Erin's row gone once she deleted the friendship");
+		Assert.DoesNotContain(erin, c.Server.Home(Uin).Friends);
+		Close(Friends);
+	}
+
+	[Fact]
+	public void FriendGiftPushedThenAcceptedFromTheGiftList()
+	{
+		c.AtHome();
+		// Carol, poorer than the player, so the home screen's friend strip still shows him first.
+		const ulong carol = 90003;
+		c.Server.MakeFriends(Uin, carol);
+		c.Server.GiftsFor(Uin).Clear();
+		Player me = c.Server.GetPlayer(Uin);
+		long gold = me.Gold;
+		Assert.Equal(0, c.Server.SendGift(carol, Uin));
+		Dictionary<string, Pocket.CFriendInteractRecvInItem> waiting = DataReader.GetInstance().GetFriendModel().GetRecvInList();
+		Assert.True(c.RunUntil(delegate() { return waiting.Count == 1; }, 10), "the gift pushed and fetched");
+		OpenFriends(0);
+		Assert.True(c.RunUntil(delegate() { return c.Active(Friends + "root/GiftIconButton(Clone)"); }, 10), "the gift button");
+		Assert.Equal("1", c.Label(Friends + "root/GiftIconButton(Clone)/Label"));
+		c.Tap(Friends + "root/GiftIconButton(Clone)");
+		pocket.tencent.com.FriendGiftListUI.FriendGiftItemUI item = null;
+		Assert.True(c.RunUntil(delegate()
+		{
+			item = Object.FindObjectOfType<pocket.tencent.com.FriendGiftListUI.FriendGiftItemUI>();
+			return item != null && item.gameObject.activeInHierarchy;
+		}, 10), "Carol's gift in the list");
+		Assert.Equal("Carol", item.transform.Find("UserHead/UserName").GetComponent<UILabel>().text);
+		Assert.True(UICamera.Tap(item.GetComponentInChildren<UIButton>().gameObject, Vector2.zero), "the receive button");
+		Assert.True(c.RunUntil(delegate() { return me.Gold == gold + GameServer.FriendGiftGold; }, 10), "the gift's gold");
+		Assert.Empty(c.Server.GiftsFor(Uin));
+		Assert.True(c.RunUntil(delegate() { return c.Active(GiftList + "root/ContentTipsObj/Container"); }, 10), "the empty list's tip");
+		Assert.True(c.Find(Friends) == null, "the friend list closed for the gift list");
+		Close(GiftList);
+	}
+
 	/// <summary>
 	/// What a friend row's coin button sends (19945): one gift a day to each friend, none to a
-	/// stranger. (The friend list view itself does not open yet; see the report.)
+	/// stranger; the gift waits in the friend's list.
 	/// </summary>
 	[Fact]
 	public void FriendGiftGoesOncePerDayAndOnlyToFriends()
 	{
 		c.AtHome();
 		c.Server.MakeFriends(Uin, 90003);
-		Player carol = c.Server.GetPlayer(90003);
-		Player dave = c.Server.GetPlayer(90004);
-		long carolGold = carol.Gold;
-		long daveGold = dave.Gold;
+		c.Server.GiftsFor(90003).Clear();
+		c.Server.GiftsFor(90004).Clear();
 		GameSvrLogic.Instance().SendFriendGift(Uin, 90003, false);
-		Assert.True(c.RunUntil(delegate() { return carol.Gold == carolGold + GameServer.FriendGiftGold; }, 10), "the gift reached the friend");
+		Assert.True(c.RunUntil(delegate() { return c.Server.GiftsFor(90003).Count == 1; }, 10), "the gift reached the friend");
 		GameSvrLogic.Instance().SendFriendGift(Uin, 90003, false);
 		GameSvrLogic.Instance().SendFriendGift(Uin, 90004, false);
 		c.Wait(1);
-		Assert.Equal(carolGold + GameServer.FriendGiftGold, carol.Gold);
-		Assert.Equal(daveGold, dave.Gold);
+		Assert.Single(c.Server.GiftsFor(90003));
+		Assert.Empty(c.Server.GiftsFor(90004));
+	}
+
+	/// <summary>
+	/// Accept all (19948) takes no more than the day's accepts left; with none left the client says
+	/// it failed and no gold comes. (On days of their own, three and four days on.)
+	/// </summary>
+	[Fact]
+	public void FriendGiftAcceptsStopAtTheDailyLimit()
+	{
+		c.AtHome();
+		Player me = c.Server.GetPlayer(Uin);
+		List<GameServer.FriendGift> gifts = c.Server.GiftsFor(Uin);
+		gifts.Clear();
+		for (int i = 0; i < GameServer.FriendGiftAcceptsPerDay + 2; i++)
+		{
+			GameServer.FriendGift g = new GameServer.FriendGift();
+			g.From = 90001;
+			g.Time = (uint)(1000 + i);
+			gifts.Add(g);
+		}
+		long gold = me.Gold;
+		try
+		{
+			c.Server.ClockShift = System.TimeSpan.FromDays(3);
+			GameSvrLogic.Instance().AcceptFriendGift(Uin, 0, 0, new Pocket.CFriendInteractGiftKey());
+			Assert.True(c.RunUntil(delegate() { return gifts.Count == 2; }, 10), "the day's accepts taken: " + gifts.Count + " left");
+			Assert.Equal(gold + GameServer.FriendGiftAcceptsPerDay * GameServer.FriendGiftGold, me.Gold);
+			GameSvrLogic.Instance().AcceptFriendGift(Uin, 0, 0, new Pocket.CFriendInteractGiftKey());
+			Assert.True(c.RunUntil(delegate() { return c.Label(Dialog + "Content") == "#1518803"; }, 10), "the accept-failed dialog");
+			c.Tap(Dialog + "Button_1");
+			Assert.Equal(2, gifts.Count);
+			c.Server.ClockShift = System.TimeSpan.FromDays(4);
+			GameSvrLogic.Instance().AcceptFriendGift(Uin, 0, 0, new Pocket.CFriendInteractGiftKey());
+			Assert.True(c.RunUntil(delegate() { return gifts.Count == 0; }, 10), "the next day's accepts");
+		}
+		finally
+		{
+			c.Server.ClockShift = System.TimeSpan.Zero;
+		}
 	}
 }

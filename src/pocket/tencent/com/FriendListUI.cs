@@ -670,8 +670,6 @@ namespace pocket.tencent.com
             }
         }
 
-        public int CurrentTabIndex { get; set; }
-
         /// <summary>
         /// A CurrentTabIndex of -1 means no tab is selected and returns null. Any other value must
         /// be a valid tab index.
