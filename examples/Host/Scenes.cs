@@ -84,6 +84,7 @@ namespace PocketHost
 
 			GameObject ui2d = Obj("UI Root(2D)", global);
 			GameObject camera = Placeholder(Obj("Camera", ui2d));
+			camera.AddComponent<Camera>();
 			Script(camera, "UICamera");
 			GameObject logo = Placeholder(Obj("T-Card", camera));
 			logo.SetActive(false);

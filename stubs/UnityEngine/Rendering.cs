@@ -37,9 +37,25 @@ namespace UnityEngine
 			}
 		}
 
+		// While a frame ends (after WaitForEndOfFrame) the camera that rendered last, the deepest
+		// enabled one; null otherwise.
 		public static Camera current
 		{
-			get { return null; }
+			get
+			{
+				Camera last = null;
+				if (EngineRuntime.s_InEndOfFrame)
+				{
+					foreach (Camera c in allCameras)
+					{
+						if (last == null || c.depth >= last.depth)
+						{
+							last = c;
+						}
+					}
+				}
+				return last;
+			}
 		}
 
 		public static Camera[] allCameras

@@ -316,6 +316,18 @@ public class SocialTests
 	}
 
 	[Fact]
+	public void FriendListInviteIsSentThroughTheSnsService()
+	{
+		c.AtHome();
+		OpenFriends(0);
+		const string invite = Friends + "root/BgSprite2/FriendListInviteButton(Clone)";
+		Assert.True(c.RunUntil(delegate() { return c.Active(invite); }, 10), "the invite button of the friends tab");
+		c.Tap(invite);
+		Assert.True(c.RunUntil(delegate() { return Shown("#00800"); }, 10), "the invited toast");
+		Close(Friends);
+	}
+
+	[Fact]
 	public void FriendGiftPushedThenAcceptedFromTheGiftList()
 	{
 		c.AtHome();
@@ -404,5 +416,28 @@ public class SocialTests
 		{
 			c.Server.ClockShift = System.TimeSpan.Zero;
 		}
+	}
+
+	/// <summary>
+	/// An award popup's share button (the proxy signal it dispatches) opens the share view; QQ
+	/// shares a screenshot file (PrintScreen) through the SNS service, which answers success.
+	/// </summary>
+	[Fact]
+	public void ShareAScreenshotToQQGoesThroughTheSnsService()
+	{
+		c.AtHome();
+		const string share = "GlobalObject/UI Root(2D)/ShareFrontendUI(Clone)/";
+		pocket.tencent.com.ShareUIInfo info = new pocket.tencent.com.ShareUIInfo();
+		info.Scene = pocket.tencent.com.ShareUIInfo.ShareScene.COMPOSE_CUE;
+		pocket.tencent.com.SignalProxyMediator.ProxySharePhotoUiSignal.Dispatch(info);
+		Assert.True(c.RunUntil(delegate() { return c.Active(share + "BottomAnchor/QQSessionBtn"); }, 10), "the share view");
+		Assert.False(c.Active(share + "BottomAnchor/WechatSessionBtn"));
+		string shots = Application.persistentDataPath + "/CameraImag";
+		int had = System.IO.Directory.Exists(shots) ? System.IO.Directory.GetFiles(shots).Length : 0;
+		c.Tap(share + "BottomAnchor/QQSessionBtn");
+		Assert.True(c.RunUntil(delegate() { return Shown("#00810"); }, 10), "the shared toast");
+		Assert.Equal(had + 1, System.IO.Directory.GetFiles(shots).Length);
+		c.Tap(share + "TopLeftAnchor/CloseBtn");
+		Assert.True(c.RunUntil(delegate() { return c.Find(share) == null; }, 10), "the share view closed");
 	}
 }
