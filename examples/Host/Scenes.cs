@@ -82,7 +82,10 @@ namespace PocketHost
 			Script(global, "pocket.tencent.com.Pocket3DProjectRoot");
 			Script(global, "startup.te.se.com.StartupRoot");
 
-			GameObject ui2d = Obj("UI Root(2D)", global);
+			GameObject ui2d = Placeholder(Obj("UI Root(2D)", global));
+			// The popups the code makes there itself (PopupTableUI.GetBasePopupUI reuses one found).
+			EngineHost.MarkAbsent(ui2d, "FriendList");
+			EngineHost.MarkAbsent(ui2d, "FriendGiftListUI");
 			GameObject camera = Placeholder(Obj("Camera", ui2d));
 			camera.AddComponent<Camera>();
 			Script(camera, "UICamera");
@@ -107,7 +110,12 @@ namespace PocketHost
 		/// </summary>
 		static GameObject UIRoot()
 		{
-			return Placeholder(Obj("UI Root", null));
+			GameObject uiRoot = Placeholder(Obj("UI Root", null));
+			// The shop's panels: the code that shows one looks for it there before making it.
+			EngineHost.MarkAbsent(uiRoot, "CountPropPanel");
+			EngineHost.MarkAbsent(uiRoot, "FastBuyGoldPanel");
+			EngineHost.MarkAbsent(uiRoot, "BuyingItemsUI");
+			return uiRoot;
 		}
 
 		/// <summary>
@@ -131,6 +139,9 @@ namespace PocketHost
 		{
 			Script(Placeholder(Obj("GameRoot", null)), script);
 			GameObject uiRoot = UIRoot();
+			// The table views add their chat side bar and bubbles there.
+			EngineHost.MarkAbsent(uiRoot, "ChatSideBar");
+			EngineHost.MarkAbsent(uiRoot, "ChatBubble");
 			Placeholder(Obj("CenterRoot", uiRoot));
 			Placeholder(Obj("BottomAnchor", uiRoot));
 		}
@@ -261,6 +272,20 @@ namespace PocketHost
 				return "not tappable (inactive or collider off): " + path;
 			}
 			return "tapped " + path;
+		}
+
+		/// <summary>
+		/// A drag on the object by (dx, dy), as NGUI sends it while a touch moves (OnDrag).
+		/// </summary>
+		public static string Drag(string path, float dx, float dy)
+		{
+			GameObject go = Find(path);
+			if (go == null || !go.activeInHierarchy)
+			{
+				return "no active object " + path;
+			}
+			UICamera.Notify(go, "OnDrag", new Vector2(dx, dy));
+			return "dragged " + path;
 		}
 
 		/// <summary>

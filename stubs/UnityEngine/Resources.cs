@@ -221,10 +221,12 @@ namespace UnityEngine
 		}
 
 		// A prefab in its plainest form: a placeholder prefab plus the scripts it carries, one line per
-		// object: "<path below the root, or .>: Type, Type" ("-Type": a script it does not carry); and serialized fields the scripts hold,
+		// object: "<path below the root, or .>: Type, Type"; and serialized fields the scripts hold,
 		// "<path> Type.field = value, value" (objects as paths below the root, else plain values; a
-		// list of values makes an array; an enum by name, a Vector4 as four numbers apart by spaces).
-		// Anything else below it stays placeholder.
+		// list of values fills an array or a List<>; an enum by name, a Vector4 as four numbers apart by spaces;
+		// "<path> GameObject.active = false" an object saved switched off);
+		// "- <path>": nothing is there, no child nor script of that name (the code adds it). Anything
+		// else below it stays placeholder.
 		static GameObject LoadPrefab(string file, string name)
 		{
 			GameObject root = EngineRuntime.CreatePlaceholder(name, true);
@@ -233,6 +235,13 @@ namespace UnityEngine
 				string line = raw.Trim();
 				int colon = line.IndexOf(':');
 				int equals = line.IndexOf('=');
+				if (line.StartsWith("- "))
+				{
+					string path = line.Substring(2).Trim();
+					int slash = path.LastIndexOf('/');
+					EngineRuntime.MarkAbsent(slash < 0 ? root : root.transform.Find(path.Substring(0, slash)).gameObject, path.Substring(slash + 1));
+					continue;
+				}
 				if (line.Length > 0 && line[0] != '#' && equals > 0)
 				{
 					SetPrefabField(root, line.Substring(0, equals).Trim(), line.Substring(equals + 1).Split(','));
@@ -246,15 +255,7 @@ namespace UnityEngine
 				Transform target = childPath == "." ? root.transform : root.transform.Find(childPath);
 				foreach (string typeName in line.Substring(colon + 1).Split(','))
 				{
-					if (typeName.Trim().StartsWith("-"))
-					{
-						if (target.gameObject.m_NotCarried == null)
-						{
-							target.gameObject.m_NotCarried = new List<string>();
-						}
-						target.gameObject.m_NotCarried.Add(typeName.Trim().Substring(1));
-					}
-					else if (typeName.Trim().Length > 0)
+					if (typeName.Trim().Length > 0)
 					{
 						target.gameObject.AddComponent(typeName.Trim());
 					}
@@ -268,10 +269,20 @@ namespace UnityEngine
 			int space = left.LastIndexOf(' ');
 			int dot = left.LastIndexOf('.');
 			Transform target = PrefabPath(root, left.Substring(0, space).Trim());
+			if (left.Substring(space + 1) == "GameObject.active")
+			{
+				target.gameObject.SetActive(bool.Parse(values[0].Trim()));
+				return;
+			}
 			Component c = target.gameObject.GetComponent(left.Substring(space + 1, dot - space - 1));
-			System.Reflection.FieldInfo f = c.GetType().GetField(left.Substring(dot + 1),
-				System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
-			Type element = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
+			System.Reflection.FieldInfo f = null;
+			// A script's serialized fields include its base classes' private ones
+			for (Type t = c.GetType(); f == null && t != null; t = t.BaseType)
+			{
+				f = t.GetField(left.Substring(dot + 1), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+			}
+			bool list = f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(System.Collections.Generic.List<>);
+			Type element = f.FieldType.IsArray ? f.FieldType.GetElementType() : list ? f.FieldType.GetGenericArguments()[0] : f.FieldType;
 			Array array = Array.CreateInstance(element, values.Length);
 			for (int i = 0; i < values.Length; i++)
 			{
@@ -303,7 +314,7 @@ namespace UnityEngine
 					array.SetValue(Convert.ChangeType(text, element, System.Globalization.CultureInfo.InvariantCulture), i);
 				}
 			}
-			f.SetValue(c, f.FieldType.IsArray ? array : array.GetValue(0));
+			f.SetValue(c, f.FieldType.IsArray ? array : list ? Activator.CreateInstance(f.FieldType, array) : array.GetValue(0));
 		}
 
 		static Transform PrefabPath(GameObject root, string path)
