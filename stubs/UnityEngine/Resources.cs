@@ -225,7 +225,8 @@ namespace UnityEngine
 		// "<path> Type.field = value, value" (objects as paths below the root, else plain values; a
 		// list of values fills an array or a List<>; an enum by name, a Vector4 as four numbers apart by spaces;
 		// "<path> GameObject.active = false" an object saved switched off);
-		// "- <path>": nothing is there (the code adds it). Anything else below it stays placeholder.
+		// "- <path>": nothing is there, no child nor script of that name (the code adds it). Anything
+		// else below it stays placeholder.
 		static GameObject LoadPrefab(string file, string name)
 		{
 			GameObject root = EngineRuntime.CreatePlaceholder(name, true);
