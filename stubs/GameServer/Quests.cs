@@ -222,6 +222,20 @@ namespace PocketServer
 			}
 		}
 
+		/// <summary>
+		/// Grants the prizes list holds from index first on (id, count pairs) and lists them in an
+		/// answer's prizes, listed counting them.
+		/// </summary>
+		void GrantAll(ulong uin, int[] list, int first, CPrizeItem[] prizes, ref short listed)
+		{
+			for (int i = first; i + 1 < list.Length; i += 2)
+			{
+				Grant(uin, list[i], list[i + 1]);
+				prizes[listed].iID = list[i];
+				prizes[listed++].iPara = list[i + 1];
+			}
+		}
+
 		[Answers(19700)]
 		frame_encode_decode_interface QuestInfo(Session session, int id, frame_encode_decode_interface request)
 		{
@@ -375,12 +389,7 @@ namespace PocketServer
 				}
 				_achievePrizeFlags[session.Uin] = info.llPrizeFlag | bit;
 			}
-			for (int i = 2; i + 1 < level.Length; i += 2)
-			{
-				Grant(session.Uin, level[i], level[i + 1]);
-				rsp.astPrizeList[rsp.nPrizeCount].iID = level[i];
-				rsp.astPrizeList[rsp.nPrizeCount++].iPara = level[i + 1];
-			}
+			GrantAll(session.Uin, level, 2, rsp.astPrizeList, ref rsp.nPrizeCount);
 			return rsp;
 		}
 
@@ -528,12 +537,7 @@ namespace PocketServer
 				}
 				state[taken] |= 1L << tier;
 			}
-			for (int i = 1; i + 1 < tiers[tier].Length; i += 2)
-			{
-				Grant(uin, tiers[tier][i], tiers[tier][i + 1]);
-				rsp.astPrizeArray[rsp.nPrizeNum].iID = tiers[tier][i];
-				rsp.astPrizeArray[rsp.nPrizeNum++].iPara = tiers[tier][i + 1];
-			}
+			GrantAll(uin, tiers[tier], 1, rsp.astPrizeArray, ref rsp.nPrizeNum);
 			rsp.iResult = 0;
 			return rsp;
 		}
@@ -597,13 +601,7 @@ namespace PocketServer
 				b[1]++;
 				b[2] = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 			}
-			int[] gift = gifts[box - 1];
-			for (int i = 1; i + 1 < gift.Length; i += 2)
-			{
-				Grant(uin, gift[i], gift[i + 1]);
-				rsp.astPrizeArray[rsp.nPrizeNum].iID = gift[i];
-				rsp.astPrizeArray[rsp.nPrizeNum++].iPara = gift[i + 1];
-			}
+			GrantAll(uin, gifts[box - 1], 1, rsp.astPrizeArray, ref rsp.nPrizeNum);
 			rsp.iResult = 0;
 			return rsp;
 		}
