@@ -44,8 +44,6 @@ namespace PocketServer
 		public const int TFTalkTooMuch = 411;
 		/// <summary>The chat panels' own _chatCD (5 s).</summary>
 		public const int TFTalkGapMs = 5000;
-		public const int TFCoinItem = 2004000003;
-		public const int TFDiamondItem = 2004000004;
 		public const uint TFRobotUin = 900000;
 		/// <summary>Milliseconds between the table's steps (start count-down, robot turns, next game).</summary>
 		public static int TFStepMs = 1000;
@@ -620,7 +618,7 @@ namespace PocketServer
 				return;
 			}
 			XmlDocument doc = new XmlDocument();
-			doc.Load(Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(DefaultMsgconfig)), "XML/RandomQuestInTFCfg.xml"));
+			doc.Load(Path.Combine(ResourcesDir, "XML/RandomQuestInTFCfg.xml"));
 			foreach (XmlNode row in doc.DocumentElement.ChildNodes)
 			{
 				if (row["ID"] != null && row["ID"].InnerText == res.iQuestID.ToString())
@@ -630,11 +628,11 @@ namespace PocketServer
 					res.astPrizeArray[0].iPara = int.Parse(counts[(t.Room - 1) % int.Parse(row["SceneCount"].InnerText)].InnerText);
 				}
 			}
-			if (res.astPrizeArray[0].iID == TFCoinItem)
+			if (res.astPrizeArray[0].iID == PocketMacros.SPEC_ITEM_ID_GOLD)
 			{
 				t.Data.astPlayer[0].llCoinNum += res.astPrizeArray[0].iPara;
 			}
-			else if (res.astPrizeArray[0].iID == TFDiamondItem)
+			else if (res.astPrizeArray[0].iID == PocketMacros.SPEC_ITEM_ID_JEWEL)
 			{
 				p.Diamonds += res.astPrizeArray[0].iPara;
 			}
