@@ -171,6 +171,12 @@ namespace UnityEngine
 			return (T)(object)GetComponent(typeof(T));
 		}
 
+		// A name the placeholder does not hold (MarkAbsent): no child nor script of it is made up.
+		internal bool IsAbsent(string name)
+		{
+			return m_Absent != null && m_Absent.Contains(name);
+		}
+
 		public Component GetComponent(Type type)
 		{
 			foreach (Component c in m_Components)
@@ -180,7 +186,7 @@ namespace UnityEngine
 					return c;
 				}
 			}
-			if (m_Placeholder && !m_Destroyed && EngineRuntime.CanAddForPlaceholder(type) && (m_Absent == null || !m_Absent.Contains(type.Name)))
+			if (m_Placeholder && !m_Destroyed && EngineRuntime.CanAddForPlaceholder(type) && !IsAbsent(type.Name))
 			{
 				return EngineRuntime.AddComponent(this, type, true);
 			}
@@ -257,7 +263,7 @@ namespace UnityEngine
 					}
 				}
 			}
-			if (m_Placeholder && !m_Destroyed && EngineRuntime.CanAddForPlaceholder(type) && (m_Absent == null || !m_Absent.Contains(type.Name)))
+			if (m_Placeholder && !m_Destroyed && EngineRuntime.CanAddForPlaceholder(type) && !IsAbsent(type.Name))
 			{
 				return EngineRuntime.AddComponent(this, type, true);
 			}

@@ -137,8 +137,7 @@ namespace UnityEngine
 				}
 				if (next == null)
 				{
-					if (!current.m_GameObject.m_Placeholder || current.m_Destroyed
-						|| current.m_GameObject.m_Absent != null && current.m_GameObject.m_Absent.Contains(part))
+					if (!current.m_GameObject.m_Placeholder || current.m_Destroyed || current.m_GameObject.IsAbsent(part))
 					{
 						return null;
 					}
