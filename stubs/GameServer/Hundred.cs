@@ -376,7 +376,7 @@ namespace PocketServer
 					table.AutoBet = Staked(table.AutoBets) <= session.Player.Gold;
 					if (table.AutoBet)
 					{
-						foreach (CXZPara bet in Copy(table.AutoBets))
+						foreach (CXZPara bet in table.AutoBets)
 						{
 							AddBet(session, table, bet);
 						}
