@@ -343,4 +343,45 @@ public class ShopTests
 		UnityEngine.Object.Destroy(c.Find("GlobalObject/QQVIPUI"));
 		c.Wait(0.2);
 	}
+
+	/// <summary>
+	/// At a BlackJack table the relief claim set off by the gold falling below the line shows the
+	/// bankruptcy notice (GoldBrokenUI) with the reliefs left; its button closes it.
+	/// </summary>
+	[Fact]
+	public void AtATableTheReliefShowsTheBankruptcyNotice()
+	{
+		c.AtHome();
+		long gold0 = Me.Gold;
+		int diamonds0 = Me.Diamonds;
+		c.Server.SetReliefsLeft(Me.Uin, 2);
+		GameSvrLogic.Instance().GetPlayerAuxInfoRequest((uint)Me.Uin);
+		ulong done = (1UL << 14) | (1UL << 41) | (1UL << 54) | 32;
+		GameSvrLogic.Instance().SyncTutor(Pocket.ClientCommonOperType.CLIENTCOMMON_OPER_SET, GameInfo.Instance().tutorState | done);
+		Assert.True(c.RunUntil(delegate() { return (GameInfo.Instance().tutorState & done) == done && DataReader.GetInstance().GetPlayerModel().BrokenLeft == 2; }, 10), "lessons done, two reliefs left");
+		c.Tap("UI Root/HomeSceneMenu/RightMenu/RightMenuRoot/PlayMode/BlackJackModeBtnRoot/BlackJackModeBtn");
+		const string Room = Rooms + "BlackJackRoomRoot/scrollViewRoot/GameObject1/Item(Clone)";
+		Assert.True(c.RunUntil(delegate() { return c.Active(Room); }, 10), "the BlackJack room list");
+		c.Tap(Room);
+		Assert.True(c.RunUntil(delegate() { return Application.loadedLevelName == "BlackJackScene"; }, 15), "the table");
+
+		c.Server.SetMoney(Me.Uin, 500, diamonds0);
+		const string Notice = "UI Root/GoldBrokenUI";
+		Assert.True(c.RunUntil(delegate() { return c.Active(Notice); }, 20), "the bankruptcy notice");
+		Assert.Equal(10500, Me.Gold);
+		Assert.Equal(ConfigManager.GetInstance().GetLanguage("#140002", 1, 3), c.Label(Notice + "/lb_remainCount"));
+		c.Tap(Notice + "/go_confirmBtn");
+		Assert.True(c.RunUntil(delegate() { return !c.Active(Notice); }, 10), "the notice closed");
+		// Leave through the table's menu (exit), confirming mid-hand.
+		c.Tap("UI Root/BlackJackGameMainView(Clone)/backToHomeBtn");
+		Transform menu = c.Find("UI Root/MenuUI/MenuPanel").transform;
+		Assert.True(c.RunUntil(delegate() { return menu.childCount == 3; }, 5), "the table menu");
+		c.Wait(1);
+		Assert.True(UICamera.Tap(menu.GetChild(2).gameObject, Vector2.zero), "exit");
+		c.RunUntil(delegate() { return BlackJackTests.ConfirmDialog() || Application.loadedLevelName == "HomeScene"; }, 3);
+		Assert.True(c.RunUntil(delegate() { return Application.loadedLevelName == "HomeScene" && c.Find("UI Root/HomeSceneMenu") != null; }, 20), "back home");
+		Assert.Null(c.Server.BJackTableOf(Me.Uin));
+		c.AtHome();
+		Restore(gold0, diamonds0);
+	}
 }
