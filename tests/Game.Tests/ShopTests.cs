@@ -197,7 +197,7 @@ public class ShopTests
 		Assert.Equal(3, DataReader.GetInstance().GetDayQuotaByID(Ticket));
 		Assert.True(c.RunUntil(delegate() { return c.Find("UI Root/CountPropPanel") == null; }, 10), "the count panel closed");
 		CloseMarket();
-		Me.Diamonds = diamonds;
+		c.Server.SetMoney(Me.Uin, Me.Gold, diamonds);
 	}
 
 	/// <summary>
