@@ -191,11 +191,17 @@ public class WheelSlotsTests
 		CloseSlots();
 	}
 
-	[Fact]
-	public void ARollShowsTheServersReelsAndPaysWhatTheyWin()
+	/// <summary>A roll at the bet chosen from the drop list: that bet is paid, the reels' win credited.</summary>
+	[Theory]
+	[InlineData(0, 100)]
+	[InlineData(2, 1000)]
+	public void ARollShowsTheServersReelsAndPaysWhatTheyWin(int betIndex, int bet)
 	{
 		OpenSlots();
 		long gold = Me.Gold;
+		c.Tap(Slots + "BetUpBtn");
+		c.Tap(Slots + "BetList/" + betIndex);
+		Assert.Equal(bet.ToString(), c.Label(Slots + "BetLbl"));
 		PullLever();
 		Assert.True(c.RunUntil(delegate() { return Me.Gold != gold || c.Active(Slots + "DefaultIconRoot") == false; }, 10), "the roll sent");
 		// The reels stop after their 5 s spin and the balance is shown again.
@@ -206,7 +212,7 @@ public class WheelSlotsTests
 			n[i] = int.Parse(c.Find(Slots + "Reels/" + i).GetComponent<UISprite>().spriteName.Substring(4));
 		}
 		int times = n[0] == n[1] && n[1] == n[2] ? 10 : (n[0] == n[1] || n[1] == n[2] || n[0] == n[2]) ? 2 : 0;
-		Assert.Equal(gold - 100 + 100 * times, Me.Gold);
+		Assert.Equal(gold - bet + bet * times, Me.Gold);
 		CloseSlots();
 	}
 
