@@ -424,12 +424,16 @@ namespace PocketServer
 
 		void FillBroadcast(CBroadCastCfgData cfg, CBulletinData bulletin)
 		{
-			cfg.iNum = 1;
+			cfg.iNum = 2;
 			cfg.astBroadCastCfgOne[0].iID = SystemBroadcast;
 			cfg.astBroadCastCfgOne[0].bPriority = 10;
 			cfg.astBroadCastCfgOne[0].bIsRoll = 1;
 			cfg.astBroadCastCfgOne[0].iBroadCastInterval = 2;
 			cfg.astBroadCastCfgOne[0].iRollInterval = 60;
+			// The wheel's wins (Wheel.cs) take their turn after the notices.
+			cfg.astBroadCastCfgOne[1].iID = WheelWinBroadcast;
+			cfg.astBroadCastCfgOne[1].bPriority = 5;
+			cfg.astBroadCastCfgOne[1].iBroadCastInterval = 2;
 			lock (_lock)
 			{
 				bulletin.iNum = Math.Min(Notices.Count, bulletin.astDetails.Length);

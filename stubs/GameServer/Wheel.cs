@@ -28,6 +28,7 @@ namespace PocketServer
 		}
 		public const int WheelRoundReward = 1000000;
 		public const int WheelRank = 5001;
+		public const int WheelWinBroadcast = 1014;
 		ulong _wheelRound = 1;
 		/// <summary>The closed rounds, newest first, with the players who held balls in each.</summary>
 		public readonly List<CWheelSvrHistoryRoundInfo> WheelRounds = new List<CWheelSvrHistoryRoundInfo>();
@@ -213,6 +214,7 @@ namespace PocketServer
 		void AddWheelBalls(Player p, int spins)
 		{
 			Player lucky = null;
+			List<CWheelSvrHistoryRoundInfo> closed = new List<CWheelSvrHistoryRoundInfo>();
 			lock (_roundBalls)
 			{
 				for (int i = 0; i < spins; i++)
@@ -233,6 +235,7 @@ namespace PocketServer
 					byte[] nick = System.Text.Encoding.UTF8.GetBytes(lucky.Name ?? "");
 					Buffer.BlockCopy(nick, 0, round.stProfile.szNick, 0, Math.Min(nick.Length, round.stProfile.szNick.Length - 1));
 					WheelRounds.Insert(0, round);
+					closed.Add(round);
 					_roundPlayers[round.ullRoundID] = new List<ulong>(new HashSet<ulong>(_roundBalls));
 					_roundBalls.Clear();
 					lock (_lock)
@@ -245,6 +248,26 @@ namespace PocketServer
 			if (lucky != null && Online(lucky.Uin) != null)
 			{
 				PushMoney(Online(lucky.Uin), lucky);
+			}
+			List<ulong> online;
+			lock (_lock)
+			{
+				online = new List<ulong>(_online.Keys);
+			}
+			// The win is broadcast (19974, type 1014) to everyone online, for the wheel's strip and the marquee.
+			foreach (CWheelSvrHistoryRoundInfo round in closed)
+			{
+				foreach (ulong uin in online)
+				{
+					CNotifyBroadCastPara push = new CNotifyBroadCastPara();
+					push.iBroadCastType = WheelWinBroadcast;
+					push.stBroadCastData.construct(WheelWinBroadcast);
+					CWheelWinBroadCast win = push.stBroadCastData.stWheelWinBroadCast;
+					Buffer.BlockCopy(round.stProfile.szNick, 0, win.szNick, 0, Math.Min(win.szNick.Length, round.stProfile.szNick.Length));
+					win.ullRoundID = round.ullRoundID;
+					win.iGoldCoin = round.iCoinReward;
+					PushTo(uin, 19974, push);
+				}
 			}
 		}
 

@@ -139,6 +139,17 @@ public class WheelSlotsTests
 			Assert.Equal(Me.Name, row.NameLabel.text);
 			Assert.Equal(round.iLuckySeq.ToString("d8"), row.BallNumLabel.text);
 			Assert.Equal(ConfigManager.GetInstance().GetLanguage("#91009"), row.JoinInfoLabel.text);
+			// The win is broadcast to everyone (19974): the marquee's queue holds the line.
+			string win = string.Format(ConfigManager.GetInstance().GetConfig<com.tencent.branevik.happy28.TBroadCastCfg>(GameServer.WheelWinBroadcast).Content, Me.Name, round.ullRoundID, PlayerDataUtil.GetItemCountString(GameServer.WheelRoundReward, false));
+			System.Type info = typeof(pocket.tencent.com.BroadcastUI).Assembly.GetType("pocket.tencent.com.BroadcastInfo");
+			object queue = info.GetMethod("Instance").Invoke(null, null);
+			System.Collections.Generic.List<object> seen = new System.Collections.Generic.List<object>();
+			Assert.True(c.RunUntil(delegate()
+			{
+				seen.Add(info.GetMethod("PopMsg").Invoke(queue, null));
+				info.GetMethod("ClearCurBroadcastMsg").Invoke(queue, null);
+				return seen.Contains(win);
+			}, 5), "the win broadcast " + win);
 		}
 		finally
 		{
