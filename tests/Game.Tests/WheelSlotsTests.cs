@@ -202,6 +202,25 @@ public class WheelSlotsTests
 		CloseSlots();
 	}
 
+	[Fact]
+	public void TheSlotsGuideShowsUntilTwoTapsDismissItForGood()
+	{
+		c.AtHome();
+		PlayerPrefs.DeleteKey("Slots_" + GameInfo.Instance().Uin);
+		OpenSlots();
+		const string Guide = Slots + "NewBie/Root/";
+		Assert.True(c.Active(Guide + "StepOne"), "the guide's first step");
+		c.Tap(Guide + "Collider");
+		Assert.False(c.Active(Guide + "StepOne"));
+		Assert.True(c.Active(Guide + "StepTwo"), "the second step");
+		c.Tap(Guide + "Collider");
+		Assert.False(c.Active(Slots + "NewBie/Root"), "the guide closed");
+		CloseSlots();
+		OpenSlots();
+		Assert.False(c.Active(Slots + "NewBie/Root"), "not shown again");
+		CloseSlots();
+	}
+
 	/// <summary>A roll at the bet chosen from the drop list: that bet is paid, the reels' win credited.</summary>
 	[Theory]
 	[InlineData(0, 100)]
