@@ -76,6 +76,18 @@ namespace PocketServer
 				}
 				info.bCount = 5;
 			}
+			else if (rsp.nActivityType == (short)EACTIVITY_TYPE.ACTIVITY_TYPE_TOTAL_LOGIN)
+			{
+				LoginDaysInfo(session.Uin, rsp.stDetail.stAccumLoginActData);
+			}
+			else if (rsp.nActivityType == (short)EACTIVITY_TYPE.ACTIVITY_TYPE_TOTAL_CHARGE)
+			{
+				TopUpInfo(session.Uin, rsp.stDetail.stTotalChargeData);
+			}
+			else if (rsp.nActivityType == (short)EACTIVITY_TYPE.ACTIVITY_TYPE_ONLINE_REWARD)
+			{
+				OnlineBoxInfo(session.Uin, rsp.stDetail.stOnlineRewardBox);
+			}
 			rsp.iResult = 0;
 			return rsp;
 		}
@@ -85,11 +97,20 @@ namespace PocketServer
 		frame_encode_decode_interface ActivityEntries(Session session, int id, frame_encode_decode_interface request)
 		{
 			CRspActivityEntryPara rsp = new CRspActivityEntryPara();
-			int[] ids = new int[] { 31, WheelActivity };
+			int[] ids = new int[] { 31, WheelActivity, LoginDaysActivity, TopUpActivity };
 			rsp.chNum = (sbyte)ids.Length;
 			for (int i = 0; i < ids.Length; i++)
 			{
 				rsp.astActivityEntry[i].iID = ids[i];
+				// The listed activities by their ActivityCfg row: name, type, order.
+				Dictionary<string, string> cfg = Row("ActivityCfg", ids[i]);
+				if (cfg != null)
+				{
+					byte[] name = System.Text.Encoding.UTF8.GetBytes(cfg["Name"]);
+					Buffer.BlockCopy(name, 0, rsp.astActivityEntry[i].szName, 0, Math.Min(name.Length, 39));
+					rsp.astActivityEntry[i].chActivityType = sbyte.Parse(cfg["Type"]);
+					rsp.astActivityEntry[i].nSort = short.Parse(cfg["Sort"]);
+				}
 				rsp.astActivityEntry[i].llBeginTime = 0;
 				rsp.astActivityEntry[i].llEndTime = DateTimeOffset.UtcNow.AddYears(1).ToUnixTimeSeconds();
 			}
@@ -105,6 +126,14 @@ namespace PocketServer
 			CRspGetActivityPrizePara rsp = new CRspGetActivityPrizePara();
 			rsp.iActivityID = req.iActivityID;
 			Player p = session.Player;
+			if (req.iActivityID == LoginDaysActivity || req.iActivityID == TopUpActivity)
+			{
+				return TierPrize(session.Uin, req, rsp);
+			}
+			if (req.iActivityID == OnlineBoxActivity)
+			{
+				return OnlineBoxPrize(session.Uin, req, rsp);
+			}
 			if (req.iActivityID != WheelActivity || p == null)
 			{
 				return rsp;

@@ -55,19 +55,34 @@ public class ProfileTests
 		Assert.True(c.RunUntil(delegate() { return Panel("Game Profile Panel") == null; }, 10), "the profile panel closed");
 	}
 
+	/// <summary>
+	/// The settings panel from the home screen's "more" menu; its path.
+	/// </summary>
+	string OpenSettings()
+	{
+		c.Tap(Bottom + "MoreBtn");
+		c.Tap(Bottom + "MoreBtn/MoreBtnGroup/BtnGameSet");
+		Assert.True(c.RunUntil(delegate()
+		{
+			string panel = Panel("GameSettingPanel");
+			return panel != null && c.Active(panel + Toggles + "MusicGr/MusicOffToggle");
+		}, 20), "the settings panel");
+		return Panel("GameSettingPanel");
+	}
+
+	void CloseSettings()
+	{
+		c.Tap(Panel("GameSettingPanel") + "/root/BaseSetting/CloseBtn");
+		Assert.True(c.RunUntil(delegate() { string panel = Panel("GameSettingPanel"); return panel == null || !c.Active(panel); }, 10), "the settings panel closed");
+	}
+
+	const string Toggles = "/root/BaseSetting/SettingScrollView/Root/";
+
 	[Fact]
 	public void TurningTheMusicOffIsSavedThroughGameSetting()
 	{
 		c.AtHome();
-		c.Tap(Bottom + "MoreBtn");
-		c.Tap(Bottom + "MoreBtn/MoreBtnGroup/BtnGameSet");
-		string toggles = null;
-		Assert.True(c.RunUntil(delegate()
-		{
-			string panel = Panel("GameSettingPanel");
-			toggles = panel + "/root/BaseSetting/SettingScrollView/Root/MusicGr/";
-			return panel != null && c.Active(toggles + "MusicOffToggle");
-		}, 20), "the settings panel");
+		string toggles = OpenSettings() + Toggles + "MusicGr/";
 		int before = PlayerPrefs.GetInt("Music");
 		c.Tap(toggles + "MusicOffToggle");
 		int after = PlayerPrefs.GetInt("Music");
@@ -75,8 +90,40 @@ public class ProfileTests
 		Assert.Equal(after == (int)EMusicEnable.Disable, c.Find(toggles + "MusicOffToggle").GetComponent<UIToggle>().value);
 		c.Tap(toggles + "MusicOnToggle");
 		Assert.Equal(before, PlayerPrefs.GetInt("Music"));
-		c.Tap(Panel("GameSettingPanel") + "/root/BaseSetting/CloseBtn");
-		Assert.True(c.RunUntil(delegate() { string panel = Panel("GameSettingPanel"); return panel == null || !c.Active(panel); }, 10), "the settings panel closed");
+		CloseSettings();
+	}
+
+	[Fact]
+	public void SoundSwitchedOffIsStillOffAfterARestart()
+	{
+		c.AtHome();
+		c.Tap(OpenSettings() + Toggles + "SoundGr/SoundOffToggle");
+		c.Wait(0.1);
+		CloseSettings();
+		// A restart reads the settings from the prefs file the frames wrote: drop what memory holds.
+		typeof(PlayerPrefs).GetField("s_Values", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+		Assert.Equal((int)ESoundEnable.Disable, PlayerPrefs.GetInt("Sound"));
+		// The panel reads it back through GameSetting.
+		string toggles = OpenSettings() + Toggles + "SoundGr/";
+		Assert.True(c.Find(toggles + "SoundOffToggle").GetComponent<UIToggle>().value, "the panel shows the sound off");
+		c.Tap(toggles + "SoundOnToggle");
+		Assert.Equal((int)ESoundEnable.Enable, PlayerPrefs.GetInt("Sound"));
+		CloseSettings();
+	}
+
+	[Theory]
+	[InlineData("FeedBackGr", "FeedBack")]
+	[InlineData("AboutGr", "About")]
+	public void FeedbackAndAboutOpenTheirViewsAndGoBack(string button, string view)
+	{
+		c.AtHome();
+		string panel = OpenSettings();
+		c.Tap(panel + Toggles + button + "/EnterBtn");
+		Assert.True(c.Active(panel + "/root/" + view), "the " + view + " view");
+		Assert.False(c.Active(panel + "/root/BaseSetting"), "the base settings hidden");
+		c.Tap(panel + "/root/" + view + "/CloseBtn");
+		Assert.True(c.Active(panel + "/root/BaseSetting") && !c.Active(panel + "/root/" + view), "back to the base settings");
+		CloseSettings();
 	}
 
 	static IItemModel Items()
@@ -125,5 +172,84 @@ public class ProfileTests
 		Assert.Equal(start + 2, CountOf(ticket));
 		UnityEngine.Object.Destroy(c.Find("GlobalObject/BackpackUI"));
 		c.Wait(0.2);
+	}
+	const int Newcomer = 2015000001;
+	const int HighRoller = 2015000002;
+
+	static IPlayerModel Players()
+	{
+		return ((Pocket3DContext)GameObject.Find("GlobalObject").GetComponent<Pocket3DProjectRoot>().context).GetComponent<IPlayerModel>() as IPlayerModel;
+	}
+
+	string OpenOwnProfile()
+	{
+		c.Tap("UI Root/HomeSceneMenu/LeftTopInfo/LeftTopInfoRoot/LeftTopBg");
+		Assert.True(c.RunUntil(delegate() { return Panel("Game Profile Panel") != null; }, 20), "the profile panel");
+		return Panel("Game Profile Panel");
+	}
+
+	void CloseProfile()
+	{
+		c.Tap(Panel("Game Profile Panel") + "/Root/Bg/Back Button");
+		Assert.True(c.RunUntil(delegate() { return Panel("Game Profile Panel") == null; }, 10), "the profile panel closed");
+	}
+
+	[Fact]
+	public void EquippingAnOwnedTitleShowsItOnTheProfile()
+	{
+		c.AtHome();
+		ulong uin = c.Server.UinOf(ClientFixture.OpenId);
+		if (c.Server.BagCount(uin, Newcomer) == 0)
+		{
+			c.Server.GiveItem(uin, Newcomer, 1);
+		}
+		Assert.True(c.RunUntil(delegate() { return CountOf(Newcomer) == 1; }, 10), "the title in the item model");
+		string profile = OpenOwnProfile();
+		c.Tap(profile + "/Root/Left/down/TitleBtn");
+		TitleUI titles = null;
+		Assert.True(c.RunUntil(delegate() { titles = UnityEngine.Object.FindObjectOfType<TitleUI>(); return titles != null && titles.BtnEquip.activeSelf; }, 10), "the title list, the owned title first with its equip button");
+		Assert.Equal(2, titles.Grid.transform.childCount);
+
+		UICamera.Tap(titles.BtnEquip, Vector2.zero);
+		Assert.True(c.RunUntil(delegate() { return c.Server.TitleOf(uin) == Newcomer && Players().PlayerPocketInfo.iTitle == Newcomer; }, 10), "the title worn (19963)");
+		Assert.True(c.RunUntil(delegate() { return titles.BtnUnEquip.activeSelf; }, 10), "the list offers to take it off");
+		Assert.Equal(Newcomer + "_big", c.Find(profile + "/Root/Left/top/TitleSprite").GetComponent<UISprite>().spriteName);
+
+		// A title not owned is refused; taking the worn one off leaves none.
+		GameSvrLogic.Instance().EquipItem(GameInfo.Instance().Uin, 0, HighRoller, 0, 0);
+		c.Wait(1.5);
+		Assert.Equal(Newcomer, c.Server.TitleOf(uin));
+		UICamera.Tap(titles.BtnUnEquip, Vector2.zero);
+		Assert.True(c.RunUntil(delegate() { return c.Server.TitleOf(uin) == 0 && Players().PlayerPocketInfo.iTitle == 0; }, 10), "the title taken off");
+		UICamera.Tap(titles.Btn_Close, Vector2.zero);
+		c.Wait(0.2);
+		Assert.True(c.Active(profile + "/Root"), "back on the profile");
+		CloseProfile();
+	}
+
+	[Fact]
+	public void AnotherPlayersProfileShowsTheirGoldAchievementLevelAndTitle()
+	{
+		c.AtHome();
+		Player alice = c.Server.WorldRank().Find(delegate(Player p) { return p.Name == "Alice"; });
+		c.Server.Titles[alice.Uin] = HighRoller;
+		Pocket.CAchievePrizeInfo level = new Pocket.CAchievePrizeInfo();
+		c.Server.AchieveLevel(alice.Uin, level);
+		if (level.iLv < 2)
+		{
+			c.Server.Grant(alice.Uin, Pocket.PocketMacros.SPEC_ITEM_ID_ACHIEVE, level.iNexLvExp - level.iExp);
+		}
+		// What the rank and friend lists send for a tap on a player.
+		(((Pocket3DContext)GameObject.Find("GlobalObject").GetComponent<Pocket3DProjectRoot>().context).GetComponent<ShowUserProfileSignal>() as ShowUserProfileSignal).Dispatch((uint)alice.Uin, false);
+		string p = null;
+		Assert.True(c.RunUntil(delegate()
+		{
+			p = Panel("Game Profile Panel");
+			return p != null && c.Label(p + "/Root/Left/top/Sp_Gender/Nick") == "Alice" && c.Label(p + "/Root/Left/top/GoldInfo/Gold") == PlayerDataUtil.GetItemCountString(alice.Gold, false)
+				&& c.Label(p + "/Root/Left/middle/AchievementLevelLabel") == "成就等级:2"
+				&& c.Find(p + "/Root/Left/top/TitleSprite").GetComponent<UISprite>().spriteName == HighRoller + "_big";
+		}, 20), "Alice's name, gold (19900), achievement level (19707) and title (19997)");
+		Assert.False(c.Active(p + "/Root/Left/down/TitleBtn"), "no title list from another's profile");
+		CloseProfile();
 	}
 }
