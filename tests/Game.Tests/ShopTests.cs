@@ -274,6 +274,7 @@ public class ShopTests
 		c.AtHome();
 		long gold0 = Me.Gold;
 		int diamonds0 = Me.Diamonds;
+		ulong tutor = GameInfo.Instance().tutorState;
 		c.Server.SetMoney(Me.Uin, 5000, 100);
 		Assert.True(c.RunUntil(delegate() { return c.Label(HomeGold + "GoldNum") == Money(5000); }, 10), "the gold shown");
 		OpenLuck25Rooms();
@@ -290,6 +291,7 @@ public class ShopTests
 		Assert.True(c.RunUntil(delegate() { return !c.Active(Panel + "ConfirmBtn"); }, 10), "the quick buy closed");
 		Assert.Equal("HomeScene", Application.loadedLevelName);
 		CloseRooms();
+		GameInfo.Instance().tutorState = tutor;
 		Restore(gold0, diamonds0);
 	}
 
@@ -356,8 +358,9 @@ public class ShopTests
 		int diamonds0 = Me.Diamonds;
 		c.Server.SetReliefsLeft(Me.Uin, 2);
 		GameSvrLogic.Instance().GetPlayerAuxInfoRequest((uint)Me.Uin);
+		ulong tutor = GameInfo.Instance().tutorState;
 		ulong done = (1UL << 14) | (1UL << 41) | (1UL << 54) | 32;
-		GameSvrLogic.Instance().SyncTutor(Pocket.ClientCommonOperType.CLIENTCOMMON_OPER_SET, GameInfo.Instance().tutorState | done);
+		GameSvrLogic.Instance().SyncTutor(Pocket.ClientCommonOperType.CLIENTCOMMON_OPER_SET, tutor | done);
 		Assert.True(c.RunUntil(delegate() { return (GameInfo.Instance().tutorState & done) == done && DataReader.GetInstance().GetPlayerModel().BrokenLeft == 2; }, 10), "lessons done, two reliefs left");
 		c.Tap("UI Root/HomeSceneMenu/RightMenu/RightMenuRoot/PlayMode/BlackJackModeBtnRoot/BlackJackModeBtn");
 		const string Room = Rooms + "BlackJackRoomRoot/scrollViewRoot/GameObject1/Item(Clone)";
@@ -382,6 +385,9 @@ public class ShopTests
 		Assert.True(c.RunUntil(delegate() { return Application.loadedLevelName == "HomeScene" && c.Find("UI Root/HomeSceneMenu") != null; }, 20), "back home");
 		Assert.Null(c.Server.BJackTableOf(Me.Uin));
 		c.AtHome();
+		// The lesson's progress back as it was, for the tests that play the lesson.
+		GameSvrLogic.Instance().SyncTutor(Pocket.ClientCommonOperType.CLIENTCOMMON_OPER_SET, tutor);
+		Assert.True(c.RunUntil(delegate() { return GameInfo.Instance().tutorState == tutor; }, 10), "the lessons as they were");
 		Restore(gold0, diamonds0);
 	}
 }
