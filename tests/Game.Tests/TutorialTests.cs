@@ -62,26 +62,72 @@ public class TutorialTests
 		Assert.True(c.RunUntil(delegate() { return !c.Active(Mask); }, 5), "the prompt goes");
 	}
 
-	// Back home from a practice table through its menu (the leave request goes to TutorialSystem).
-	void LeaveTable(string backButton, int exitIndex)
+	// Back home from a practice table through its menu's exit (the leave request goes to TutorialSystem).
+	void LeaveTable(string main)
 	{
-		c.Tap(backButton);
-		Assert.True(c.RunUntil(delegate() { GameObject m = c.Find("UI Root/MenuUI/MenuPanel"); return m != null && m.transform.childCount > exitIndex; }, 5), "the table menu");
+		c.Tap(main + "backToHomeBtn");
 		c.Wait(1);
-		Assert.True(UICamera.Tap(c.Find("UI Root/MenuUI/MenuPanel").transform.GetChild(exitIndex).gameObject, Vector2.zero), "tap exit");
+		foreach (Transform item in c.Find("UI Root/MenuUI/MenuPanel").transform)
+		{
+			if (item.GetComponent<UIButton>().normalSprite == "Menu_Btn_Exit")
+			{
+				Assert.True(UICamera.Tap(item.gameObject, Vector2.zero), "tap exit");
+			}
+		}
+		// At a table that is still playing or settling, the client asks first.
+		c.RunUntil(delegate() { return ConfirmLeave() || Application.loadedLevelName == "HomeScene"; }, 3);
 		Assert.True(c.RunUntil(delegate() { return Application.loadedLevelName == "HomeScene" && c.Find("UI Root/HomeSceneMenu") != null; }, 30), "back home");
 		Assert.False(TutorialSystem.GetInstance().IsTutorial);
 	}
 
-	// A practice left running by a failed test would take the next tests' room requests.
+	static bool ConfirmLeave()
+	{
+		foreach (UIButton b in UnityEngine.Object.FindObjectsOfType<UIButton>())
+		{
+			if (b.name == "Button_1" && b.gameObject.activeInHierarchy)
+			{
+				return UICamera.Tap(b.gameObject, Vector2.zero);
+			}
+		}
+		return false;
+	}
+
+	// The one panel of the lesson that is showing (answers share a prefab, so two may stand there).
+	GameObject LessonPanel(string root)
+	{
+		GameObject sub = c.Find(root + "_SubTutorialsRoot");
+		for (int i = 0; sub != null && i < sub.transform.childCount; i++)
+		{
+			if (sub.transform.GetChild(i).gameObject.activeSelf)
+			{
+				return sub.transform.GetChild(i).gameObject;
+			}
+		}
+		return null;
+	}
+
+	static string PathOf(GameObject go)
+	{
+		return go.transform.parent == null ? go.name : PathOf(go.transform.parent.gameObject) + "/" + go.name;
+	}
+
+	// Taps a lesson button once it shows (its panel's Start has hooked it up by the next frame).
+	void TapLesson(string root, string button, double seconds)
+	{
+		Assert.True(c.RunUntil(delegate() { GameObject p = LessonPanel(root); return p != null && c.Active(PathOf(p) + "/" + button); }, seconds), "the lesson's " + button);
+		c.Wait(0.2);
+		c.Tap(PathOf(LessonPanel(root)) + "/" + button);
+	}
+
+	// A practice left running by a failed test would take the next tests' room requests; the progress goes back.
 	void EndPractice(ulong bits)
 	{
 		if (TutorialSystem.GetInstance().IsTutorial)
 		{
 			TutorialSystem.GetInstance().Destroy();
 		}
-		c.AtHome();
-		StoreTutor(bits);
+		GameSvrLogic.Instance().SyncTutor(ClientCommonOperType.CLIENTCOMMON_OPER_SET, bits);
+		c.Wait(1);
 	}
 
 	[Fact]
@@ -97,17 +143,57 @@ public class TutorialTests
 			c.Tap("UI Root/HomeSceneMenu/RightMenu/RightMenuRoot/PlayMode/Other/ClassicModeBtn");
 			Assert.True(c.RunUntil(delegate() { return Application.loadedLevelName == "Luck25Scene"; }, 15), "the practice table");
 			// Want a ball: the drawn ball brings the step-5 tip over the table, saved as shown.
-			TapPrompt("#150004");
+			TapPrompt("#190004");
 			Assert.True(c.RunUntil(delegate() { return c.Active("UI Root/NewTutorialPanel(Clone)/Tips/4"); }, 10), "the step tip");
 			Assert.Equal("#110005", c.Label("UI Root/NewTutorialPanel(Clone)/Tips/4/Label"));
 			Assert.True(c.RunUntil(delegate() { return (c.Server.FreshmanOf(Uin) & (1UL << 9)) != 0; }, 10), "the tip's step saved");
 			// Want again, then pass; the win ends the guide and its views.
-			TapPrompt("#150006");
-			TapPrompt("#150009");
+			TapPrompt("#190006");
+			TapPrompt("#190009");
 			Assert.True(c.RunUntil(delegate() { return c.Find(Guide) == null; }, 15), "the guide ends");
 			// The robots' table was TutorialSystem's: the server never had the player at a table.
 			Assert.Null(c.Server.TableOf(Uin));
-			LeaveTable("UI Root/Luck25GameMainView(Clone)/backToHomeBtn", 1);
+			LeaveTable("UI Root/Luck25GameMainView(Clone)/");
+		}
+		finally
+		{
+			EndPractice(before);
+		}
+	}
+
+	[Fact]
+	public void BlackJackLessonWithWrongAnswersLeadsToTheGuidedTwentyOneRound()
+	{
+		const string bj = "UI Root/BlackJackTutorialsMgr(Clone)/";
+		c.AtHome();
+		ulong before = GameInfo.Instance().tutorState;
+		try
+		{
+			// The BlackJack welcome not yet shown (bit 14): the mode button checks the gold lock and opens the lesson.
+			GameInfo.Instance().tutorState &= ~(1UL << 14);
+			c.Tap("UI Root/HomeSceneMenu/RightMenu/RightMenuRoot/PlayMode/BlackJackModeBtnRoot/BlackJackModeBtn");
+			TapLesson(bj, "Bt_Newbie", 10);
+			// The introduction's two pages, each confirmed once its button shows.
+			TapLesson(bj, "Confirm/Bt_Ok", 15);
+			Assert.True(c.Active(PathOf(LessonPanel(bj)) + "/Page3"), "the introduction's last page");
+			TapLesson(bj, "Confirm/Bt_Ok", 10);
+			// Each question: the wrong answer shows the tips and stays; the right one opens the answer.
+			for (int q = 1; q <= 2; q++)
+			{
+				TapLesson(bj, "btn_b", 5);
+				Assert.True(c.Active(PathOf(LessonPanel(bj)) + "/tips1") && LessonPanel(bj).name == "BlackJackTutorialsQuestion" + q + "(Clone)", "question " + q + "'s tips");
+				c.Tap(PathOf(LessonPanel(bj)) + "/btn_a");
+				Assert.Equal(q, TutorialManager.GetInstance().BlackJackAnswerNumber);
+				TapLesson(bj, q == 1 ? "Bt_Continue" : "Bt_EnterGame", 5);
+			}
+			// The practice round: grab the bank, bet, want a card, each on the guide's prompt.
+			Assert.True(c.RunUntil(delegate() { return Application.loadedLevelName == "BlackJackScene"; }, 15), "the practice table");
+			TapPrompt("#190020");
+			TapPrompt("#190027");
+			TapPrompt("#190021");
+			Assert.True(c.RunUntil(delegate() { return c.Find(Guide) == null; }, 15), "the round ends with its guide");
+			Assert.Null(c.Server.BJackTableOf(Uin));
+			LeaveTable("UI Root/BlackJackGameMainView(Clone)/");
 		}
 		finally
 		{
