@@ -223,8 +223,9 @@ namespace UnityEngine
 		// A prefab in its plainest form: a placeholder prefab plus the scripts it carries, one line per
 		// object: "<path below the root, or .>: Type, Type"; and serialized fields the scripts hold,
 		// "<path> Type.field = value, value" (objects as paths below the root, else plain values; a
-		// list of values fills an array or a List<>; an enum by name, a Vector4 as four numbers apart by spaces).
-		// Anything else below it stays placeholder.
+		// list of values fills an array or a List<>; an enum by name, a Vector4 as four numbers apart by spaces;
+		// "<path> GameObject.active = false" an object saved switched off);
+		// "- <path>": nothing is there (the code adds it). Anything else below it stays placeholder.
 		static GameObject LoadPrefab(string file, string name)
 		{
 			GameObject root = EngineRuntime.CreatePlaceholder(name, true);
@@ -233,6 +234,13 @@ namespace UnityEngine
 				string line = raw.Trim();
 				int colon = line.IndexOf(':');
 				int equals = line.IndexOf('=');
+				if (line.StartsWith("- "))
+				{
+					string path = line.Substring(2).Trim();
+					int slash = path.LastIndexOf('/');
+					EngineRuntime.MarkAbsent(slash < 0 ? root : root.transform.Find(path.Substring(0, slash)).gameObject, path.Substring(slash + 1));
+					continue;
+				}
 				if (line.Length > 0 && line[0] != '#' && equals > 0)
 				{
 					SetPrefabField(root, line.Substring(0, equals).Trim(), line.Substring(equals + 1).Split(','));
@@ -260,6 +268,11 @@ namespace UnityEngine
 			int space = left.LastIndexOf(' ');
 			int dot = left.LastIndexOf('.');
 			Transform target = PrefabPath(root, left.Substring(0, space).Trim());
+			if (left.Substring(space + 1) == "GameObject.active")
+			{
+				target.gameObject.SetActive(bool.Parse(values[0].Trim()));
+				return;
+			}
 			Component c = target.gameObject.GetComponent(left.Substring(space + 1, dot - space - 1));
 			System.Reflection.FieldInfo f = null;
 			// A script's serialized fields include its base classes' private ones

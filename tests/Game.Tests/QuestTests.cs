@@ -96,6 +96,216 @@ public class QuestTests
 		CloseTasks();
 	}
 
+	[Fact]
+	public void OneTapClaimsEveryDoneTaskButNoAchievement()
+	{
+		c.AtHome();
+		// The daily and weekly rounds tasks going again, then done by 20 rounds (pushed, 19702).
+		foreach (QuestRecord q in c.Server.QuestsOf(Uin))
+		{
+			if (q.Id == DailyRounds || q.Id == WeeklyRounds)
+			{
+				q.State = 1;
+				q.Done = 0;
+			}
+		}
+		c.Server.AdvanceQuests(Uin, GameServer.CondRounds, 20);
+		OpenTasks();
+		long due = 0;
+		foreach (QuestRecord q in c.Server.QuestsOf(Uin))
+		{
+			due += q.State == 2 && q.Id / 10000 % 100 != 9 ? q.PrizeCount : 0;
+		}
+		QuestRecord achieve = c.Server.QuestsOf(Uin).Find(delegate(QuestRecord q) { return q.Id == 2005090002; });
+		byte achieveState = achieve.State;
+		long gold = c.Server.GetPlayer(Uin).Gold;
+		Assert.True(UICamera.Tap(NewTaskCtrl.Instance.btn_OneKeyGetReward.gameObject, Vector2.zero), "the one-tap button takes the tap");
+		Assert.True(c.RunUntil(delegate() { return c.Server.GetPlayer(Uin).Gold == gold + due; }, 10), "every done task paid once (19709)");
+		Assert.Equal(3, c.Server.QuestsOf(Uin).Find(delegate(QuestRecord q) { return q.Id == WeeklyRounds; }).State);
+		Assert.Equal(achieveState, achieve.State);
+		Assert.True(c.RunUntil(delegate() { return Row("Play 3 rounds") == null; }, 10), "the claimed tasks leave the list");
+		CloseTasks();
+	}
+
+	const int FirstSteps = 2005090001;
+
+	static QuestModel Quests()
+	{
+		return (QuestModel)((Pocket3DContext)GameObject.Find("GlobalObject").GetComponent<Pocket3DProjectRoot>().context).GetComponent<IQuestModel>();
+	}
+
+	[Fact]
+	public void AchievementsListTheGroupsAndClaimingOnePaysItsPointsAndGold()
+	{
+		c.AtHome();
+		QuestRecord first = c.Server.QuestsOf(Uin).Find(delegate(QuestRecord q) { return q.Id == FirstSteps; });
+		first.State = 2;
+		c.Tap(Bottom + "AhievementBtn");
+		GameObject item = null;
+		Assert.True(c.RunUntil(delegate()
+		{
+			item = c.Find("UI Root/Achievement/ScrollView/Grid/" + FirstSteps);
+			return item != null && item.activeInHierarchy && c.Label("UI Root/Achievement/ScrollView/Grid/" + FirstSteps + "/Label") == "First steps";
+		}, 20), "the achievement panel lists the login group");
+		Assert.True(UICamera.Tap(item, Vector2.zero), "the group takes the tap");
+		AchievementItem bronze = null;
+		Assert.True(c.RunUntil(delegate()
+		{
+			GameObject sub = c.Find("UI Root/Achievement/subPanel/Root/achievement1");
+			bronze = sub != null ? sub.GetComponent<AchievementItem>() : null;
+			return bronze != null && bronze.getReward.activeInHierarchy;
+		}, 10), "the group's detail offers the done level's prize");
+
+		long gold = c.Server.GetPlayer(Uin).Gold;
+		Pocket.CAchievePrizeInfo before = new Pocket.CAchievePrizeInfo();
+		c.Server.AchieveLevel(Uin, before);
+		Assert.True(UICamera.Tap(bronze.getReward, Vector2.zero), "the prize button takes the tap");
+		Assert.True(c.RunUntil(delegate() { return first.State == 3; }, 10), "the server marks the achievement claimed (19703)");
+		Pocket.CAchievePrizeInfo after = new Pocket.CAchievePrizeInfo();
+		c.Server.AchieveLevel(Uin, after);
+		Assert.Equal(before.iExp + 10, after.iExp);
+		Assert.Equal(gold + 1000, c.Server.GetPlayer(Uin).Gold);
+		Assert.True(c.RunUntil(delegate() { return bronze.got.activeSelf && !bronze.getReward.activeSelf; }, 10), "the item shows the prize taken");
+
+		UICamera.Tap(c.Find("UI Root/Achievement").GetComponent<AchievementUIControl>().Btn_Close, Vector2.zero);
+		Assert.True(c.RunUntil(delegate() { return c.Find("UI Root/Achievement") == null; }, 10), "the achievement panel closed");
+	}
+
+	[Fact]
+	public void ALevelPrizeIsPaidOnceAndOnlyWhenTheLevelIsReached()
+	{
+		c.AtHome();
+		Pocket.CAchievePrizeInfo info = new Pocket.CAchievePrizeInfo();
+		c.Server.AchieveLevel(Uin, info);
+		int next = info.iLv + 1;
+		Player p = c.Server.GetPlayer(Uin);
+		// What the panel's claim button sends for the next level, not reached yet: refused.
+		GameSvrLogic.Instance().GetAchievePrizeRequest(next);
+		c.Wait(1.5);
+		Pocket.CAchievePrizeInfo now = new Pocket.CAchievePrizeInfo();
+		c.Server.AchieveLevel(Uin, now);
+		Assert.Equal(info.llPrizeFlag, now.llPrizeFlag);
+		long gold = p.Gold;
+
+		// The points that reach it, then the claim twice: paid once.
+		c.Server.Grant(Uin, Pocket.PocketMacros.SPEC_ITEM_ID_ACHIEVE, info.iNexLvExp - info.iExp);
+		com.tencent.branevik.happy28.TAchievePrizeCfg cfg = (com.tencent.branevik.happy28.TAchievePrizeCfg)ConfigManager.GetInstance().GetConfigList<com.tencent.branevik.happy28.TAchievePrizeCfg>()[next - 1];
+		GameSvrLogic.Instance().GetAchievePrizeRequest(next);
+		Assert.True(c.RunUntil(delegate() { return p.Gold == gold + cfg.PrizeList[0].Count; }, 10), "the level's gold paid (19710)");
+		Assert.True(c.RunUntil(delegate() { return (Quests().AchievePrizeInfo.llPrizeFlag & (1L << (next - 1))) != 0; }, 10), "the client marks the level claimed");
+		GameSvrLogic.Instance().GetAchievePrizeRequest(next);
+		c.Wait(1.5);
+		Assert.Equal(gold + cfg.PrizeList[0].Count, p.Gold);
+	}
+
+	[Fact]
+	public void AnAchievementDoneIsPushedAndMarksTheHomeButton()
+	{
+		c.AtHome();
+		// 50 rounds finish the rounds group's second level (19702, then 19711).
+		QuestRecord seasoned = c.Server.QuestsOf(Uin).Find(delegate(QuestRecord q) { return q.Id == 2005090004; });
+		seasoned.State = 1;
+		seasoned.Done = 0;
+		GameSvrLogic.Instance().PlayerFetchQuestInfoRequest(GameInfo.Instance().Uin);
+		c.Wait(1);
+		c.Server.AdvanceQuests(Uin, GameServer.CondRounds, 50);
+		Assert.True(c.RunUntil(delegate()
+		{
+			return Quests().AchieveDic[2].Exists(delegate(Pocket.CQuestInfoDetail d) { return d.iQuestID == 2005090004 && d.bQuestState == 4; });
+		}, 10), "the done achievement reaches the quest model");
+		Assert.True(c.Active(Bottom + "AhievementBtn/MsgSign"), "the achievement button's red dot");
+	}
+
+	const string ActivityRoot = "UI Root/ActivityUI/ActivityPanel/Root/";
+
+	[Fact]
+	public void TheActivityPanelListsTheActivitiesAndPaysALoginDaysTier()
+	{
+		c.AtHome();
+		c.Server.LoginDaysOf(Uin)[3] &= ~1L;
+		// What the client asks after each login (19929, type 7).
+		GameSvrLogic.Instance().ReqActivityInfo((int)Pocket.EnumClientActType.ECAT_ACCUM_LOGIN);
+		c.Wait(1);
+		c.Tap(Bottom + "ActivityBtn");
+		Assert.True(c.RunUntil(delegate()
+		{
+			return c.Label(ActivityRoot + "List/Grid/Item0/Label") == "Login days" && c.Label(ActivityRoot + "List/Grid/Item1/Label") == "Top-up gifts"
+				&& c.Active(ActivityRoot + "SubUIRoot/ActTotalLoginUI");
+		}, 20), "the activity list (19952) with the login days shown");
+		GameObject claim = c.Find(ActivityRoot + "SubUIRoot/ActTotalLoginUI/BtnGetPrize");
+		Assert.True(claim.GetComponent<UIButton>().isEnabled, "the first day's gift can be taken");
+		long gold = c.Server.GetPlayer(Uin).Gold;
+		Assert.True(UICamera.Tap(claim, Vector2.zero), "the take button takes the tap");
+		Assert.True(c.RunUntil(delegate() { return c.Server.GetPlayer(Uin).Gold == gold + 1000 && (c.Server.LoginDaysOf(Uin)[3] & 1) == 1; }, 10), "the gift paid (19930)");
+		Assert.True(c.RunUntil(delegate() { return c.Find(ActivityRoot + "SubUIRoot/ActTotalLoginUI/BtnGetPrize/Sprite").GetComponent<UISprite>().spriteName == "btn_text_get02i"; }, 10), "the button shows it taken");
+
+		c.Tap(ActivityRoot + "List/Grid/Item1");
+		Assert.True(c.Active(ActivityRoot + "SubUIRoot/ActTotalChargeUI") && !c.Active(ActivityRoot + "SubUIRoot/ActTotalLoginUI"), "the top-up gifts shown");
+		c.Tap(ActivityRoot + "CloseBtn");
+		Assert.True(c.RunUntil(delegate() { return c.Find("UI Root/ActivityUI") == null; }, 10), "the activity panel closed");
+	}
+
+	[Fact]
+	public void AnActivityTierIsPaidOnceAndOnlyWhenReached()
+	{
+		c.AtHome();
+		c.Server.TopUpOf(Uin)[0] = 600;
+		c.Server.TopUpOf(Uin)[1] = 0;
+		// What the views' take buttons send: tiers not reached, the top-up's second (1000) and the
+		// login days' third (7 days), refused.
+		GameSvrLogic.Instance().ReqActivityPrize(GameServer.TopUpActivity, new int[] { 1 });
+		GameSvrLogic.Instance().ReqActivityPrize(GameServer.LoginDaysActivity, new int[] { 2 });
+		c.Wait(1.5);
+		Assert.Equal(0, c.Server.TopUpOf(Uin)[1]);
+		Assert.Equal(0, c.Server.LoginDaysOf(Uin)[3] & 4);
+
+		// The top-up's first tier (500) twice: paid once.
+		Player p = c.Server.GetPlayer(Uin);
+		long gold = p.Gold;
+		GameSvrLogic.Instance().ReqActivityPrize(GameServer.TopUpActivity, new int[] { 0 });
+		GameSvrLogic.Instance().ReqActivityPrize(GameServer.TopUpActivity, new int[] { 0 });
+		c.Wait(1.5);
+		Assert.Equal(gold + 5000, p.Gold);
+		Assert.Equal(1, c.Server.TopUpOf(Uin)[1]);
+	}
+
+	[Fact]
+	public void AnImportantNoticePopsUpAndIKnowClosesIt()
+	{
+		c.AtHome();
+		// What the version check does when the version file names a notice picture.
+		DataReader.GetInstance().noticeToShow = "notice.png";
+		DataReader.GetInstance().ProcessImportantNotice();
+		const string popup = "UI Root/ActivityPopup/ActivityPanel/Root/";
+		Assert.True(c.RunUntil(delegate() { return c.Active(popup + "JoinInBtn") && c.Label(popup + "JoinInBtn/LabelSprite") == "我知道了"; }, 10), "the notice pop-up");
+		c.Tap(popup + "JoinInBtn");
+		Assert.True(c.RunUntil(delegate() { return !c.Active("UI Root/ActivityPopup"); }, 10), "the pop-up closed");
+	}
+
+	[Fact]
+	public void TheOnlineBoxOpensWhenItsWaitIsOverAndPaysOnce()
+	{
+		c.AtHome();
+		long[] box = c.Server.OnlineBoxOf(Uin);
+		box[1] = 0;
+		box[2] = DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 60;
+		// What the box asks when it is shown or its count-down ends (19929, type 18).
+		GameSvrLogic.Instance().ReqActivityInfo(18);
+		const string btn = "UI Root/HomeSceneMenu/LeftTopInfo/LeftTopInfoRoot/OnlineRewardBox";
+		Assert.True(c.RunUntil(delegate() { return c.Label(btn + "/StateLabel") == "打开"; }, 10), "the first box ready to open");
+		c.Wait(1);
+		long gold = c.Server.GetPlayer(Uin).Gold;
+		c.Tap(btn);
+		Assert.True(c.RunUntil(delegate() { return c.Server.GetPlayer(Uin).Gold == gold + 200 && box[1] == 1; }, 10), "the box's gift paid (19930, activity 35)");
+		Assert.Equal("+200", c.Label(btn + "/RewardLabel"));
+
+		// The second box before its wait is over: refused.
+		GameSvrLogic.Instance().ReqActivityPrize(GameServer.OnlineBoxActivity, new int[] { 2 });
+		c.Wait(1.5);
+		Assert.Equal(gold + 200, c.Server.GetPlayer(Uin).Gold);
+		Assert.Equal(1, box[1]);
+	}
+
 	const string SignInBtn = "UI Root/HomeSceneMenu/LeftTopInfo/LeftTopInfoRoot/SignInBtn";
 
 	/// <summary>
