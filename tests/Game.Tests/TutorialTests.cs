@@ -202,6 +202,33 @@ public class TutorialTests
 	}
 
 	[Fact]
+	public void StuffyBrandLessonsLastAnswerLeadsToTheGuidedRound()
+	{
+		c.AtHome();
+		ulong before = GameInfo.Instance().tutorState;
+		try
+		{
+			// The second question as the first answer's Continue opens it; its right answer leads to the game.
+			TutorialManager.GetInstance().ShowTutorialStuffyBrand(TutorialNewStep.TutorialNewStep_21_StuffyBrand_Question2);
+			TapLesson("UI Root/StuffyBrandTutorialsMgr(Clone)/", "btn_a", 5);
+			TapLesson("UI Root/StuffyBrandTutorialsMgr(Clone)/", "Bt_EnterGame", 5);
+			Assert.True(c.RunUntil(delegate() { return Application.loadedLevelName == "StuffyBrandScene"; }, 15), "the practice table");
+			// See the cards, call, compare and pick the robot, add and pick the stake, go all in.
+			foreach (string prompt in new string[] { "#190031", "#190033", "#190035", "#190037", "#190039", "#190041", "#190043" })
+			{
+				TapPrompt(prompt);
+			}
+			Assert.True(c.RunUntil(delegate() { return c.Find(Guide) == null; }, 15), "the round ends with its guide");
+			Assert.Null(c.Server.GetFBTable(GameInfo.Instance().Uin));
+			LeaveTable("UI Root/StuffyBrandGameMainView(Clone)/");
+		}
+		finally
+		{
+			EndPractice(before);
+		}
+	}
+
+	[Fact]
 	public void NewPlayerGetsTheLessonTheRewardAndSavedProgress()
 	{
 		c.AtHome();
