@@ -83,7 +83,11 @@ namespace PocketHost
 			Script(global, "startup.te.se.com.StartupRoot");
 
 			GameObject ui2d = Placeholder(Obj("UI Root(2D)", global));
+			// The popups the code makes there itself (PopupTableUI.GetBasePopupUI reuses one found).
+			EngineHost.MarkAbsent(ui2d, "FriendList");
+			EngineHost.MarkAbsent(ui2d, "FriendGiftListUI");
 			GameObject camera = Placeholder(Obj("Camera", ui2d));
+			camera.AddComponent<Camera>();
 			Script(camera, "UICamera");
 			GameObject logo = Placeholder(Obj("T-Card", camera));
 			logo.SetActive(false);

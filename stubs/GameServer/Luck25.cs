@@ -1,8 +1,10 @@
 // Stand-in for the game server: the Luck25/28 table server (TF rooms 28101-28112).
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Text;
 using System.Threading;
+using System.Xml;
 using Pocket;
 
 namespace PocketServer
@@ -24,6 +26,9 @@ namespace PocketServer
 		public long[] Bets = new long[3];
 		public bool Playing;
 		public long Settled;
+		public DateTime LastTalk;
+		/// <summary>A "relax" room (PVPMatchCfg RoomType 32): game mode 2, the seats bet nothing beyond the ante.</summary>
+		public bool Relax;
 	}
 
 	public partial class GameServer
@@ -35,12 +40,20 @@ namespace PocketServer
 		public const int TFNoGold = 410;
 		public const int TFNotYourTurn = 411;
 		public const int TFOverGold = 412;
+		/// <summary>The client's ERET_TFSVR_TALK_TOO_MUCH: a chat sooner than TFTalkGapMs after the last one.</summary>
+		public const int TFTalkTooMuch = 411;
+		/// <summary>The chat panels' own _chatCD (5 s).</summary>
+		public const int TFTalkGapMs = 5000;
+		public const int TFCoinItem = 2004000003;
+		public const int TFDiamondItem = 2004000004;
 		public const uint TFRobotUin = 900000;
 		/// <summary>Milliseconds between the table's steps (start count-down, robot turns, next game).</summary>
 		public static int TFStepMs = 1000;
 		static readonly int[] TFBetList = new int[] { 100, 300, 500 };
 
 		readonly Dictionary<ulong, TFTable> _tfTables = new Dictionary<ulong, TFTable>();
+		/// <summary>uin -> the player's round quest (a RandomQuestInTFCfg ID).</summary>
+		readonly Dictionary<ulong, int> _tfQuests = new Dictionary<ulong, int>();
 		readonly Random _tfRandom = new Random();
 
 		public TFTable TableOf(ulong uin)
@@ -72,7 +85,7 @@ namespace PocketServer
 					{
 						msg.stCRspTFUserFetchRoomMsgPara.bOnTable = 1;
 						msg.stCRspTFUserFetchRoomMsgPara.stTableData = Masked(table.Data);
-						TFConfig(msg.stCRspTFUserFetchRoomMsgPara.stGameConfig);
+						TFConfig(table, msg.stCRspTFUserFetchRoomMsgPara.stGameConfig);
 					}
 					break;
 				case 101:
@@ -93,7 +106,7 @@ namespace PocketServer
 					{
 						msg.stCRspTFUserEnterRoomMsgPara = new CRspTFUserEnterRoomMsgPara();
 						msg.stCRspTFUserEnterRoomMsgPara.stTableData = Masked(table.Data);
-						TFConfig(msg.stCRspTFUserEnterRoomMsgPara.stGameConfig);
+						TFConfig(table, msg.stCRspTFUserEnterRoomMsgPara.stGameConfig);
 					}
 					else
 					{
@@ -130,6 +143,25 @@ namespace PocketServer
 					break;
 				case 109:
 					msg.stCResponseTalkOnTable = new CResponseTalkOnTable();
+					if (table == null || (DateTime.UtcNow - table.LastTalk).TotalMilliseconds < TFTalkGapMs)
+					{
+						rsp.iResult = TFTalkTooMuch;
+					}
+					else
+					{
+						// The table's players hear the phrase or emote (the sender too).
+						table.LastTalk = DateTime.UtcNow;
+						CRequestTalkOnTable said = req.stTFRoomReqMsg.stCRequestTalkOnTable;
+						CNotifyTFGameNotify talk = TFNotify(10);
+						talk.stDetail.stPlayerTalk = new CNotifyTableTalkPara();
+						talk.stDetail.stPlayerTalk.nRoomID = (short)table.Room;
+						talk.stDetail.stPlayerTalk.nTableID = (short)table.Data.iTableID;
+						talk.stDetail.stPlayerTalk.iSrcUin = (int)session.Uin;
+						talk.stDetail.stPlayerTalk.nType = said.nType;
+						talk.stDetail.stPlayerTalk.nTalkID = said.nTalkID;
+						talk.stDetail.stPlayerTalk.iDstUin = (int)said.dwDstUin;
+						TFPush(table, talk);
+					}
 					break;
 				case 110:
 					msg.stCResponseTFShowBalls = new CRspTFShowBalls();
@@ -150,9 +182,9 @@ namespace PocketServer
 			return rsp;
 		}
 
-		static void TFConfig(CTFGameConfig config)
+		static void TFConfig(TFTable t, CTFGameConfig config)
 		{
-			config.iGameModeID = 1;
+			config.iGameModeID = t.Data.iGameModeID;
 			config.iMaxGameRound = TFMaxRound;
 			config.iTicket = TFAnte;
 			config.dwWaitCountTime = 60;
@@ -171,7 +203,11 @@ namespace PocketServer
 			TFTable t = new TFTable();
 			t.Room = room;
 			t.Session = session;
-			t.Data.iGameModeID = 1;
+			foreach (Dictionary<string, string> r in Table("PVPMatchCfg"))
+			{
+				t.Relax |= r["RoomType"] == "32" && r["SceneId"] == room.ToString();
+			}
+			t.Data.iGameModeID = t.Relax ? 2 : 1;
 			t.Data.iRoomID = room;
 			t.Data.iTableID = _tfRandom.Next(1, 1000);
 			t.Data.bRoundIdx = 1;
@@ -270,6 +306,7 @@ namespace PocketServer
 			CNotifyTFGameNotify n = TFNotify(1);
 			n.stDetail.stGameStartCountDown = new CTFCountDownNotify();
 			n.stDetail.stGameStartCountDown.dwStartCountDownTime = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+			n.stDetail.stGameStartCountDown.iQuestID = TFQuest(t.Session.Uin);
 			TFPush(t, n);
 			TFLater(t, 3 * TFStepMs, TFStart);
 		}
@@ -315,6 +352,7 @@ namespace PocketServer
 			t.Data.bBallCount = (byte)t.Pool.Count;
 			t.Data.szBall = new byte[15];
 			t.Pool.CopyTo(t.Data.szBall);
+			t.Data.astPlayer[0].iQuestID = TFQuest(t.Session.Uin);
 			CTFTableData shown = Masked(t.Data);
 			for (int i = 0; i < 3; i++)
 			{
@@ -351,7 +389,7 @@ namespace PocketServer
 		void TFRobot(TFTable t)
 		{
 			CTFPlayerInfo seat = t.Data.astPlayer[t.Turn];
-			TFBet(t, t.Turn, TFBetList[0], TFOpenSum(seat) < 20 && t.Pool.Count > 0);
+			TFBet(t, t.Turn, t.Relax ? 0 : TFBetList[0], TFOpenSum(seat) < 20 && t.Pool.Count > 0);
 		}
 
 		static int TFOpenSum(CTFPlayerInfo seat)
@@ -541,6 +579,7 @@ namespace PocketServer
 			Player p = t.Session.Player;
 			if (p != null)
 			{
+				TFQuestDone(t, p, winner == 0, end.astGameRes[0]);
 				p.Gold = t.Data.astPlayer[0].llCoinNum;
 				t.Settled = p.Gold;
 				Log("[Server] TF room " + t.Room + " game over, winner seat " + winner + ", " + p.Name + " gold " + p.Gold);
@@ -551,6 +590,58 @@ namespace PocketServer
 				PushGold(t.Session, p);
 			}
 			TFLater(t, 8 * TFStepMs, TFCountDown);
+		}
+
+		/// <summary>
+		/// The player's round quest, drawn at random from RandomQuestInTFCfg when there is none.
+		/// </summary>
+		int TFQuest(ulong uin)
+		{
+			int id;
+			if (!_tfQuests.TryGetValue(uin, out id))
+			{
+				List<Dictionary<string, string>> rows = Table("RandomQuestInTFCfg");
+				id = int.Parse(rows[_tfRandom.Next(rows.Count)]["ID"]);
+				_tfQuests[uin] = id;
+			}
+			return id;
+		}
+
+		/// <summary>
+		/// A won game finishes the round quest (the stand-in's rule for every quest type: the client
+		/// does not define their QUEST_TYPE_ENUM): its prize for the room's scene, (room - 1) %
+		/// SceneCount as the client shows it, goes to the player, and a new quest is drawn.
+		/// </summary>
+		void TFQuestDone(TFTable t, Player p, bool won, CTFPlayerResInfo res)
+		{
+			res.iQuestID = TFQuest(p.Uin);
+			if (!won)
+			{
+				return;
+			}
+			XmlDocument doc = new XmlDocument();
+			doc.Load(Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(DefaultMsgconfig)), "XML/RandomQuestInTFCfg.xml"));
+			foreach (XmlNode row in doc.DocumentElement.ChildNodes)
+			{
+				if (row["ID"] != null && row["ID"].InnerText == res.iQuestID.ToString())
+				{
+					XmlNodeList counts = row.SelectNodes("ScenePrize/PrizeItemCnt");
+					res.astPrizeArray[0].iID = int.Parse(row["PrizeItem"].InnerText);
+					res.astPrizeArray[0].iPara = int.Parse(counts[(t.Room - 1) % int.Parse(row["SceneCount"].InnerText)].InnerText);
+				}
+			}
+			if (res.astPrizeArray[0].iID == TFCoinItem)
+			{
+				t.Data.astPlayer[0].llCoinNum += res.astPrizeArray[0].iPara;
+			}
+			else if (res.astPrizeArray[0].iID == TFDiamondItem)
+			{
+				p.Diamonds += res.astPrizeArray[0].iPara;
+			}
+			res.chHasQuestFinished = 1;
+			res.nPrizeNum = 1;
+			_tfQuests.Remove(p.Uin);
+			res.iQuestID = TFQuest(p.Uin);
 		}
 	}
 }

@@ -180,7 +180,7 @@ namespace UnityEngine
 					return c;
 				}
 			}
-			if (m_Placeholder && !m_Destroyed && EngineRuntime.CanAddForPlaceholder(type))
+			if (m_Placeholder && !m_Destroyed && EngineRuntime.CanAddForPlaceholder(type) && (m_Absent == null || !m_Absent.Contains(type.Name)))
 			{
 				return EngineRuntime.AddComponent(this, type, true);
 			}
@@ -257,7 +257,7 @@ namespace UnityEngine
 					}
 				}
 			}
-			if (m_Placeholder && !m_Destroyed && EngineRuntime.CanAddForPlaceholder(type))
+			if (m_Placeholder && !m_Destroyed && EngineRuntime.CanAddForPlaceholder(type) && (m_Absent == null || !m_Absent.Contains(type.Name)))
 			{
 				return EngineRuntime.AddComponent(this, type, true);
 			}
