@@ -131,6 +131,22 @@ public class TutorialTests
 	}
 
 	[Fact]
+	public void StartIntroShowsThePrivilegesAndItsMaskClosesIt()
+	{
+		c.AtHome();
+		// What the profile's start icon does (no view of this build shows that icon).
+		GameObject intro = new GameObject("StartIntroUI");
+		intro.transform.parent = GameObject.Find("GlobalObject").transform;
+		intro.AddComponent<StartIntroUI>();
+		// The start-up privileges for a QQ login; only a tap on its dark mask closes it.
+		Assert.True(c.RunUntil(delegate() { return c.Active("UI Root/StartIntro/Mask"); }, 10), "the start intro");
+		Assert.Equal("手Q游戏中心启动特权", c.Label("UI Root/StartIntro/root/Label"));
+		c.Wait(0.2);
+		c.Tap("UI Root/StartIntro/Mask");
+		Assert.True(c.RunUntil(delegate() { return c.Find("UI Root/StartIntro") == null && c.Find("GlobalObject/StartIntroUI") == null; }, 10), "the intro closed");
+	}
+
+	[Fact]
 	public void GuidedTwentyEightRoundRunsOfflineWithItsPromptsAndTips()
 	{
 		c.AtHome();
