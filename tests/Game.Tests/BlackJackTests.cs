@@ -151,14 +151,6 @@ public class BlackJackTests
 	[Fact]
 	public void EmoteFromTheBoxPlaysOnTheSeat()
 	{
-		// A failed update clears the client's unpacked files (UpdateReportTests): the pack again.
-		string pack = Application.streamingAssetsPath + "/happy28.ifs";
-		foreach (string file in System.IO.Directory.GetFiles(pack, "*", System.IO.SearchOption.AllDirectories))
-		{
-			string to = GameConfig.fileSavePath + System.IO.Path.GetRelativePath(pack, file);
-			System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(to));
-			System.IO.File.Copy(file, to, true);
-		}
 		EnterTable(c);
 		Assert.True(c.RunUntil(delegate() { return Application.loadedLevelName == "BlackJackScene" && c.Find("UI Root/ChatSideBar") != null; }, 15), "the table");
 		c.Tap(Main + "expressBtn");

@@ -370,7 +370,10 @@ public class HomeTests
 	{
 		c.AtHome();
 		Assert.True(c.Server.PushSystemNotice(Uin, 3, "frozen for cheating"));
-		Assert.True(c.RunUntil(delegate() { return Popup("frozen for cheating") != null; }, 10), "the freeze notice with its reason");
+		GameObject notice = null;
+		Assert.True(c.RunUntil(delegate() { notice = Popup("frozen for cheating"); return notice != null; }, 10), "the freeze notice with its reason");
 		MessageManager.GetInstance().CloseDialog();
+		// Its view goes once its closing animation is over: none is left for the next dialog's path.
+		Assert.True(c.RunUntil(delegate() { return notice == null; }, 10), "the notice gone");
 	}
 }

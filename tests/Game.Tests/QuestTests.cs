@@ -51,6 +51,21 @@ public class QuestTests
 		c.Wait(1);
 	}
 
+	/// <summary>
+	/// The store's tasks going again, not done (other tests and tables move them).
+	/// </summary>
+	void Restart(params int[] ids)
+	{
+		foreach (QuestRecord q in c.Server.QuestsOf(Uin))
+		{
+			if (Array.IndexOf(ids, q.Id) >= 0)
+			{
+				q.State = 1;
+				q.Done = 0;
+			}
+		}
+	}
+
 	void CloseTasks()
 	{
 		NewTaskCtrl.Instance.Close();
@@ -61,6 +76,7 @@ public class QuestTests
 	public void PlayingRoundsAdvancesTheDailyTaskAndClaimingItPaysItsGold()
 	{
 		c.AtHome();
+		Restart(DailyRounds);
 		c.Server.AdvanceQuests(Uin, GameServer.CondRounds, 3);
 		Assert.True(c.RunUntil(delegate()
 		{
@@ -83,6 +99,7 @@ public class QuestTests
 	public void ClaimingATaskNotDoneOrAlreadyClaimedIsRefused()
 	{
 		c.AtHome();
+		Restart(WeeklyRounds);
 		OpenTasks();
 		long gold = c.Server.GetPlayer(Uin).Gold;
 		// What a row's prize button sends: the weekly task still going, the login task twice.
@@ -101,14 +118,7 @@ public class QuestTests
 	{
 		c.AtHome();
 		// The daily and weekly rounds tasks going again, then done by 20 rounds (pushed, 19702).
-		foreach (QuestRecord q in c.Server.QuestsOf(Uin))
-		{
-			if (q.Id == DailyRounds || q.Id == WeeklyRounds)
-			{
-				q.State = 1;
-				q.Done = 0;
-			}
-		}
+		Restart(DailyRounds, WeeklyRounds);
 		c.Server.AdvanceQuests(Uin, GameServer.CondRounds, 20);
 		OpenTasks();
 		long due = 0;
@@ -297,7 +307,8 @@ public class QuestTests
 		long gold = c.Server.GetPlayer(Uin).Gold;
 		c.Tap(btn);
 		Assert.True(c.RunUntil(delegate() { return c.Server.GetPlayer(Uin).Gold == gold + 200 && box[1] == 1; }, 10), "the box's gift paid (19930, activity 35)");
-		Assert.Equal("+200", c.Label(btn + "/RewardLabel"));
+		// The store pays before the answer reaches the client: its label follows.
+		Assert.True(c.RunUntil(delegate() { return c.Label(btn + "/RewardLabel") == "+200"; }, 5), "the box's reward label: " + c.Label(btn + "/RewardLabel"));
 
 		// The second box before its wait is over: refused.
 		GameSvrLogic.Instance().ReqActivityPrize(GameServer.OnlineBoxActivity, new int[] { 2 });

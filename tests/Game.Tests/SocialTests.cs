@@ -119,6 +119,9 @@ public class SocialTests
 		Mail gift = c.Server.DeliverMail(Uin, 0, "Coins", "Take them.", new int[] { 3, 5, 0 });
 		int before = c.Server.MailsOf(Uin).Count;
 		OpenMail();
+		// The list settles first (the new mail's push fetches it again, rebuilding the rows).
+		Assert.True(c.RunUntil(delegate() { return Text(c.Label(Rows + "0/TitleLbl")) == "Coins"; }, 10), "the newest mail first");
+		c.Wait(1);
 		c.Tap(MailUi + "MailIndexPanel/Root/BatchDeleteBtn");
 		Assert.True(c.Active(Rows + "0/UnableSelect"), "a mail with attachments cannot be ticked");
 		c.Tap(MailUi + "MailIndexPanel/Root/ConfrimDeleteBtn");
@@ -183,7 +186,9 @@ public class SocialTests
 		c.AtHome();
 		const ulong carol = 90003;
 		// Carol grants the player's application: the push makes the client fetch the friend rank again.
-		c.Server.FriendOper(Uin, carol, Pocket.GameFriendOperType.GAMEFIREND_OPER_TYPE_DELETE_FRIEND);
+		// Carol leaves first (pushed): the client drops her, so the wait below is for the grant's push.
+		c.Server.FriendOper(carol, Uin, Pocket.GameFriendOperType.GAMEFIREND_OPER_TYPE_DELETE_FRIEND);
+		Assert.True(c.RunUntil(delegate() { return !DataReader.GetInstance().GetFriendModel().InGameFriendList((uint)carol); }, 10), "Carol's leave pushed");
 		c.Server.FriendOper(Uin, carol, Pocket.GameFriendOperType.GAMEFIREND_OPER_TYPE_SEND_APPLY);
 		c.Server.FriendOper(carol, Uin, Pocket.GameFriendOperType.GAMEFIREND_OPER_TYPE_GRANT_APPLY);
 		List<Player> players = new List<Player>();

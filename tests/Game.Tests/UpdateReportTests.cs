@@ -103,6 +103,9 @@ public class UpdateReportTests
 
 		// A corrupt zip: the copy fails, the error code is kept and the version is not recorded.
 		string dir = UpdateDir("1.0.0.8", Encoding.ASCII.GetBytes("not a zip"));
+		// The error clears the save folder (GetErrStr): its unpacked files are kept aside for the next tests.
+		string kept = dir + "-kept";
+		CopyTree(GameConfig.fileSavePath, kept);
 		try
 		{
 			Assert.Null(RunResUpdate(c, dir, delegate() { return GlobalVariables.errorCode != 0; }));
@@ -122,7 +125,19 @@ public class UpdateReportTests
 			}
 			GlobalVariables.errorCode = 0;
 			GlobalVariables.updateType = VersionUpdateType.Unknown;
+			CopyTree(kept, GameConfig.fileSavePath);
+			Directory.Delete(kept, true);
 			Directory.Delete(dir, true);
+		}
+	}
+
+	static void CopyTree(string from, string to)
+	{
+		foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+		{
+			string copy = Path.Combine(to, Path.GetRelativePath(from, file));
+			Directory.CreateDirectory(Path.GetDirectoryName(copy));
+			File.Copy(file, copy, true);
 		}
 	}
 
