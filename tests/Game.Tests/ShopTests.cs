@@ -197,7 +197,7 @@ public class ShopTests
 		Assert.Equal(3, DataReader.GetInstance().GetDayQuotaByID(Ticket));
 		Assert.True(c.RunUntil(delegate() { return c.Find("UI Root/CountPropPanel") == null; }, 10), "the count panel closed");
 		CloseMarket();
-		Me.Diamonds = diamonds;
+		c.Server.SetMoney(Me.Uin, Me.Gold, diamonds);
 	}
 
 	/// <summary>
@@ -274,6 +274,7 @@ public class ShopTests
 		c.AtHome();
 		long gold0 = Me.Gold;
 		int diamonds0 = Me.Diamonds;
+		ulong tutor = GameInfo.Instance().tutorState;
 		c.Server.SetMoney(Me.Uin, 5000, 100);
 		Assert.True(c.RunUntil(delegate() { return c.Label(HomeGold + "GoldNum") == Money(5000); }, 10), "the gold shown");
 		OpenLuck25Rooms();
@@ -290,6 +291,7 @@ public class ShopTests
 		Assert.True(c.RunUntil(delegate() { return !c.Active(Panel + "ConfirmBtn"); }, 10), "the quick buy closed");
 		Assert.Equal("HomeScene", Application.loadedLevelName);
 		CloseRooms();
+		GameInfo.Instance().tutorState = tutor;
 		Restore(gold0, diamonds0);
 	}
 
@@ -342,5 +344,50 @@ public class ShopTests
 		Assert.True(c.RunUntil(delegate() { return GameInfo.Instance().vipType == GameInfo.VIPType.NONE; }, 10), "the VIP state back");
 		UnityEngine.Object.Destroy(c.Find("GlobalObject/QQVIPUI"));
 		c.Wait(0.2);
+	}
+
+	/// <summary>
+	/// At a BlackJack table the relief claim set off by the gold falling below the line shows the
+	/// bankruptcy notice (GoldBrokenUI) with the reliefs left; its button closes it.
+	/// </summary>
+	[Fact]
+	public void AtATableTheReliefShowsTheBankruptcyNotice()
+	{
+		c.AtHome();
+		long gold0 = Me.Gold;
+		int diamonds0 = Me.Diamonds;
+		c.Server.SetReliefsLeft(Me.Uin, 2);
+		GameSvrLogic.Instance().GetPlayerAuxInfoRequest((uint)Me.Uin);
+		ulong tutor = GameInfo.Instance().tutorState;
+		ulong done = (1UL << 14) | (1UL << 41) | (1UL << 54) | 32;
+		GameSvrLogic.Instance().SyncTutor(Pocket.ClientCommonOperType.CLIENTCOMMON_OPER_SET, tutor | done);
+		Assert.True(c.RunUntil(delegate() { return (GameInfo.Instance().tutorState & done) == done && DataReader.GetInstance().GetPlayerModel().BrokenLeft == 2; }, 10), "lessons done, two reliefs left");
+		c.Tap("UI Root/HomeSceneMenu/RightMenu/RightMenuRoot/PlayMode/BlackJackModeBtnRoot/BlackJackModeBtn");
+		const string Room = Rooms + "BlackJackRoomRoot/scrollViewRoot/GameObject1/Item(Clone)";
+		Assert.True(c.RunUntil(delegate() { return c.Active(Room); }, 10), "the BlackJack room list");
+		c.Tap(Room);
+		Assert.True(c.RunUntil(delegate() { return Application.loadedLevelName == "BlackJackScene"; }, 15), "the table");
+
+		c.Server.SetMoney(Me.Uin, 500, diamonds0);
+		const string Notice = "UI Root/GoldBrokenUI";
+		Assert.True(c.RunUntil(delegate() { return c.Active(Notice); }, 20), "the bankruptcy notice");
+		Assert.Equal(10500, Me.Gold);
+		Assert.Equal(ConfigManager.GetInstance().GetLanguage("#140002", 1, 3), c.Label(Notice + "/lb_remainCount"));
+		c.Tap(Notice + "/go_confirmBtn");
+		Assert.True(c.RunUntil(delegate() { return !c.Active(Notice); }, 10), "the notice closed");
+		// Leave through the table's menu (exit), confirming mid-hand.
+		c.Tap("UI Root/BlackJackGameMainView(Clone)/backToHomeBtn");
+		Transform menu = c.Find("UI Root/MenuUI/MenuPanel").transform;
+		Assert.True(c.RunUntil(delegate() { return menu.childCount == 3; }, 5), "the table menu");
+		c.Wait(1);
+		Assert.True(UICamera.Tap(menu.GetChild(2).gameObject, Vector2.zero), "exit");
+		c.RunUntil(delegate() { return BlackJackTests.ConfirmDialog() || Application.loadedLevelName == "HomeScene"; }, 3);
+		Assert.True(c.RunUntil(delegate() { return Application.loadedLevelName == "HomeScene" && c.Find("UI Root/HomeSceneMenu") != null; }, 20), "back home");
+		Assert.Null(c.Server.BJackTableOf(Me.Uin));
+		c.AtHome();
+		// The lesson's progress back as it was, for the tests that play the lesson.
+		GameSvrLogic.Instance().SyncTutor(Pocket.ClientCommonOperType.CLIENTCOMMON_OPER_SET, tutor);
+		Assert.True(c.RunUntil(delegate() { return GameInfo.Instance().tutorState == tutor; }, 10), "the lessons as they were");
+		Restore(gold0, diamonds0);
 	}
 }

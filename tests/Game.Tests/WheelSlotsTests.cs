@@ -139,6 +139,17 @@ public class WheelSlotsTests
 			Assert.Equal(Me.Name, row.NameLabel.text);
 			Assert.Equal(round.iLuckySeq.ToString("d8"), row.BallNumLabel.text);
 			Assert.Equal(ConfigManager.GetInstance().GetLanguage("#91009"), row.JoinInfoLabel.text);
+			// The win is broadcast to everyone (19974): the marquee's queue holds the line.
+			string win = string.Format(ConfigManager.GetInstance().GetConfig<com.tencent.branevik.happy28.TBroadCastCfg>(GameServer.WheelWinBroadcast).Content, Me.Name, round.ullRoundID, PlayerDataUtil.GetItemCountString(GameServer.WheelRoundReward, false));
+			System.Type info = typeof(pocket.tencent.com.BroadcastUI).Assembly.GetType("pocket.tencent.com.BroadcastInfo");
+			object queue = info.GetMethod("Instance").Invoke(null, null);
+			System.Collections.Generic.List<object> seen = new System.Collections.Generic.List<object>();
+			Assert.True(c.RunUntil(delegate()
+			{
+				seen.Add(info.GetMethod("PopMsg").Invoke(queue, null));
+				info.GetMethod("ClearCurBroadcastMsg").Invoke(queue, null);
+				return seen.Contains(win);
+			}, 5), "the win broadcast " + win);
 		}
 		finally
 		{
@@ -192,10 +203,35 @@ public class WheelSlotsTests
 	}
 
 	[Fact]
-	public void ARollShowsTheServersReelsAndPaysWhatTheyWin()
+	public void TheSlotsGuideShowsUntilTwoTapsDismissItForGood()
+	{
+		c.AtHome();
+		PlayerPrefs.DeleteKey("Slots_" + GameInfo.Instance().Uin);
+		OpenSlots();
+		const string Guide = Slots + "NewBie/Root/";
+		Assert.True(c.Active(Guide + "StepOne"), "the guide's first step");
+		c.Tap(Guide + "Collider");
+		Assert.False(c.Active(Guide + "StepOne"));
+		Assert.True(c.Active(Guide + "StepTwo"), "the second step");
+		c.Tap(Guide + "Collider");
+		Assert.False(c.Active(Slots + "NewBie/Root"), "the guide closed");
+		CloseSlots();
+		OpenSlots();
+		Assert.False(c.Active(Slots + "NewBie/Root"), "not shown again");
+		CloseSlots();
+	}
+
+	/// <summary>A roll at the bet chosen from the drop list: that bet is paid, the reels' win credited.</summary>
+	[Theory]
+	[InlineData(0, 100)]
+	[InlineData(2, 1000)]
+	public void ARollShowsTheServersReelsAndPaysWhatTheyWin(int betIndex, int bet)
 	{
 		OpenSlots();
 		long gold = Me.Gold;
+		c.Tap(Slots + "BetUpBtn");
+		c.Tap(Slots + "BetList/" + betIndex);
+		Assert.Equal(bet.ToString(), c.Label(Slots + "BetLbl"));
 		PullLever();
 		Assert.True(c.RunUntil(delegate() { return Me.Gold != gold || c.Active(Slots + "DefaultIconRoot") == false; }, 10), "the roll sent");
 		// The reels stop after their 5 s spin and the balance is shown again.
@@ -206,7 +242,7 @@ public class WheelSlotsTests
 			n[i] = int.Parse(c.Find(Slots + "Reels/" + i).GetComponent<UISprite>().spriteName.Substring(4));
 		}
 		int times = n[0] == n[1] && n[1] == n[2] ? 10 : (n[0] == n[1] || n[1] == n[2] || n[0] == n[2]) ? 2 : 0;
-		Assert.Equal(gold - 100 + 100 * times, Me.Gold);
+		Assert.Equal(gold - bet + bet * times, Me.Gold);
 		CloseSlots();
 	}
 
