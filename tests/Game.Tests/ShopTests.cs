@@ -96,8 +96,8 @@ public class ShopTests
 		}
 		finally
 		{
-			Me.Diamonds = diamonds;
 			CloseMarket();
+			Restore(gold, diamonds);
 		}
 	}
 
