@@ -22,6 +22,7 @@ public class ClientFixture : IDisposable
 	public const string LoginQQ = "UI Root/Panel/ButtonGrid/LoginQQ";
 
 	public readonly GameServer Server;
+	readonly string _data;
 
 	[DllImport("libc", SetLastError = true)]
 	static extern int setenv(string name, string value, int overwrite);
@@ -44,7 +45,7 @@ public class ClientFixture : IDisposable
 
 	public ClientFixture()
 	{
-		string data = Path.Combine(Path.GetTempPath(), "pocket-test-" + Guid.NewGuid().ToString("N"));
+		string data = _data = Path.Combine(Path.GetTempPath(), "pocket-test-" + Guid.NewGuid().ToString("N"));
 		Setting("POCKET_DATA_DIR", data);
 		Setting("POCKET_CACHE_DIR", Path.Combine(data, "cache"));
 		Setting("POCKET_NICKNAME", Nickname);
@@ -59,6 +60,13 @@ public class ClientFixture : IDisposable
 	public void Dispose()
 	{
 		Server.Stop();
+		try
+		{
+			Directory.Delete(_data, true);
+		}
+		catch (IOException)
+		{
+		}
 	}
 
 	/// <summary>
