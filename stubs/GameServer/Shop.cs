@@ -165,7 +165,7 @@ namespace PocketServer
 					}
 					p.Diamonds -= cost;
 					p.Gold += long.Parse(ex["Gold"]);
-					rsp.iItemID = IDUtilGold;
+					rsp.iItemID = PocketMacros.SPEC_ITEM_ID_GOLD;
 					rsp.dwJewelCost = (uint)cost;
 					rsp.iItemCnt = int.Parse(ex["Gold"]);
 				}
@@ -238,10 +238,9 @@ namespace PocketServer
 			lock (_reliefs)
 			{
 				long[] r;
-				long today = DateTimeOffset.UtcNow.ToUnixTimeSeconds() / 86400;
-				if (!_reliefs.TryGetValue(uin, out r) || r[0] != today)
+				if (!_reliefs.TryGetValue(uin, out r) || r[0] != Today)
 				{
-					r = new long[] { today, ReliefsADay };
+					r = new long[] { Today, ReliefsADay };
 					_reliefs[uin] = r;
 				}
 				return (int)r[1];
@@ -312,7 +311,5 @@ namespace PocketServer
 			rsp.iResult = 0;
 			return rsp;
 		}
-
-		const int IDUtilGold = 2004000003;
 	}
 }

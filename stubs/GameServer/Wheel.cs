@@ -174,7 +174,7 @@ namespace PocketServer
 			{
 				Dictionary<string, string> r = rows[_draw.Next(rows.Count)];
 				CPrizeItem prize = rsp.astPrizeArray[i % rsp.astPrizeArray.Length];
-				prize.iID = IDUtilGold;
+				prize.iID = PocketMacros.SPEC_ITEM_ID_GOLD;
 				prize.iPara += int.Parse(r["PacketID"]);
 				lock (_lock)
 				{
