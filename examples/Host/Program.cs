@@ -122,6 +122,22 @@ namespace PocketHost
 					Say("wait <seconds>");
 				}
 				break;
+			case "background":
+				{
+					// The app in the background that long: paused, no frames, then back (OnApplicationPause).
+					float away;
+					if (!float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out away))
+					{
+						Say("background <seconds>");
+						break;
+					}
+					EngineHost.ApplicationPause(true);
+					Say("in the background for " + rest + " s");
+					Thread.Sleep(TimeSpan.FromSeconds(away));
+					EngineHost.ApplicationPause(false);
+					Say("back from the background");
+				}
+				break;
 			case "show":
 				Console.Out.Write(Scenes.Show(rest));
 				break;
@@ -131,7 +147,7 @@ namespace PocketHost
 			case "quit":
 				return false;
 			default:
-				Say("commands: tap <path> | type <path> <text> | drag <path> <dx> <dy> | wait <seconds> | show [path] | activate <path> | quit");
+				Say("commands: tap <path> | type <path> <text> | drag <path> <dx> <dy> | wait <seconds> | background <seconds> | show [path] | activate <path> | quit");
 				break;
 			}
 			return true;

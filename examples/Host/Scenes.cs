@@ -209,7 +209,8 @@ namespace PocketHost
 
 		/// <summary>
 		/// The object at a path from a root ("UI Root/Panel/ButtonGrid/LoginQQ"), inactive ones
-		/// included; makes nothing. An active match is preferred where names repeat.
+		/// included; makes nothing. An active match is preferred where names repeat, unless a step
+		/// names its place among them ("MenuPanel/ImageMenuItem(Clone)#2").
 		/// </summary>
 		public static GameObject Find(string path)
 		{
@@ -228,10 +229,23 @@ namespace PocketHost
 
 		static GameObject Walk(List<Transform> level, string[] parts, int index)
 		{
+			// "name#2": the second of the siblings so named (as Show prints repeated names).
+			string name = parts[index];
+			int place = 0;
+			int hash = name.LastIndexOf('#');
+			if (hash > 0 && int.TryParse(name.Substring(hash + 1), out place) && place > 0)
+			{
+				name = name.Substring(0, hash);
+			}
+			else
+			{
+				place = 0;
+			}
+			int seen = 0;
 			GameObject inactive = null;
 			foreach (Transform t in level)
 			{
-				if (t == null || t.name != parts[index])
+				if (t == null || t.name != name || (place > 0 && ++seen != place))
 				{
 					continue;
 				}
@@ -348,6 +362,28 @@ namespace PocketHost
 		static void Describe(GameObject go, int depth, int maxDepth, StringBuilder sb)
 		{
 			sb.Append(new string(' ', depth * 2)).Append(go.name);
+			// Repeated names among the siblings carry their place, as a path step takes it.
+			Transform parent = go.transform.parent;
+			int count = 0;
+			int place = 0;
+			IList<GameObject> roots = parent != null ? null : EngineHost.RootObjects();
+			int siblings = parent != null ? parent.childCount : roots.Count;
+			for (int i = 0; i < siblings; i++)
+			{
+				GameObject other = parent != null ? parent.GetChild(i).gameObject : roots[i];
+				if (other.name == go.name)
+				{
+					count++;
+					if (other == go)
+					{
+						place = count;
+					}
+				}
+			}
+			if (count > 1)
+			{
+				sb.Append('#').Append(place);
+			}
 			if (!go.activeSelf)
 			{
 				sb.Append(" (inactive)");

@@ -50,14 +50,14 @@ public class Luck25Tests
 	}
 
 	/// <summary>
-	/// The table menu: change table, then exit; back on the home screen.
+	/// The table menu's second item (after change table), exit, as a player names it; back on the home screen.
 	/// </summary>
 	void LeaveTable()
 	{
 		c.Tap(View + "backToHomeBtn");
 		Assert.True(c.RunUntil(delegate() { GameObject m = c.Find("UI Root/MenuUI/MenuPanel"); return m != null && m.transform.childCount == 2; }, 5), "the table menu");
 		c.Wait(1);
-		Assert.True(UICamera.Tap(c.Find("UI Root/MenuUI/MenuPanel").transform.GetChild(1).gameObject, Vector2.zero), "tap exit");
+		c.Tap("UI Root/MenuUI/MenuPanel/ImageMenuItem(Clone)#2");
 		// Mid-game the client asks first.
 		Assert.True(c.RunUntil(delegate() { return c.Active(Confirm) && UICamera.Tap(c.Find(Confirm), Vector2.zero) || c.Server.TableOf(Uin) == null; }, 10), "left the table");
 		Assert.True(c.RunUntil(delegate() { return c.Server.TableOf(Uin) == null; }, 10), "left the table");
