@@ -53,8 +53,6 @@ public class PlayerPerformanceReport
     /// </summary>
     public void UploadLoginTime()
     {
-        // Both fields start at 0, so if one of them was never set the uploaded duration is
-        // meaningless or negative.
         string loginTime = (LoginEndTime - LoginStartTime).ToString();
         Log.D(ELogTag.Report, "uploadUserMessage : " + loginTime);
         Log.UploadUserActionByType("PLAYER_LOGIN_TIME_USAGE", loginTime);

@@ -97,6 +97,7 @@ namespace PocketHost
 			Placeholder(Obj("Background", ground));
 
 			Script(Placeholder(Obj("LoginInTipsUI", global)), "LoginInTipsUI");
+			Script(Placeholder(Obj("VersionUpdateTipsUI", global)), "VersionUpdateTipsUI");
 			Script(Placeholder(Obj("LoginLoadingUI", global)), "LoginLoadingUI");
 			Obj("AudioRootObject", global);
 

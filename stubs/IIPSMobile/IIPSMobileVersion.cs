@@ -1,4 +1,4 @@
-// Stand-in for the IIPSMobile version/resource updater: reports that nothing is new, unless POCKET_UPDATE_DIR names a local folder whose files (zips unpacked) are a resource update; extracts the shipped pack (a folder under the streaming assets).
+// Stand-in for the IIPSMobile version/resource updater: reports that nothing is new, unless POCKET_UPDATE_DIR names a local folder of a newer version whose files (zips unpacked) are a resource update; extracts the shipped pack (a folder under the streaming assets).
 using System;
 using System.IO;
 using System.Text.RegularExpressions;
@@ -128,12 +128,18 @@ namespace IIPSMobile
             extractPath = m.Success ? m.Groups[1].Value : string.Empty;
 
             string dir = Environment.GetEnvironmentVariable("POCKET_UPDATE_DIR");
+            m = Regex.Match(config, "\"m_current_version_str\"\\s*:\\s*\"([^\"]*)\"");
             if (updateType == 5 && !string.IsNullOrEmpty(dir) && Directory.Exists(dir) && extractPath != string.Empty)
             {
-                updateDir = dir;
-                // The folder's "version" file names the version it brings (four numbers).
+                // The folder's "version" file names the version it brings (four numbers); one no newer
+                // than the current version is nothing new.
                 string versionFile = Path.Combine(dir, "version");
-                newVersion = File.Exists(versionFile) ? File.ReadAllText(versionFile).Trim() : "0.0.0.1";
+                string version = File.Exists(versionFile) ? File.ReadAllText(versionFile).Trim() : "0.0.0.1";
+                if (System.Version.Parse(version) > System.Version.Parse(m.Groups[1].Value))
+                {
+                    updateDir = dir;
+                    newVersion = version;
+                }
             }
             // The pack shipped with the app ("apk://...?assets/<file>": a folder of that name under the
             // streaming assets, its files unpacked) is extracted into m_ifs_extract_path.

@@ -72,14 +72,14 @@ public class UpdateReportTests
 			z.AddEntry("XML/UpdateTest.txt", Encoding.ASCII.GetBytes("new"));
 			z.Save(zip);
 		}
-		string dir = UpdateDir("1.0.0.9", zip.ToArray());
+		string dir = UpdateDir("9.0.0.9", zip.ToArray());
 		string unpacked = GameConfig.extractPath + "XML/UpdateTest.txt";
 		try
 		{
 			Assert.Equal(true, RunResUpdate(c, dir, delegate() { return false; }));
 			Assert.Equal("new", File.ReadAllText(unpacked));
-			Assert.Equal("1.0.0.9", PlayerPrefs.GetString("LocalResVersion"));
-			Assert.Equal("1.0.0.9", GameConfig.LocalResVersion);
+			Assert.Equal("9.0.0.9", PlayerPrefs.GetString("LocalResVersion"));
+			Assert.Equal("9.0.0.9", GameConfig.LocalResVersion);
 		}
 		finally
 		{
@@ -102,7 +102,7 @@ public class UpdateReportTests
 		Assert.Equal(before, PlayerPrefs.GetString("LocalResVersion"));
 
 		// A corrupt zip: the copy fails, the error code is kept and the version is not recorded.
-		string dir = UpdateDir("1.0.0.8", Encoding.ASCII.GetBytes("not a zip"));
+		string dir = UpdateDir("9.0.0.8", Encoding.ASCII.GetBytes("not a zip"));
 		// The error clears the save folder (GetErrStr): its unpacked files are kept aside for the next tests.
 		string kept = dir + "-kept";
 		CopyTree(GameConfig.fileSavePath, kept);
@@ -240,44 +240,46 @@ public class UpdateReportTests
 	}
 
 	[Fact]
-	public void MaintenanceLetsOnlyTheWhiteListIn()
+	public void LoginOffersTheNewerResourcesTheVersionServerNames()
 	{
 		c.AtHome();
+		string before = PlayerPrefs.GetString("LocalResVersion");
+		string apk = GameConfig.PocketSvrApkVersion, res = GameConfig.PocketSvrResVersion;
+		uint ifsForce = GameConfig.ifsForce, remindSize = GameConfig.MaxRemindSize;
+		MemoryStream zip = new MemoryStream();
+		new Ionic.Zip.ZipFile().Save(zip);
+		string dir = UpdateDir("9.0.0.9", zip.ToArray());
+		File.WriteAllText(Path.Combine(dir, "offer.txt"), "new");
 		using (Loopback server = new Loopback())
 		{
-			server.Answer = "{\"PocketStopSvrEndTime\":1999999999,\"stopTips\":\"down for maintenance\",\"apkForce\":0,\"apkNoForceVersion\":\"" + GameConfig.NumberVersion + "\"}";
+			server.Answer = "{\"PocketSvrApkVersion\":\"" + GameConfig.NumberVersion + "\",\"PocketSvrResVersion\":\"9.0.0.9\",\"ifsForce\":0,\"ifsNoForceVersion\":\"" + GameConfig.LocalResVersion + "\",\"MaxRemindSize\":0}";
 			Environment.SetEnvironmentVariable("POCKET_VERSION_URL", server.Url + "QueryVersion");
-			string tip = GameConfig.stopsrvTip;
-			uint apkForce = GameConfig.apkForce;
+			Environment.SetEnvironmentVariable("POCKET_UPDATE_DIR", dir);
 			try
 			{
-				bool answered = false;
-				new WhiteListCheck().GetGameVersion(delegate() { answered = true; });
-				Assert.True(c.RunUntil(delegate() { return answered; }, 10), "the version server's answer");
-				Assert.Equal(1999999999u, GameConfig.PocketStopSvrEndTime);
-				Assert.Equal(0u, GameConfig.apkForce);
-
-				// During maintenance a player not on the white list is stopped after signing in.
+				// The login asks the version server, which names newer resources: the player is asked first.
 				LoginHelper.GetInstance().GameLogout();
 				Assert.True(c.RunUntil(c.AtLoginScreen, 20), "the login screen");
 				c.Tap(ClientFixture.LoginQQ);
-				Assert.True(c.RunUntil(delegate() { return LoginInTipsUI.Instance.UIRoot.activeSelf && LoginInTipsUI.Instance.TipsLbl.text == "down for maintenance"; }, 20), "the maintenance tip");
-				Assert.True(c.RunUntil(c.AtLoginScreen, 5), "the login buttons back");
-
-				// A listed uin goes on.
-				WhiteListCheck.AuthorizationState state = WhiteListCheck.AuthorizationState.NONE;
-				GameInfo.Instance().Uin = 1;
-				new WhiteListCheck().CheckAuthorization(delegate(WhiteListCheck.AuthorizationState s) { state = s; });
-				Assert.Equal(WhiteListCheck.AuthorizationState.ENABLE, state);
+				Assert.True(c.RunUntil(delegate() { return c.Label("GlobalObject/VersionUpdateTipsUI/TitlesLbl") == "版本更新"; }, 20), "the update offer");
+				c.Tap("GlobalObject/VersionUpdateTipsUI/ConfirmBtn1");
+				Assert.True(c.RunUntil(delegate() { return Application.loadedLevelName == "HomeScene"; }, 20), "the home screen");
+				Assert.Equal("new", File.ReadAllText(GameConfig.extractPath + "offer.txt"));
+				Assert.Equal("9.0.0.9", PlayerPrefs.GetString("LocalResVersion"));
 			}
 			finally
 			{
 				Environment.SetEnvironmentVariable("POCKET_VERSION_URL", null);
-				GameConfig.PocketStopSvrEndTime = 0;
-				GameConfig.stopsrvTip = tip;
-				GameConfig.apkForce = apkForce;
-				GameInfo.Instance().Uin = 0;
-				LoginInTipsUI.Instance.UIRoot.SetActive(false);
+				Environment.SetEnvironmentVariable("POCKET_UPDATE_DIR", null);
+				PlayerPrefs.SetString("LocalResVersion", before);
+				GameConfig.LocalResVersion = before;
+				GameConfig.PocketSvrApkVersion = apk;
+				GameConfig.PocketSvrResVersion = res;
+				GameConfig.ifsForce = ifsForce;
+				GameConfig.MaxRemindSize = remindSize;
+				File.Delete(GameConfig.extractPath + "offer.txt");
+				File.Delete(GameConfig.extractPath + "res.zip");
+				Directory.Delete(dir, true);
 			}
 		}
 		c.AtHome();

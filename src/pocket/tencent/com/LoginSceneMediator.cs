@@ -52,6 +52,7 @@ namespace pocket.tencent.com
 					LoginLoadingUI.Instance.Show();
 				}
 				Log.D(ELogTag.NetSys, "拉取鉴权");
+				PlayerPerformanceReport.GetInstance().LoginStartTime = TimeHelper.CurrentTimeMeasured();
 				if (LoginLoadingUI.Instance != null)
 				{
 					LoginLoadingUI.Instance.Show();
@@ -196,7 +197,7 @@ namespace pocket.tencent.com
 				switch (info)
 				{
 				case "AuthLoginSuccess":
-					this.CheckWhiteAndVersion();
+					new WhiteListCheck().GetGameVersion(this.CheckWhiteAndVersion);
 					break;
 				case "AuthLoginFailed":
 				case "AuthLoginOverTime":
