@@ -219,6 +219,7 @@ public class HomeTests
 		const string logout = "UI Root/GameSettingPanel(Clone)/root/BaseSetting/SettingScrollView/Root/HelpInfoGr/LogoutBtn";
 		Assert.True(c.RunUntil(delegate() { return c.Active(logout); }, 10), "the settings with their log-out button");
 		c.Tap(logout);
+		Assert.NotEqual("#100007", Language("#100007"));
 		Assert.True(c.RunUntil(delegate() { return Popup(Language("#100007")) != null; }, 10), "the log-out question");
 		c.Tap(Path(Popup(Language("#100007")).transform.parent) + "/Button_1");
 		Assert.True(c.RunUntil(c.AtLoginScreen, 20), "the login screen after logging out");

@@ -122,7 +122,7 @@ public class Luck25Tests
 		// keeps the bubble.
 		OpenChat();
 		Assert.True(UICamera.Tap(c.Find(Phrases).transform.GetChild(2).gameObject, Vector2.zero), "tap the second phrase");
-		Assert.True(c.RunUntil(delegate() { return c.Label(Toast) == "#00501"; }, 5), "the too-much toast: " + c.Label(Toast));
+		Assert.True(c.RunUntil(delegate() { return c.Label(Toast) == "发言太频繁，请稍后再试"; }, 5), "the too-much toast: " + c.Label(Toast));
 		Assert.Equal("Content 1", c.Label(bubble + "/Panel/Label"));
 		LeaveTable();
 	}

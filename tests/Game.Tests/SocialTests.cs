@@ -125,12 +125,12 @@ public class SocialTests
 		c.Tap(MailUi + "MailIndexPanel/Root/BatchDeleteBtn");
 		Assert.True(c.Active(Rows + "0/UnableSelect"), "a mail with attachments cannot be ticked");
 		c.Tap(MailUi + "MailIndexPanel/Root/ConfrimDeleteBtn");
-		Assert.True(c.RunUntil(delegate() { return Shown("#30000"); }, 5), "the nothing-ticked toast");
+		Assert.True(c.RunUntil(delegate() { return Shown("没有可删除的邮件"); }, 5), "the nothing-ticked toast");
 		Assert.Equal(before, c.Server.MailsOf(Uin).Count);
 
 		c.Find(Rows + "0").GetComponent<pocket.tencent.com.MailItemController>().CheckBox.value = true;
 		c.Tap(MailUi + "MailIndexPanel/Root/ConfrimDeleteBtn");
-		Assert.True(c.RunUntil(delegate() { return Shown("#30001"); }, 5), "the has-attachments toast");
+		Assert.True(c.RunUntil(delegate() { return Shown("带附件的邮件不能删除"); }, 5), "the has-attachments toast");
 		Assert.Contains(gift, c.Server.MailsOf(Uin));
 		c.Tap(MailUi + "MailIndexPanel/Root/CancelBtn");
 		CloseMail();
@@ -328,7 +328,7 @@ public class SocialTests
 		const string invite = Friends + "root/BgSprite2/FriendListInviteButton(Clone)";
 		Assert.True(c.RunUntil(delegate() { return c.Active(invite); }, 10), "the invite button of the friends tab");
 		c.Tap(invite);
-		Assert.True(c.RunUntil(delegate() { return Shown("#00800"); }, 10), "the invited toast");
+		Assert.True(c.RunUntil(delegate() { return Shown("邀请成功"); }, 10), "the invited toast");
 		Close(Friends);
 	}
 
@@ -410,7 +410,7 @@ public class SocialTests
 			Assert.True(c.RunUntil(delegate() { return gifts.Count == 2; }, 10), "the day's accepts taken: " + gifts.Count + " left");
 			Assert.Equal(gold + GameServer.FriendGiftAcceptsPerDay * GameServer.FriendGiftGold, me.Gold);
 			GameSvrLogic.Instance().AcceptFriendGift(Uin, 0, 0, new Pocket.CFriendInteractGiftKey());
-			Assert.True(c.RunUntil(delegate() { return c.Label(Dialog + "Content") == "#1518803"; }, 10), "the accept-failed dialog");
+			Assert.True(c.RunUntil(delegate() { return c.Label(Dialog + "Content") == "领取失败"; }, 10), "the accept-failed dialog");
 			c.Tap(Dialog + "Button_1");
 			Assert.Equal(2, gifts.Count);
 			c.Server.ClockShift = System.TimeSpan.FromDays(4);
@@ -440,7 +440,7 @@ public class SocialTests
 		string shots = Application.persistentDataPath + "/CameraImag";
 		int had = System.IO.Directory.Exists(shots) ? System.IO.Directory.GetFiles(shots).Length : 0;
 		c.Tap(share + "BottomAnchor/QQSessionBtn");
-		Assert.True(c.RunUntil(delegate() { return Shown("#00810"); }, 10), "the shared toast");
+		Assert.True(c.RunUntil(delegate() { return Shown("分享成功"); }, 10), "the shared toast");
 		Assert.Equal(had + 1, System.IO.Directory.GetFiles(shots).Length);
 		c.Tap(share + "TopLeftAnchor/CloseBtn");
 		Assert.True(c.RunUntil(delegate() { return c.Find(share) == null; }, 10), "the share view closed");
