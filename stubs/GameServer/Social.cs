@@ -838,6 +838,7 @@ namespace PocketServer
 		frame_encode_decode_interface GiftsSent(Session session, int id, frame_encode_decode_interface request)
 		{
 			CRspFetchFriendInteractActivePara rsp = new CRspFetchFriendInteractActivePara();
+			rsp.iResult = 0;
 			lock (_lock)
 			{
 				Dictionary<ulong, long> sent;

@@ -150,7 +150,7 @@ public class UIToggle : MonoBehaviour
 		}
 		mIsActive = !startsActive;
 		mStarted = true;
-		Set(startsActive, false);
+		Set(startsActive, true);
 	}
 
 	void OnClick()
