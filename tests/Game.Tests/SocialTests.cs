@@ -228,6 +228,25 @@ public class SocialTests
 	}
 
 	/// <summary>
+	/// The rank's tabs switched both ways (the old list slides out sideways, the new one in): each
+	/// shows its rows.
+	/// </summary>
+	[Fact]
+	public void RankTabsSwitchedBothWaysShowTheirRows()
+	{
+		c.AtHome();
+		string me = c.Server.GetPlayer(Uin).Name;
+		c.Tap(Home + "RankBtn");
+		Assert.True(c.RunUntil(delegate() { return RankNames().Count >= 3; }, 10), "the world rank first");
+		c.Tap("UI Root/RankUI/Root/Tab/FTog");
+		Assert.True(c.RunUntil(delegate() { return RankNames().Contains(me) && !RankNames().Contains("Alice"); }, 10), "the friend rank rows: " + string.Join(",", RankNames()));
+		c.Tap("UI Root/RankUI/Root/Tab/WTog");
+		Assert.True(c.RunUntil(delegate() { return RankNames().Count >= 3 && RankNames()[0] == "Alice"; }, 10), "the world rank rows again: " + string.Join(",", RankNames()));
+		c.Tap("UI Root/RankUI/Root/CloseBtn");
+		Assert.True(c.RunUntil(delegate() { return c.Find("UI Root/RankUI") == null; }, 10), "the rank closed");
+	}
+
+	/// <summary>
 	/// The next line the marquee would roll (BroadcastInfo is the client's internal queue behind
 	/// every table's marquee; the home screen has none), taken off the queue.
 	/// </summary>
@@ -330,6 +349,64 @@ public class SocialTests
 		c.Tap(invite);
 		Assert.True(c.RunUntil(delegate() { return Shown("#00800"); }, 10), "the invited toast");
 		Close(Friends);
+	}
+
+	/// <summary>
+	/// Logs out and in again: the client fetches the player's lists afresh.
+	/// </summary>
+	void FreshLogin()
+	{
+		LoginHelper.GetInstance().GameLogout();
+		Assert.True(c.RunUntil(c.AtLoginScreen, 20), "the login screen");
+		c.AtHome();
+	}
+
+	/// <summary>
+	/// The friend list opens on its first tab (the friends the login fetched), asking for their
+	/// states (19937).
+	/// </summary>
+	[Fact]
+	public void FriendListOpensOnTheFriendsTabWithTheirOnlineState()
+	{
+		c.AtHome();
+		const ulong carol = 90003;
+		c.Server.MakeFriends(Uin, carol);
+		FreshLogin();
+		c.Tap(Home + "FriendBtn");
+		Assert.True(c.RunUntil(delegate() { return FriendRow(carol) != null; }, 10), "Carol on the first tab");
+		Assert.Equal("#1517400", FriendRow(carol).transform.Find("UserHead/UserStatus").GetComponent<UILabel>().text);
+		Close(Friends);
+	}
+
+	/// <summary>
+	/// A gift sent from a friend's row (19945) still shows as sent after a fresh login (19946).
+	/// </summary>
+	[Fact]
+	public void FriendGiftSentShowsAsSentAfterAFreshLogin()
+	{
+		c.AtHome();
+		const ulong bob = 90002;
+		// Bob grants the player's application: the push puts him among the client's game friends.
+		c.Server.FriendOper(Uin, bob, Pocket.GameFriendOperType.GAMEFIREND_OPER_TYPE_SEND_APPLY);
+		c.Server.FriendOper(bob, Uin, Pocket.GameFriendOperType.GAMEFIREND_OPER_TYPE_GRANT_APPLY);
+		try
+		{
+			Assert.True(c.RunUntil(delegate() { return DataReader.GetInstance().GetFriendModel().InGameFriendList((uint)bob); }, 10), "Bob's grant pushed");
+			OpenFriends(1);
+			Assert.True(c.RunUntil(delegate() { return FriendRow(bob) != null; }, 10), "Bob among the game friends");
+			TapChild(FriendRow(bob), "UserHead/DonateVitCountBtn");
+			Assert.True(c.RunUntil(delegate() { return c.Server.GiftsFor(bob).Count == 1; }, 10), "the gift reached Bob");
+			Close(Friends);
+			FreshLogin();
+			OpenFriends(1);
+			Assert.True(c.RunUntil(delegate() { return FriendRow(bob) != null && FriendRow(bob).transform.Find("UserHead/DonateVitCountBtn/SendedSprite").gameObject.activeSelf; }, 10), "Bob's gift shown as sent");
+			Close(Friends);
+		}
+		finally
+		{
+			c.Server.FriendOper(bob, Uin, Pocket.GameFriendOperType.GAMEFIREND_OPER_TYPE_DELETE_FRIEND);
+			c.Server.GiftsFor(bob).Clear();
+		}
 	}
 
 	[Fact]
