@@ -3,8 +3,8 @@ using Pocket;
 using UnityEngine;
 
 /// <summary>
-/// Handles the item-use reply. On success it walks iDetailsCnt entries but changes no model, and no
-/// signal is dispatched.
+/// Handles the item-use reply. On success it signals each used item (the bag's new counts come before
+/// it, 19940), so the backpack refreshes its list.
 /// </summary>
 public class UseItemProtocolHandler : SimpleProtocol<CReqCostItem, CRspCostItem>
 {
@@ -51,6 +51,7 @@ public class UseItemProtocolHandler : SimpleProtocol<CReqCostItem, CRspCostItem>
         {
             for (int i = 0; i < respone.iDetailsCnt; i++)
             {
+                UseItemRspSignal.Dispatch(respone.astDetails[i].iItemID);
             }
         }
     }

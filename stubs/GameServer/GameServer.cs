@@ -484,9 +484,29 @@ namespace PocketServer
 		{
 			info.ullUin = p.Uin;
 			info.iLvl = p.Level;
+			info.iExp = ExpOfLevel(p.Level);
 			info.llCoin64 = p.Gold;
 			info.iDiamond = p.Diamonds;
 			info.llLastLoginTime = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		}
+
+		/// <summary>
+		/// The experience a level starts at, which the client reads the level from (ExperienceCfg: a
+		/// row's NeedExp is where the level after it begins).
+		/// </summary>
+		static int ExpOfLevel(int level)
+		{
+			XmlDocument doc = new XmlDocument();
+			doc.Load(Path.Combine(ResourcesDir, "XML/ExperienceCfg.xml"));
+			int exp = 0;
+			foreach (XmlNode row in doc.SelectNodes("ExperienceCfg/TExperienceCfg"))
+			{
+				if (int.Parse(row["ID"].InnerText) == level - 1)
+				{
+					exp = int.Parse(row["NeedExp"].InnerText);
+				}
+			}
+			return exp;
 		}
 
 		static string Result(object response)

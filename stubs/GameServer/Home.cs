@@ -80,6 +80,8 @@ namespace PocketServer
 				int n = Math.Min(nick.Length, node.szNick.Length - 1);
 				Buffer.BlockCopy(nick, 0, node.szNick, 0, n);
 				node.nNickLen = (short)(n + 1);
+				node.nRankParamCount = 1;
+				node.RankParamList[0] = ExpOfLevel(players[i].Level);
 				if (players[i].Uin == session.Uin)
 				{
 					rsp.iMyRank = i + 1;

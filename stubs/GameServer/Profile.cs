@@ -55,6 +55,12 @@ namespace PocketServer
 		/// <summary>Result of using an item the player does not own (enough of).</summary>
 		public const int ResultItemNotOwned = 1994101;
 
+		/// <summary>The prop, the gift pack and the title of the welcome mail; a gift pack opens into GiftPackGold gold.</summary>
+		public const int LuckyCharm = 2003010001;
+		public const int GiftPack = 2011010001;
+		public const int Newcomer = 2015000001;
+		public const int GiftPackGold = 2000;
+
 		/// <summary>The store (19918): every item in the player's bag.</summary>
 		[Answers(19918)]
 		frame_encode_decode_interface ItemStore(Session session, int id, frame_encode_decode_interface request)
@@ -75,7 +81,8 @@ namespace PocketServer
 		}
 
 		/// <summary>
-		/// Using items (19941): refused unless the bag holds them all; the new counts are pushed (19940).
+		/// Using items (19941): refused unless the bag holds them all; gift packs pay their gold (19923),
+		/// the new counts are pushed (19940).
 		/// </summary>
 		[Answers(19941)]
 		frame_encode_decode_interface UseItem(Session session, int id, frame_encode_decode_interface request)
@@ -95,6 +102,10 @@ namespace PocketServer
 			for (int i = 0; i < req.iDetailsCnt; i++)
 			{
 				BagAdd(session.Uin, req.astDetails[i].iItemID, -req.astDetails[i].iItemCnt);
+				if (req.astDetails[i].iItemID == GiftPack)
+				{
+					Grant(session.Uin, PocketMacros.SPEC_ITEM_ID_GOLD, GiftPackGold * req.astDetails[i].iItemCnt);
+				}
 				rsp.astDetails[rsp.iDetailsCnt++] = req.astDetails[i];
 				CItemStoreElement e = change.stItems.astArray[change.stItems.wCount++];
 				e.iId = req.astDetails[i].iItemID;

@@ -30,13 +30,12 @@ namespace PocketServer
 		public const int ResultNoAttachment = 1991201;
 
 		readonly Dictionary<ulong, List<Mail>> _mails = new Dictionary<ulong, List<Mail>>();
-		readonly Dictionary<ulong, Dictionary<int, int>> _mailBags = new Dictionary<ulong, Dictionary<int, int>>();
 		int _nextMailId = 1;
 		ulong _lastMailTime;
 
 		/// <summary>
 		/// A player's mails, newest last; a player seen for the first time finds a welcome mail
-		/// with two attachments and a notice without.
+		/// with three attachments (a prop, a gift pack, a title) and a notice without.
 		/// </summary>
 		public List<Mail> MailsOf(ulong uin)
 		{
@@ -49,9 +48,10 @@ namespace PocketServer
 					_mails[uin] = list;
 					ulong now = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 					list.Add(NewMail(0, "Server notice", "Welcome to the tables.", now - 7200));
-					Mail gift = NewMail(0, "Welcome gift", "Two items for you, " + uin + ".", now - 3600);
-					gift.Items.Add(new int[] { 1, 2, 0 });
-					gift.Items.Add(new int[] { 2, 1, 0 });
+					Mail gift = NewMail(0, "Welcome gift", "Three items for you, " + uin + ".", now - 3600);
+					gift.Items.Add(new int[] { LuckyCharm, 1, 0 });
+					gift.Items.Add(new int[] { GiftPack, 1, 0 });
+					gift.Items.Add(new int[] { Newcomer, 1, 0 });
 					list.Add(gift);
 				}
 				return list;
@@ -104,19 +104,6 @@ namespace PocketServer
 				push.bNewMailNum = UnreadMails(uin);
 			}
 			PushTo(uin, 19917, push);
-		}
-
-		/// <summary>
-		/// What the player holds of an item from collected attachments.
-		/// </summary>
-		public int MailItemCount(ulong uin, int itemId)
-		{
-			lock (_lock)
-			{
-				Dictionary<int, int> bag;
-				int n;
-				return _mailBags.TryGetValue(uin, out bag) && bag.TryGetValue(itemId, out n) ? n : 0;
-			}
 		}
 
 		byte UnreadMails(ulong uin)
@@ -271,12 +258,7 @@ namespace PocketServer
 			change.ullUin = session.Uin;
 			lock (_lock)
 			{
-				Dictionary<int, int> bag;
-				if (!_mailBags.TryGetValue(session.Uin, out bag))
-				{
-					bag = new Dictionary<int, int>();
-					_mailBags[session.Uin] = bag;
-				}
+				Dictionary<int, int> bag = BagOf(session.Uin);
 				List<int[]> got = new List<int[]>();
 				foreach (Mail m in MailsOf(session.Uin))
 				{
@@ -378,6 +360,7 @@ namespace PocketServer
 			byte[] nick = Encoding.UTF8.GetBytes(p.Name ?? "");
 			ext.nNickLen = (short)Math.Min(nick.Length, BestRankSvrMacros.BESTRANK_MAX_RANK_NICKNAME_LEN);
 			Buffer.BlockCopy(nick, 0, ext.szNick, 0, ext.nNickLen);
+			ext.iExpValue = ExpOfLevel(p.Level);
 			ext.nRankParamCount = 1;
 			ext.RankParamList[0] = 0;
 			int used = 0;

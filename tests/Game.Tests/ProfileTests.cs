@@ -173,6 +173,55 @@ public class ProfileTests
 		UnityEngine.Object.Destroy(c.Find("GlobalObject/BackpackUI"));
 		c.Wait(0.2);
 	}
+	const string Pack = "UI Root/BackpacketPanel/";
+
+	/// <summary>
+	/// The path of the backpack's cell that shows the item of that name, or null.
+	/// </summary>
+	string Cell(string name)
+	{
+		string box = Pack + "ItemListPanel/Scroll View/Item Box/";
+		foreach (Transform t in c.Find(box).transform)
+		{
+			if (c.Label(box + t.name + "/Item Name") == name)
+			{
+				return box + t.name;
+			}
+		}
+		return null;
+	}
+
+	[Fact]
+	public void TheBackpackOpensAGiftPackIntoGoldAndUsesAProp()
+	{
+		c.AtHome();
+		ulong uin = c.Server.UinOf(ClientFixture.OpenId);
+		Player player = c.Server.GetPlayer(uin);
+		c.Server.GiveItem(uin, GameServer.GiftPack, 1 - c.Server.BagCount(uin, GameServer.GiftPack));
+		c.Server.GiveItem(uin, GameServer.LuckyCharm, 1 - c.Server.BagCount(uin, GameServer.LuckyCharm));
+		Assert.True(c.RunUntil(delegate() { return CountOf(GameServer.GiftPack) == 1 && CountOf(GameServer.LuckyCharm) == 1; }, 10), "a gift pack and a prop in the item model");
+		long gold = player.Gold;
+
+		c.Tap(Bottom + "PackBtn");
+		string gift = null;
+		Assert.True(c.RunUntil(delegate() { gift = Cell("Gold pack"); return gift != null; }, 10), "the gift pack listed");
+		c.Tap(gift + "/Use Button");
+		Assert.True(c.Active(Pack + "OpenGiftPanel"), "the gift pack's panel");
+		c.Tap(Pack + "OpenGiftPanel/Root/Confirm Button");
+		Assert.True(c.RunUntil(delegate() { return player.Gold == gold + GameServer.GiftPackGold && Players().PlayerPocketInfo.llCoin64 == player.Gold && Cell("Gold pack") == null; }, 10), "the pack opened into gold and gone from the list");
+
+		// The prop is used and the backpack closes; reopened, it no longer offers the used-up prop.
+		c.Tap(Cell("Lucky charm") + "/Use Button");
+		Assert.True(c.RunUntil(delegate() { return CountOf(GameServer.LuckyCharm) == 0 && c.Find("UI Root/BackpacketPanel") == null; }, 10), "the prop used (19941), the backpack closed");
+		Assert.Equal(0, c.Server.BagCount(uin, GameServer.LuckyCharm));
+		c.Tap(Bottom + "PackBtn");
+		Assert.True(c.RunUntil(delegate() { return c.Find(Pack + "ItemListPanel/Scroll View/Item Box") != null; }, 10), "the backpack again");
+		Assert.Null(Cell("Lucky charm"));
+		UnityEngine.Object.Destroy(c.Find("GlobalObject/BackpackUI"));
+		c.Server.Grant(uin, Pocket.PocketMacros.SPEC_ITEM_ID_GOLD, -GameServer.GiftPackGold);
+		c.Wait(0.2);
+	}
+
 	const int Newcomer = 2015000001;
 	const int HighRoller = 2015000002;
 
@@ -224,6 +273,35 @@ public class ProfileTests
 		UICamera.Tap(titles.Btn_Close, Vector2.zero);
 		c.Wait(0.2);
 		Assert.True(c.Active(profile + "/Root"), "back on the profile");
+		CloseProfile();
+	}
+
+	[Fact]
+	public void ATitleCollectedFromAMailIsEquippedAndShowsOnTheProfile()
+	{
+		c.AtHome();
+		ulong uin = c.Server.UinOf(ClientFixture.OpenId);
+		c.Server.GiveItem(uin, Newcomer, -c.Server.BagCount(uin, Newcomer));
+		Assert.True(c.RunUntil(delegate() { return CountOf(Newcomer) == 0; }, 10), "no title yet");
+		c.Server.DeliverMail(uin, 0, "Your title", "Wear it.", new int[] { Newcomer, 1, 0 });
+		const string rows = "UI Root/MailUI/MailIndexPanel/Root/ItemRoot/Grid/";
+		c.Tap(Bottom + "EmailBtn");
+		Assert.True(c.RunUntil(delegate() { string t = c.Label(rows + "0/TitleLbl"); return t != null && t.StartsWith("Your title"); }, 10), "the mail first");
+		c.Tap(rows + "0");
+		Assert.True(c.RunUntil(delegate() { return c.Active("UI Root/MailUI/DetailPanel/ReceiveBtn"); }, 10), "the mail's detail");
+		c.Tap("UI Root/MailUI/DetailPanel/ReceiveBtn");
+		Assert.True(c.RunUntil(delegate() { return CountOf(Newcomer) == 1; }, 10), "the title collected (19912)");
+		c.Tap("UI Root/MailUI/MailIndexPanel/Root/CloseBtn");
+
+		string profile = OpenOwnProfile();
+		c.Tap(profile + "/Root/Left/down/TitleBtn");
+		Assert.True(c.RunUntil(delegate() { return c.Active("UI Root/Title(Clone)/BtnEquip"); }, 10), "the title offered to wear");
+		c.Tap("UI Root/Title(Clone)/BtnEquip");
+		Assert.True(c.RunUntil(delegate() { return c.Server.TitleOf(uin) == Newcomer && c.Active("UI Root/Title(Clone)/BtnUnEquip"); }, 10), "the title worn (19963)");
+		Assert.Equal(Newcomer + "_big", c.Find(profile + "/Root/Left/top/TitleSprite").GetComponent<UISprite>().spriteName);
+		c.Tap("UI Root/Title(Clone)/BtnUnEquip");
+		Assert.True(c.RunUntil(delegate() { return c.Server.TitleOf(uin) == 0; }, 10), "the title taken off");
+		c.Tap("UI Root/Title(Clone)/Btn_Close");
 		CloseProfile();
 	}
 

@@ -47,7 +47,7 @@ public class SocialTests
 	public void MailListReadAndCollectPutsTheItemsInTheBag()
 	{
 		c.AtHome();
-		int had = c.Server.MailItemCount(Uin, 1);
+		int had = c.Server.BagCount(Uin, 1);
 		Mail gift = c.Server.DeliverMail(Uin, 0, "Birthday gift", "Two items for you.", new int[] { 1, 2, 0 }, new int[] { 2, 1, 0 });
 		OpenMail();
 		Assert.True(c.RunUntil(delegate() { return Text(c.Label(Rows + "0/TitleLbl")) == "Birthday gift"; }, 10), "the newest mail first: " + c.Label(Rows + "0/TitleLbl"));
@@ -62,7 +62,7 @@ public class SocialTests
 		Assert.True(gift.Read);
 
 		c.Tap(Detail + "ReceiveBtn");
-		Assert.True(c.RunUntil(delegate() { return c.Server.MailItemCount(Uin, 1) == had + 2; }, 10), "the attachments collected");
+		Assert.True(c.RunUntil(delegate() { return c.Server.BagCount(Uin, 1) == had + 2; }, 10), "the attachments collected");
 		Assert.Empty(gift.Items);
 		CloseMail();
 	}

@@ -55,6 +55,15 @@ public class OpenGiftPanel
                 // even when fewer are owned.
                 _number.text = ((num2 + 1) >= 10 ? 10 : (num2 < _count ? num2 + 1 : num2)).ToString();
                 break;
+            case "Confirm Button":
+                List<CostItemInfo> costList = new List<CostItemInfo>();
+                CostItemInfo cost = new CostItemInfo();
+                cost.iItemID = _config.ID;
+                cost.iItemCnt = int.Parse(_number.text);
+                costList.Add(cost);
+                GameSvrLogic.Instance().UseItem(GameInfo.Instance().Uin, costList, 0, null);
+                AnimationEnd();
+                break;
             case "Close Button":
 				GameSound.Instance.Play("CommonSelect.wav", sdType: SoundType.Type_Sound);
                 AnimationEnd();
