@@ -618,6 +618,7 @@ namespace PocketServer
 						p.Gold += s.Won;
 					}
 					PushGold(t.Session, p);
+					AdvanceQuests(t.Session.Uin, CondRounds, 1);
 					Log("[Server] BlackJack: uin " + s.Uin + " " + (s.Won >= 0 ? "wins " : "loses ") + Math.Abs(s.Won) + ", gold " + p.Gold);
 				}
 			}

@@ -494,6 +494,7 @@ namespace PocketServer
 			if (table.Bets.Count > 0)
 			{
 				table.AutoBets = Copy(table.Bets);
+				AdvanceQuests(session.Uin, CondRounds, 1);
 			}
 			table.Bets.Clear();
 			table.Trend.Insert(0, table.Results);

@@ -586,6 +586,7 @@ namespace PocketServer
 			if (p != null)
 			{
 				PushGold(t.Session, p);
+				AdvanceQuests(t.Session.Uin, CondRounds, 1);
 			}
 			TFLater(t, 8 * TFStepMs, TFCountDown);
 		}

@@ -511,6 +511,7 @@ namespace PocketServer
 			t.Playing = false;
 			session.Player.Gold = mine.Coin;
 			FBPush(session, t, n);
+			AdvanceQuests(session.Uin, CondRounds, 1);
 			FBLater(session, t, FBNextRoundMs, FBDeal);
 			return true;
 		}

@@ -92,12 +92,17 @@ namespace PocketServer
 			return rsp;
 		}
 
-		/// <summary>The activity entries: the slots (31) and the wheel (32), both open.</summary>
+		/// <summary>The relax pop-up (ActivityCfg 40, its importance and picture from there).</summary>
+		public const int RelaxActivity = 40;
+		/// <summary>Its goto: a jump of 200 or more is a relax room (PVPMatchCfg 3201), entered from the home screen.</summary>
+		public const short RelaxRoomGoto = 3201;
+
+		/// <summary>The activity entries: the slots (31) and the wheel (32), both open; the login days, the top-ups and the relax pop-up.</summary>
 		[Answers(19952)]
 		frame_encode_decode_interface ActivityEntries(Session session, int id, frame_encode_decode_interface request)
 		{
 			CRspActivityEntryPara rsp = new CRspActivityEntryPara();
-			int[] ids = new int[] { 31, WheelActivity, LoginDaysActivity, TopUpActivity };
+			int[] ids = new int[] { 31, WheelActivity, LoginDaysActivity, TopUpActivity, RelaxActivity };
 			rsp.chNum = (sbyte)ids.Length;
 			for (int i = 0; i < ids.Length; i++)
 			{
@@ -110,6 +115,13 @@ namespace PocketServer
 					Buffer.BlockCopy(name, 0, rsp.astActivityEntry[i].szName, 0, Math.Min(name.Length, 39));
 					rsp.astActivityEntry[i].chActivityType = sbyte.Parse(cfg["Type"]);
 					rsp.astActivityEntry[i].nSort = short.Parse(cfg["Sort"]);
+				}
+				if (ids[i] == RelaxActivity)
+				{
+					rsp.astActivityEntry[i].nEntry = RelaxRoomGoto;
+					rsp.astActivityEntry[i].nPriority = short.Parse(cfg["Importance"]);
+					byte[] pic = System.Text.Encoding.UTF8.GetBytes(cfg["BackgroundPic"]);
+					Buffer.BlockCopy(pic, 0, rsp.astActivityEntry[i].szBackgroundPic, 0, Math.Min(pic.Length, 39));
 				}
 				rsp.astActivityEntry[i].llBeginTime = 0;
 				rsp.astActivityEntry[i].llEndTime = DateTimeOffset.UtcNow.AddYears(1).ToUnixTimeSeconds();

@@ -168,6 +168,58 @@ public class Luck25Tests
 	}
 
 	[Fact]
+	public void TheRelaxPopUpLeadsToARelaxTable()
+	{
+		c.AtHome();
+		GameInfo.Instance().tutorState |= Lessons28;
+		// What the home screen opens after the login: the pop-ups of the activity entries (19952).
+		pocket.tencent.com.HomeSceneUI.Instacne.OpenActivityPopup(1);
+		const string join = "UI Root/ActivityPopup/ActivityPanel/Root/JoinInBtn";
+		Assert.True(c.RunUntil(delegate() { return c.Active(join) && c.Label(join + "/LabelSprite") == "立即参与"; }, 10), "the relax pop-up");
+		c.Tap(join);
+		Assert.True(c.RunUntil(delegate() { return c.Find("UI Root/ChatSideBar") != null && c.Server.TableOf(Uin) != null; }, 15), "the table");
+		Assert.True(c.Server.TableOf(Uin).Relax, "a relax table");
+		LeaveTable();
+	}
+
+	/// <summary>
+	/// The player's quest of that id as the client's quest model has it (a task or an achievement).
+	/// </summary>
+	static CQuestInfoDetail ClientQuest(int id)
+	{
+		pocket.tencent.com.QuestModel model = (pocket.tencent.com.QuestModel)((pocket.tencent.com.Pocket3DContext)GameObject.Find("GlobalObject").GetComponent<pocket.tencent.com.Pocket3DProjectRoot>().context).GetComponent<pocket.tencent.com.IQuestModel>();
+		System.Predicate<CQuestInfoDetail> match = delegate(CQuestInfoDetail d) { return d.iQuestID == id; };
+		return model.QuestInfoList.Find(match) ?? model.AchieveDic[2].Find(match);
+	}
+
+	[Fact]
+	public void APlayedRoundMovesTheRoundsTaskAndAchievement()
+	{
+		c.AtHome();
+		const int dailyRounds = 2005010002;
+		const int regular = 2005090002;
+		foreach (QuestRecord q in c.Server.QuestsOf(Uin))
+		{
+			if (q.Id == dailyRounds || q.Id == regular)
+			{
+				q.State = 1;
+				q.Done = 0;
+			}
+		}
+		TFTable table = EnterTable();
+		Assert.True(c.RunUntil(delegate() { return table.Playing && table.Turn == 0; }, 15), "the game starts");
+		c.Tap(View + "giveUpBtn");
+		Assert.True(c.RunUntil(delegate() { return !table.Playing; }, 30), "the game ends");
+		Assert.True(c.RunUntil(delegate()
+		{
+			CQuestInfoDetail task = ClientQuest(dailyRounds);
+			CQuestInfoDetail achieve = ClientQuest(regular);
+			return task != null && task.astCondList[0].iFinishedNum == 1 && achieve != null && achieve.astCondList[0].iFinishedNum == 1;
+		}, 10), "the round's progress pushed (19702) to the task and the achievement");
+		LeaveTable();
+	}
+
+	[Fact]
 	public void TheRoundQuestShowsAndAWinFinishesIt()
 	{
 		c.AtHome();

@@ -341,7 +341,7 @@ public class QuestTests
 		return null;
 	}
 
-	GameObject OpenDayLogin()
+	GameObject TapSignIn()
 	{
 		c.Tap(SignInBtn);
 		GameObject btn = null;
@@ -349,11 +349,9 @@ public class QuestTests
 		return btn;
 	}
 
-	[Fact]
-	public void DayLoginSignsInOnceADayAndPaysItsGold()
+	GameObject OpenDayLogin()
 	{
-		c.AtHome();
-		GameObject claim = OpenDayLogin();
+		GameObject claim = TapSignIn();
 		if (claim == null)
 		{
 			// The panel the home screen opened by itself earlier in the session may be left without
@@ -364,9 +362,29 @@ public class QuestTests
 				UnityEngine.Object.Destroy(old.gameObject);
 				c.Wait(0.5);
 			}
-			claim = OpenDayLogin();
+			claim = TapSignIn();
 		}
 		Assert.True(claim != null, "the day-login panel with its sign-in button");
+		return claim;
+	}
+
+	[Fact]
+	public void DayLoginShowsEachDaysRewardAndTheMonthsRewards()
+	{
+		c.AtHome();
+		Transform root = OpenDayLogin().transform.parent.parent;
+		Assert.True(c.RunUntil(delegate() { return root.Find("WeekSignIn/DaySignInItem7/RewardLab").GetComponent<UILabel>().text == "1000金币"; }, 5), "the seventh day's reward");
+		Assert.Equal("1000金币", root.Find("WeekSignIn/DaySignInItem1/RewardLab").GetComponent<UILabel>().text);
+		Assert.Equal("2000金币", root.Find("TotalReward/FirstReward/BG/RewadLab").GetComponent<UILabel>().text);
+		Assert.True(UICamera.Tap(root.Find("CloseBtn").gameObject, Vector2.zero), "the close tap");
+		Assert.True(c.RunUntil(delegate() { return ShownClaimButton() == null; }, 10), "the panel closes");
+	}
+
+	[Fact]
+	public void DayLoginSignsInOnceADayAndPaysItsGold()
+	{
+		c.AtHome();
+		GameObject claim = OpenDayLogin();
 		c.Wait(1);
 
 		long today = DateTimeOffset.UtcNow.ToUnixTimeSeconds() / 86400;
