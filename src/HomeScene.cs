@@ -10,6 +10,7 @@ public class HomeScene : MonoBehaviour
 {
     GameObject _homeUI = null;
     GameObject _taskUI = null;
+    GameObject _goldBrokenUI = null;
 
     void Awake()
     {
@@ -25,6 +26,7 @@ public class HomeScene : MonoBehaviour
         _taskUI.name = "NewTaskUI";
         _taskUI.AddComponent<NewTaskUI>();
         _taskUI.transform.parent = projectRoot.transform;
+        _goldBrokenUI = Pocket3DContext.CreateModuleUI<GoldBrokenUI>(projectRoot.gameObject);
         GameSound.Instance.Play("Sounds/GameMusic", 0.6f, true, SoundType.Type_Music, false, false);
     }
 
@@ -32,5 +34,6 @@ public class HomeScene : MonoBehaviour
     {
         Destroy(_homeUI);
         Destroy(_taskUI);
+        Destroy(_goldBrokenUI);
     }
 }

@@ -1456,6 +1456,8 @@ namespace UnityEngine
 						DestroyNow(root);
 					}
 				}
+				// What the old scene's OnDestroy destroyed (its UIs under GlobalObject) goes with it.
+				ProcessDestroys();
 				Application.SetLoadedLevel(name, index);
 				Time.LevelLoaded();
 			}

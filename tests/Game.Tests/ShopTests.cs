@@ -152,12 +152,29 @@ public class ShopTests
 		Assert.Equal(10500, Me.Gold);
 		Assert.Equal(0, c.Server.ReliefsLeft(Me.Uin));
 		Assert.Equal(0, DataReader.GetInstance().GetPlayerModel().BrokenLeft);
+		Assert.True(c.RunUntil(delegate() { return c.Active(Notice); }, 10), "the bankruptcy notice");
+		c.Tap(Notice + "/go_confirmBtn");
+		Assert.True(c.RunUntil(delegate() { return !c.Active(Notice); }, 10), "the notice closed");
 
 		// None left: the client asks for nothing more.
 		c.Server.SetMoney(Me.Uin, 500, diamonds0);
 		c.Wait(1.5);
 		Assert.Equal(500, Me.Gold);
 		Restore(gold0, diamonds0);
+	}
+
+	const string Notice = "UI Root/GoldBrokenUI";
+
+	/// <summary>The home screen's broken-gold icon opens the bankruptcy notice with the reliefs left.</summary>
+	[Fact]
+	public void TheHomeIconOpensTheBankruptcyNotice()
+	{
+		c.AtHome();
+		c.Tap("UI Root/HomeSceneMenu/GoldBrokenIcon");
+		Assert.True(c.RunUntil(delegate() { return c.Active(Notice); }, 10), "the bankruptcy notice");
+		Assert.Equal(ConfigManager.GetInstance().GetLanguage("#140002", DataReader.GetInstance().GetPlayerModel().BrokenLeft, 3), c.Label(Notice + "/lb_remainCount"));
+		c.Tap(Notice + "/go_confirmBtn");
+		Assert.True(c.RunUntil(delegate() { return !c.Active(Notice); }, 10), "the notice closed");
 	}
 
 	const int Ticket = 2003000001;
@@ -369,7 +386,6 @@ public class ShopTests
 		Assert.True(c.RunUntil(delegate() { return Application.loadedLevelName == "BlackJackScene"; }, 15), "the table");
 
 		c.Server.SetMoney(Me.Uin, 500, diamonds0);
-		const string Notice = "UI Root/GoldBrokenUI";
 		Assert.True(c.RunUntil(delegate() { return c.Active(Notice); }, 20), "the bankruptcy notice");
 		Assert.Equal(10500, Me.Gold);
 		Assert.Equal(ConfigManager.GetInstance().GetLanguage("#140002", 1, 3), c.Label(Notice + "/lb_remainCount"));

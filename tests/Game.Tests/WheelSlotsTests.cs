@@ -91,6 +91,25 @@ public class WheelSlotsTests
 		Restore(gold0, diamonds0);
 	}
 
+	/// <summary>A spin's prize popup names the gold and counts what the spin paid.</summary>
+	[Fact]
+	public void TheSpinsPrizePopupNamesTheGoldAndItsCount()
+	{
+		OpenWheel();
+		long gold0 = Me.Gold;
+		int diamonds0 = Me.Diamonds;
+		c.Server.SetMoney(Me.Uin, gold0, 100);
+		Assert.True(c.RunUntil(delegate() { return c.Label(Wheel + "CostTypeLabel") == "100"; }, 10), "the diamonds shown");
+		c.Tap(Wheel + "StartBtn1");
+		Assert.True(c.RunUntil(delegate() { return c.Active(Award); }, 15), "the spin's prize");
+		const string Item = Award + "/root/ItemList/Container/AwardItem 0/";
+		Assert.Equal("Gold", c.Label(Item + "Name"));
+		Assert.Equal("x" + (Me.Gold - gold0), c.Label(Item + "Count"));
+		CloseAward();
+		CloseWheel();
+		Restore(gold0, diamonds0);
+	}
+
 	[Fact]
 	public void FiftySpinsThePlayerCannotPayForOfferATopUpAndSendNothing()
 	{
@@ -244,6 +263,27 @@ public class WheelSlotsTests
 		int times = n[0] == n[1] && n[1] == n[2] ? 10 : (n[0] == n[1] || n[1] == n[2] || n[0] == n[2]) ? 2 : 0;
 		Assert.Equal(gold - bet + bet * times, Me.Gold);
 		CloseSlots();
+	}
+
+	/// <summary>Rolls at the smallest bet until one wins: the prize label counts up to what it paid.</summary>
+	[Fact]
+	public void AWonRollShowsItsPrize()
+	{
+		OpenSlots();
+		long gold0 = Me.Gold;
+		long gold = gold0;
+		for (int i = 0; i < 20 && Me.Gold <= gold; i++)
+		{
+			gold = Me.Gold;
+			PullLever();
+			Assert.True(c.RunUntil(delegate() { return Me.Gold != gold; }, 10), "the roll sent");
+			Assert.True(c.RunUntil(delegate() { return c.Label(Slots + "MyTreasureLbl") == Me.Gold.ToString() && !SlotsMediatorRolling(); }, 10), "the roll's end");
+		}
+		Assert.True(Me.Gold > gold, "a roll won");
+		string prize = (Me.Gold - gold + 100).ToString();
+		Assert.True(c.RunUntil(delegate() { return c.Label(Slots + "PrizeLbl") == prize; }, 10), "the prize " + prize + ": " + c.Label(Slots + "PrizeLbl"));
+		CloseSlots();
+		Restore(gold0, Me.Diamonds);
 	}
 
 	static bool SlotsMediatorRolling()
