@@ -662,6 +662,9 @@ public class BlackJackGameMainView : MonoBehaviour
     void OnFetchRoomSuc()
     {
         BJackController.GetInstance().ClearNotifyData();
+        // The entry brings the table's own config: the bid and bet panels take its multiples.
+        _qzView.Initialize();
+        _xiaZhuView.Initialize();
         ResetGameInfo();
         RefreshGameInfo();
     }

@@ -622,7 +622,8 @@ namespace PocketServer
 				}
 			}
 			BJackSend(t, msg);
-			BJackLater(t, 4000, BJackWait);
+			// The client's end sequence (cards shown, result, gold flown, each seat's gold change) takes about 11 s.
+			BJackLater(t, 11000, BJackWait);
 		}
 
 		void BJackWait(BJackTable t)
@@ -632,6 +633,17 @@ namespace PocketServer
 			CRspTORoomProtocol msg = BJackNotify(TO_GAME_NOTIFY.TO_GAME_NOTIFY_WAIT);
 			Detail(msg).stWaitCountDown.dwStartCountDownTime = t.PhaseStart;
 			BJackSend(t, msg);
+			// The client keeps only its own seat on the wait notice: the robots sit down again.
+			foreach (BJackSeat s in t.Seats)
+			{
+				if (s.Robot)
+				{
+					CRspTORoomProtocol enter = BJackNotify(TO_GAME_NOTIFY.TO_GAME_NOTIFY_PLAYER_ENTER);
+					Detail(enter).stPlayerEnter.dwUin = s.Uin;
+					BJackFillTable(t, Detail(enter).stPlayerEnter.stTableData, t.Session.Uin);
+					BJackSend(t, enter);
+				}
+			}
 			BJackLater(t, BJackWaitSeconds * 1000, BJackCountDown);
 		}
 	}

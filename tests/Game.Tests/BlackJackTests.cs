@@ -122,6 +122,41 @@ public class BlackJackTests
 	}
 
 	/// <summary>
+	/// The first entry plays the client's practice, then the server's table in the same scene: its
+	/// second round still seats the two robots, and the panels offer and send the table's own
+	/// multiples (1-3 to grab, 1, 2, 3, 5 to bet), not the practice's.
+	/// </summary>
+	[Fact]
+	public void AfterThePracticeTheSecondRoundKeepsTheSeatsAndTheTablesMultiples()
+	{
+		c.AtHome();
+		ulong uin = GameInfo.Instance().Uin;
+		ulong before = GameInfo.Instance().tutorState;
+		GameInfo.Instance().tutorState = (before | (1UL << 14) | 32) & ~((1UL << 41) | (1UL << 54));
+		try
+		{
+			c.Tap(ModeBtn);
+			Assert.True(c.RunUntil(delegate() { return c.Active(RoomItem); }, 10), "the BlackJack room list");
+			c.Tap(RoomItem);
+			Assert.True(c.RunUntil(delegate() { BJackTable t = c.Server.BJackTableOf(uin); return t != null && t.Round == 2 && c.Active(QZ); }, 240), "the table's second round");
+			Assert.True(c.Active(Main + "Heads/Seat1") && c.Active(Main + "Heads/Seat2"), "both robots' seats");
+			Assert.Equal("3倍", c.Label(QZ + "/Multi/3/Label"));
+			Assert.False(c.Active(QZ + "/Multi/4"));
+			c.Tap(QZ + "/Multi/0");
+			Assert.True(c.RunUntil(delegate() { return c.Active(XZ); }, 15), "the bet panel");
+			Assert.Equal("2倍", c.Label(XZ + "/Multi/1/Label"));
+			c.Tap(XZ + "/Multi/1");
+			Assert.True(c.RunUntil(delegate() { return c.Server.BJackTableOf(uin).Seats[0].XZMulti == 2; }, 5), "the bet reached the table");
+			Leave(c);
+		}
+		finally
+		{
+			GameSvrLogic.Instance().SyncTutor(ClientCommonOperType.CLIENTCOMMON_OPER_SET, before);
+			Assert.True(c.RunUntil(delegate() { return GameInfo.Instance().tutorState == before; }, 10), "the lessons as they were");
+		}
+	}
+
+	/// <summary>
 	/// Switch table before the first deal (the server seats the player at another table), then
 	/// say a phrase from the chat side bar (job 18): the server echoes it to the table and it shows
 	/// in the player's bubble.
