@@ -6,7 +6,8 @@ using Xunit;
 
 /// <summary>
 /// Job 10: BlackJack (TO room 29100+room) from the home screen against the server stand-in: enter a
-/// room, one round (grab the bank, bet, ask for cards, result, gold), leave; then the 21 rule.
+/// room, one round (grab the bank, bet, ask for cards, result, gold), leave; the table's second
+/// round after the first entry's practice; then the 21 rule.
 /// </summary>
 [Collection("client")]
 public class BlackJackTests
