@@ -111,7 +111,12 @@ namespace pocket.tencent.com
                 {
                     Log.W(ELogTag.Login, "ReqAuthLogin failed result:{0}", result);
                 }
-                if (callBack != null)
+                if (callBack != null && answer == "AuthLoginSuccess")
+                {
+                    // The version server's answer (versions, maintenance) comes before the login's checks.
+                    new WhiteListCheck().GetGameVersion(delegate() { callBack(answer); });
+                }
+                else if (callBack != null)
                 {
                     callBack(answer);
                 }

@@ -197,7 +197,7 @@ namespace pocket.tencent.com
 				switch (info)
 				{
 				case "AuthLoginSuccess":
-					new WhiteListCheck().GetGameVersion(this.CheckWhiteAndVersion);
+					this.CheckWhiteAndVersion();
 					break;
 				case "AuthLoginFailed":
 				case "AuthLoginOverTime":
