@@ -116,6 +116,10 @@ namespace PocketHost
 			EngineHost.MarkAbsent(uiRoot, "CountPropPanel");
 			EngineHost.MarkAbsent(uiRoot, "FastBuyGoldPanel");
 			EngineHost.MarkAbsent(uiRoot, "BuyingItemsUI");
+			// The panels the backpack and the market look for to know whether the other is open.
+			EngineHost.MarkAbsent(uiRoot, "BackpacketPanel");
+			EngineHost.MarkAbsent(uiRoot, "MarketMainPanel");
+			EngineHost.MarkAbsent(uiRoot, "CueAttributeUI");
 			return uiRoot;
 		}
 
