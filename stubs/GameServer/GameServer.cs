@@ -496,17 +496,8 @@ namespace PocketServer
 		/// </summary>
 		static int ExpOfLevel(int level)
 		{
-			XmlDocument doc = new XmlDocument();
-			doc.Load(Path.Combine(ResourcesDir, "XML/ExperienceCfg.xml"));
-			int exp = 0;
-			foreach (XmlNode row in doc.SelectNodes("ExperienceCfg/TExperienceCfg"))
-			{
-				if (int.Parse(row["ID"].InnerText) == level - 1)
-				{
-					exp = int.Parse(row["NeedExp"].InnerText);
-				}
-			}
-			return exp;
+			Dictionary<string, string> row = Row("ExperienceCfg", level - 1);
+			return row != null ? int.Parse(row["NeedExp"]) : 0;
 		}
 
 		static string Result(object response)

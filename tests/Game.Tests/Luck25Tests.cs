@@ -187,7 +187,7 @@ public class Luck25Tests
 	/// </summary>
 	static CQuestInfoDetail ClientQuest(int id)
 	{
-		pocket.tencent.com.QuestModel model = (pocket.tencent.com.QuestModel)((pocket.tencent.com.Pocket3DContext)GameObject.Find("GlobalObject").GetComponent<pocket.tencent.com.Pocket3DProjectRoot>().context).GetComponent<pocket.tencent.com.IQuestModel>();
+		pocket.tencent.com.QuestModel model = QuestTests.Quests();
 		System.Predicate<CQuestInfoDetail> match = delegate(CQuestInfoDetail d) { return d.iQuestID == id; };
 		return model.QuestInfoList.Find(match) ?? model.AchieveDic[2].Find(match);
 	}

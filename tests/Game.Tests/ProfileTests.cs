@@ -208,7 +208,7 @@ public class ProfileTests
 		c.Tap(gift + "/Use Button");
 		Assert.True(c.Active(Pack + "OpenGiftPanel"), "the gift pack's panel");
 		c.Tap(Pack + "OpenGiftPanel/Root/Confirm Button");
-		Assert.True(c.RunUntil(delegate() { return player.Gold == gold + GameServer.GiftPackGold && Players().PlayerPocketInfo.llCoin64 == player.Gold && Cell("Gold pack") == null; }, 10), "the pack opened into gold and gone from the list");
+		Assert.True(c.RunUntil(delegate() { return player.Gold == gold + GameServer.GiftPackGold && DataReader.GetInstance().GetPlayerModel().PlayerPocketInfo.llCoin64 == player.Gold && Cell("Gold pack") == null; }, 10), "the pack opened into gold and gone from the list");
 
 		// The prop is used and the backpack closes; reopened, it no longer offers the used-up prop.
 		c.Tap(Cell("Lucky charm") + "/Use Button");
@@ -224,11 +224,6 @@ public class ProfileTests
 
 	const int Newcomer = 2015000001;
 	const int HighRoller = 2015000002;
-
-	static IPlayerModel Players()
-	{
-		return ((Pocket3DContext)GameObject.Find("GlobalObject").GetComponent<Pocket3DProjectRoot>().context).GetComponent<IPlayerModel>() as IPlayerModel;
-	}
 
 	string OpenOwnProfile()
 	{
@@ -260,7 +255,7 @@ public class ProfileTests
 		Assert.Equal(2, titles.Grid.transform.childCount);
 
 		UICamera.Tap(titles.BtnEquip, Vector2.zero);
-		Assert.True(c.RunUntil(delegate() { return c.Server.TitleOf(uin) == Newcomer && Players().PlayerPocketInfo.iTitle == Newcomer; }, 10), "the title worn (19963)");
+		Assert.True(c.RunUntil(delegate() { return c.Server.TitleOf(uin) == Newcomer && DataReader.GetInstance().GetPlayerModel().PlayerPocketInfo.iTitle == Newcomer; }, 10), "the title worn (19963)");
 		Assert.True(c.RunUntil(delegate() { return titles.BtnUnEquip.activeSelf; }, 10), "the list offers to take it off");
 		Assert.Equal(Newcomer + "_big", c.Find(profile + "/Root/Left/top/TitleSprite").GetComponent<UISprite>().spriteName);
 
@@ -269,7 +264,7 @@ public class ProfileTests
 		c.Wait(1.5);
 		Assert.Equal(Newcomer, c.Server.TitleOf(uin));
 		UICamera.Tap(titles.BtnUnEquip, Vector2.zero);
-		Assert.True(c.RunUntil(delegate() { return c.Server.TitleOf(uin) == 0 && Players().PlayerPocketInfo.iTitle == 0; }, 10), "the title taken off");
+		Assert.True(c.RunUntil(delegate() { return c.Server.TitleOf(uin) == 0 && DataReader.GetInstance().GetPlayerModel().PlayerPocketInfo.iTitle == 0; }, 10), "the title taken off");
 		UICamera.Tap(titles.Btn_Close, Vector2.zero);
 		c.Wait(0.2);
 		Assert.True(c.Active(profile + "/Root"), "back on the profile");

@@ -139,7 +139,7 @@ public class QuestTests
 
 	const int FirstSteps = 2005090001;
 
-	static QuestModel Quests()
+	internal static QuestModel Quests()
 	{
 		return (QuestModel)((Pocket3DContext)GameObject.Find("GlobalObject").GetComponent<Pocket3DProjectRoot>().context).GetComponent<IQuestModel>();
 	}
