@@ -1,4 +1,4 @@
-// Stand-in for the game server (Lotus messages over the native plug-in's framing) and its account (auth) HTTP server, on 127.0.0.1.
+// Stand-in for the game server (Lotus messages over the native plug-in's framing) and its account (auth) HTTP server, on 127.0.0.1; the same HTTP listener stands in for the version, report and log-upload servers.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -33,7 +33,10 @@ namespace PocketServer
 	/// same msgId, msgType and seq: login and register from the player store, the ids an [Answers]
 	/// method names by that method, everything else with the handler's response struct left at its
 	/// defaults and result 0.
-	/// The auth server answers /login (the openid's uin and session keys), /profile and /qqvip.
+	/// The auth server answers /login (the openid's uin and session keys), /profile and /qqvip;
+	/// /QueryVersion with the versions the app ships (the resource version of POCKET_UPDATE_DIR's
+	/// "version" file when that folder is there), and takes and prints /ClientReport's report batches
+	/// and /ClientLogReport's log uploads.
 	/// </summary>
 	/// <summary>
 	/// Marks a GameServer method that answers the given message ids:
@@ -525,7 +528,7 @@ namespace PocketServer
 				try
 				{
 					string body = new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd();
-					answer = Auth(ctx.Request.Url.AbsolutePath, body);
+					answer = Auth(ctx.Request.Url.AbsolutePath, ctx.Request.Url.Query, body);
 				}
 				catch (Exception e)
 				{
@@ -539,7 +542,7 @@ namespace PocketServer
 			}
 		}
 
-		string Auth(string path, string body)
+		string Auth(string path, string query, string body)
 		{
 			switch (path)
 			{
@@ -580,6 +583,26 @@ namespace PocketServer
 				return ProfileFriends(body);
 			case "/qqvip":
 				return "{\"ret\":0,\"lists\":[]}";
+			case "/QueryVersion":
+				{
+					string res = Version.IFSResVersion;
+					string dir = Environment.GetEnvironmentVariable("POCKET_UPDATE_DIR");
+					if (!string.IsNullOrEmpty(dir) && File.Exists(Path.Combine(dir, "version")))
+					{
+						res = File.ReadAllText(Path.Combine(dir, "version")).Trim();
+					}
+					// The shipped resources need no forced update; the player is asked before any download.
+					string answer = "{\"PocketSvrApkVersion\":\"" + Version.VersionName + "." + Version.VersionCode + "\",\"PocketSvrResVersion\":\"" + res +
+						"\",\"ifsForce\":0,\"ifsNoForceVersion\":\"" + Version.IFSResVersion + "\",\"MaxRemindSize\":0}";
+					Log("[Server] version query -> " + answer);
+					return answer;
+				}
+			case "/ClientReport":
+				Log("[Server] report " + body);
+				return "{\"ret\":0}";
+			case "/ClientLogReport":
+				Log("[Server] log upload " + query + ", " + body.Length + " chars:\n" + body);
+				return "{\"ret\":0,\"msg\":\"ok\"}";
 			default:
 				return "{\"ret\":404}";
 			}

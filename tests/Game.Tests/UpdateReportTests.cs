@@ -1,19 +1,18 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using System.Reflection;
 using System.Text;
 using com.tencent.branevik.happy28;
+using PocketServer;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
 /// Jobs 38-44: the resource update through the IIPSMobile stand-in (POCKET_UPDATE_DIR), the
 /// client package config sync (19914) cached to a file, the config tables' missing rows; the
-/// version and white-list check, the report batches, ... against loopback listeners the settings name.
+/// version and white-list check, the report batches, ... against the server stand-in's auth listener,
+/// which the settings name.
 /// </summary>
 [Collection("client")]
 public class UpdateReportTests
@@ -214,9 +213,9 @@ public class UpdateReportTests
 	public void ReportBatchesReachTheReportServerTheSettingNames()
 	{
 		c.AtHome();
-		using (Loopback server = new Loopback())
+		using (Printed server = new Printed())
 		{
-			Environment.SetEnvironmentVariable("POCKET_REPORT_URL", server.Url + "ClientReport");
+			Environment.SetEnvironmentVariable("POCKET_REPORT_URL", Environment.GetEnvironmentVariable("POCKET_AUTH_URL") + "/ClientReport");
 			try
 			{
 				ReportProtocol.ReportPing(4321, 8765, 1234, 1);
@@ -228,7 +227,7 @@ public class UpdateReportTests
 				Environment.SetEnvironmentVariable("POCKET_REPORT_URL", null);
 			}
 			// Each post is one log name's batch: entries of 5 identity fields and 8 numbers, joined by '#'.
-			foreach (string body in server.Bodies())
+			foreach (string body in server.After("[Server] report "))
 			{
 				Assert.StartsWith("LogName=CLIENT_GENERAL_REPORT_BILL&LogContent=", body);
 				foreach (string entry in body.Substring(body.IndexOf("LogContent=") + 11).Split('#'))
@@ -250,37 +249,33 @@ public class UpdateReportTests
 		new Ionic.Zip.ZipFile().Save(zip);
 		string dir = UpdateDir("9.0.0.9", zip.ToArray());
 		File.WriteAllText(Path.Combine(dir, "offer.txt"), "new");
-		using (Loopback server = new Loopback())
+		Environment.SetEnvironmentVariable("POCKET_VERSION_URL", Environment.GetEnvironmentVariable("POCKET_AUTH_URL") + "/QueryVersion");
+		Environment.SetEnvironmentVariable("POCKET_UPDATE_DIR", dir);
+		try
 		{
-			server.Answer = "{\"PocketSvrApkVersion\":\"" + GameConfig.NumberVersion + "\",\"PocketSvrResVersion\":\"9.0.0.9\",\"ifsForce\":0,\"ifsNoForceVersion\":\"" + GameConfig.LocalResVersion + "\",\"MaxRemindSize\":0}";
-			Environment.SetEnvironmentVariable("POCKET_VERSION_URL", server.Url + "QueryVersion");
-			Environment.SetEnvironmentVariable("POCKET_UPDATE_DIR", dir);
-			try
-			{
-				// The login asks the version server, which names newer resources: the player is asked first.
-				LoginHelper.GetInstance().GameLogout();
-				Assert.True(c.RunUntil(c.AtLoginScreen, 20), "the login screen");
-				c.Tap(ClientFixture.LoginQQ);
-				Assert.True(c.RunUntil(delegate() { return c.Label("GlobalObject/VersionUpdateTipsUI/TitlesLbl") == "版本更新"; }, 20), "the update offer");
-				c.Tap("GlobalObject/VersionUpdateTipsUI/ConfirmBtn1");
-				Assert.True(c.RunUntil(delegate() { return Application.loadedLevelName == "HomeScene"; }, 20), "the home screen");
-				Assert.Equal("new", File.ReadAllText(GameConfig.extractPath + "offer.txt"));
-				Assert.Equal("9.0.0.9", PlayerPrefs.GetString("LocalResVersion"));
-			}
-			finally
-			{
-				Environment.SetEnvironmentVariable("POCKET_VERSION_URL", null);
-				Environment.SetEnvironmentVariable("POCKET_UPDATE_DIR", null);
-				PlayerPrefs.SetString("LocalResVersion", before);
-				GameConfig.LocalResVersion = before;
-				GameConfig.PocketSvrApkVersion = apk;
-				GameConfig.PocketSvrResVersion = res;
-				GameConfig.ifsForce = ifsForce;
-				GameConfig.MaxRemindSize = remindSize;
-				File.Delete(GameConfig.extractPath + "offer.txt");
-				File.Delete(GameConfig.extractPath + "res.zip");
-				Directory.Delete(dir, true);
-			}
+			// The login asks the version server, which names the update folder's newer resources: the player is asked first.
+			LoginHelper.GetInstance().GameLogout();
+			Assert.True(c.RunUntil(c.AtLoginScreen, 20), "the login screen");
+			c.Tap(ClientFixture.LoginQQ);
+			Assert.True(c.RunUntil(delegate() { return c.Label("GlobalObject/VersionUpdateTipsUI/TitlesLbl") == "版本更新"; }, 20), "the update offer");
+			c.Tap("GlobalObject/VersionUpdateTipsUI/ConfirmBtn1");
+			Assert.True(c.RunUntil(delegate() { return Application.loadedLevelName == "HomeScene"; }, 20), "the home screen");
+			Assert.Equal("new", File.ReadAllText(GameConfig.extractPath + "offer.txt"));
+			Assert.Equal("9.0.0.9", PlayerPrefs.GetString("LocalResVersion"));
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("POCKET_VERSION_URL", null);
+			Environment.SetEnvironmentVariable("POCKET_UPDATE_DIR", null);
+			PlayerPrefs.SetString("LocalResVersion", before);
+			GameConfig.LocalResVersion = before;
+			GameConfig.PocketSvrApkVersion = apk;
+			GameConfig.PocketSvrResVersion = res;
+			GameConfig.ifsForce = ifsForce;
+			GameConfig.MaxRemindSize = remindSize;
+			File.Delete(GameConfig.extractPath + "offer.txt");
+			File.Delete(GameConfig.extractPath + "res.zip");
+			Directory.Delete(dir, true);
 		}
 		c.AtHome();
 	}
@@ -305,10 +300,9 @@ public class UpdateReportTests
 		const string more = "UI Root/HomeSceneMenu/BottomMenu/BottomMenuRoot/Container/MoreBtn";
 		const string settings = "UI Root/GameSettingPanel(Clone)/root/BaseSetting/";
 		const string row = "UI Root/UploadLogUI/Grid/0";
-		using (Loopback server = new Loopback())
+		using (Printed server = new Printed())
 		{
-			server.Answer = "{\"ret\":0,\"msg\":\"ok\"}";
-			Environment.SetEnvironmentVariable("POCKET_LOG_URL", server.Url + "ClientLogReport?");
+			Environment.SetEnvironmentVariable("POCKET_LOG_URL", Environment.GetEnvironmentVariable("POCKET_AUTH_URL") + "/ClientLogReport?");
 			try
 			{
 				Log.E(ELogTag.Login, "log upload test line");
@@ -323,8 +317,9 @@ public class UpdateReportTests
 				c.Tap(row);
 				c.Tap("UI Root/UploadLogUI/ConfirmBtn");
 				Assert.True(c.RunUntil(delegate() { return server.Received("log upload test line"); }, 10), "the log posted");
-				Assert.StartsWith("content=", server.Bodies()[0]);
-				Assert.Contains("&uin=" + GameInfo.Instance().Uin + "&time=" + name.Substring(0, 10) + "&logtype=Error", server.Urls()[0]);
+				string upload = server.After("[Server] log upload ")[0];
+				Assert.Contains("&uin=" + GameInfo.Instance().Uin + "&time=" + name.Substring(0, 10) + "&logtype=Error, ", upload);
+				Assert.Contains(" chars:\ncontent=", upload);
 				// The live log is open again for new lines.
 				Assert.NotNull(Log.GetInstance().GetLogWriter()._streamWriter);
 			}
@@ -376,76 +371,47 @@ public class UpdateReportTests
 }
 
 /// <summary>
-/// A loopback HTTP server standing for a report, version or log server: keeps each request's
-/// body and answers every request with Answer.
+/// The lines the server stand-in prints (its Log) while this is kept: the posts its auth listener
+/// takes as the report, version and log servers among them.
 /// </summary>
-class Loopback : IDisposable
+class Printed : IDisposable
 {
-	readonly HttpListener _listener = new HttpListener();
-	readonly List<string> _bodies = new List<string>();
-	readonly List<string> _urls = new List<string>();
-	public readonly string Url;
-	public string Answer = "{}";
+	readonly List<string> _lines = new List<string>();
+	readonly Action<string> _log = GameServer.Log;
 
-	public Loopback()
+	public Printed()
 	{
-		TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-		l.Start();
-		int port = ((IPEndPoint)l.LocalEndpoint).Port;
-		l.Stop();
-		Url = "http://127.0.0.1:" + port + "/";
-		_listener.Prefixes.Add(Url);
-		_listener.Start();
-		new Thread(Serve) { IsBackground = true }.Start();
-	}
-
-	void Serve()
-	{
-		while (_listener.IsListening)
+		GameServer.Log = delegate(string line)
 		{
-			try
+			lock (_lines)
 			{
-				HttpListenerContext ctx = _listener.GetContext();
-				string body = new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd();
-				lock (_bodies)
-				{
-					_bodies.Add(body);
-					_urls.Add(ctx.Request.RawUrl);
-				}
-				byte[] bytes = Encoding.UTF8.GetBytes(Answer);
-				ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
-				ctx.Response.Close();
+				_lines.Add(line);
 			}
-			catch (Exception)
-			{
-				return;
-			}
-		}
+			_log(line);
+		};
 	}
 
-	public List<string> Bodies()
+	/// <summary>
+	/// The rest of each line that starts with start.
+	/// </summary>
+	public List<string> After(string start)
 	{
-		lock (_bodies)
+		lock (_lines)
 		{
-			return new List<string>(_bodies);
-		}
-	}
-
-	public List<string> Urls()
-	{
-		lock (_bodies)
-		{
-			return new List<string>(_urls);
+			return _lines.FindAll(delegate(string l) { return l.StartsWith(start); }).ConvertAll(delegate(string l) { return l.Substring(start.Length); });
 		}
 	}
 
 	public bool Received(string text)
 	{
-		return Bodies().Exists(delegate(string b) { return b.Contains(text); });
+		lock (_lines)
+		{
+			return _lines.Exists(delegate(string l) { return l.Contains(text); });
+		}
 	}
 
 	public void Dispose()
 	{
-		_listener.Close();
+		GameServer.Log = _log;
 	}
 }
