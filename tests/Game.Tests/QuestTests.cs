@@ -208,6 +208,37 @@ public class QuestTests
 		Assert.Equal(gold + cfg.PrizeList[0].Count, p.Gold);
 	}
 
+	/// <summary>
+	/// The points that reach the next level, then the panel's claim button: the prize popup names
+	/// the level's diamonds with the count the panel shows (19710).
+	/// </summary>
+	[Fact]
+	public void TheLevelPrizePopupNamesTheDiamonds()
+	{
+		c.AtHome();
+		// The client shows its prize popups one after another: those other tests left open close first.
+		const string Award = "GlobalObject/UI Root(2D)/AwardUI(Clone)";
+		for (GameObject shown = c.Find(Award); shown != null; shown = c.Find(Award))
+		{
+			c.Tap(Award + "/CloseButton");
+			Assert.True(c.RunUntil(delegate() { return !ReferenceEquals(c.Find(Award), shown); }, 10), "a prize popup closed");
+		}
+		Pocket.CAchievePrizeInfo info = new Pocket.CAchievePrizeInfo();
+		c.Server.AchieveLevel(Uin, info);
+		c.Server.Grant(Uin, Pocket.PocketMacros.SPEC_ITEM_ID_ACHIEVE, info.iNexLvExp - info.iExp);
+		c.Tap(Bottom + "AhievementBtn");
+		const string Panel = "UI Root/Achievement/";
+		Assert.True(c.RunUntil(delegate() { return Quests().AchievePrizeInfo.iLv > info.iLv && c.Active(Panel + "getReward"); }, 20), "the panel offers the level prize");
+		string count = c.Label(Panel + "AwardItem2/Count");
+		c.Tap(Panel + "getReward");
+		const string Item = Award + "/root/ItemList/Container/AwardItem 1/";
+		Assert.True(c.RunUntil(delegate() { return c.Label(Item + "Name") == "Diamonds"; }, 10), "the popup names the diamonds: " + c.Label(Item + "Name"));
+		Assert.Equal(count, c.Label(Item + "Count"));
+		c.Tap(Award + "/CloseButton");
+		UICamera.Tap(c.Find("UI Root/Achievement").GetComponent<AchievementUIControl>().Btn_Close, Vector2.zero);
+		Assert.True(c.RunUntil(delegate() { return c.Find("UI Root/Achievement") == null; }, 10), "the achievement panel closed");
+	}
+
 	[Fact]
 	public void AnAchievementDoneIsPushedAndMarksTheHomeButton()
 	{
