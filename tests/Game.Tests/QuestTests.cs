@@ -274,6 +274,7 @@ public class QuestTests
 		long gold = p.Gold;
 		GameSvrLogic.Instance().ReqActivityPrize(GameServer.TopUpActivity, new int[] { 0 });
 		GameSvrLogic.Instance().ReqActivityPrize(GameServer.TopUpActivity, new int[] { 0 });
+		Assert.True(c.RunUntil(delegate() { return c.Label("GlobalObject/UI Root(2D)/ToastUI(Clone)/Content") == "奖励未达到领取条件或已经领取过了"; }, 5), "the refusal's toast");
 		c.Wait(1.5);
 		Assert.Equal(gold + 5000, p.Gold);
 		Assert.Equal(1, c.Server.TopUpOf(Uin)[1]);
