@@ -332,7 +332,7 @@ public class SocialTests
 		UICamera.Tap(c.Find(Friends + "root/TabContainer").transform.GetChild(1).gameObject, Vector2.zero);
 		Assert.True(c.RunUntil(delegate() { return FriendRow(erin) != null; }, 10), "Erin among the game friends");
 		// Erin is not connected: the offline state (iState 0).
-		Assert.Equal("#1517400", FriendRow(erin).transform.Find("UserHead/UserStatus").GetComponent<UILabel>().text);
+		Assert.Equal("离线", FriendRow(erin).transform.Find("UserHead/UserStatus").GetComponent<UILabel>().text);
 		c.Server.FriendOper(erin, Uin, Pocket.GameFriendOperType.GAMEFIREND_OPER_TYPE_DELETE_FRIEND);
 		Assert.True(c.RunUntil(delegate() { return FriendRow(erin) == null; }, 10), "Erin's row gone once she deleted the friendship");
 		Assert.DoesNotContain(erin, c.Server.Home(Uin).Friends);
@@ -374,7 +374,7 @@ public class SocialTests
 		FreshLogin();
 		c.Tap(Home + "FriendBtn");
 		Assert.True(c.RunUntil(delegate() { return FriendRow(carol) != null; }, 10), "Carol on the first tab");
-		Assert.Equal("#1517400", FriendRow(carol).transform.Find("UserHead/UserStatus").GetComponent<UILabel>().text);
+		Assert.Equal("离线", FriendRow(carol).transform.Find("UserHead/UserStatus").GetComponent<UILabel>().text);
 		Close(Friends);
 	}
 

@@ -47,9 +47,11 @@ public class TutorialTests
 		Assert.Null(c.Find("UI Root/StuffyBrandTutorialsMgr(Clone)"));
 	}
 
-	// The guide's prompt: the sequence shows its mask, dialog and pointing hand, and waits for a tap on the mask.
-	void TapPrompt(string dialog)
+	// The guide's prompt: the sequence shows its mask, dialog (the step key's text) and pointing hand, and waits for a tap on the mask.
+	void TapPrompt(string key)
 	{
+		string dialog = ConfigManager.GetInstance().GetLanguage(key);
+		Assert.NotEqual(key, dialog);
 		Assert.True(c.RunUntil(delegate() { return c.Active(Mask); }, 20), "the guide's prompt " + dialog);
 		bool text = false, hand = false;
 		foreach (UIWidget w in c.Find(Guide).GetComponentsInChildren<UIWidget>())
@@ -161,7 +163,7 @@ public class TutorialTests
 			// Want a ball: the drawn ball brings the step-5 tip over the table, saved as shown.
 			TapPrompt("#190004");
 			Assert.True(c.RunUntil(delegate() { return c.Active("UI Root/NewTutorialPanel(Clone)/Tips/4"); }, 10), "the step tip");
-			Assert.Equal("#110005", c.Label("UI Root/NewTutorialPanel(Clone)/Tips/4/Label"));
+			Assert.Equal("这是你要到的球。所有球的点数加起来不能超过28点。", c.Label("UI Root/NewTutorialPanel(Clone)/Tips/4/Label"));
 			Assert.True(c.RunUntil(delegate() { return (c.Server.FreshmanOf(Uin) & (1UL << 9)) != 0; }, 10), "the tip's step saved");
 			// Want again, then pass; the win ends the guide and its views.
 			TapPrompt("#190006");
