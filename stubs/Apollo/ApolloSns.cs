@@ -1,4 +1,4 @@
-// Stand-in for the Apollo/MSDK SNS service (share and relation calls): nothing leaves the machine; results come back one frame later (share Success, own profile from POCKET_NICKNAME).
+// Stand-in for the Apollo/MSDK SNS service (share and relation calls): nothing leaves the machine; results come back one frame later (share Success, own profile from POCKET_NICKNAME with a picture URL of the platform's form).
 using System;
 using System.Collections.Generic;
 
@@ -62,8 +62,8 @@ namespace Apollo
         }
 
         /// <summary>
-        /// Answers with one person: the signed-in open id and the nickname POCKET_NICKNAME
-        /// (default "PocketPlayer"), no picture.
+        /// Answers with one person: the signed-in open id, the nickname POCKET_NICKNAME
+        /// (default "PocketPlayer") and a picture URL of the platform's form (none for another platform).
         /// </summary>
         public void QueryMyInfo(ApolloPlatform platform)
         {
@@ -75,7 +75,8 @@ namespace Apollo
                 ApolloPerson person = new ApolloPerson();
                 person.OpenId = account.OpenId;
                 person.NickName = ApolloSettings.Get("POCKET_NICKNAME", "PocketPlayer");
-                person.PictureLarge = string.Empty;
+                person.PictureLarge = account.Platform == ApolloPlatform.Wechat ? "http://wx.qlogo.cn/mmopen/" + account.OpenId + "/0"
+                    : account.Platform == ApolloPlatform.QQ ? "http://q.qlogo.cn/qqapp/" + account.OpenId + "/100" : string.Empty;
                 relation.Persons.Add(person);
             }
             ApolloPump.Post(delegate()

@@ -24,6 +24,8 @@ namespace PocketServer
 		public long Gold;
 		public int Diamonds;
 		public int Level;
+		// The picture URL of the platform he signed in with (empty for a guest).
+		public string HeadUrl = "";
 	}
 
 	/// <summary>
@@ -438,6 +440,7 @@ namespace PocketServer
 						Log("[Server] registered " + p.Name + " (uin " + p.Uin + "), gold " + p.Gold + ", diamonds " + p.Diamonds);
 					}
 				}
+				p.HeadUrl = HeadUrlOf(req.iAccountType, req.stPayInfo.szOpenId);
 				CRspPlayerRegisterPara rsp = new CRspPlayerRegisterPara();
 				rsp.iResult = 0;
 				Fill(rsp.stPlayerInfo, p);
@@ -452,6 +455,7 @@ namespace PocketServer
 				if (p != null)
 				{
 					Fill(rsp.stPlayerInfo, p);
+					rsp.stProfileInfo.szHeadUrl = SocialBytes(p.HeadUrl, rsp.stProfileInfo.szHeadUrl.Length);
 				}
 				else
 				{
@@ -488,6 +492,16 @@ namespace PocketServer
 			info.llCoin64 = p.Gold;
 			info.iDiamond = p.Diamonds;
 			info.llLastLoginTime = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		}
+
+		/// <summary>
+		/// The picture URL of the account type's platform (1 WX, 2 QQ) as its sign-in answers it
+		/// for that open id; none for a guest.
+		/// </summary>
+		static string HeadUrlOf(int accountType, byte[] openId)
+		{
+			string id = Encoding.UTF8.GetString(openId ?? new byte[0]).TrimEnd('\0');
+			return accountType == 1 ? "http://wx.qlogo.cn/mmopen/" + id + "/0" : accountType == 2 ? "http://q.qlogo.cn/qqapp/" + id + "/100" : "";
 		}
 
 		/// <summary>

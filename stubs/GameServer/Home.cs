@@ -80,6 +80,8 @@ namespace PocketServer
 				int n = Math.Min(nick.Length, node.szNick.Length - 1);
 				Buffer.BlockCopy(nick, 0, node.szNick, 0, n);
 				node.nNickLen = (short)(n + 1);
+				node.szAlbumURL = SocialBytes(players[i].HeadUrl, node.szAlbumURL.Length);
+				node.nAlbumURLLen = (short)(Encoding.UTF8.GetByteCount(players[i].HeadUrl) + 1);
 				node.nRankParamCount = 1;
 				node.RankParamList[0] = ExpOfLevel(players[i].Level);
 				if (players[i].Uin == session.Uin)
@@ -138,6 +140,7 @@ namespace PocketServer
 				rsp.stPlayerInfo.ullUin = req.ullUin;
 				return rsp;
 			}
+			p.HeadUrl = HeadUrlOf(req.iAccountType, req.stPayInfo.szOpenId);
 			rsp.iResult = 0;
 			Fill(rsp.stPlayerInfo, p);
 			HomeState h = Home(p.Uin);

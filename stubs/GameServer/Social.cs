@@ -305,15 +305,16 @@ namespace PocketServer
 		// ---- other players and the world rank ----
 
 		/// <summary>
-		/// The other players every social list can show (made once): uin, name, gold, level.
+		/// The other players every social list can show (made once): uin, name, gold, level, picture
+		/// URL (QQ or WX players; Dave a guest, none).
 		/// </summary>
 		public static readonly object[][] People =
 		{
-			new object[] { 90001UL, "Alice", 880000L, 12 },
-			new object[] { 90002UL, "Bob", 56000L, 7 },
-			new object[] { 90003UL, "Carol", 9000L, 3 },
-			new object[] { 90004UL, "Dave", 150L, 1 },
-			new object[] { 90005UL, "Erin", 4000L, 2 },
+			new object[] { 90001UL, "Alice", 880000L, 12, "http://q.qlogo.cn/qqapp/ALICE/100" },
+			new object[] { 90002UL, "Bob", 56000L, 7, "http://wx.qlogo.cn/mmopen/BOB/0" },
+			new object[] { 90003UL, "Carol", 9000L, 3, "http://q.qlogo.cn/qqapp/CAROL/100" },
+			new object[] { 90004UL, "Dave", 150L, 1, "" },
+			new object[] { 90005UL, "Erin", 4000L, 2, "http://q.qlogo.cn/qqapp/ERIN/100" },
 		};
 
 		void EnsurePeople()
@@ -330,6 +331,7 @@ namespace PocketServer
 						p.Name = (string)row[1];
 						p.Gold = (long)row[2];
 						p.Level = (int)row[3];
+						p.HeadUrl = (string)row[4];
 						_players[uin] = p;
 					}
 				}
@@ -360,6 +362,9 @@ namespace PocketServer
 			byte[] nick = Encoding.UTF8.GetBytes(p.Name ?? "");
 			ext.nNickLen = (short)Math.Min(nick.Length, BestRankSvrMacros.BESTRANK_MAX_RANK_NICKNAME_LEN);
 			Buffer.BlockCopy(nick, 0, ext.szNick, 0, ext.nNickLen);
+			byte[] album = Encoding.UTF8.GetBytes(p.HeadUrl);
+			ext.nAlbumURLLen = (short)Math.Min(album.Length, BestRankSvrMacros.BESTRANK_MAX_RANK_ALBUMURL_LEN);
+			Buffer.BlockCopy(album, 0, ext.szAlbumURL, 0, ext.nAlbumURLLen);
 			ext.iExpValue = ExpOfLevel(p.Level);
 			ext.nRankParamCount = 1;
 			ext.RankParamList[0] = 0;
@@ -587,7 +592,7 @@ namespace PocketServer
 					row["uin"] = (long)f;
 					row["openid"] = openId;
 					row["nickname"] = p != null ? p.Name ?? "" : "";
-					row["albumurl"] = "";
+					row["albumurl"] = p != null ? p.HeadUrl : "";
 					list.Add(row);
 				}
 			}
@@ -746,6 +751,7 @@ namespace PocketServer
 				CPlayerBaseState state = rsp.astPlayerInfoList[rsp.iCount++];
 				state.ullUin = p.Uin;
 				state.szNick = SocialBytes(p.Name ?? "", state.szNick.Length);
+				state.szHeadUrl = SocialBytes(p.HeadUrl, state.szHeadUrl.Length);
 				state.iMoney = (int)Math.Min(p.Gold, int.MaxValue);
 				lock (_lock)
 				{
@@ -869,6 +875,7 @@ namespace PocketServer
 						item.dwSendTime = g.Time;
 						Player p = GetPlayer(g.From);
 						item.szNick = SocialBytes(p != null ? p.Name ?? "" : "", item.szNick.Length);
+						item.szHeadUrl = SocialBytes(p != null ? p.HeadUrl : "", item.szHeadUrl.Length);
 					}
 				}
 			}

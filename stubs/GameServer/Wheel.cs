@@ -275,6 +275,7 @@ namespace PocketServer
 					round.stProfile.dwUin = round.dwLuckyUin;
 					byte[] nick = System.Text.Encoding.UTF8.GetBytes(lucky.Name ?? "");
 					Buffer.BlockCopy(nick, 0, round.stProfile.szNick, 0, Math.Min(nick.Length, round.stProfile.szNick.Length - 1));
+					round.stProfile.szHeadUrl = SocialBytes(lucky.HeadUrl, round.stProfile.szHeadUrl.Length);
 					WheelRounds.Insert(0, round);
 					closed.Add(round);
 					_roundPlayers[round.ullRoundID] = new List<ulong>(new HashSet<ulong>(_roundBalls));

@@ -433,12 +433,54 @@ public class SocialTests
 			return item != null && item.gameObject.activeInHierarchy;
 		}, 10), "Carol's gift in the list");
 		Assert.Equal("Carol", item.transform.Find("UserHead/UserName").GetComponent<UILabel>().text);
+		Assert.False(c.Active(GiftList + "root/ContentTipsObj/Container"), "no empty list's tip beside the gift");
 		Assert.True(UICamera.Tap(item.GetComponentInChildren<UIButton>().gameObject, Vector2.zero), "the receive button");
 		Assert.True(c.RunUntil(delegate() { return me.Gold == gold + GameServer.FriendGiftGold; }, 10), "the gift's gold");
 		Assert.Empty(c.Server.GiftsFor(Uin));
 		Assert.True(c.RunUntil(delegate() { return c.Active(GiftList + "root/ContentTipsObj/Container"); }, 10), "the empty list's tip");
 		Assert.True(c.Find(Friends) == null, "the friend list closed for the gift list");
 		Close(GiftList);
+	}
+
+	/// <summary>
+	/// The add button on a QQ player's profile, opened from her world rank row, sends the
+	/// application (19936) the server keeps for her.
+	/// </summary>
+	[Fact]
+	public void FriendApplicationSentFromAPlayersProfile()
+	{
+		c.AtHome();
+		const ulong erin = 90005;
+		const string profile = "UI Root/Game Profile Panel/Root/";
+		c.Tap(Home + "RankBtn");
+		GameObject row = null;
+		Assert.True(c.RunUntil(delegate()
+		{
+			foreach (pocket.tencent.com.RankItemInfo r in Object.FindObjectsOfType<pocket.tencent.com.RankItemInfo>())
+			{
+				if (r.RankNode != null && r.RankNode.dwUin == erin && r.gameObject.activeInHierarchy)
+				{
+					row = r.gameObject;
+				}
+			}
+			return row != null;
+		}, 10), "Erin's rank row");
+		Assert.True(UICamera.Tap(row, Vector2.zero), "Erin's row");
+		Assert.True(c.RunUntil(delegate() { return c.Active(profile + "Left/down/carebtn"); }, 10), "the add button on Erin's profile");
+		try
+		{
+			c.Tap(profile + "Left/down/carebtn");
+			Assert.True(c.RunUntil(delegate() { return c.Server.ApplicationsTo(erin).Contains(Uin); }, 10), "the application reached Erin");
+			Assert.True(c.RunUntil(delegate() { return c.Active(profile + "Left/down/waitGameFriendButton"); }, 10), "waiting for her answer");
+		}
+		finally
+		{
+			c.Server.ApplicationsTo(erin).Remove(Uin);
+		}
+		c.Tap(profile + "Bg/Back Button");
+		Assert.True(c.RunUntil(delegate() { return c.Find("UI Root/Game Profile Panel") == null; }, 10), "the profile closed");
+		c.Tap("UI Root/RankUI/Root/CloseBtn");
+		Assert.True(c.RunUntil(delegate() { return c.Find("UI Root/RankUI") == null; }, 10), "the rank closed");
 	}
 
 	/// <summary>
