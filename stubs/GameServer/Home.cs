@@ -19,6 +19,8 @@ namespace PocketServer
 			public int RoomId;
 			public short GameType;
 			public List<ulong> Friends = new List<ulong>();
+			// His QQ/WX friends who play (none unless made: the stand-in has no platform's friend chain).
+			public List<ulong> PlatformFriends = new List<ulong>();
 			public int Heartbeats;
 			public int SessionRenewals;
 		}

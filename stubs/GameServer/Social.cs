@@ -561,7 +561,7 @@ namespace PocketServer
 		}
 
 		/// <summary>
-		/// The platform friends the sign-in's profile lists (auth /profile): the player's friends.
+		/// The platform friends the sign-in's profile lists (auth /profile): the player's PlatformFriends.
 		/// </summary>
 		string ProfileFriends(string body)
 		{
@@ -577,7 +577,7 @@ namespace PocketServer
 			List<Dictionary<string, object>> list = new List<Dictionary<string, object>>();
 			lock (_lock)
 			{
-				foreach (ulong f in Home(uin).Friends)
+				foreach (ulong f in Home(uin).PlatformFriends)
 				{
 					Player p = GetPlayer(f);
 					string openId = f.ToString();

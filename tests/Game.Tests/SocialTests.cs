@@ -362,15 +362,15 @@ public class SocialTests
 	}
 
 	/// <summary>
-	/// The friend list opens on its first tab (the friends the login fetched), asking for their
-	/// states (19937).
+	/// The friend list opens on its first tab (the platform friends the login fetched), asking for
+	/// their states (19937).
 	/// </summary>
 	[Fact]
 	public void FriendListOpensOnTheFriendsTabWithTheirOnlineState()
 	{
 		c.AtHome();
 		const ulong carol = 90003;
-		c.Server.MakeFriends(Uin, carol);
+		c.Server.Home(Uin).PlatformFriends.Add(carol);
 		FreshLogin();
 		c.Tap(Home + "FriendBtn");
 		Assert.True(c.RunUntil(delegate() { return FriendRow(carol) != null; }, 10), "Carol on the first tab");
@@ -442,6 +442,38 @@ public class SocialTests
 		Close(GiftList);
 	}
 
+	const string Profile = "UI Root/Game Profile Panel/Root/";
+
+	/// <summary>
+	/// Opens that player's profile from his world rank row and waits for its answer (19900).
+	/// </summary>
+	void OpenProfileFromTheRank(ulong uin)
+	{
+		c.Tap(Home + "RankBtn");
+		GameObject row = null;
+		Assert.True(c.RunUntil(delegate()
+		{
+			foreach (pocket.tencent.com.RankItemInfo r in Object.FindObjectsOfType<pocket.tencent.com.RankItemInfo>())
+			{
+				if (r.RankNode != null && r.RankNode.dwUin == uin && r.gameObject.activeInHierarchy)
+				{
+					row = r.gameObject;
+				}
+			}
+			return row != null;
+		}, 10), "the rank row of " + uin);
+		Assert.True(UICamera.Tap(row, Vector2.zero), "the rank row");
+		Assert.True(c.RunUntil(delegate() { return !c.Active(Profile + "Right/Down/FrontPanel/Loading"); }, 10), "the profile of " + uin);
+	}
+
+	void CloseProfileAndRank()
+	{
+		c.Tap(Profile + "Bg/Back Button");
+		Assert.True(c.RunUntil(delegate() { return c.Find("UI Root/Game Profile Panel") == null; }, 10), "the profile closed");
+		c.Tap("UI Root/RankUI/Root/CloseBtn");
+		Assert.True(c.RunUntil(delegate() { return c.Find("UI Root/RankUI") == null; }, 10), "the rank closed");
+	}
+
 	/// <summary>
 	/// The add button on a QQ player's profile, opened from her world rank row, sends the
 	/// application (19936) the server keeps for her.
@@ -451,36 +483,39 @@ public class SocialTests
 	{
 		c.AtHome();
 		const ulong erin = 90005;
-		const string profile = "UI Root/Game Profile Panel/Root/";
-		c.Tap(Home + "RankBtn");
-		GameObject row = null;
-		Assert.True(c.RunUntil(delegate()
-		{
-			foreach (pocket.tencent.com.RankItemInfo r in Object.FindObjectsOfType<pocket.tencent.com.RankItemInfo>())
-			{
-				if (r.RankNode != null && r.RankNode.dwUin == erin && r.gameObject.activeInHierarchy)
-				{
-					row = r.gameObject;
-				}
-			}
-			return row != null;
-		}, 10), "Erin's rank row");
-		Assert.True(UICamera.Tap(row, Vector2.zero), "Erin's row");
-		Assert.True(c.RunUntil(delegate() { return c.Active(profile + "Left/down/carebtn"); }, 10), "the add button on Erin's profile");
+		OpenProfileFromTheRank(erin);
+		Assert.True(c.RunUntil(delegate() { return c.Active(Profile + "Left/down/carebtn"); }, 10), "the add button on Erin's profile");
 		try
 		{
-			c.Tap(profile + "Left/down/carebtn");
+			c.Tap(Profile + "Left/down/carebtn");
 			Assert.True(c.RunUntil(delegate() { return c.Server.ApplicationsTo(erin).Contains(Uin); }, 10), "the application reached Erin");
-			Assert.True(c.RunUntil(delegate() { return c.Active(profile + "Left/down/waitGameFriendButton"); }, 10), "waiting for her answer");
+			Assert.True(c.RunUntil(delegate() { return c.Active(Profile + "Left/down/waitGameFriendButton"); }, 10), "waiting for her answer");
 		}
 		finally
 		{
 			c.Server.ApplicationsTo(erin).Remove(Uin);
 		}
-		c.Tap(profile + "Bg/Back Button");
-		Assert.True(c.RunUntil(delegate() { return c.Find("UI Root/Game Profile Panel") == null; }, 10), "the profile closed");
-		c.Tap("UI Root/RankUI/Root/CloseBtn");
-		Assert.True(c.RunUntil(delegate() { return c.Find("UI Root/RankUI") == null; }, 10), "the rank closed");
+		CloseProfileAndRank();
+	}
+
+	/// <summary>
+	/// A game friend's profile still offers the remove button after a fresh login; after its
+	/// question it ends the friendship (19936 delete).
+	/// </summary>
+	[Fact]
+	public void FriendRemovedFromHisProfileAfterAFreshLogin()
+	{
+		c.AtHome();
+		const ulong erin = 90005;
+		c.Server.MakeFriends(Uin, erin);
+		FreshLogin();
+		OpenProfileFromTheRank(erin);
+		Assert.True(c.RunUntil(delegate() { return c.Active(Profile + "Left/down/Cancel Care Button"); }, 10), "the remove button on Erin's profile");
+		c.Tap(Profile + "Left/down/Cancel Care Button");
+		Assert.True(c.RunUntil(delegate() { return c.Active(Dialog + "Button_1"); }, 10), "the question");
+		c.Tap(Dialog + "Button_1");
+		Assert.True(c.RunUntil(delegate() { return !c.Server.Home(Uin).Friends.Contains(erin); }, 10), "the friendship ended");
+		CloseProfileAndRank();
 	}
 
 	/// <summary>
