@@ -209,6 +209,22 @@ public class QuestTests
 	}
 
 	/// <summary>
+	/// The newest prize popup: the last of that name under the 2D UI root, drawn on top.
+	/// </summary>
+	GameObject NewestAward()
+	{
+		Transform root = c.Find("GlobalObject/UI Root(2D)").transform;
+		for (int i = root.childCount - 1; i >= 0; i--)
+		{
+			if (root.GetChild(i).name == "AwardUI(Clone)")
+			{
+				return root.GetChild(i).gameObject;
+			}
+		}
+		return null;
+	}
+
+	/// <summary>
 	/// The points that reach the next level, then the panel's claim button: the prize popup names
 	/// the level's diamonds with the count the panel shows (19710).
 	/// </summary>
@@ -216,12 +232,15 @@ public class QuestTests
 	public void TheLevelPrizePopupNamesTheDiamonds()
 	{
 		c.AtHome();
-		// The client shows its prize popups one after another: those other tests left open close first.
-		const string Award = "GlobalObject/UI Root(2D)/AwardUI(Clone)";
-		for (GameObject shown = c.Find(Award); shown != null; shown = c.Find(Award))
+		// The client shows its prize popups one after another: those other tests left open close first,
+		// the newest (on top) first; one a scene switch orphaned no longer closes and stays behind.
+		for (GameObject shown = NewestAward(); shown != null; shown = NewestAward())
 		{
-			c.Tap(Award + "/CloseButton");
-			Assert.True(c.RunUntil(delegate() { return !ReferenceEquals(c.Find(Award), shown); }, 10), "a prize popup closed");
+			UICamera.Tap(shown.GetComponent<AwardUI>().CloseButton.gameObject, Vector2.zero);
+			if (!c.RunUntil(delegate() { return NewestAward() != shown; }, 5))
+			{
+				break;
+			}
 		}
 		Pocket.CAchievePrizeInfo info = new Pocket.CAchievePrizeInfo();
 		c.Server.AchieveLevel(Uin, info);
@@ -231,10 +250,10 @@ public class QuestTests
 		Assert.True(c.RunUntil(delegate() { return Quests().AchievePrizeInfo.iLv > info.iLv && c.Active(Panel + "getReward"); }, 20), "the panel offers the level prize");
 		string count = c.Label(Panel + "AwardItem2/Count");
 		c.Tap(Panel + "getReward");
-		const string Item = Award + "/root/ItemList/Container/AwardItem 1/";
-		Assert.True(c.RunUntil(delegate() { return c.Label(Item + "Name") == "Diamonds"; }, 10), "the popup names the diamonds: " + c.Label(Item + "Name"));
-		Assert.Equal(count, c.Label(Item + "Count"));
-		c.Tap(Award + "/CloseButton");
+		const string Item = "root/ItemList/Container/AwardItem 1/";
+		Assert.True(c.RunUntil(delegate() { return NewestAward() != null && NewestAward().transform.Find(Item + "Name").GetComponent<UILabel>().text == "Diamonds"; }, 10), "the popup names the diamonds");
+		Assert.Equal(count, NewestAward().transform.Find(Item + "Count").GetComponent<UILabel>().text);
+		UICamera.Tap(NewestAward().GetComponent<AwardUI>().CloseButton.gameObject, Vector2.zero);
 		UICamera.Tap(c.Find("UI Root/Achievement").GetComponent<AchievementUIControl>().Btn_Close, Vector2.zero);
 		Assert.True(c.RunUntil(delegate() { return c.Find("UI Root/Achievement") == null; }, 10), "the achievement panel closed");
 	}
