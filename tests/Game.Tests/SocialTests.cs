@@ -210,21 +210,9 @@ public class SocialTests
 		Assert.True(c.RunUntil(delegate() { return RankNames().Count == expected.Count && RankNames().Contains("Carol"); }, 10), "the friend rank rows: " + string.Join(",", RankNames()));
 		Assert.Equal(expected, RankNames());
 
-		GameObject row = null;
-		foreach (pocket.tencent.com.RankItemInfo r in Object.FindObjectsOfType<pocket.tencent.com.RankItemInfo>())
-		{
-			if (r.RankNode != null && r.RankNode.dwUin == carol && r.gameObject.activeInHierarchy)
-			{
-				row = r.gameObject;
-			}
-		}
-		Assert.True(UICamera.Tap(row, Vector2.zero), "Carol's row");
-		string panel = "UI Root/Game Profile Panel";
-		Assert.True(c.RunUntil(delegate() { return c.Label(panel + "/Root/Left/top/Sp_Gender/Nick") == "Carol"; }, 10), "Carol's profile: " + c.Label(panel + "/Root/Left/top/Sp_Gender/Nick"));
-		c.Tap(panel + "/Root/Bg/Back Button");
-		Assert.True(c.RunUntil(delegate() { return c.Find(panel) == null; }, 10), "the profile closed");
-		c.Tap("UI Root/RankUI/Root/CloseBtn");
-		Assert.True(c.RunUntil(delegate() { return c.Find("UI Root/RankUI") == null; }, 10), "the rank closed");
+		Assert.True(UICamera.Tap(RankRow(carol), Vector2.zero), "Carol's row");
+		Assert.True(c.RunUntil(delegate() { return c.Label(Profile + "Left/top/Sp_Gender/Nick") == "Carol"; }, 10), "Carol's profile: " + c.Label(Profile + "Left/top/Sp_Gender/Nick"));
+		CloseProfileAndRank();
 	}
 
 	/// <summary>
@@ -445,24 +433,29 @@ public class SocialTests
 	const string Profile = "UI Root/Game Profile Panel/Root/";
 
 	/// <summary>
+	/// That player's row the rank shows, or null.
+	/// </summary>
+	static GameObject RankRow(ulong uin)
+	{
+		GameObject row = null;
+		foreach (pocket.tencent.com.RankItemInfo r in Object.FindObjectsOfType<pocket.tencent.com.RankItemInfo>())
+		{
+			if (r.RankNode != null && r.RankNode.dwUin == uin && r.gameObject.activeInHierarchy)
+			{
+				row = r.gameObject;
+			}
+		}
+		return row;
+	}
+
+	/// <summary>
 	/// Opens that player's profile from his world rank row and waits for its answer (19900).
 	/// </summary>
 	void OpenProfileFromTheRank(ulong uin)
 	{
 		c.Tap(Home + "RankBtn");
-		GameObject row = null;
-		Assert.True(c.RunUntil(delegate()
-		{
-			foreach (pocket.tencent.com.RankItemInfo r in Object.FindObjectsOfType<pocket.tencent.com.RankItemInfo>())
-			{
-				if (r.RankNode != null && r.RankNode.dwUin == uin && r.gameObject.activeInHierarchy)
-				{
-					row = r.gameObject;
-				}
-			}
-			return row != null;
-		}, 10), "the rank row of " + uin);
-		Assert.True(UICamera.Tap(row, Vector2.zero), "the rank row");
+		Assert.True(c.RunUntil(delegate() { return RankRow(uin) != null; }, 10), "the rank row of " + uin);
+		Assert.True(UICamera.Tap(RankRow(uin), Vector2.zero), "the rank row");
 		Assert.True(c.RunUntil(delegate() { return !c.Active(Profile + "Right/Down/FrontPanel/Loading"); }, 10), "the profile of " + uin);
 	}
 
