@@ -421,6 +421,13 @@ public class AchievementUIControl : MonoBehaviour
         }
         if (quest.bQuestState != 3)
         {
+            for (int i = 1; i <= 3; ++i)
+            {
+                if (item.transform.Find("active" + i) != null)
+                {
+                    item.transform.Find("active" + i).gameObject.SetActive(false);
+                }
+            }
             return;
         }
         GameObject active;
