@@ -150,10 +150,10 @@ public class AwardMsgController
             ui = AssetManager.GetInstance().CloneAsset(asset) as GameObject;
         }
 
-        // Returning here leaves the message at the head of the queue. No popup is shown, and
-        // because the queue is not empty, later calls to Show will not start one either.
+        // When no popup can be created, the message is dropped and the next queued one is shown.
         if(ui == null)
         {
+            OnClosePanel();
             return;
         }
 
