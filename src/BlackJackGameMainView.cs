@@ -1698,7 +1698,7 @@ public class BlackJackGameMainView : MonoBehaviour
                     GameSound.Instance.Play("21_Game_pointblast_" + Gender);
                 }
                 playerHeadView[tempSeat].RefreshNowPoint();
-                playerHeadView[tempSeat].ShowTotalPoint(endNotify.astGameRes[bankerSeat].iCoinNum>0,winFont);
+                playerHeadView[tempSeat].ShowTotalPoint(resInfo.iCoinNum>0,winFont);
                 playerHeadView[tempSeat].HideNeedDontCard();
                 // After local seat 4 the pause is shorter (DispatchTimeInterval, 0.2 s) than after
                 // other seats (0.4 s).
