@@ -175,8 +175,7 @@ public class BlackJackSelectItem : MonoBehaviour
                     Log.D(ELogTag.BlackJack, "BlackJackSelectItem .cs ->CheckGoldLockEnterRoom() Rsp GoldLock roomID={0}, result={1}, flag={2}",
                         nRoomId, rsp.iResult, rsp.dwPlayerLockFlag);
 
-                    // When iResult is not 0, the request is neither sent nor unlocked, so the list
-                    // stays locked.
+                    // When iResult is not 0, the request is not sent and the list is unlocked.
                     if (rsp.iResult == 0)
                     {
                         // Bit 0 set means the player's bet coins are locked, so the tip is shown
@@ -193,6 +192,10 @@ public class BlackJackSelectItem : MonoBehaviour
                             //loc flag 是否可以正常开始bet
                             GameSvrLogic.Instance().ReqTOUserEnterRoom(nRoomId);
                         }
+                    }
+                    else
+                    {
+                        LockAllRoom.Dispatch(false);
                     }
                 }
             );
