@@ -113,7 +113,7 @@ public class BlackJackTableGoldMgr : MonoBehaviour {
             Vector3 center = aSide * Vector3.Distance(selectPos, targetPos) / Random.Range(9, 11);
             aSide = center + (targetPos + selectPos) / 2;
 
-            Vector3[] routeToEnd = { selectPos, aSide, targetPos };
+            Vector3[] routeToEnd = { targetPos, aSide, aSide };
 
             Sequence goldFlySeq = DOTween.Sequence();
 
