@@ -118,6 +118,10 @@ public class BlackJackTutorialsCommon : MonoBehaviour {
         int TotalCount = 6;
         GameTimer.GetInstance().Register(timerKey, 1000, TotalCount + 2, delegate(int count, float millisecond)
         {
+            if (TotalCount < 0)
+            {
+                return;
+            }
             CountDownLab.text = "倒计时 : " + TotalCount--;
             if (TotalCount < 0)
             {
