@@ -7,12 +7,13 @@ public class CAndCPlusPlusFunc
     {
     }
 
+    private static readonly System.Random rd = new System.Random();
+
     /// <summary>
-    /// Returns a non-negative int below int.MaxValue from a Random created on each call.
+    /// Returns a non-negative int below int.MaxValue from a shared Random instance.
     /// </summary>
     public static int rand()
     {
-        System.Random rd = new System.Random();
         return  rd.Next();
     }
 }
