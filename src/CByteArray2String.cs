@@ -78,7 +78,7 @@ public class CByteArray2String
         {
             utf8Array[k] = (byte)byteArray[k];
         }
-        return System.Text.Encoding.Default.GetString(utf8Array);
+        return System.Text.Encoding.GetEncoding("GBK").GetString(utf8Array);
     }
 
     /// <summary>
@@ -104,7 +104,7 @@ public class CByteArray2String
             for (int k = 0; k < i; k++) {
                 utf8Array[k] = byteArray[k];
             }
-            return System.Text.Encoding.Default.GetString(utf8Array);
+            return System.Text.Encoding.GetEncoding("GBK").GetString(utf8Array);
         }
     }
 
