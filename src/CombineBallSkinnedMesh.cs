@@ -62,7 +62,7 @@ public static class CombineBallSkinnedMesh
                 bw.boneIndex3 += bindPoseOffset;
                 _boneWeights.Add(bw);
             }
-            bindPoseOffset += smr.bones.Length;
+            bindPoseOffset += smr.bones.Length + 1;
 
 
             //new Bone
@@ -73,8 +73,8 @@ public static class CombineBallSkinnedMesh
                     _bones.Add(tb);
                 }
             }
-            // The renderer's own transform is appended after its bones, which moves later
-            // renderers' offsets away from bindPoseOffset.
+            // The renderer's own transform is appended after its bones; bindPoseOffset counts it
+            // too.
             _bones.Add(smr.gameObject.transform);
 
             //if has texture
