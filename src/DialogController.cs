@@ -43,6 +43,8 @@ public class DialogController
 
 	private TweenAlpha _bgAlpha;
 
+	private Vector3 _button1Pos;
+
 	private Queue<DialogMessage> _msgQueue = new Queue<DialogMessage>();
 
     /// <summary>
@@ -59,6 +61,8 @@ public class DialogController
                 _asset = AssetManager.GetInstance().LoadAsset(dialogMessage.PrefabName, eAssetType.UIPrefab);
                 if (_asset == null || _asset.Value == null)
                 {
+                    _msgQueue.Dequeue();
+                    if (_msgQueue.Count > 0) Refresh(_msgQueue.Peek(), true);
                     return;
                 }
                 _dialogUI = AssetManager.GetInstance().CloneAsset(_asset) as GameObject;
@@ -69,6 +73,8 @@ public class DialogController
                 _asset = AssetManager.GetInstance().LoadAsset("DialogUI", eAssetType.UIPrefab);
                 if (_asset == null || _asset.Value == null)
                 {
+                    _msgQueue.Dequeue();
+                    if (_msgQueue.Count > 0) Refresh(_msgQueue.Peek(), true);
                     return;
                 }
                 //禁止释放，增加内存占用文件可释放的可能性
@@ -119,6 +125,7 @@ public class DialogController
         
         UIButton button1 = _dialogUI.transform.Find("root/Button_1").GetComponent<UIButton>();
         button1.isEnabled = true;
+        if (needInstanceUI) _button1Pos = button1.transform.localPosition;
         // Set clears earlier handlers on reuse. Handlers then run in the order added: close,
         // sound, caller callback, then the disabling delegates.
         EventDelegate.Set(button1.onClick, OnClose);
@@ -127,13 +134,13 @@ public class DialogController
         if (dialogMessage.CallBack1 != null)
         {
             EventDelegate.Add(button1.onClick, dialogMessage.CallBack1);
-            // Once clicked, the button is disabled so the callback cannot fire again during the
-            // close.
-            EventDelegate.Add(button1.onClick, delegate
-            {
-                button1.isEnabled = false;
-            });
         }
+        // Once clicked, the button is disabled so the close and callback cannot fire again
+        // during the close.
+        EventDelegate.Add(button1.onClick, delegate
+        {
+            button1.isEnabled = false;
+        });
 
         if (!string.IsNullOrEmpty(dialogMessage.ButtonText1))
         {
@@ -150,6 +157,8 @@ public class DialogController
 		Transform button2Root = _dialogUI.transform.Find("root/Button_2");
 		if (dialogMessage.CallBack2 != null)
 		{
+            button2Root.gameObject.SetActive(true);
+            button1.transform.localPosition = _button1Pos;
             UIButton button2 = button2Root.GetComponent<UIButton>();
             button2.isEnabled = true;
             EventDelegate.Set(button2.onClick, OnClose);
