@@ -67,7 +67,10 @@ namespace Flux
         public override void OnResume()
         {
 
-            _source.Play();
+            if (!IgnorePause)
+            {
+                _source.Play();
+            }
         }
 
         protected override void OnFinish()
