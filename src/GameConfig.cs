@@ -207,9 +207,9 @@ public class GameConfig
         {
             return 0;
         }
-        // Strings shorter than 7 characters skip the numeric compare and always count as smaller
+        // Empty strings skip the numeric compare and always count as smaller
         // unless they are identical.
-        if (str1.Length >= 7 && str2.Length >= 7)
+        if (str1.Length > 0 && str2.Length > 0)
         {
             string[] versionArray1 = str1.Split('.');
             string[] versionArray2 = str2.Split('.');
