@@ -61,19 +61,19 @@ public class GameFileUtil
         try
         {
             // If this file cannot be opened, the exception leaves the result empty.
-            fs = new FileStream(GameConfig.fileSavePath + GAME_COOKIE_FILE_NAME, FileMode.Open);
+            fs = new FileStream(GameConfig.fileSavePath + fileName, FileMode.Open);
             if (null == fs)
             {
             }
             else
             {
                 //获取文件内容并查找key的内容
-                if (fileContent != String.Empty && fileContent.IndexOf(key) != -1)
+                if (fileContent != String.Empty && ("\r\n" + fileContent).IndexOf("\r\n" + key + "=") != -1)
                 {
-                    // The first occurrence of key anywhere in the text is used, and the value runs
+                    // The entry whose line starts with key= is used, and the value runs
                     // from the next '=' to the next ';'. With "vol=5;\r\n" and key vol, the result
                     // is 5.
-                    string keyStr = fileContent.Substring(fileContent.IndexOf(key));
+                    string keyStr = fileContent.Substring(("\r\n" + fileContent).IndexOf("\r\n" + key + "="));
                     if (keyStr != String.Empty)
                     {
                         int start = keyStr.IndexOf("=");
@@ -110,12 +110,12 @@ public class GameFileUtil
         }
         string fileContent = GetFileContent(fileName);
         //尝试获取指定key的值
-        string oldValue = GetValueByKey(key);
+        string oldValue = GetValueByFileKey(fileName, key);
 
         FileStream fs = null;
         try
         {
-            fs = new FileStream(GameConfig.fileSavePath + GAME_COOKIE_FILE_NAME, FileMode.OpenOrCreate);
+            fs = new FileStream(GameConfig.fileSavePath + fileName, FileMode.OpenOrCreate);
             if (null == fs)
             {
             }
@@ -132,22 +132,19 @@ public class GameFileUtil
                 }
                 else
                 {
-                    if (fileContent != String.Empty && fileContent.IndexOf(key) != -1)
+                    if (fileContent != String.Empty && ("\r\n" + fileContent).IndexOf("\r\n" + key + "=") != -1)
                     {
-                        string valueIndex = fileContent.Substring(fileContent.IndexOf(key));
+                        string valueIndex = fileContent.Substring(("\r\n" + fileContent).IndexOf("\r\n" + key + "="));
                         if (valueIndex != String.Empty)
                         {
                             int start = valueIndex.IndexOf("=");
                             int end = valueIndex.IndexOf(";");
 
-                            // Replace changes every occurrence of key=old in the text, not just
-                            // the one found above.
+                            // Only the entry found above is replaced.
                             if (start >= 0 && end >= 0 && end > start)
                             {
-                                //找到旧的值
-                                string keyOldValue = valueIndex.Substring(start + 1, end - start - 1);
                                 //替换旧的值为新的value
-                                fileContent = fileContent.Replace(key + "=" + keyOldValue, key + "=" + value);
+                                fileContent = fileContent.Substring(0, fileContent.Length - valueIndex.Length) + key + "=" + value + valueIndex.Substring(end);
                                 byte[] bs = Encoding.UTF8.GetBytes(fileContent);
                                 // Truncate first, since a shorter value would otherwise leave old
                                 // bytes at the end.
