@@ -1144,7 +1144,7 @@ public class GameSvrLogic
             param.bProxyNeedRsp = 0;
             // needLock defaults to true, so prize requests lock unless the caller opts out.
             param.bNeedLock = (byte)(needLock ? 1 : 0);
-            SendDefaultProtocol(protocol, null, postCallback);
+            SendDefaultProtocol(protocol, null, null, postCallback);
         }
     }
 
@@ -1209,7 +1209,7 @@ public class GameSvrLogic
         {
             var param = protocol.GenRequestParam();
             // The request carries no fields. Only the post-callback is added.
-            SendDefaultProtocol(protocol, null, postCallback);
+            SendDefaultProtocol(protocol, null, null, postCallback);
         }
     }
 
@@ -1219,7 +1219,7 @@ public class GameSvrLogic
         if (protocol != null)
         {
             var param = protocol.GenRequestParam();
-            SendDefaultProtocol(protocol, null, postCallback);
+            SendDefaultProtocol(protocol, null, null, postCallback);
         }
     }
         
