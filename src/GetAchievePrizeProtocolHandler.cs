@@ -63,7 +63,7 @@ internal class GetAchievePrizeProtocolHandler : SimpleProtocol<Pocket.CReqGetAch
 			{
 				// Marks the claimed level in the prize bitmask. Bit iLv-1 is set, so iLv 3 sets
 				// bit 2 (value 4). Subtraction binds tighter than the shift.
-				this.QuestModel.AchievePrizeInfo.llPrizeFlag |= 1 << respone.iLv - 1;
+				this.QuestModel.AchievePrizeInfo.llPrizeFlag |= 1L << respone.iLv - 1;
 				// Listeners run only after the local flag is set, so they see the level as
 				// claimed.
 				Messenger<Pocket.CRspGetAchievePrize>.Broadcast("Event_4504", respone);
