@@ -332,8 +332,8 @@ public class HeGuanManager : MonoBehaviour
   }
 
   /// <summary>
-  /// The coin is instantiated before the early returns, so on a missing config or seat it stays
-  /// active and is never destroyed.
+  /// The coin is instantiated before the early returns, so on a missing config or seat it is
+  /// destroyed before returning.
   /// </summary>
   private void GoldBetFlyToHeGuan(uint srcUin)
   {
@@ -355,6 +355,7 @@ public class HeGuanManager : MonoBehaviour
     }
     if (matchcfg == null)
     {
+      UnityEngine.Object.Destroy(newGoldObj);
       return;
     }
 
@@ -370,6 +371,7 @@ public class HeGuanManager : MonoBehaviour
     {
       if (!pocket.tencent.com.BJackController.GetInstance().GetPlayerPos(srcUin, ref inportTrans))
       {
+        UnityEngine.Object.Destroy(newGoldObj);
         return;
       }
     }
@@ -377,6 +379,7 @@ public class HeGuanManager : MonoBehaviour
     {
       if (!pocket.tencent.com.HundredController.GetInstance().GetPlayerPos(srcUin, false, ref inportTrans))
       {
+        UnityEngine.Object.Destroy(newGoldObj);
         return;
       }
     }
@@ -384,6 +387,7 @@ public class HeGuanManager : MonoBehaviour
     {
       if (!pocket.tencent.com.StuffyBrandController.GetInstance().GetPlayerPos(srcUin, ref inportTrans))
       {
+        UnityEngine.Object.Destroy(newGoldObj);
         return;
       }
     }
