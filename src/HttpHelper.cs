@@ -76,9 +76,8 @@ public class HttpHelper
         postHeader.Add("Method", "POST");
         postHeader.Add("Referer", url);
         postHeader.Add("Content-Type", "application/json; charset=UTF-8");
-        // Content-Length is the character count; for non-ASCII text it is smaller than the encoded
-        // byte count sent below.
-        postHeader.Add("Content-Length", jsonStr.Length.ToString());
+        // Content-Length is the UTF-8 encoded byte count of the body sent below.
+        postHeader.Add("Content-Length", encoding.GetByteCount(jsonStr).ToString());
         WWW request = new WWW(url, encoding.GetBytes(jsonStr), postHeader);
         yield return request;
 
