@@ -122,7 +122,7 @@ public class HundredGameGoldMgr : MonoBehaviour
     void SubTransTweenAlpha(Transform subTrans, float delay, CoinFlyType flyType)
     {
         //飞礼物的类型暂时不用
-        if (flyType == CoinFlyType.LIWU)
+        if (flyType == CoinFlyType.LIWU || flyType == CoinFlyType.BETTING)
         {
             return;
         }
@@ -263,7 +263,7 @@ public class HundredGameGoldMgr : MonoBehaviour
         for (int i = goldObjs.Count - 1; i >= 0; i--)
         {
             Transform curTransform = goldObjs[i].transform;
-            FlyCoin(srtartPos, endPos, curTransform, delayT, CoinFlyType.BETTING, beforCount);
+            FlyCoin(srtartPos, endPos, curTransform, delayT, CoinFlyType.BETTING, beforCount, i == 0 ? (TweenCallback)OnCoinFlyEnd : null);
 
             delayT += GetRandomDelayTime();
         }
