@@ -321,12 +321,12 @@ public class HundredMahjongLogic : MonoBehaviour
         // once.
         GameTimer.GetInstance().Register(this.timerDicAnim, anim_Throw.clip.length * 1000, 1, (int count, float millisecond) => 
         {
+            Action onDicFinish = this._OnDicFinish;
             this.ResetDice();
 
-            if (null != this._OnDicFinish)
+            if (null != onDicFinish)
             {
-                this._OnDicFinish();
-                this._OnDicFinish = null;
+                onDicFinish();
             }
         });
 
