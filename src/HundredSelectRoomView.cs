@@ -219,7 +219,11 @@ public class HundredSelectRoomView : MonoBehaviour
                 if (newItem == null) { continue; }
 
                 item = newItem.GetComponent<HundredSelectItem>();
-                item.LockAllRoom.AddListener(LockAllRoomHandler);
+                item.LockAllRoom.AddListener((isLock) =>
+                {
+                    LockAllRoomHandler(isLock);
+                    if (isLock) { StartEnterCountDown(); } else { StopEnterCountDown(); }
+                });
                 item.FastBuyGold.AddListener((id) =>
                 {
                     FastBuyGold.Dispatch(id);
