@@ -61,11 +61,11 @@ public class LoadingController
         else
         {
             // With a delay, the panel exists but its spinner stays hidden. When the delay elapses,
-            // the timer calls Hide and never shows the spinner.
+            // the timer shows the spinner.
             LoadingTransform.gameObject.SetActive(false);
             GameTimer.GetInstance().Register(TIMER_DELAY_SHOW_UI, delayShowUITime*1000, 1, (int count, float ms) =>
             {
-                Hide();
+                LoadingTransform.gameObject.SetActive(true);
             });
         }
     }
@@ -75,7 +75,7 @@ public class LoadingController
         if (!IsShow)
             return;
 
-        // Cancels a pending delay timer so it cannot fire Hide on a later Show.
+        // Cancels a pending delay timer so it cannot fire on a panel that has been removed.
         GameTimer.GetInstance().UnRegister(TIMER_DELAY_SHOW_UI);
 
         if (LoadingUI != null)
