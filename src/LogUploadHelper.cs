@@ -143,13 +143,14 @@ public class LogUploadHelper
         }
         else
         {
-            // The reply is lower-cased, and the text between the first ':' and the first ',' goes
-            // to the callback. Without a ':' the whole reply is passed.
+            // The reply is lower-cased, and the text between the first ':' and the next ',' (or the
+            // end) goes to the callback. Without a ':' the whole reply is passed.
             string strResult = encoding.GetString(request.bytes).ToLower();
             if (strResult != null && strResult.Contains(":"))
             {
                 int startIndex = strResult.IndexOf(":") + 1;
-                int lastIndex = strResult.IndexOf(",");
+                int lastIndex = strResult.IndexOf(",", startIndex);
+                if (lastIndex < 0) lastIndex = strResult.Length;
                 int length = lastIndex - startIndex;
                 strResult = strResult.Substring(startIndex, length);
             }
