@@ -281,7 +281,7 @@ namespace LorneDor
             }
             for (int i = 0; i < bCardCount; i++)
             {
-                iRet = destBuf.sprintf("{0:d}", CardList[i]);
+                iRet = destBuf.sprintf(" {0:d}", CardList[i]);
                 if (TdrError.ErrorType.TDR_NO_ERROR != iRet)
                 {
                     return iRet;
