@@ -1927,8 +1927,8 @@ public class Luck25GameMainView : MonoBehaviour
     {
         if (_gameEndDelayNotify != null)
         {
-            int EndPlayAllRound = IsEndPlayAllRound();
             lisPlayerPrivateShowOrder = GetPlayerPrivateShowOrder(_gameEndDelayNotify);
+            int EndPlayAllRound = lisPlayerPrivateShowOrder.Count;
             RefreshPoolGold();
 
             if (EndPlayAllRound > 0)
