@@ -390,11 +390,12 @@ public class Luck25SelectRoomView : MonoBehaviour
 		}
 		else
 		{
-			// _loading is not set to null after deletion, so a later lock does not create a new
+			// _loading is set to null after deletion, so a later lock creates a new
 			// loading indicator.
 			if (_loading != null)
 			{
 				messageManager.DeleteLoading(_loading);
+				_loading = null;
 			}
 		}
 		for (int i = 0; i < allObjList.Count; ++i)
