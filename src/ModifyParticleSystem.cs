@@ -50,9 +50,10 @@ class ModifyParticleSystem : MonoBehaviour {
                 }
 
                 // Duration
-                if (SetDuration)
+                if (SetDuration && !ps.isPlaying)
                 {
                     // Unlike delay, duration and lifetime are the same for every system.
+                    // Duration can only be changed while the system is not playing.
                     ps.duration = SetBaseDuration + SetAddDuration;
                 }
 
