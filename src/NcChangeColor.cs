@@ -178,6 +178,7 @@ public class NcChangeColor : NcEffectBehaviour
 
 	public void Restart()
 	{
+		isValid = true;
 		m_fStartTime = GetEngineTime();
 		m_fStartChangeTime = 0;
 		if( m_ResetValueToFrom == true )
