@@ -130,6 +130,7 @@ public class NetworkManager
     public void Unit()
     {
         GameTimer.GetInstance().UnRegister("HallWrap");
+        StopReconnectSomeTimes();
         
         if (m_hallWrap != null)
         {
