@@ -115,8 +115,8 @@ public class PlayerDataUtil
                 step = 4;
             }
 
-            // The slice is returned only when the loop reaches a character at or past endIndex, so
-            // a cut that runs to the very end of the string yields empty.
+            // The slice is returned when the loop reaches a character at or past endIndex; a cut
+            // that runs to the very end of the string is returned after the loop.
             if (isCutting)
             {
                 if (curIndex >= endIndex)
@@ -141,6 +141,11 @@ public class PlayerDataUtil
                 curIndex++;
             }
             index += step;
+        }
+
+        if (isCutting)
+        {
+            return Encoding.UTF8.GetString(bytes, cutedIndex, sum - cutedIndex);
         }
 
         return string.Empty;
