@@ -81,20 +81,23 @@ public class PopUpManager
         {
             _popUpList.Remove(popUp);//删除的这个，并将之后的重新调整
 
-            // Popups after the removed one move down one band so the bands stay packed and match
-            // their list index.
+            // Popups after the removed one move down one band for each popup dropped before them so
+            // the bands stay packed and match their list index.
+            int shift = 1000;
             for (int i = index; i < _popUpList.Count; i++)
             {
                 GameObject go = _popUpList[i] as GameObject;
                 if (go == null)
                 {
-                    RemovePopUp(go);
-                    break;
+                    _popUpList.RemoveAt(i);
+                    i--;
+                    shift += 1000;
+                    continue;
                 }
                 UIPanel[] panels = go.GetComponentsInChildren<UIPanel>();
                 for (int j = 0; j < panels.Length; j++)
                 {
-                    panels[j].depth -= 1000;
+                    panels[j].depth -= shift;
                     panels[j].startingRenderQueue = panels[j].depth;
                 }
             }
