@@ -33,6 +33,7 @@ public class PreLoadManager
     public Dictionary<string, PermanentItem> GlobalPreloadMap;      // 全局预加载表map
 
     bool _isPreloadingGlobal;                                       // 静默预加载是否正在进行
+    IEnumerator _preloadRoutine;                                    // 静默预加载协程
     CacheType _cacheType;                                           // 缓存类型
 
     /// <summary>
@@ -432,7 +433,8 @@ public class PreLoadManager
             if (GlobalPreloadMap.Count > 0)
             {
                 _isPreloadingGlobal = true;
-                CoroutineManager.Instance.StartCoroutine(CoPreloadGlobal());
+                _preloadRoutine = CoPreloadGlobal();
+                CoroutineManager.Instance.StartCoroutine(_preloadRoutine);
                 Log.I(ELogTag.PreLoadSys, "PreloadGlobalSilence started!");
             }
         }
@@ -441,7 +443,11 @@ public class PreLoadManager
             // IsReady is set even if items remain unloaded.
             _isPreloadingGlobal = false;
             IsReady = true;
-            CoroutineManager.Instance.StopCoroutine(CoPreloadGlobal());
+            if (_preloadRoutine != null)
+            {
+                CoroutineManager.Instance.StopCoroutine(_preloadRoutine);
+                _preloadRoutine = null;
+            }
             Log.I(ELogTag.PreLoadSys, "PreloadGlobalSilence stopped!");
         }
     }
