@@ -183,11 +183,13 @@ public class ProtocolQueue
             || (forceProType == ProtocolConfig.ProtocolType.Default && protocolInfo.proType == (int)ProtocolConfig.ProtocolType.NotQueue))
         {
             // NotQueue messages are encoded at once and are not timed or retried; they stay in
-            // _sendProtocolNotQueue until a reply with the same SeqID arrives, and the Encode
-            // result is only logged, so a failed encode still adds the entry.
+            // _sendProtocolNotQueue until a reply with the same SeqID arrives; a failed encode
+            // returns its error and adds no entry.
             ProInfo info = new ProInfo(pro, callback, protocolInfo, forceProType, preCallback, postCallback);        //使用尽量少的参数，避免出错
             int ret = info.Protocol.Encode(_sender, info.SeqID);
             Log.D(ELogTag.ProtocolQueue, "Send  Encode ret=" + ret + "  msgid=" + info.Protocol.GetID() + "  seqID=" + info.SeqID + "  channel=" + this.ChannelType);
+            if (ret < 0)
+                return ret;
             _sendProtocolNotQueue.Add(info);                                                                         //入队等待回包
         }
         else
