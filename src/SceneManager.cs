@@ -91,6 +91,7 @@ public class SceneManager
                     SceneSwitcher.Instance.LoadLevel(name, showLoading);
                 }
                 break;
+            case SCENE_LOGIN:
             case SCENE_LUCK25:
             case SCENE_BLACKJACK:
             case SCENE_HUNDRED:
