@@ -145,7 +145,7 @@ public class ScenePlayersDisplayItemMono : MonoBehaviour
 
     void OnRspHeadNickInfos(Dictionary<UInt32, CPlayerBaseState> infoMap)
     {
-        if (gameObject != null)
+        if (this != null)
         {
             for (int i = 0; i < Items.Length; i++)
             {
