@@ -34,7 +34,15 @@ public class SceneSwitcher : MonoBehaviour {
                 SceneSwitchUI = new SceneSwitchUI();
                 SceneSwitchUI.Show();
                 // Set straight to full, so the bar shows no gradual progress during this load.
-                SceneSwitchUI.Progress = 1.0f;
+                try
+                {
+                    SceneSwitchUI.Progress = 1.0f;
+                }
+                catch (System.NullReferenceException)
+                {
+                    Log.E(ELogTag.SceneLoad, "SceneSwitchUI could not be shown, loading without it: " + level);
+                    SceneSwitchUI = null;
+                }
             }
 
             //直接启动转场
