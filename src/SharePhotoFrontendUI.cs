@@ -221,6 +221,11 @@ public class SharePhotoFrontendUI : View
 		if(_sharePhotoUI == null)
 		{
 			InitFrontendUI();
+			if (_sharePhotoUI == null)
+			{
+				Log.D(ELogTag.Share,"sharePhotoUI");
+				return;
+			}
 		} 
 		else 
 		{
