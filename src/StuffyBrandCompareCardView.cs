@@ -361,9 +361,24 @@ public class StuffyBrandCompareCardView : MonoBehaviour
 
 	public void Hide()
 	{
-		// Parents are not restored here; the coroutine restores them when it finishes.
+		// Roots still borrowed by an unfinished animation are handed back here.
 		_Root.SetActive(false);
 		Log.D(ELogTag.StuffyBrand,"StuffyBrandCompareCardView Hide");
+		StopAllCoroutines();
+		if (HandCardsList.Count > 0 && HandCardsList[0].transform.parent == _PokerGridLeft)
+		{
+			HandCardsList[0].transform.DOKill();
+			HandCardsList[0].transform.parent = _PokerGridLeftParent;
+			HandCardsList[0].transform.position = _PokerGridLeftOrgPosition;
+			HandCardsList[0].transform.localScale = _PokerGridLeftLocalScale;
+		}
+		if (HandCardsList.Count > 1 && HandCardsList[1].transform.parent == _PokerGridRight)
+		{
+			HandCardsList[1].transform.DOKill();
+			HandCardsList[1].transform.parent = _PokerGridRightParent;
+			HandCardsList[1].transform.position = _PokerGridRightOrgPosition;
+			HandCardsList[1].transform.localScale = _PokerGridRightLocalScale;
+		}
 		HandCardsList.Clear();
 	    
         if(!string.IsNullOrEmpty(_timerKeyPkEffectSound))
