@@ -1841,7 +1841,7 @@ public class StuffyBrandGameMainView : MonoBehaviour
 					}
 				}
 				playerHeadView[tempSeat].SetPlayerStatus(false, StuffyBrandPlayerHeadView.enumPlayerStatus.ENUM_PS_NORMAL);
-				playerHeadView[tempSeat].ShowTotalPoint(endNotify.astGameRes[bankerSeat].llCoinNum > 0, winFont);
+				playerHeadView[tempSeat].ShowTotalPoint(resNotifyInfo.llCoinNum > 0, winFont);
 					
 				// The gap after seat 4 is 0.2 s; every other revealed seat waits 0.4 s.
 				yield return new WaitForSeconds(tempSeat == 4 ? 0.2f : 0.4f);
