@@ -242,6 +242,13 @@ public class StuffyBrandJettonMgr : MonoBehaviour
             // empty.
             int iStart = _jettonPoolTran.childCount * i / dataList.Count;
             int iEnd = _jettonPoolTran.childCount * (i + 1) / dataList.Count;
+            int winIdx = i;
+
+            if (iStart == iEnd)
+            {
+                PlayerRefreshWinMoney(_winAniDataList[winIdx].index, _winAniDataList[winIdx].nWinGold);
+                OnGoldFlyEndFirstPlayer();
+            }
 
             for (int subIdx = iStart; subIdx < iEnd; subIdx++)
             {
@@ -256,6 +263,7 @@ public class StuffyBrandJettonMgr : MonoBehaviour
                     // the delay grows 0.05 per chip, e.g. 0.6, 0.65, 0.7, to stagger them.
                     _tempSequence.Append(subTrans.DOMove(subTrans.position, delayTime));
                     _tempSequence.Append(subTrans.DOMove(_winAniDataList[i].dstPos.position, flyTime));
+                    _tempSequence.AppendCallback(() => PlayerRefreshWinMoney(_winAniDataList[winIdx].index, _winAniDataList[winIdx].nWinGold));
                     _tempSequence.AppendCallback(this.OnGoldFlyEndFirstPlayer);
 
                     // The 0.5 second fade starts AlphaTime after the hold ends, so it runs during
@@ -287,12 +295,10 @@ public class StuffyBrandJettonMgr : MonoBehaviour
     {
         Log.D(ELogTag.Luck25, "OnGoldFlyEndFirstPlayer");
 
-        PlayerRefreshWinMoney(_winAniDataList[0].index, _winAniDataList[0].nWinGold);
-
         ++PlayerIndexFlyEnd;
 
-        // The table resets only when every winner's end callback has fired; an empty range fires
-        // none, so the count is never reached.
+        // The table resets only when every winner's end callback has fired; an empty range is
+        // counted as soon as the chips are split.
         if (PlayerIndexFlyEnd == _winAniDataList.Count)
         {
             ResetTableGold();
