@@ -193,7 +193,7 @@ public class StuffyBrandPlayerHeadView : MonoBehaviour
 			Messenger<int, uint, Pocket.CPlayerBaseState>.RemoveListener("Event_204", new Callback<int, uint, Pocket.CPlayerBaseState>(this.OnRefreshPlayerInfo));
 			Messenger.RemoveListener("Event_4502", new Callback(this.OnRefreshTitle));
 			this._InitEvent = false;
-			string timeTickName = string.Format("Luck25_User_CountDownTime_{0}", this.playerIndex);
+			string timeTickName = string.Format("BJack_User_CountDownTime_{0}", this.playerIndex);
 			GameTimer.GetInstance().UnRegister(timeTickName);
 			GameSound.Instance.StopSound("Luck25Hurry.ogg", false);
 			// Checks only for a non-empty list but touches both [0] and [1], so it assumes a
