@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Xml;
 using UnityEngine;
 
@@ -223,10 +224,10 @@ public class ThemeUtils
             return defaultValue;
         }
         // Each axis falls back on its own, so <Scale X="2"/> gives (2,1,1). float.Parse throws on
-        // non-numeric text and uses the current culture.
-        float x = node.Attributes["X"] == null ? defaultValue.x : float.Parse(node.Attributes["X"].Value);
-        float y = node.Attributes["Y"] == null ? defaultValue.y : float.Parse(node.Attributes["Y"].Value);
-        float z = node.Attributes["Z"] == null ? defaultValue.z : float.Parse(node.Attributes["Z"].Value);
+        // non-numeric text and uses the invariant culture.
+        float x = node.Attributes["X"] == null ? defaultValue.x : float.Parse(node.Attributes["X"].Value, CultureInfo.InvariantCulture);
+        float y = node.Attributes["Y"] == null ? defaultValue.y : float.Parse(node.Attributes["Y"].Value, CultureInfo.InvariantCulture);
+        float z = node.Attributes["Z"] == null ? defaultValue.z : float.Parse(node.Attributes["Z"].Value, CultureInfo.InvariantCulture);
         return new Vector3(x, y, z);
     }
 
