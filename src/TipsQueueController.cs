@@ -64,13 +64,19 @@ public class TipsQueueController
     {
         Asset asset = AssetManager.GetInstance().LoadAsset("ToastUI", eAssetType.UIPrefab);
         if (asset == null || asset.Value == null)
+        {
+            SkipCurrent();
             return;
+        }
 
         asset.IsStay = true;
 
         GameObject toastUI = AssetManager.GetInstance().CloneAsset(asset) as GameObject;
         if (toastUI == null)
+        {
+            SkipCurrent();
             return;
+        }
 
         Transform toastTransform = toastUI.transform;
         UISprite bg = toastTransform.Find("Background").GetComponent<UISprite>();
@@ -166,6 +172,14 @@ public class TipsQueueController
     }
 
  
+
+    private void SkipCurrent()
+    {
+        if (tipsQueue.Count != 0)
+            tipsQueue.Dequeue();
+        if (tipsQueue.Count != 0)
+            ShowLast(tipsQueue.Peek().key, 1, tipsQueue.Peek().pos);
+    }
 
     private void OnDestory(Asset asset, GameObject toastUI)
     {
