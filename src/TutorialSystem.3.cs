@@ -76,10 +76,10 @@ public partial class TutorialSystem
         RobotData[] robotDatas = null;
         if (robotDataMap.TryGetValue(CurGameIdx, out robotDatas))
         {
-            // Games 5 and 6 take coins from the 21 table and games 10 and 11 from the StuffyBrand
+            // Games 5 to 8 take coins from the 21 table and games 9 to 11 from the StuffyBrand
             // table. Every other mapped game takes them from the 28 table. Player slots 1 and 2 on
             // each table are the robots.
-            if (CurGameIdx >= 5 && CurGameIdx <= 6)
+            if (CurGameIdx >= 5 && CurGameIdx <= 8)
             {
                 if (uin == _myUin + 1)
                 {
@@ -92,7 +92,7 @@ public partial class TutorialSystem
                     return robotDatas[1];
                 }
             }
-            else if (CurGameIdx >= 10 && CurGameIdx <= 11)
+            else if (CurGameIdx >= 9 && CurGameIdx <= 11)
             {
                 if (uin == _myUin + 1)
                 {
