@@ -433,7 +433,7 @@ public partial class TutorialSystem
 
                 GameTimer.GetInstance().Register(Time_NotifyGameXiaZhuMsg21, 1000, 1, (count, ms) => {
                     roomProtocol.OnRecvForTutorial(response);
-                    _activeFlag[count] = 3;
+                    _activeFlag[(int)(xiaZhuNotify.dwUin - _myUin)] = 3;
                     CheckXiaZhuEnd();
                 });
             }
