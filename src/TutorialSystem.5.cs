@@ -281,7 +281,7 @@ public partial class TutorialSystem
 
         // The snapshot is refreshed before the send, so the next call measures its difference from
         // this point.
-        _CoinBak = (int)_playerModel.PlayerPocketInfo.llCoin64;
+        _CoinBak = (int)player.llCoinNum;
 
         msgPara.chOperReason = 1;
         // Only games 5 and 6 carry a freshman flag (54 and 55). Any other game index returns here,
