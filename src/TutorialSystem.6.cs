@@ -335,7 +335,7 @@ public partial class TutorialSystem
         #region 说话表情消费
         var luck25 = DataReader.GetInstance().GetLuck25Model();
         // Emote cost applies only when room data is available.
-        if (_luck21Model == null || _luck21Model.RoomCfg == null)
+        if (_StuffyBrandModel == null || _StuffyBrandModel.RoomCfg == null)
         {
             return;
         }
@@ -580,17 +580,17 @@ public partial class TutorialSystem
 		// one is still in play.
 		if (_curTableDataStuffyBrand.bRoundIdx == _curGameConfigStuffyBrand.iMaxGameRound)
 		{
-			if (_curBetIndex == (_curTableDataStuffyBrand.bPlayerCount - 1))
+			if (curBetIndexStuffyBrand == (_curTableDataStuffyBrand.bPlayerCount - 1))
 			{
 				stPlayerToXiaZhu.chIsLastOneXZ = 1;
 				Log.D(ELogTag.StuffyBrand, "TutorialSystem.cs ->NotifyPlayerToXiaZhu() maxRound set isLastOneXz 1");
 			}
-			else if (_curBetIndex < (_curTableDataStuffyBrand.bPlayerCount - 1))
+			else if (curBetIndexStuffyBrand < (_curTableDataStuffyBrand.bPlayerCount - 1))
 			{
 				bool canBetFollowPlayer = false;
-				for (int i = _curTableDataStuffyBrand.bPlayerCount - 1; i > _curBetIndex; i--)
+				for (int i = _curTableDataStuffyBrand.bPlayerCount - 1; i > curBetIndexStuffyBrand; i--)
 				{
-					if (_curTableData.astPlayer[i].bStatus != 0 && _curTableData.astPlayer[i].bStatus != 4)
+					if (_curTableDataStuffyBrand.astPlayer[i].bStatus != 0 && _curTableDataStuffyBrand.astPlayer[i].bStatus != 4)
 					{
 						canBetFollowPlayer = true;
 						break;
