@@ -27,7 +27,7 @@ public partial class UIWindow_FreeCoinStore : BaseUI
             MainFrame.setGold(tempValue.gold);
 
             ShowNotificationMsg.AddItem3(CItemConfig.getItem(SpecItemSysID.SPEC_ITEM_ID_GOLD), tempValue.gold_reward, new CItem());
-            MainFrame.setGold(tempValue.gold_reward);
+            MainFrame.setGold(tempValue.gold);
 
             requestObject.PutDouble("receive_gold", tempValue.gold_reward);
         }
