@@ -426,8 +426,9 @@ public class VersionUpdateControl
     {
         ReportProtocol.ReportLoginStep(12);
         Log.D(ELogTag.Login, "VersionUpdateControl Start UpdateRes.");
-        // Unlike UpdateCode this keeps the previous variables, so progress and errorCode carry
-        // over from the code update.
+        // Unlike UpdateCode this keeps the previous variables, so progress carries over from the
+        // code update; errorCode is cleared because iipsLoop needs it at 0 to keep running.
+        GlobalVariables.errorCode = 0;
         GlobalVariables.loopState = LoopState.Stop;
         CoroutineManager.Instance.StopCoroutine("iipsLoop");
         yield return new WaitForEndOfFrame();
@@ -718,6 +719,11 @@ public class VersionUpdateControl
                 // 提示重试次数 failed 异常赌错误码 合理用法 把自定义错误码和底层提供的错误码区分开
                 PlayerPerformanceReport.GetInstance().UploadUpdateErrCode(GlobalVariables.updateType.ToString(), errCode);
             }
+        }
+        else if (!result)
+        {
+            GlobalVariables.loopState = LoopState.Stop;
+            CoroutineManager.Instance.StartCoroutine(WaitSwitch(false));
         }
         else
         {
