@@ -47,7 +47,9 @@ public class WhiteListCheck
             {
                 HttpHelper.GetResponseDataByJson(GameConfig.CGIAddr, null, OnGetVersionResult, null);
                 PlayerPerformanceReport.GetInstance().UploadWhiteCheckVersionErr(1);
-                _getVersionCallBack?.Invoke();
+                Action versionCallBack = _getVersionCallBack;
+                _getVersionCallBack = null;
+                versionCallBack?.Invoke();
             }
         });
     }
