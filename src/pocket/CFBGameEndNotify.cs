@@ -329,7 +329,7 @@ namespace Pocket
             }
             for (int i = 0; i < bPrizePoolCount; ++i)
             {
-                iRet = destBuf.sprintf(@"{0:d}", PrizePoolInfo[i]);
+                iRet = destBuf.sprintf(@" {0:d}", PrizePoolInfo[i]);
                 if (0 != iRet)
                 {
                     return iRet;
