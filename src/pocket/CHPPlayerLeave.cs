@@ -214,7 +214,7 @@ public class CHPPlayerLeave : tsf4g_csharp_interface
             }
 
             for (int i = 0; i < bDeskPlayerNum; ++i) {
-                iRet = destBuf.sprintf ("{0:d}",DeskUinArray[i]);
+                iRet = destBuf.sprintf (" {0:d}",DeskUinArray[i]);
                 if (TdrError.ErrorType.TDR_NO_ERROR != iRet) {
                     return iRet;
                 }
