@@ -373,9 +373,9 @@ if (TdrError.ErrorType.TDR_NO_ERROR != iRet)
   return iRet;
 }
 // The prefix comes from the wire. It is checked against the remaining input and against the
-// 64-byte field before any bytes are copied. The cast to int turns huge values negative, so those
-// pass this check.
-if ((int)refer_szSerial > srcBuf.getLeftSize())
+// 64-byte field before any bytes are copied. The comparison is unsigned, so huge values fail this
+// check.
+if (refer_szSerial > (uint)srcBuf.getLeftSize())
 {
   return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
 }
@@ -410,7 +410,7 @@ if (TdrError.ErrorType.TDR_NO_ERROR != iRet)
   return iRet;
 }
 // Same bounds and terminator checks as szSerial, against the 256-byte field.
-if ((int)refer_szReason > srcBuf.getLeftSize())
+if (refer_szReason > (uint)srcBuf.getLeftSize())
 {
   return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
 }
