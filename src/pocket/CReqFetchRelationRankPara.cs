@@ -356,7 +356,7 @@ namespace Pocket
                 }
                 // The stated length is checked against what is left before anything is copied, so
                 // a bad length fails early instead of reading past the end.
-                if ((int)iUnpackStrLen > srcBuf.getLeftSize())
+                if ((long)iUnpackStrLen > srcBuf.getLeftSize())
                 {
                     return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
                 }
@@ -400,7 +400,7 @@ namespace Pocket
                 {
                     return iRet;
                 }
-                if ((int)iUnpackStrLen > srcBuf.getLeftSize())
+                if ((long)iUnpackStrLen > srcBuf.getLeftSize())
                 {
                     return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
                 }
@@ -437,7 +437,7 @@ namespace Pocket
                 {
                     return iRet;
                 }
-                if ((int)iUnpackStrLen > srcBuf.getLeftSize())
+                if ((long)iUnpackStrLen > srcBuf.getLeftSize())
                 {
                     return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
                 }
