@@ -291,7 +291,7 @@ namespace Pocket
             }
             // The length prefix comes from the wire, so it is bounded against both the bytes
             // remaining and the field capacity before any copy.
-            if ((int)openIdLen > srcBuf.getLeftSize())
+            if ((long)openIdLen > srcBuf.getLeftSize())
             {
                 return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
             }
@@ -327,7 +327,7 @@ namespace Pocket
                 return ret;
             }
             // Same checks as for the open id, against the 256-byte token field.
-            if ((int)tokenLen > srcBuf.getLeftSize())
+            if ((long)tokenLen > srcBuf.getLeftSize())
             {
                 return TdrError.ErrorType.TDR_ERR_SHORT_BUF_FOR_READ;
             }
