@@ -387,7 +387,7 @@ namespace pocket.tencent.com
                     GameObject gray = btnPackage[i].transform.Find("Sprite").gameObject;
                     GameObject select = btnPackage[i].transform.Find("Select").gameObject;
                     GameObject effect = btnPackage[i].transform.Find("Effect_lingqu02").gameObject;
-                    if (ActivityModel != null && ActivityModel.AccumLoginActData.szRewardedList[i] == (int)eActTotalLoginStateType.CanGet)
+                    if (ActivityModel != null && ActivityModel.AccumLoginActData != null && ActivityModel.AccumLoginActData.szRewardedList[i] == (int)eActTotalLoginStateType.CanGet)
                     {
                         if (ActivityModel.AccumLoginActData.chAccumLoginCount >= cfg.ActFinishCond[i].ExpectNum)
                         {
