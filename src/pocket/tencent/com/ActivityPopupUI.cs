@@ -141,6 +141,12 @@ namespace pocket.tencent.com
                 Initialize();
             }
 
+            if (showRoot == null)
+            {
+                CloseUI();
+                return;
+            }
+
             // Hidden while the new content is set up, then shown again below once the image
             // request has started.
             showRoot.SetActive(false);
@@ -176,11 +182,12 @@ namespace pocket.tencent.com
             {
                 DetailBGTex.gameObject.SetActive(true);
                 var keys = picName.Split('.');
-                // A name with no dot leaves the panel hidden with a stale title and button, and
-                // nothing advances the queue until the player closes it.
+                // A name with no dot is skipped like an entry with no picture: this moves on to
+                // the next queued entry, or closes when the queue is empty.
                 if (keys == null || keys.Length < 2)
                 {
                     Log.I(ELogTag.Activity, "keys == null || keys.Length < 2 ");
+                    CloseOrNext(false);
                     return;
                 }
                 if (keys[1] == null || keys[0] == null)
@@ -352,7 +359,10 @@ namespace pocket.tencent.com
         {
             if (gameObject != null)
             {
-                DigitalLabel.SetActive(false);
+                if (DigitalLabel != null)
+                {
+                    DigitalLabel.SetActive(false);
+                }
                 closeSignal.Dispatch();
                 // This destroys the view's own object, and OnDestroy then removes the instantiated
                 // prefab and releases its asset.
