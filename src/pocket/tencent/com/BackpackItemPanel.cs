@@ -34,7 +34,7 @@ namespace pocket.tencent.com
         private int _timerCount = 0;//时间计数，更新倒计时
         /// <summary>
         /// Seconds until the next automatic refresh. -1 means no refresh is pending, and the value
-        /// only ever decreases.
+        /// only decreases until the panel is hidden.
         /// </summary>
         private int _updateTimeCount = -1;//比需要的时钟频率大
 
@@ -92,9 +92,17 @@ namespace pocket.tencent.com
         
         public void Hide()
         {
-            // Stops the pending refresh and releases the prefab asset. The cell list is dropped,
-            // so Show must be called before any index lookup.
+            // Stops the pending refresh, releases the cells and the prefab asset. The cell list is
+            // dropped, so Show must be called before any index lookup.
             GameTimer.GetInstance().UnRegister("BackpackItemPanel" + _timerCount);
+            _updateTimeCount = -1;
+            if (_itemObjList != null)
+            {
+                foreach (GameObject obj in _itemObjList)
+                {
+                    AssetManager.GetInstance().DisposeAssetInstance(_itemAsset, obj);
+                }
+            }
             AssetManager.GetInstance().DisposeAsset(_itemAsset);
             _itemObjList = null;
             _mainView.SetActive(false);
