@@ -159,9 +159,10 @@ namespace pocket.tencent.com
 			_isTweenPaused = true;
             if (_UIRoot && _UIRoot.activeSelf)
             {
-                // Only reached while the banner is active, which happens only after a tween was
-                // started.
-                _curTween.Pause();
+                // The banner stays active between messages, after the last tween finished, so
+                // there may be no tween to pause.
+                if (_curTween != null)
+                    _curTween.Pause();
                 _UIRoot.SetActive(false);
             }
         }
