@@ -133,6 +133,7 @@ namespace pocket.tencent.com
                 if (!string.IsNullOrEmpty(www.error))
                 {
                     Log.D(ELogTag.Cache, "LoadImage {0} error: {1}", url, www.error);
+                    www.Dispose();
                     continue;
                 }
                 Texture2D texture2d = www.texture;
@@ -148,6 +149,7 @@ namespace pocket.tencent.com
                         // header.
                         if (bytes == null || bytes.Length < 4)
                         {
+                            www.Dispose();
                             continue;
                         }
                         int count = GIF_HEADER_FLAGS.Length;
@@ -162,6 +164,7 @@ namespace pocket.tencent.com
                         }
                         if (!gifFormat)
                         {
+                            www.Dispose();
                             continue;
                         }
                         MemoryStream ms = new MemoryStream(bytes);
@@ -179,6 +182,7 @@ namespace pocket.tencent.com
                     // A null result from the GIF path is still cached under the key and ends the
                     // retries.
                     AddCacheTexture(key, texture2d);
+                    www.Dispose();
                     break;
                 }
                 www.Dispose();
