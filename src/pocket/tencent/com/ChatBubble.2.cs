@@ -114,10 +114,9 @@ namespace pocket.tencent.com
             GameObject uiRoot = GameObject.Find("UI Root");
             if (uiRoot != null)
             {
-                // The root is rebuilt only when no child named "ChatBubble" exists under the UI
-                // root. After a scene change the old root is gone, so the asset and the bubble
-                // list are both recreated.
-                if (uiRoot.transform.Find("ChatBubble") == null)
+                // The root is rebuilt when this class holds none, after Destroy or a scene change,
+                // so the asset and the bubble list are both recreated.
+                if (_bubbleRoot == null)
                 {
                     _asset = AssetManager.GetInstance().LoadAsset("HundredChatBubble", eAssetType.UIPrefab);
                     if (_asset == null || _asset.Value == null) return;
@@ -145,9 +144,9 @@ namespace pocket.tencent.com
                         _bubbleList.Add(new Bubble(_bubbleRoot, i));
                     }
                 }
-                // This log reads _bubbleList.Count and _bubbleList[index] before the null check on
-                // the next line. Keep that check order in mind when editing.
-                Log.D(ELogTag.Chat, "Chat Text Click  step2 :      _bubbleList == null" + (_bubbleList == null) + "  _bubbleList.Count" + _bubbleList.Count + "    index" + index + "  _bubbleList[index] is null" + (_bubbleList[index] == null));
+                // This log runs before the null check on the next line, so it guards its own reads
+                // of _bubbleList.Count and _bubbleList[index].
+                Log.D(ELogTag.Chat, "Chat Text Click  step2 :      _bubbleList == null" + (_bubbleList == null) + "  _bubbleList.Count" + (_bubbleList == null ? 0 : _bubbleList.Count) + "    index" + index + "  _bubbleList[index] is null" + (_bubbleList == null || _bubbleList.Count <= index || _bubbleList[index] == null));
                 if ( _bubbleList != null && _bubbleList.Count > index && _bubbleList[index] != null )
                 {
                     Log.D(ELogTag.Chat, "Chat Text Click  step3: ");
@@ -255,7 +254,7 @@ namespace pocket.tencent.com
             GameObject uiRoot = GameObject.Find("UI Root");
             if (uiRoot != null)
             {
-                if (uiRoot.transform.Find("ChatBubble") == null)
+                if (_bubbleRoot == null)
                 {
                     _asset = AssetManager.GetInstance().LoadAsset("StuffyBrandChatBubble", eAssetType.UIPrefab);
                     if (_asset == null || _asset.Value == null) return;
