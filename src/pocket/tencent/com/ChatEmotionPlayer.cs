@@ -158,11 +158,11 @@ namespace pocket.tencent.com
             uint count = timeLine.getFramesCount();
             // Clips over 36 frames play once; shorter ones play twice before self-destroying. Each
             // on_stop_play decrements the counter, and at 0 the holder object is destroyed.
-            int time = (count > 36) ? 1 : 2;
+            times = (count > 36) ? 1 : 2;
 
             timeLine.on_stop_play += delegate (GAFInternal.Core.IGAFMovieClip clip) {
-                time--;
-                if (time == 0)
+                times--;
+                if (times == 0)
                 {
                     this.Destroy();
                 }
@@ -177,6 +177,7 @@ namespace pocket.tencent.com
 
         public void Destroy()
         {
+            times = 0;
             if (_mainGameObject != null)
             {
                 GameObject.Destroy(_mainGameObject);
