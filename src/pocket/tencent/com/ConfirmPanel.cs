@@ -130,7 +130,9 @@ namespace pocket.tencent.com
 		{
             GameSound.Instance.Play("CommonConfirm.wav", 1, false, SoundType.Type_Sound);
 			if (_callBack != null) {
-				_callBack();
+				var callBack = _callBack;
+				_callBack = null;
+				callBack();
 			}
 			Destroy ();
 		}
