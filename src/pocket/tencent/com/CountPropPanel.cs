@@ -107,6 +107,7 @@ namespace pocket.tencent.com
         {
             _mode = mode;
             _config = config;
+            _selectIndex = -1;
             // Optional settings: "quota" (-1 means no limit), "outOfDate" (unlocks the renewal
             // discount) and "default" (starting count text). The casts throw if the stored value
             // has another type.
@@ -276,6 +277,7 @@ namespace pocket.tencent.com
                 // The prefab has buttons "Button 1" to "Button 4". All four go into
                 // _selectorButtonObjList, hidden ones too, so a list index equals the price index
                 // minus 1.
+                _selectorButtonObjList.Clear();
                 for (int i = 1; i < 5; i++)
                 {
                     GameObject obj = selector.transform.Find("Button " + i).gameObject;
@@ -391,7 +393,7 @@ namespace pocket.tencent.com
                     countDown = TimeHelper.GetUTCFromTimeStr(_config.BuyLimitEndTime) - dateNow;
                     if (countDown > 0)
                     {
-                        GameTimer.GetInstance().Register("CountPropPanel_Time_Limit", countDown * 1000, 1, (int count, float millisecond) =>
+                        GameTimer.GetInstance().Register("CountPropPanel_Time_Limit", countDown * 1000f, 1, (int count, float millisecond) =>
                         {
                             _isTimeLimit = true;
                         });
@@ -416,7 +418,7 @@ namespace pocket.tencent.com
                 if (countDown > 0 && _config.Discount > 0 && _config.Discount < 100)
                 {
                     _discount = _config.Discount;
-                    GameTimer.GetInstance().Register("CountPropPanel_Disount" + (++_dTimerCount), countDown * 1000, 1, (int count, float millisecond) =>
+                    GameTimer.GetInstance().Register("CountPropPanel_Disount" + (++_dTimerCount), countDown * 1000f, 1, (int count, float millisecond) =>
                     {
                         UpdateDiscount();
                     });
@@ -426,7 +428,7 @@ namespace pocket.tencent.com
                     countDown = TimeHelper.GetUTCFromTimeStr(_config.DiscountStartTime) - now;
                     if (countDown > 0)
                     {
-                        GameTimer.GetInstance().Register("CountPropPanel_Disount" + (++_dTimerCount), countDown * 1000, 1, (int count, float millisecond) =>
+                        GameTimer.GetInstance().Register("CountPropPanel_Disount" + (++_dTimerCount), countDown * 1000f, 1, (int count, float millisecond) =>
                         {
                             UpdateDiscount();
                         });
@@ -473,6 +475,7 @@ namespace pocket.tencent.com
         {
             // The renewal discount applies only to an expired item, outside a buy limit, when no
             // time discount is active, and when RenewDiscount is strictly between 0 and 100.
+            _renewDiscont = 100;
             if (_isOutOfDate && !_isTimeLimit && _discount == 100 && _config.RenewDiscount < 100 && _config.RenewDiscount > 0)
             {
                 _renewDiscont = _config.RenewDiscount;
