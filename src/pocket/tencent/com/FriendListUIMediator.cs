@@ -107,11 +107,11 @@ namespace pocket.tencent.com
             {
                 startIndex = startIndex + _maxShowCount;
 
-                // Paging down is capped at ItemMaxCount; for 10 items, starts go 0, 4, 8, then 10,
-                // which makes RequestQueryList ask for zero rows.
-                if (startIndex > View.ItemMaxCount)
+                // Paging down stops at the last page; for 10 items, starts go 0, 4, 8, and a
+                // further click keeps the start at 8.
+                if (startIndex >= View.ItemMaxCount)
                 {
-                    startIndex = View.ItemMaxCount;
+                    startIndex = View.ItemStartIndex;
                 }
             }
 
