@@ -342,6 +342,8 @@ namespace pocket.tencent.com
 
         public void AddGameFriendList(uint uin)
         {
+            if (GameFriendList == null)
+                GameFriendList = new CProtoGameUinList();
             AddCProtoGameUinList(GameFriendList, uin);
         }
 
@@ -355,6 +357,8 @@ namespace pocket.tencent.com
 
         public void AddSentApplyList(uint uin)
         {
+            if (SentApplyList == null)
+                SentApplyList = new CProtoGameUinList();
             AddCProtoGameUinList(SentApplyList, uin);
         }
 
@@ -368,6 +372,8 @@ namespace pocket.tencent.com
 
         public void AddRecvApplyList(uint uin)
         {
+            if (RecvApplyList == null)
+                RecvApplyList = new CProtoGameUinList();
             AddCProtoGameUinList(RecvApplyList, uin);
         }
 
