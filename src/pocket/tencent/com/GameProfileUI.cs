@@ -1333,9 +1333,8 @@ namespace pocket.tencent.com
         {
             GameSound.Instance.Play("CommonSelect.wav", 1.0f);
             var until = GameObject.Find("GlobalObject").transform;
-            // Checks for "Achievement" but creates "AchievementUI", so this test never finds the
-            // object it creates.
-            if (until.Find("Achievement") == null)
+            // Checks for the "AchievementUI" object it creates, so an existing one is reused.
+            if (until.Find("AchievementUI") == null)
             {
                 GameObject req = new GameObject() { name = "AchievementUI", transform = { parent = until } };
                 req.AddComponent<AchievementUI>();
