@@ -177,7 +177,7 @@ namespace pocket.tencent.com
                 }
                 else
                 {
-                    CoroutineManager.Instance.StartCoroutine(DownStreamingAssetVoice(string.Empty, filePath));
+                    CoroutineManager.Instance.StartCoroutine(DownStreamingAssetVoice(string.Empty, filePath, sdType));
                 }
             }
 
@@ -420,11 +420,11 @@ namespace pocket.tencent.com
             foreach (KeyValuePair<string, AudioSource> kvp in _soundAudioSourceMap)
             {
                 AudioSource pSource = kvp.Value;
-                // Only sources already reported as playing are played again, so sources paused by
-                // PauseAllSound are left paused.
-                if (pSource.isPlaying)
+                // Only sources that are not playing are unpaused, so sources paused by
+                // PauseAllSound continue from where they stopped.
+                if (!pSource.isPlaying)
                 {
-                    pSource.Play();
+                    pSource.UnPause();
                 }
             }
         }
@@ -434,9 +434,9 @@ namespace pocket.tencent.com
             foreach (KeyValuePair<string, AudioSource> kvp in _musicAudioSourceMap)
             {
                 AudioSource pSource = kvp.Value;
-                if (pSource.isPlaying)
+                if (!pSource.isPlaying)
                 {
-                    pSource.Play();
+                    pSource.UnPause();
                 }
             }
         }
