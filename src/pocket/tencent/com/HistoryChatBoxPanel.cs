@@ -69,7 +69,7 @@ namespace pocket.tencent.com
         private void Initialize()
         {
             // The panel is built only when the container exists and holds no "HistoryChatUI" child
-            // yet; otherwise _mainPanel stays null and Show, Hide and AddChatData will throw.
+            // yet; otherwise _mainPanel stays null and Show and Hide will throw.
             GameObject rootObj = GameObject.Find("UI Root/ChatSideBar/Container");
             if (rootObj != null && rootObj.transform.Find("HistoryChatUI") == null)
             {
@@ -172,7 +172,7 @@ namespace pocket.tencent.com
             if (_chatDataList != null)
             {
                 _chatDataList.Add(data);
-                if (_mainPanel.activeSelf)
+                if (_mainPanel != null && _mainPanel.activeSelf)
                 {
                     CheckListAndAddItem();
                 }
@@ -276,9 +276,9 @@ namespace pocket.tencent.com
                                     emotionObject.transform.localScale = Vector3.one;
 
                                     var emotionSprite = emotionObject.AddComponent<UISprite>();
-                                    // Throws when the atlas failed to load, because the path was
-                                    // never added to the cache.
-                                    emotionSprite.atlas = _emotionAtlas[path];
+                                    // Left without an atlas when the atlas failed to load, because
+                                    // the path was never added to the cache.
+                                    emotionSprite.atlas = _emotionAtlas.ContainsKey(path) ? _emotionAtlas[path] : null;
                                     // Sprite names follow the "<id>_small" pattern; for example id
                                     // 12 uses "12_small".
                                     emotionSprite.spriteName = data.Index + "_small";
