@@ -128,8 +128,9 @@ namespace pocket.tencent.com
 
 		/// <summary>
 		/// Stores the new value in the player's node and then swaps iRankIndex with neighbors while
-		/// the values differ. num is 1 when the value did not increase, stepping down the list, and
-		/// -1 when it increased, stepping up. Returns true when any swap happened.
+		/// they are ordered wrongly against the new value. num is 1 when the value did not
+		/// increase, stepping down the list, and -1 when it increased, stepping up. Returns true
+		/// when any swap happened.
 		/// </summary>
 		public bool IsMyRankChange(long newValue)
 		{
@@ -168,7 +169,7 @@ namespace pocket.tencent.com
 							break;
 						}
 						TRankNode tRankNode3 = list[i];
-						if (tRankNode3.llRankKeyVal < tRankNode.llRankKeyVal == tRankNode3.llRankKeyVal > tRankNode.llRankKeyVal)
+						if ((num > 0) ? (tRankNode3.llRankKeyVal <= tRankNode.llRankKeyVal) : (tRankNode3.llRankKeyVal >= tRankNode.llRankKeyVal))
 						{
 							break;
 						}
