@@ -70,6 +70,10 @@ namespace pocket.tencent.com
                         list.Add(this.ItemStore.astArray[i]);
                     }
                 }
+                if (list.Count == this.ItemStore.astArray.Length)
+                {
+                    return;
+                }
                 list.Add(new CItemStoreElement());
                 this.ItemStore.astArray = list.ToArray();
                 // Decrements by one however many elements were dropped.
