@@ -148,7 +148,7 @@ namespace pocket.tencent.com
 			long total=0;
 			for (int i = 0; i < _gameTableData.bPlayerCount; i++)
 			{
-				if (_gameTableData.astPlayer[i].dwUin != myUin)
+				if (_gameTableData.astPlayer[i].dwUin != 0 && _gameTableData.astPlayer[i].dwUin != myUin)
 				{
 					total += _gameTableData.astPlayer[i].llCoinNum;
 					// The last bet is added back, e.g. 500 coins plus a 100 bet gives 600 for that
