@@ -18,12 +18,12 @@ namespace pocket.tencent.com
                 // Only the first brace pair is used, and everything after the left brace is
                 // dropped from the body.
                 int leftBrace = text.IndexOf("{");
-                int rightBrace = text.IndexOf("}");
+                int rightBrace = leftBrace >= 0 ? text.IndexOf("}", leftBrace + 1) : -1;
                 string rawText = text;
                 if (leftBrace >= 0)
                 {
                     rawText = text.Substring(0, leftBrace);
-                    int length = rightBrace - leftBrace - 1;
+                    int length = rightBrace >= 0 ? rightBrace - leftBrace - 1 : 0;
                     string p = text.Substring(leftBrace + 1, length);
                     if (!String.IsNullOrEmpty(p))
                     {
