@@ -136,7 +136,7 @@ namespace pocket.tencent.com
             {
                 // Zeros stand in when player info has not arrived, so the view always gets both
                 // keys.
-                ht["gold info"] = 0;
+                ht["gold info"] = 0L;
                 ht["diamond info"] = 0;
             }
 
