@@ -194,7 +194,7 @@ namespace pocket.tencent.com
 					{
 						// Windows longer than a day show a begin and end date such as "3.1-3.7";
 						// shorter ones show a countdown.
-						if(TimeHelper.ConvertUtcToDateTime((ulong)utcLeftSec).Day > 0)
+						if(utcLeftSec >= daySeconds)
 						{
 							string beginTime = cfg.BeginTime;
 							string endTime = cfg.EndTime;
@@ -276,12 +276,12 @@ namespace pocket.tencent.com
 				if(info.iExpectNum>0)
 				{
 					float process = 0.0f;
-					// ShowType 2 shows 1/1 while finished is still below expected, and 0/1 once it
+					// ShowType 2 shows 0/1 while finished is still below expected, and 1/1 once it
 					// is reached.
 					if(cfg.ShowType == 2)
 					{
 						int val = 0;
-						if(info.iFinishedNum<info.iExpectNum)
+						if(info.iFinishedNum>=info.iExpectNum)
 						{
 							val = 1;
 						}
