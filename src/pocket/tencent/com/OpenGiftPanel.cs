@@ -51,9 +51,8 @@ public class OpenGiftPanel
             case "Plus Button":
 				GameSound.Instance.Play("CommonSelect.wav", sdType: SoundType.Type_Sound);
                 int num2 = int.Parse(_number.text);
-                // The quantity is capped at 10 and at the number owned. Reaching 10 returns 10
-                // even when fewer are owned.
-                _number.text = ((num2 + 1) >= 10 ? 10 : (num2 < _count ? num2 + 1 : num2)).ToString();
+                // The quantity is capped at 10 and at the number owned.
+                _number.text = (num2 < 10 && num2 < _count ? num2 + 1 : num2).ToString();
                 break;
             case "Confirm Button":
                 List<CostItemInfo> costList = new List<CostItemInfo>();
