@@ -197,7 +197,7 @@ namespace pocket.tencent.com
                     Application.LoadLevel("LoginScene");
                 }
             }
-            else if (fWaitTime >= 3600 )    //切后台超过1个小时，整个流程重新走一遍
+            else if (fWaitTime >= 3600 && Application.loadedLevelName != "LoginScene" && Application.loadedLevelName != "Startup")    //切后台超过1个小时，整个流程重新走一遍
             {
                 Log.D(ELogTag.NetSys, "超过一个小时，gamesvr session会失效，自动走登录流程");
                 GameInfo.Instance().CurTryConnCount = 0;
