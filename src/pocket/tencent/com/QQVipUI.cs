@@ -216,8 +216,14 @@ namespace pocket.tencent.com
             if (QQVIPOpen == null || QQVIPNew == null)
                 return;
 
+            for (int i = 0; i < iconList.Count; i++)
+            {
+                GameObject.Destroy(iconList[i]);
+            }
+            iconList.Clear();
+
             // Types 1 and 3 are the open packs, 2 and 4 the newcomer packs. Any other type leaves
-            // the title and icons unchanged.
+            // the title unchanged and shows no icons.
             switch (type)
             {
                 case 1://QQ会员开通礼包
@@ -275,8 +281,8 @@ namespace pocket.tencent.com
                 gift.transform.localRotation = Quaternion.identity;
                 gift.transform.localScale = Vector3.one;
 
-                // OnGiftCloseClick destroys these icons. Without it, opening the popup again would
-                // stack a second set of icons.
+                // PrepareGiftContent and OnGiftCloseClick destroy these icons, so opening the popup
+                // again never stacks a second set of icons.
                 iconList.Add(gift);
             }
 
