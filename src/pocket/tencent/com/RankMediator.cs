@@ -71,10 +71,11 @@ namespace pocket.tencent.com{
 
             RankType rankType = (RankType)rankTypeID;
 
-            // Only wealth and earnings types redraw the view. Other ranking types that arrive here
-            // are ignored.
+            // Only wealth, earnings and world total-points types redraw the view. Other ranking
+            // types that arrive here are ignored.
             if (rankType == RankType.FRankWealth || rankType == RankType.FRankWeekEarn ||
-                rankType == RankType.WRankWealth || rankType == RankType.WRankWeekEarn)
+                rankType == RankType.WRankWealth || rankType == RankType.WRankWeekEarn ||
+                rankType == RankType.WRankTotalPoint)
             {
                 View.Refresh(rankType);
             }
