@@ -172,8 +172,8 @@ namespace pocket.tencent.com
                 pos.Set (pos.x - subSize.x, pos.y);
                 break;
             case UIWidget.Pivot.Left:
-                // This case adds half the remaining size where the other middle rows subtract it.
-                pos.Set (pos.x, pos.y + subSize.y * 0.5f);
+                // This case subtracts half the remaining size like the other middle rows.
+                pos.Set (pos.x, pos.y - subSize.y * 0.5f);
                 break;
             case UIWidget.Pivot.Center:
                 pos.Set (pos.x - subSize.x * 0.5f, pos.y - subSize.y * 0.5f);
