@@ -196,7 +196,7 @@ namespace pocket.tencent.com
         }
 
         /// <summary>
-        /// Sorts by coins, highest first. It never returns 0, so players with equal coins keep no
+        /// Sorts by coins, highest first. Players with equal coins compare equal and keep no
         /// stable order.
         /// </summary>
         protected virtual int ComparerPlayer(CHPPlayerInfo x, CHPPlayerInfo y)
@@ -206,7 +206,7 @@ namespace pocket.tencent.com
             {
                 result = -1;
             }
-            else
+            else if (x.llCoinNum < y.llCoinNum)
             {
                 result = 1;
             }
