@@ -158,6 +158,7 @@ namespace pocket.tencent.com
 		{
 			// Tabs 2 and 1 return early here, so the tab 2 check in the market branch below is
 			// never reached.
+			_configList = null;
 			if (_tabType == 2) {	//钻石出售
 				UpdateDiamondForSale ();
 				return;
@@ -243,14 +244,22 @@ namespace pocket.tencent.com
 				TItemInfoCfg itemCfg = _itemConfigList [i];
 				//道具图标
 				UISprite itemIcon = item.transform.Find ("Item Icon").gameObject.GetComponent<UISprite> ();
+				itemIcon.spriteName = itemCfg.ID.ToString () + "_Big";
+				itemIcon.MakePixelPerfect ();
 				//道具名称
 				GameObject itemNameObj = item.transform.Find ("Item Name").gameObject;
+				itemNameObj.SetActive (true);
 				UILabel labelName = itemNameObj.GetComponent<UILabel> ();
 				labelName.text = itemCfg.Name;
 				//道具描述
 				GameObject itemDescObj = item.transform.Find ("Item Desc").gameObject;
+				itemDescObj.SetActive (true);
 				UILabel labelDesc = itemDescObj.GetComponent<UILabel> ();
 				labelDesc.text = itemCfg.Desc;
+				item.transform.Find ("Extra").gameObject.SetActive (false);
+				Transform buyButton = item.transform.Find ("Buy Button");
+				buyButton.Find ("Yuan").gameObject.SetActive (false);
+				buyButton.Find ("Price").localPosition = new Vector3 (19, 0, 0);
 
 				GameObject itemCountObj = item.transform.Find ("Item Count").gameObject;
 				UILabel itemCountLabel = itemCountObj.GetComponent<UILabel> ();
@@ -956,6 +965,7 @@ namespace pocket.tencent.com
 					int originalDiamond = DataReader.GetInstance ().GetPocketPlayerInfo ().iDiamond;
 					if (originalDiamond < cfg.Price1) {	//钴石不足
 						// Example: a price of 300 with 120 diamonds held gives a shortfall of 180.
+						_currentExchangeIndex = -1;
 						_deltaDiamond = cfg.Price1 - originalDiamond;
 						DialogMessage dm = new DialogMessage ();
 						dm.Content = ConfigManager.GetInstance ().GetLanguage ("#100002");
