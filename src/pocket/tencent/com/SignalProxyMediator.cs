@@ -22,11 +22,19 @@ namespace pocket.tencent.com
 		{
 			base.OnRegister();
 			View.Initialize();
-			// The listener is never removed, so each registration adds another forwarder.
-			ProxySharePhotoUiSignal.AddListener((signal)=>
-			{
-				sharePhotoUISignal.Dispatch(signal);
-			});
+			// The listener is removed in OnRemove, so each registration keeps a single forwarder.
+			ProxySharePhotoUiSignal.AddListener(OnProxySharePhoto);
+		}
+
+		public override void OnRemove()
+		{
+			ProxySharePhotoUiSignal.RemoveListener(OnProxySharePhoto);
+			base.OnRemove();
+		}
+
+		void OnProxySharePhoto(ShareUIInfo signal)
+		{
+			sharePhotoUISignal.Dispatch(signal);
 		}
 	}
 }
