@@ -76,11 +76,10 @@ namespace pocket.tencent.com
 		private UISprite _sp_title; //称号
 		
 		/// <summary>
-		/// Shader.Find runs in the field initializer, so both shaders are looked up when the
-		/// component is created, before Awake.
+		/// Both shaders are looked up with Shader.Find in Awake.
 		/// </summary>
-		public Shader ColorShader = Shader.Find("Unlit/Transparent Colored");
-		public Shader GrayShader = Shader.Find("Unlit/Transparent Gray");
+		public Shader ColorShader;
+		public Shader GrayShader;
 
 		// "同意"状态精灵对象
 		private GameObject _acceptedStateObj;
@@ -113,6 +112,9 @@ namespace pocket.tencent.com
 		protected override void Awake()
 		{
 			base.Awake();
+
+			ColorShader = Shader.Find("Unlit/Transparent Colored");
+			GrayShader = Shader.Find("Unlit/Transparent Gray");
 
 			// Head
 			_headTrans = transform.Find("UserHead");
@@ -424,6 +426,10 @@ namespace pocket.tencent.com
 
 		private void handleSendCoinButton()
 		{
+			if (PlayerBaseState == null)
+			{
+				return;
+			}
 			// 玩家当天送的数量
 			CFriendInteractSendOutItem item = this.FriendModel.GetSendOutInfo(PlayerBaseState.ullUin);
 			// The daily limit is checked on the client before the callback runs; with no send-out
