@@ -191,8 +191,7 @@ public class Luck25SelectItem : MonoBehaviour
 			{
 				Log.D(ELogTag.Luck25, "Luck25SelectItem.cs ->CheckGoldLockEnterRoom() Rsp GoldLock roomID={0}, result={1}, flag={2}",
 					nRoomId, rsp.iResult, rsp.dwPlayerLockFlag);
-				// A non-zero result leaves the cards locked; the parent's 15 second timeout is
-				// what releases them.
+				// A non-zero result unlocks the cards without entering.
 				if (rsp.iResult == 0)
 				{
 					// Bit 0 of the flag set means spending is locked, so entry is refused and
@@ -207,6 +206,10 @@ public class Luck25SelectItem : MonoBehaviour
 					{
 						GameSvrLogic.Instance().ReqTFUserEnterRoom(nRoomId);
 					}
+				}
+				else
+				{
+					LockAllRoom.Dispatch(false);
 				}
 			});
 		}
