@@ -162,8 +162,8 @@ public class StuffyBrandSelectItem : MonoBehaviour
     }
     /// <summary>
     /// While the tutorial check returns true, the server is asked for the gold-lock flag first. Bit
-    /// 0 set means gold is locked: entry is refused and input unlocked. A non-zero iResult does
-    /// neither, so the lock is left for the parent view's timeout to clear.
+    /// 0 set means gold is locked: entry is refused and input unlocked. A non-zero iResult unlocks
+    /// input without entering.
     /// </summary>
     private void CheckGoldLockEnterRoom(int nRoomId)
     {
@@ -183,6 +183,10 @@ public class StuffyBrandSelectItem : MonoBehaviour
                     {
                         GameSvrLogic.Instance().ReqFBUserEnterRoom(nRoomId);
                     }
+                }
+                else
+                {
+                    LockAllRoom.Dispatch(false);
                 }
             });
         }
