@@ -83,8 +83,9 @@ public class LightAwardMsgController
 
     /// <summary>
     /// Builds the panel for the message at the head of the queue without removing it. The message
-    /// is dequeued only in OnClosePanel after the panel is gone. An early return here leaves the
-    /// head queued, so nothing further is shown until the queue is emptied.
+    /// is dequeued only in OnClosePanel after the panel is gone, or at once when no panel can be
+    /// created. Any other early return here leaves the head queued, so nothing further is shown
+    /// until the queue is emptied.
     /// </summary>
     private void ExecuteShowNextMsg()
     {
@@ -103,6 +104,7 @@ public class LightAwardMsgController
 
         if (ui == null)
         {
+            OnClosePanel();
             return;
         }
 
