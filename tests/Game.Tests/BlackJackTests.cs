@@ -123,6 +123,45 @@ public class BlackJackTests
 	}
 
 	/// <summary>
+	/// At the hand's end each seat's points show the win mark by that seat's own result: a seat
+	/// that won shows it, one that lost (and is not marked bust) does not.
+	/// </summary>
+	[Fact]
+	public void HandEndMarksEachSeatByItsOwnResult()
+	{
+		EnterTable(c);
+		ulong uin = GameInfo.Instance().Uin;
+		Assert.True(c.RunUntil(delegate() { return c.Active(QZ); }, 20), "the grab-the-bank panel");
+		c.Tap(QZ + "/Multi/0");
+		Assert.True(c.RunUntil(delegate() { return c.Active(XZ); }, 15), "the bet panel");
+		c.Tap(XZ + "/Multi/1");
+		Assert.True(c.RunUntil(delegate() { return c.Active(Main + "cardState"); }, 15), "the hit / stand buttons");
+		if (!c.Server.BJackTableOf(uin).Seats[0].Done)
+		{
+			c.Tap(Main + "dontCard");
+		}
+		Assert.True(c.RunUntil(delegate() { return c.Active(Result + "VictoryObj") || c.Active(Result + "FailureObj"); }, 15), "the result view");
+		foreach (BJackSeat s in c.Server.BJackTableOf(uin).Seats)
+		{
+			BlackJackPlayerHeadView head = null;
+			for (int i = 0; i < 5; i++)
+			{
+				BlackJackPlayerHeadView h = c.Find(Main + "Heads/Seat" + i).GetComponent<BlackJackPlayerHeadView>();
+				if (h._playerUin == s.Uin)
+				{
+					head = h;
+				}
+			}
+			Assert.NotNull(head);
+			if (s.Won > 0 || !head.pokersOpenBombSp.activeSelf)
+			{
+				Assert.True(s.Won > 0 == head.pokersResultPointSwingObj.activeSelf, "the win mark of uin " + s.Uin + ", won " + s.Won);
+			}
+		}
+		Leave(c);
+	}
+
+	/// <summary>
 	/// The first entry plays the client's practice, then the server's table in the same scene: its
 	/// second round still seats the two robots, and the panels offer and send the table's own
 	/// multiples (1-3 to grab, 1, 2, 3, 5 to bet), not the practice's.
