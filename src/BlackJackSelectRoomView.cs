@@ -284,7 +284,11 @@ public class BlackJackSelectRoomView : MonoBehaviour
                 }
 
                 selectItem = item.GetComponent<BlackJackSelectItem>();
-                selectItem.LockAllRoom.AddListener(LockAllRoomHandler);
+                selectItem.LockAllRoom.AddListener((isLock) =>
+                {
+                    LockAllRoomHandler(isLock);
+                    if (isLock) { StartEnterCountDown(); } else { StopEnterCountDown(); }
+                });
                 selectItem.FastBuyGold.AddListener((id) => { FastBuyGold.Dispatch(id); });
 
                 // Each item is placed under the child named GameObject1..N. If the config has more
