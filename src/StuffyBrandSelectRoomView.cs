@@ -249,7 +249,11 @@ public class StuffyBrandSelectRoomView : MonoBehaviour
                     continue;
                 }
                 roomInfo = itemObj.GetComponent<StuffyBrandSelectItem>();
-                roomInfo.LockAllRoom.AddListener(LockAllRoomHandler);
+                roomInfo.LockAllRoom.AddListener((bool isLock) =>
+                {
+                    LockAllRoomHandler(isLock);
+                    if (isLock) { StartEnterCountDown(); } else { StopEnterCountDown(); }
+                });
                 roomInfo.FastBuyGold.AddListener((int id) =>
                 {
                     FastBuyGold.Dispatch(id);
