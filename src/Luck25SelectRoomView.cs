@@ -317,7 +317,11 @@ public class Luck25SelectRoomView : MonoBehaviour
 				}
 
 				item = obj.GetComponent<Luck25SelectItem>();
-				item.LockAllRoom.AddListener(LockAllRoomHandler);
+				item.LockAllRoom.AddListener(delegate (bool isLock)
+				{
+					LockAllRoomHandler(isLock);
+					if (isLock) { StartEnterCountDown(); } else { StopEnterCountDown(); }
+				});
 				item.FastBuyGold.AddListener(delegate (int id)
 				{
 					FastBuyGold.Dispatch(id);
