@@ -629,14 +629,14 @@ namespace LorneDor
 
 	  for (int i = 0; i < chSelfCardCount; i++) 
           { 
-	      ret = destBuf.sprintf("{0:d}", SelfCardLists[i]);
+	      ret = destBuf.sprintf(" {0:d}", SelfCardLists[i]);
 	          if (TdrError.ErrorType.TDR_NO_ERROR != ret) 
 		  {
 		      return ret;
 		  }
 	  } 
 	  
-          // The elements are printed back to back on one line, ended by a single separator.
+          // The elements are printed on one line, each after a space, ended by a single separator.
           ret = destBuf.sprintf("{0}", separator);
           if (TdrError.ErrorType.TDR_NO_ERROR != ret) 
 	  {
