@@ -521,7 +521,7 @@ namespace LorneDor
 			}
 			for ( int i0 = 0; i0 < chSelfCardCount; ++i0 )
 			{
-				iRet = destBuf.sprintf("{0:d}", SelfCardLists[i0]);
+				iRet = destBuf.sprintf(" {0:d}", SelfCardLists[i0]);
 				if ( ErrorType.TDR_NO_ERROR != iRet )
 				{
 					return iRet;
