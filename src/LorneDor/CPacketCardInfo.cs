@@ -293,7 +293,7 @@ namespace LorneDor
             for (num = 0; num < this.chDelCardCount; num++)
             {
                 // Values print as signed decimals, while the header fields print as two-digit hex.
-                type3 = destBuf.sprintf("{0:d}", new object[] { this.DelCardLists[num] });
+                type3 = destBuf.sprintf(" {0:d}", new object[] { this.DelCardLists[num] });
                 if (type3 != 0)
                 {
                     return type3;
