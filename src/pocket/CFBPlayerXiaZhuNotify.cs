@@ -441,7 +441,7 @@ namespace Pocket
 		    // Only the used entries are printed, in array order.
 		    for (int i = 0; i < bPrizePoolCount; i++)
 		    {
-			    iRet = destBuf.sprintf("{0:d}", PrizePoolInfo[i]);
+			    iRet = destBuf.sprintf(" {0:d}", PrizePoolInfo[i]);
 			    if (iRet != ErrorType.TDR_NO_ERROR)
 			    {
 				    return iRet;	
