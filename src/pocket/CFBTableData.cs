@@ -683,11 +683,11 @@ public class CFBTableData : tsf4g_csharp_interface
 		    return terror;
 		}
 	
-	        // Values are written back to back with no delimiter between them, and a single
+	        // Each value is preceded by a space, and a single
 	        // separator follows the whole list.
 	        for (int i = 0; i < bPrizePoolCount && i < 5; i++) 
 	        {
-	            terror = destBuf.sprintf("{0:d}", PrizePoolInfo[i]);
+	            terror = destBuf.sprintf(" {0:d}", PrizePoolInfo[i]);
 	            if (terror != TdrError.ErrorType.TDR_NO_ERROR) 
 	            {
 	                return terror;
