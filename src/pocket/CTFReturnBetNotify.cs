@@ -283,7 +283,7 @@ namespace Pocket
 
 			for (int i=0; i<2; ++i)
 			{
-				terrno = destBuf.sprintf("{0:d}", new object[]{PrizePoolInfo[i]});
+				terrno = destBuf.sprintf(" {0:d}", new object[]{PrizePoolInfo[i]});
 				if (terrno != TdrError.ErrorType.TDR_NO_ERROR)
 					return terrno;
 			}
