@@ -711,7 +711,7 @@ namespace Pocket
 
 			for (int i = 0; i < 2; i++)
 			{
-				iRet = destBuf.sprintf("{0:d}", PrizePoolInfo[i]);
+				iRet = destBuf.sprintf(" {0:d}", PrizePoolInfo[i]);
 				if (TdrError.ErrorType.TDR_NO_ERROR != iRet)
 				{
 					return iRet;
