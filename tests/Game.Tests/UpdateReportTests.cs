@@ -29,7 +29,7 @@ public class UpdateReportTests
 	/// does) with POCKET_UPDATE_DIR set to dir (or unset), under a VersionUpdate view in UI Root.
 	/// Returns the result handed to the callback, or null when it was never called.
 	/// </summary>
-	static bool? RunResUpdate(ClientFixture c, string dir, Func<bool> done)
+	static bool? RunResUpdate(ClientFixture c, string dir, Func<bool> done, int restarts = 0)
 	{
 		GameObject view = new GameObject("VersionUpdate");
 		view.AddComponent<VersionUpdate>();
@@ -39,7 +39,7 @@ public class UpdateReportTests
 		try
 		{
 			VersionUpdateControl update = new VersionUpdateControl();
-			update.RestartNum = 0;
+			update.RestartNum = restarts;
 			update.StartUpdate(delegate(bool ok) { result = ok; }, false, true);
 			c.RunUntil(delegate() { return result != null || done(); }, 10);
 		}
@@ -122,6 +122,34 @@ public class UpdateReportTests
 				LoginInTipsUI.Instance.ClickDlg = null;
 				LoginInTipsUI.Instance.UIRoot.SetActive(false);
 			}
+			GlobalVariables.errorCode = 0;
+			GlobalVariables.updateType = VersionUpdateType.Unknown;
+			CopyTree(kept, GameConfig.fileSavePath);
+			Directory.Delete(kept, true);
+			Directory.Delete(dir, true);
+		}
+	}
+
+	[Fact]
+	public void AFailedUpdateIsRetriedBeforeThePlayerIsAsked()
+	{
+		c.AtHome();
+		string dir = UpdateDir("9.0.0.7", Encoding.ASCII.GetBytes("not a zip"));
+		string kept = dir + "-kept";
+		CopyTree(GameConfig.fileSavePath, kept);
+		try
+		{
+			// The login's one automatic retry runs the update again (and fails again on the same
+			// zip); only then is the player asked whether to retry.
+			LoginInTipsUI.Instance.UIRoot.SetActive(false);
+			RunResUpdate(c, dir, delegate() { return LoginInTipsUI.Instance.UIRoot.activeSelf; }, VersionUpdateControl.MAX_RESTART_NUM);
+			Assert.True(LoginInTipsUI.Instance.UIRoot.activeSelf, "the retry question after the retry");
+			Assert.EndsWith("是否重试？", LoginInTipsUI.Instance.TipsLbl.text);
+		}
+		finally
+		{
+			LoginInTipsUI.Instance.ClickDlg = null;
+			LoginInTipsUI.Instance.UIRoot.SetActive(false);
 			GlobalVariables.errorCode = 0;
 			GlobalVariables.updateType = VersionUpdateType.Unknown;
 			CopyTree(kept, GameConfig.fileSavePath);
