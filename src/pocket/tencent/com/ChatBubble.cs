@@ -106,8 +106,8 @@ namespace pocket.tencent.com
             GameObject uiRoot = GameObject.Find("UI Root");
             if (uiRoot != null)
             {
-                // The root is created once, found by name under the UI Root.
-                if (uiRoot.transform.Find("ChatBubble") == null)
+                // The root is created once and kept until Destroy or a scene change.
+                if (_bubbleRoot == null)
                 {
                     _asset = AssetManager.GetInstance().LoadAsset("ChatBubble", eAssetType.UIPrefab);
                     if (null == _asset || null == _asset.Value)
