@@ -103,9 +103,9 @@ namespace pocket.tencent.com
             GameObject uiRoot = GameObject.Find("UI Root");
             if (uiRoot != null)
             {
-                // Looks for the same "ChatBubble" name that ChatBubble uses, so a root from either
-                // helper stops this one from creating its own.
-                if (uiRoot.transform.Find("ChatBubble") == null)
+                // Checks this helper's own root, so a "ChatBubble" root made by another helper
+                // does not stop this one from creating its own.
+                if (_bubbleRoot == null)
                 {
                     _asset = AssetManager.GetInstance().LoadAsset("BJackChatBubble", eAssetType.UIPrefab);
                     if (null == _asset || null == _asset.Value)
