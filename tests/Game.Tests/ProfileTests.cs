@@ -222,6 +222,28 @@ public class ProfileTests
 		c.Wait(0.2);
 	}
 
+	[Fact]
+	public void TheBackpackTabLeftAndReopenedListsEachItemOnce()
+	{
+		c.AtHome();
+		ulong uin = c.Server.UinOf(ClientFixture.OpenId);
+		c.Server.GiveItem(uin, GameServer.LuckyCharm, 1 - c.Server.BagCount(uin, GameServer.LuckyCharm));
+		Assert.True(c.RunUntil(delegate() { return CountOf(GameServer.LuckyCharm) == 1; }, 10), "a prop in the item model");
+
+		c.Tap(Bottom + "PackBtn");
+		Assert.True(c.RunUntil(delegate() { return Cell("Lucky charm") != null; }, 10), "the prop listed");
+		Transform box = c.Find(Pack + "ItemListPanel/Scroll View/Item Box").transform;
+		int cells = box.childCount;
+		c.Tap(Pack + "Tab Component/Button_2");
+		c.Tap(Pack + "Tab Component/Button_1");
+		Assert.True(c.RunUntil(delegate() { return Cell("Lucky charm") != null; }, 10), "the prop listed again");
+		c.Wait(0.5);
+		Assert.Equal(cells, box.childCount);
+		UnityEngine.Object.Destroy(c.Find("GlobalObject/BackpackUI"));
+		c.Server.GiveItem(uin, GameServer.LuckyCharm, -1);
+		c.Wait(0.2);
+	}
+
 	const int Newcomer = 2015000001;
 	const int HighRoller = 2015000002;
 
