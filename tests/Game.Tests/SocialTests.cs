@@ -98,6 +98,21 @@ public class SocialTests
 		CloseMail();
 	}
 
+	/// <summary>
+	/// A body with an opening brace and no closing one (a link block's) shows the text before it.
+	/// </summary>
+	[Fact]
+	public void MailWithALoneBraceShowsItsText()
+	{
+		c.AtHome();
+		c.Server.DeliverMail(Uin, 0, "Event over", "Sorry, the event has ended :{");
+		OpenMail();
+		Assert.True(c.RunUntil(delegate() { return Text(c.Label(Rows + "0/TitleLbl")) == "Event over"; }, 10), "the newest mail first: " + c.Label(Rows + "0/TitleLbl"));
+		c.Tap(Rows + "0");
+		Assert.True(c.RunUntil(delegate() { return Text(c.Label(Detail + "ContentLbl")) == "Sorry, the event has ended :"; }, 10), "the mail's text: " + c.Label(Detail + "ContentLbl"));
+		CloseMail();
+	}
+
 	[Fact]
 	public void MailPushRaisesTheUnreadMarkOnTheHomeScreen()
 	{
