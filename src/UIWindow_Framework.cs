@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The state UIWindow_Framework2.cs sets when the window receives its panel.
+/// The state UIWindow_Framework.Lifecycle.cs sets when the window receives its panel.
 /// </summary>
 public partial class UIWindow_Framework : BaseUI
 {
