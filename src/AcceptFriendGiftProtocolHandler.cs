@@ -53,7 +53,7 @@ internal class AcceptFriendGiftProtocolHandler : GameSvrProtocol<Pocket.CReqAcce
 
 				List<CPrizeItem> prize = new List<CPrizeItem>();
 				CPrizeItem cp = new CPrizeItem();
-                cp.iID = 2004000003;
+                cp.iID = IDUtil.ID_POCKET_GOLD;
 				// Each accepted gift is worth 1000, so 3 gifts show an award of 3000.
 				cp.iPara = removeFriendGiftList.Count * 1000;
 				prize.Add(cp); 

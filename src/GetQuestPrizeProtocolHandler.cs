@@ -146,7 +146,7 @@ internal class GetQuestPrizeProtocolHandler : SimpleProtocol<Pocket.CReqGetQuest
 							int num = 0;
 							for (int k = 0; k < config2.PrizeCount; k++)
 							{
-								if (config2.PrizeList[k].ID == 2004000005)
+								if (config2.PrizeList[k].ID == IDUtil.ID_POCKET_ACHIEVE)
 								{
 									num = config2.PrizeList[k].Count;
 									break;

@@ -58,8 +58,8 @@ public class RoundQuestMono : MonoBehaviour
     // 奖励道具ID 对应的图标
     private readonly Dictionary<int, string> IconFlagSpriteNameMap = new Dictionary<int, string>()
     {
-        { 2004000003, "Coin_Icon" },
-        { 2004000004, "Diamond_Icon" }
+        { IDUtil.ID_POCKET_GOLD, "Coin_Icon" },
+        { IDUtil.ID_POCKET_DIAMOND, "Diamond_Icon" }
     };
 
 	/// <summary>
@@ -178,7 +178,7 @@ public class RoundQuestMono : MonoBehaviour
         {
             // An unknown prize item falls back to the coin icon and shows 0, so a wrong count is
             // never shown beside a wrong icon.
-            spriteName = IconFlagSpriteNameMap[2004000003];
+            spriteName = IconFlagSpriteNameMap[IDUtil.ID_POCKET_GOLD];
             prizeNum = 0;
             Log.E(ELogTag.RoundQuest, "RoundQuestMono->UpdateData() not find prize id={0}", questCfg.PrizeItem);
         }
@@ -210,7 +210,7 @@ public class RoundQuestMono : MonoBehaviour
         }
         else
         {
-            spriteName = IconFlagSpriteNameMap[2004000003];
+            spriteName = IconFlagSpriteNameMap[IDUtil.ID_POCKET_GOLD];
 
             Log.E(ELogTag.RoundQuest, "RoundQuestMono->ShowGameEndReward() not find server prize id={0}", prizeItemID);
         }

@@ -1528,7 +1528,7 @@ namespace pocket.tencent.com{
         public void OnClickBuyTicket(GameObject go)
         {
             GameSound.Instance.Play("CommonConfirm.wav", 1f);
-            BuyingItemsSignal.Dispatch(new ItemDetails(2003000001,1));
+            BuyingItemsSignal.Dispatch(new ItemDetails(PocketMacros.SPEC_ITEM_ID_XUEPIN_TICKET,1));
         }
 
         private void OpenPackage()

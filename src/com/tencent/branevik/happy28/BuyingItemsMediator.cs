@@ -45,7 +45,7 @@ namespace com.tencent.branevik.happy28
                 new CommonTip().ShowLightTip(ConfigManager.GetInstance().GetLanguage("#00312"));
                 // For this item ID, the local ticket count is updated directly when the model is
                 // loaded; otherwise the store is fetched from the server.
-                if (rsp.iItemID == 2003000001)
+                if (rsp.iItemID == Pocket.PocketMacros.SPEC_ITEM_ID_XUEPIN_TICKET)
                 {
                     if (DataReader.GetInstance().GetStuffyBrandModel() != null)
                     {
