@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 10: BlackJack (TO room 29100+room) from the home screen against the server stand-in: enter a
+/// BlackJack (TO room 29100+room) from the home screen against the server stand-in: enter a
 /// room, one round (grab the bank, bet, ask for cards, result, gold), leave; the table's second
 /// round after the first entry's practice; then the 21 rule.
 /// </summary>
@@ -198,7 +198,7 @@ public class BlackJackTests
 
 	/// <summary>
 	/// Switch table before the first deal (the server seats the player at another table), then
-	/// say a phrase from the chat side bar (job 18): the server echoes it to the table and it shows
+	/// say a phrase from the chat side bar: the server echoes it to the table and it shows
 	/// in the player's bubble.
 	/// </summary>
 	[Fact]
@@ -220,7 +220,7 @@ public class BlackJackTests
 	}
 
 	/// <summary>
-	/// An emote from the side bar's emote box (job 18; its thumbnail atlas is a blank bundle of the
+	/// An emote from the side bar's emote box (its thumbnail atlas is a blank bundle of the
 	/// shipped pack): the server echoes it to the table and it plays on the player's seat.
 	/// </summary>
 	[Fact]

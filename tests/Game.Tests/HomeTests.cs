@@ -9,7 +9,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 3-8: the home screen (player, unread mail, friend-rank strip), picking a game and its room
+/// The home screen (player, unread mail, friend-rank strip), picking a game and its room
 /// list (level, tutorial and gold-lock gates), keep-alive and reconnect, coming back from the
 /// background, resuming after a new login, forced log-out / freeze notices and logging out.
 /// </summary>

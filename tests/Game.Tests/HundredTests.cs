@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 11: the Hundred table (HP room 31101) entered from the home screen, a round played on the
+/// The Hundred table (HP room 31101) entered from the home screen, a round played on the
 /// round-state FSM against the server stand-in (bet, settlement, the result), the room left; then
 /// the tile rules the table shows.
 /// </summary>

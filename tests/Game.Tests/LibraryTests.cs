@@ -4,7 +4,7 @@ using com.tencent.branevik.happy28;
 using Xunit;
 
 /// <summary>
-/// Jobs 41-42: the Messenger hub (Root.cs) and the config tables the client loads at login.
+/// The Messenger hub (Root.cs) and the config tables the client loads at login.
 /// In the client collection: the Messenger table and the configs are the running client's.
 /// </summary>
 [Collection("client")]

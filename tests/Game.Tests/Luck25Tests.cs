@@ -6,7 +6,7 @@ using Xunit;
 using com.tencent.branevik.happy28;
 
 /// <summary>
-/// Job 9: Luck25 / 28 (TF room 28100+room) from the home screen against the server stand-in, and
+/// Luck25 / 28 (TF room 28100+room) from the home screen against the server stand-in, and
 /// the 28 rule as the client's practice table ranks two hands (TutorialSystem.CompareWinner).
 /// </summary>
 [Collection("client")]

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 30-33: the own profile, settings saved through GameSetting (PlayerPrefs), the backpack.
+/// The own profile, settings saved through GameSetting (PlayerPrefs), the backpack.
 /// </summary>
 [Collection("client")]
 public class ProfileTests

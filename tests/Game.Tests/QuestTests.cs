@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 26-29: daily/weekly tasks (19700, claim 19703, one-tap 19709, push 19702), achievements,
+/// Daily/weekly tasks (19700, claim 19703, one-tap 19709, push 19702), achievements,
 /// activities and the day login (19950/19951), against the server stand-in's quest store.
 /// </summary>
 [Collection("client")]

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 22-25 from the home screen: the market (exchanging diamonds for gold, items in a chosen
+/// From the home screen: the market (exchanging diamonds for gold, items in a chosen
 /// count within their quota, through 19957), the room list's quick gold buy and several tickets,
 /// recharge and QQ VIP through billing (answers unpaid), bankruptcy relief.
 /// </summary>

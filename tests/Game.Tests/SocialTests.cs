@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 15-21 from the home screen: mail, ranks, broadcast, friends and gifts, share.
+/// From the home screen: mail, ranks, broadcast, friends and gifts, share.
 /// </summary>
 [Collection("client")]
 public class SocialTests

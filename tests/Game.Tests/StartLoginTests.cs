@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 1-2: the real start (SDK, logo, login screen), a QQ login through the server stand-in (a new
+/// The real start (SDK, logo, login screen), a QQ login through the server stand-in (a new
 /// uin is registered) and the home screen showing that player; the test-account field's login.
 /// </summary>
 [Collection("client")]

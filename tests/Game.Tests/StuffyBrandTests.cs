@@ -8,7 +8,7 @@ using Player = PocketServer.Player;
 using Xunit;
 
 /// <summary>
-/// Job 12: StuffyBrand (FB room 27100+room) from the home screen against the server stand-in: enter,
+/// StuffyBrand (FB room 27100+room) from the home screen against the server stand-in: enter,
 /// a round (see cards, bet, compare, give up, show cards), the result and gold change, leave.
 /// </summary>
 [Collection("client")]
@@ -136,7 +136,7 @@ public class StuffyBrandTests
 
 	/// <summary>
 	/// Switch table before the first deal (the server seats the player at another table), then
-	/// say a phrase from the chat side bar (job 18, 111): the server echoes it to the table and it
+	/// say a phrase from the chat side bar (111): the server echoes it to the table and it
 	/// shows in the player's bubble.
 	/// </summary>
 	[Fact]

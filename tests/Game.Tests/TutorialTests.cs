@@ -8,7 +8,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 34-37: the start intro, the new player's tutorial entry (progress 19981, reward 19996), the step tips, the
+/// The start intro, the new player's tutorial entry (progress 19981, reward 19996), the step tips, the
 /// StuffyBrand and BlackJack lessons (welcome, introduction, questions, a wrong answer's own path),
 /// the guided practice rounds offline (the Flux sequence's prompts, TutorialSystem's robots) and
 /// the local rules the offline practice settles with.

@@ -9,7 +9,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 38-44: the resource update through the IIPSMobile stand-in (POCKET_UPDATE_DIR), the
+/// The resource update through the IIPSMobile stand-in (POCKET_UPDATE_DIR), the
 /// client package config sync (19914) cached to a file, the config tables' missing rows; the
 /// version and white-list check, the report batches, ... against the server stand-in's auth listener,
 /// which the settings name.

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 13-14 from the home screen's activity icons: the wheel (the day's free spin through
+/// From the home screen's activity icons: the wheel (the day's free spin through
 /// activity prize 32, then paid spins bought with 19957) and the slot machine.
 /// </summary>
 [Collection("client")]
