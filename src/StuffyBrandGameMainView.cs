@@ -310,12 +310,12 @@ public class StuffyBrandGameMainView : MonoBehaviour
     #endregion
     void OnBuyXuePing(int nums)
     {
-        BuyingItemsSignal.Dispatch(new ItemDetails(2003000001, nums));
+        BuyingItemsSignal.Dispatch(new ItemDetails(PocketMacros.SPEC_ITEM_ID_XUEPIN_TICKET, nums));
     }
 
     void RefreshBag()
     {
-        CItemStoreElement itemData = ItemModel.GetItemByID(2003000001);
+        CItemStoreElement itemData = ItemModel.GetItemByID(PocketMacros.SPEC_ITEM_ID_XUEPIN_TICKET);
         if (itemData != null)
         {
             playerHeadView[0].RefreshPlayerXP((int)itemData.iCount);

@@ -779,7 +779,7 @@ public partial class TutorialSystem
                     info.llCoinNum = _playerModel.PlayerPocketInfo.llCoin64;
 
                     // 雪拼
-                    Pocket.CItemStoreElement item = DataReader.GetInstance().GetStoreItemByID(2003000001);
+                    Pocket.CItemStoreElement item = DataReader.GetInstance().GetStoreItemByID(Pocket.PocketMacros.SPEC_ITEM_ID_XUEPIN_TICKET);
                     info.iXuePinTicket = (item == null ? 0 : item.iCount);
                 }
                 else

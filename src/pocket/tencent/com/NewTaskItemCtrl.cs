@@ -137,17 +137,17 @@ namespace pocket.tencent.com
 				go.SetActive(true);
 
 				string name = string.Empty;
-				if(cfg.PrizeList[pi].ID == 2004000003)
+				if(cfg.PrizeList[pi].ID == IDUtil.ID_POCKET_GOLD)
 				{
 					go.transform.Find("PrizeSprite").GetComponent<UISprite>().spriteName = "Gold_Icon_44x44";
 					name = "金币";
 				}
-				else if(cfg.PrizeList[pi].ID == 2004000004)
+				else if(cfg.PrizeList[pi].ID == IDUtil.ID_POCKET_DIAMOND)
 				{
 					go.transform.Find("PrizeSprite").GetComponent<UISprite>().spriteName = "Diamond_Icon_44x44";
 					name = "钻石";
 				}
-				else if(cfg.PrizeList[pi].ID == 2003000001)
+				else if(cfg.PrizeList[pi].ID == PocketMacros.SPEC_ITEM_ID_XUEPIN_TICKET)
 				{
 					name = "张血拼票";
 				}
