@@ -47,6 +47,14 @@ public class GameFileUtil
         return fileContents;
     }
 
+    /// <summary>
+    /// Where the entry whose line starts with key= begins in the content, or -1.
+    /// </summary>
+    static int EntryIndex(string fileContent, string key)
+    {
+        return ("\r\n" + fileContent).IndexOf("\r\n" + key + "=");
+    }
+
     //从指定的文件中读取key储存的内容
     public static string GetValueByFileKey(string fileName, string key)
     {
@@ -68,12 +76,13 @@ public class GameFileUtil
             else
             {
                 //获取文件内容并查找key的内容
-                if (fileContent != String.Empty && ("\r\n" + fileContent).IndexOf("\r\n" + key + "=") != -1)
+                int entry = EntryIndex(fileContent, key);
+                if (fileContent != String.Empty && entry != -1)
                 {
                     // The entry whose line starts with key= is used, and the value runs
                     // from the next '=' to the next ';'. With "vol=5;\r\n" and key vol, the result
                     // is 5.
-                    string keyStr = fileContent.Substring(("\r\n" + fileContent).IndexOf("\r\n" + key + "="));
+                    string keyStr = fileContent.Substring(entry);
                     if (keyStr != String.Empty)
                     {
                         int start = keyStr.IndexOf("=");
@@ -132,9 +141,10 @@ public class GameFileUtil
                 }
                 else
                 {
-                    if (fileContent != String.Empty && ("\r\n" + fileContent).IndexOf("\r\n" + key + "=") != -1)
+                    int entry = EntryIndex(fileContent, key);
+                    if (fileContent != String.Empty && entry != -1)
                     {
-                        string valueIndex = fileContent.Substring(("\r\n" + fileContent).IndexOf("\r\n" + key + "="));
+                        string valueIndex = fileContent.Substring(entry);
                         if (valueIndex != String.Empty)
                         {
                             int start = valueIndex.IndexOf("=");

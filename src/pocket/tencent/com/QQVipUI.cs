@@ -216,11 +216,7 @@ namespace pocket.tencent.com
             if (QQVIPOpen == null || QQVIPNew == null)
                 return;
 
-            for (int i = 0; i < iconList.Count; i++)
-            {
-                GameObject.Destroy(iconList[i]);
-            }
-            iconList.Clear();
+            ClearGiftIcons();
 
             // Types 1 and 3 are the open packs, 2 and 4 the newcomer packs. Any other type leaves
             // the title unchanged and shows no icons.
@@ -374,7 +370,11 @@ namespace pocket.tencent.com
         void OnGiftCloseClick(GameObject go)
         {
             _giftContent.gameObject.SetActive(false);
+            ClearGiftIcons();
+        }
 
+        void ClearGiftIcons()
+        {
             for (int i = 0; i < iconList.Count; i++)
             {
                 GameObject.Destroy(iconList[i]);
