@@ -101,11 +101,7 @@ public class UpdateReportTests
 		Assert.Equal(before, PlayerPrefs.GetString("LocalResVersion"));
 
 		// A corrupt zip: the copy fails, the error code is kept and the version is not recorded.
-		string dir = UpdateDir("9.0.0.8", Encoding.ASCII.GetBytes("not a zip"));
-		// The error clears the save folder (GetErrStr): its unpacked files are kept aside for the next tests.
-		string kept = dir + "-kept";
-		CopyTree(GameConfig.fileSavePath, kept);
-		try
+		WithCorruptUpdate("9.0.0.8", delegate(string dir)
 		{
 			Assert.Null(RunResUpdate(c, dir, delegate() { return GlobalVariables.errorCode != 0; }));
 			Assert.NotEqual(0u, GlobalVariables.errorCode);
@@ -113,31 +109,14 @@ public class UpdateReportTests
 			// The player is asked whether to retry.
 			Assert.True(LoginInTipsUI.Instance.UIRoot.activeSelf);
 			Assert.EndsWith("是否重试？", LoginInTipsUI.Instance.TipsLbl.text);
-		}
-		finally
-		{
-			// Closed without an answer: either answer to this error quits the app.
-			if (LoginInTipsUI.Instance != null)
-			{
-				LoginInTipsUI.Instance.ClickDlg = null;
-				LoginInTipsUI.Instance.UIRoot.SetActive(false);
-			}
-			GlobalVariables.errorCode = 0;
-			GlobalVariables.updateType = VersionUpdateType.Unknown;
-			CopyTree(kept, GameConfig.fileSavePath);
-			Directory.Delete(kept, true);
-			Directory.Delete(dir, true);
-		}
+		});
 	}
 
 	[Fact]
 	public void AFailedUpdateIsRetriedBeforeThePlayerIsAsked()
 	{
 		c.AtHome();
-		string dir = UpdateDir("9.0.0.7", Encoding.ASCII.GetBytes("not a zip"));
-		string kept = dir + "-kept";
-		CopyTree(GameConfig.fileSavePath, kept);
-		try
+		WithCorruptUpdate("9.0.0.7", delegate(string dir)
 		{
 			// The login's one automatic retry runs the update again (and fails again on the same
 			// zip); only then is the player asked whether to retry.
@@ -145,11 +124,30 @@ public class UpdateReportTests
 			RunResUpdate(c, dir, delegate() { return LoginInTipsUI.Instance.UIRoot.activeSelf; }, VersionUpdateControl.MAX_RESTART_NUM);
 			Assert.True(LoginInTipsUI.Instance.UIRoot.activeSelf, "the retry question after the retry");
 			Assert.EndsWith("是否重试？", LoginInTipsUI.Instance.TipsLbl.text);
+		});
+	}
+
+	/// <summary>
+	/// Runs run with an update folder of that version whose zip is corrupt. The error clears the
+	/// save folder (GetErrStr): its unpacked files are kept aside and put back for the next tests,
+	/// and the retry question is closed without an answer (either answer to this error quits the app).
+	/// </summary>
+	static void WithCorruptUpdate(string version, Action<string> run)
+	{
+		string dir = UpdateDir(version, Encoding.ASCII.GetBytes("not a zip"));
+		string kept = dir + "-kept";
+		CopyTree(GameConfig.fileSavePath, kept);
+		try
+		{
+			run(dir);
 		}
 		finally
 		{
-			LoginInTipsUI.Instance.ClickDlg = null;
-			LoginInTipsUI.Instance.UIRoot.SetActive(false);
+			if (LoginInTipsUI.Instance != null)
+			{
+				LoginInTipsUI.Instance.ClickDlg = null;
+				LoginInTipsUI.Instance.UIRoot.SetActive(false);
+			}
 			GlobalVariables.errorCode = 0;
 			GlobalVariables.updateType = VersionUpdateType.Unknown;
 			CopyTree(kept, GameConfig.fileSavePath);
