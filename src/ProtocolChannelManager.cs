@@ -20,10 +20,10 @@ public partial class ProtocolChannelManager : IProtocolChannelManager
 
     private static ProtocolChannelManager _instance;
     /// <summary>
-    /// Indexed by ChannelEnum value; a channel value of 4 or more is out of range.
+    /// Indexed by ChannelEnum value, one slot for each of its five values.
     /// </summary>
-    private IProtocolProxy[] _proProxy = new IProtocolProxy[4];
-    private ProtocolQueue[] _proQueue = new ProtocolQueue[4];
+    private IProtocolProxy[] _proProxy = new IProtocolProxy[5];
+    private ProtocolQueue[] _proQueue = new ProtocolQueue[5];
     private Dictionary<int, Delegate> _defaultCallback = new Dictionary<int, Delegate>();
 
 
@@ -38,7 +38,7 @@ public partial class ProtocolChannelManager : IProtocolChannelManager
             _instance = new ProtocolChannelManager();
             // Every queue is created up front, so _proQueue entries are never null after Instance
             // returns.
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < 5; i++)
             {
                 _instance._proQueue[i] = new ProtocolQueue((ChannelEnum)i);
                 _instance._proQueue[i]._manager = _instance;
