@@ -156,10 +156,10 @@ internal class HPRoomProtocolHandler : GameSvrProtocolWithPara<CReqHPRoomProtoco
                 Log.D(ELogTag.NetMsg, "HPUserFetchRoom");
                 HundModel.SyncGameConfigData(para.stGameConfig);
                 HundModel.SyncTableData(para.stTableData);
-                // MyTotalBet is rebuilt from the server list. For example, bets of 100 and 250
-                // give 350. The loop trusts nAllXZCount to be no larger than astMyXZArray.
+                // MyTotalBet is rebuilt from the player's own bets, the nMyXZCount entries of
+                // astMyXZArray. For example, bets of 100 and 250 give 350.
                 HundModel.MyTotalBet = 0;
-                for (int i = 0; i < para.stTableData.nAllXZCount; i++)
+                for (int i = 0; i < para.stTableData.nMyXZCount; i++)
                 {
                     HundModel.MyTotalBet += para.stTableData.astMyXZArray[i].llXZNum;
                 }
