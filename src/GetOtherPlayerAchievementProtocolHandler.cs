@@ -118,15 +118,16 @@ internal class GetOtherPlayerAchievementProtocolHandler : SimpleProtocol<Pocket.
 				this.QuestModel._otherNotActiveAchi.Clear();
 				this.QuestModel._otherNotCompleteAchi.Clear();
 			}
-			// Group IDs are scanned from 1 to nMaxAchieveGroupID. Groups outside that range are
-			// ignored.
+			// Group IDs are scanned from 1 to nMaxAchieveGroupID. Groups outside that range, and
+			// groups with fewer than three entries, are ignored.
 			for (int k = 1; k <= GameInfo.Instance().nMaxAchieveGroupID; k++)
 			{
-				if (dictionary.ContainsKey(k))
+				if (dictionary.ContainsKey(k) && dictionary[k].Count >= 3)
 				{
-					// Index 2, 1 and 0 are read as gold, silver and bronze. The highest finished
-					// tier wins, and a group with none finished goes to not-complete through its
-					// first entry.
+					// Sorted by quest ID, index 0, 1 and 2 are bronze, silver and gold. The highest
+					// finished tier wins, and a group with none finished goes to not-complete through
+					// its first entry.
+					dictionary[k].Sort((a, b) => a.iQuestID.CompareTo(b.iQuestID));
 					if (dictionary[k][2].bQuestState == 3)
 					{
 						this.QuestModel._otherGoldAchi.Add(dictionary[k][2]);

@@ -347,4 +347,34 @@ public class ProfileTests
 		Assert.False(c.Active(p + "/Root/Left/down/TitleBtn"), "no title list from another's profile");
 		CloseProfile();
 	}
+
+	[Fact]
+	public void AnotherPlayersSilverAchievementTakenBeforeItsBronzeIsListedAsSilver()
+	{
+		c.AtHome();
+		Player alice = c.Server.WorldRank().Find(delegate(Player p) { return p.Name == "Alice"; });
+		// The login group's bronze taken (2005090001); the rounds group's silver taken (2005090004) while
+		// its bronze (2005090002) waits: the server lists the taken ones first.
+		foreach (QuestRecord q in c.Server.QuestsOf(alice.Uin))
+		{
+			q.State = q.Id == 2005090001 || q.Id == 2005090004 ? (byte)3 : q.Id == 2005090002 ? (byte)2 : (byte)1;
+		}
+		(((Pocket3DContext)GameObject.Find("GlobalObject").GetComponent<Pocket3DProjectRoot>().context).GetComponent<ShowUserProfileSignal>() as ShowUserProfileSignal).Dispatch((uint)alice.Uin, false);
+		Assert.True(c.RunUntil(delegate()
+		{
+			string level = Panel("Game Profile Panel") == null ? null : c.Label(Panel("Game Profile Panel") + "/Root/Left/middle/AchievementLevelLabel");
+			return level != null && level.StartsWith("成就等级:");
+		}, 20), "Alice's profile with her achievements (19707)");
+		c.Tap(Panel("Game Profile Panel") + "/Root/Left/middle/AchievementLevelBtn");
+		Transform grid = null;
+		// Gold, then silver, then bronze.
+		Assert.True(c.RunUntil(delegate()
+		{
+			grid = c.Active("UI Root/Achievement/ScrollView/Grid") ? c.Find("UI Root/Achievement/ScrollView/Grid").transform : null;
+			return grid != null && grid.childCount >= 2 && grid.GetChild(0).name == "2005090004" && grid.GetChild(1).name == "2005090001";
+		}, 20), "the rounds group's silver before the login group's bronze: " + (grid != null && grid.childCount > 0 ? grid.GetChild(0).name : ""));
+		UICamera.Tap(c.Find("UI Root/Achievement").GetComponent<AchievementUIControl>().Btn_Close, Vector2.zero);
+		Assert.True(c.RunUntil(delegate() { return c.Find("UI Root/Achievement") == null; }, 10), "the achievement panel closed");
+		CloseProfile();
+	}
 }

@@ -130,13 +130,14 @@ namespace pocket.tencent.com
 
 			
 
-			// Groups with fewer than three entries are skipped. Index 2 is gold, 1 silver and 0
-			// bronze, so the lists must be sorted first.
+			// Groups with fewer than three entries are skipped. Each group is sorted first, so that
+			// index 2 is gold, 1 silver and 0 bronze.
 			for(int i=1; i<=GameInfo.Instance().nMaxAchieveGroupID; ++i)
 			{
 				if(AchieveDic.ContainsKey(i))
 				{
 					if(AchieveDic[i].Count < 3)continue;
+					AchieveDic[i].Sort (SortQuestCompare);
 					if(AchieveDic[i][2].bQuestState == 3) 
 						myGoldAchi.Add(AchieveDic[i][2]);
 					else if(AchieveDic[i][1].bQuestState == 3)
