@@ -215,13 +215,12 @@ public partial class TutorialSystem
             // not by the table round. This count starts at 1 in Reset28 and grows only when a ball
             // is drawn, so passing does not move the player's script forward.
             int ball = GetStepResult28(CurGameIdx - 1, _curBetIndex, roundIdx);
-            // When no scripted ball is found, the method returns before any response is sent. The
-            // turn then does not advance, and no bet is charged.
+            // When no scripted ball is found, a random ball from the pool is drawn instead, so the
+            // bet is still answered and the turn advances.
             if (ball <= 0)
             {
                 Log.E(ELogTag.Config, "OnReqUserBet GetStepResult error");
                 ball = GetRandomBall(_ballList);
-                return;
             }
             newBall = (byte)ball;
             if (_curBetIndex == 0)
