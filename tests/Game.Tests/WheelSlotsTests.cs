@@ -104,7 +104,9 @@ public class WheelSlotsTests
 		Assert.True(c.RunUntil(delegate() { return c.Active(Award); }, 15), "the spin's prize");
 		const string Item = Award + "/root/ItemList/Container/AwardItem 0/";
 		Assert.Equal("Gold", c.Label(Item + "Name"));
-		Assert.Equal("x" + (Me.Gold - gold0), c.Label(Item + "Count"));
+		// The wheel's prize is drawn at random; 100000 or more shows in units of ten thousand.
+		long won = Me.Gold - gold0;
+		Assert.Equal(won >= 100000 ? "x" + won / 10000 + "万" : "x" + won, c.Label(Item + "Count"));
 		CloseAward();
 		CloseWheel();
 		Restore(gold0, diamonds0);
