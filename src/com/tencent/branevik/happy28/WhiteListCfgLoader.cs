@@ -10,15 +10,14 @@ using System.Security.Cryptography.X509Certificates;
 namespace com.tencent.branevik.happy28
 {
     /// <summary>
-    /// One whitelist row. The UIN fields are 32-bit ints, so any value outside int range fails to
-    /// parse.
+    /// One whitelist row. The UIN fields are 64-bit, so any unsigned 32-bit account number fits.
     /// </summary>
     public class TWhiteListCfg : TConfig
     {
         #region 结构体数据
         public int Index;
-		public int QQUin;
-		public int WXUin;
+		public long QQUin;
+		public long WXUin;
 		#endregion
     }
 
@@ -40,8 +39,8 @@ namespace com.tencent.branevik.happy28
             get { return "WhiteListCfg"; }
         }
         /// <summary>
-        /// Always returns 0; parse failures surface as exceptions from int.Parse, not as return
-        /// codes.
+        /// Always returns 0; parse failures surface as exceptions from int.Parse and long.Parse, not
+        /// as return codes.
         /// </summary>
         private int ReadTWhiteListCfgDataFromXml(SecurityElement dataNode, ref TWhiteListCfg structInfo)
         {
@@ -57,10 +56,10 @@ namespace com.tencent.branevik.happy28
                             structInfo.Index = int.Parse(fieldNode.Text);
                             break;
 						case "QQUin":
-                            structInfo.QQUin = int.Parse(fieldNode.Text);
+                            structInfo.QQUin = long.Parse(fieldNode.Text);
                             break;
 						case "WXUin":
-                            structInfo.WXUin = int.Parse(fieldNode.Text);
+                            structInfo.WXUin = long.Parse(fieldNode.Text);
                             break;
                        default:
                             break;
