@@ -3,6 +3,7 @@ using System.Collections;
 using System.Xml;
 using UnityEngine;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 
 public class WhiteListCheck
 {
@@ -204,11 +205,11 @@ public class WhiteListCheck
             {
                 GameConfig.IsUseHttpDns = (Convert.ToUInt32(jsonObjects["IsUseHttpDns"]) == 0) ? false : true;
             }
-            if ((GameConfig.apkForce == 0) && (SvrApkVerList.IndexOf(GameConfig.NumberVersion) == -1))
+            if ((GameConfig.apkForce == 0) && !Regex.IsMatch(SvrApkVerList, "(^|[^0-9.])" + Regex.Escape(GameConfig.NumberVersion) + "($|[^0-9.])"))
 		{
 			GameConfig.apkForce = 1;
 		}
-		if ((GameConfig.ifsForce == 0) && (SvrResVerList.IndexOf(GameConfig.LocalResVersion) == -1))
+		if ((GameConfig.ifsForce == 0) && !Regex.IsMatch(SvrResVerList, "(^|[^0-9.])" + Regex.Escape(GameConfig.LocalResVersion) + "($|[^0-9.])"))
 		{
 			GameConfig.ifsForce = 1;
 		}

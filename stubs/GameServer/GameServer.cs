@@ -37,8 +37,8 @@ namespace PocketServer
 	/// defaults and result 0.
 	/// The auth server answers /login (the openid's uin and session keys), /profile and /qqvip;
 	/// /QueryVersion with the versions the app ships (the resource version of POCKET_UPDATE_DIR's
-	/// "version" file when that folder is there), and takes and prints /ClientReport's report batches
-	/// and /ClientLogReport's log uploads.
+	/// "version" file when that folder is there, the no-force list of its "noforce" file), and
+	/// takes and prints /ClientReport's report batches and /ClientLogReport's log uploads.
 	/// </summary>
 	/// <summary>
 	/// Marks a GameServer method that answers the given message ids:
@@ -599,15 +599,20 @@ namespace PocketServer
 				return "{\"ret\":0,\"lists\":[]}";
 			case "/QueryVersion":
 				{
-					string res = Version.IFSResVersion;
+					string res = Version.IFSResVersion, noForce = Version.IFSResVersion;
 					string dir = Environment.GetEnvironmentVariable("POCKET_UPDATE_DIR");
 					if (!string.IsNullOrEmpty(dir) && File.Exists(Path.Combine(dir, "version")))
 					{
 						res = File.ReadAllText(Path.Combine(dir, "version")).Trim();
 					}
-					// The shipped resources need no forced update; the player is asked before any download.
+					if (!string.IsNullOrEmpty(dir) && File.Exists(Path.Combine(dir, "noforce")))
+					{
+						noForce = File.ReadAllText(Path.Combine(dir, "noforce")).Trim();
+					}
+					// The listed resource versions (the shipped one unless the folder's "noforce" file
+					// lists others) need no forced update: their players are asked before any download.
 					string answer = "{\"PocketSvrApkVersion\":\"" + Version.VersionName + "." + Version.VersionCode + "\",\"PocketSvrResVersion\":\"" + res +
-						"\",\"ifsForce\":0,\"ifsNoForceVersion\":\"" + Version.IFSResVersion + "\",\"MaxRemindSize\":0}";
+						"\",\"ifsForce\":0,\"ifsNoForceVersion\":\"" + noForce + "\",\"MaxRemindSize\":0}";
 					Log("[Server] version query -> " + answer);
 					return answer;
 				}

@@ -268,6 +268,46 @@ public class UpdateReportTests
 	public void LoginOffersTheNewerResourcesTheVersionServerNames()
 	{
 		c.AtHome();
+		WithUpdateAtLogin(null, delegate()
+		{
+			// The login asks the version server, which names the update folder's newer resources: the player is asked first.
+			Assert.True(c.RunUntil(delegate() { return VersionUpdateTipsUI.Instance.UIRoot.activeSelf && c.Label("GlobalObject/VersionUpdateTipsUI/TitlesLbl") == "版本更新"; }, 20), "the update offer");
+			c.Tap("GlobalObject/VersionUpdateTipsUI/ConfirmBtn1");
+			Assert.True(c.RunUntil(delegate() { return Application.loadedLevelName == "HomeScene"; }, 20), "the home screen");
+			Assert.Equal("new", File.ReadAllText(GameConfig.extractPath + "offer.txt"));
+			Assert.Equal("9.0.0.9", PlayerPrefs.GetString("LocalResVersion"));
+		});
+	}
+
+	[Fact]
+	public void AResourceVersionOnlyInsideALongerListedOneIsUpdatedWithoutAsking()
+	{
+		c.AtHome();
+		// The no-force list names 1.5.0.90, not the local 1.5.0.9: the newer resources come without the question.
+		WithUpdateAtLogin(GameConfig.LocalResVersion + "0", delegate()
+		{
+			bool asked = false;
+			Assert.True(c.RunUntil(delegate()
+			{
+				if (VersionUpdateTipsUI.Instance.UIRoot.activeSelf && c.Active("GlobalObject/VersionUpdateTipsUI/ConfirmBtn1"))
+				{
+					asked = true;
+					c.Tap("GlobalObject/VersionUpdateTipsUI/ConfirmBtn1");
+				}
+				return Application.loadedLevelName == "HomeScene" && c.Find("UI Root/HomeSceneMenu") != null;
+			}, 20), "the home screen");
+			Assert.False(asked, "the update offer");
+			Assert.Equal("new", File.ReadAllText(GameConfig.extractPath + "offer.txt"));
+		});
+	}
+
+	/// <summary>
+	/// Logs out and taps the QQ login with the version server naming an update folder of newer
+	/// resources (9.0.0.9, its no-force list noForce unless null), then runs run; the version,
+	/// the settings and the unpacked file are put back after.
+	/// </summary>
+	void WithUpdateAtLogin(string noForce, Action run)
+	{
 		string before = PlayerPrefs.GetString("LocalResVersion");
 		string apk = GameConfig.PocketSvrApkVersion, res = GameConfig.PocketSvrResVersion;
 		uint ifsForce = GameConfig.ifsForce, remindSize = GameConfig.MaxRemindSize;
@@ -275,19 +315,18 @@ public class UpdateReportTests
 		new Ionic.Zip.ZipFile().Save(zip);
 		string dir = UpdateDir("9.0.0.9", zip.ToArray());
 		File.WriteAllText(Path.Combine(dir, "offer.txt"), "new");
+		if (noForce != null)
+		{
+			File.WriteAllText(Path.Combine(dir, "noforce"), noForce);
+		}
 		Environment.SetEnvironmentVariable("POCKET_VERSION_URL", Environment.GetEnvironmentVariable("POCKET_AUTH_URL") + "/QueryVersion");
 		Environment.SetEnvironmentVariable("POCKET_UPDATE_DIR", dir);
 		try
 		{
-			// The login asks the version server, which names the update folder's newer resources: the player is asked first.
 			LoginHelper.GetInstance().GameLogout();
 			Assert.True(c.RunUntil(c.AtLoginScreen, 20), "the login screen");
 			c.Tap(ClientFixture.LoginQQ);
-			Assert.True(c.RunUntil(delegate() { return c.Label("GlobalObject/VersionUpdateTipsUI/TitlesLbl") == "版本更新"; }, 20), "the update offer");
-			c.Tap("GlobalObject/VersionUpdateTipsUI/ConfirmBtn1");
-			Assert.True(c.RunUntil(delegate() { return Application.loadedLevelName == "HomeScene"; }, 20), "the home screen");
-			Assert.Equal("new", File.ReadAllText(GameConfig.extractPath + "offer.txt"));
-			Assert.Equal("9.0.0.9", PlayerPrefs.GetString("LocalResVersion"));
+			run();
 		}
 		finally
 		{
