@@ -205,11 +205,11 @@ public class WhiteListCheck
             {
                 GameConfig.IsUseHttpDns = (Convert.ToUInt32(jsonObjects["IsUseHttpDns"]) == 0) ? false : true;
             }
-            if ((GameConfig.apkForce == 0) && !Regex.IsMatch(SvrApkVerList, "(^|[^0-9.])" + Regex.Escape(GameConfig.NumberVersion) + "($|[^0-9.])"))
+            if ((GameConfig.apkForce == 0) && !IsListed(SvrApkVerList, GameConfig.NumberVersion))
 		{
 			GameConfig.apkForce = 1;
 		}
-		if ((GameConfig.ifsForce == 0) && !Regex.IsMatch(SvrResVerList, "(^|[^0-9.])" + Regex.Escape(GameConfig.LocalResVersion) + "($|[^0-9.])"))
+		if ((GameConfig.ifsForce == 0) && !IsListed(SvrResVerList, GameConfig.LocalResVersion))
 		{
 			GameConfig.ifsForce = 1;
 		}
@@ -291,6 +291,15 @@ public class WhiteListCheck
 
             _getVersionCallBack?.Invoke();
         }
+    }
+
+    /// <summary>
+    /// Whether version stands in list as a whole entry, whatever separates the entries: "1.0.1" is
+    /// in "1.0.1;1.0.2" but not in "1.0.12".
+    /// </summary>
+    static bool IsListed(string list, string version)
+    {
+        return Regex.IsMatch(list, "(^|[^0-9.])" + Regex.Escape(version) + "($|[^0-9.])");
     }
 
     void LoadFile()
