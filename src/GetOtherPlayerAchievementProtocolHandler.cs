@@ -127,7 +127,7 @@ internal class GetOtherPlayerAchievementProtocolHandler : SimpleProtocol<Pocket.
 					// Sorted by quest ID, index 0, 1 and 2 are bronze, silver and gold. The highest
 					// finished tier wins, and a group with none finished goes to not-complete through
 					// its first entry.
-					dictionary[k].Sort((a, b) => a.iQuestID.CompareTo(b.iQuestID));
+					dictionary[k].Sort(pocket.tencent.com.QuestModel.SortQuestCompare);
 					if (dictionary[k][2].bQuestState == 3)
 					{
 						this.QuestModel._otherGoldAchi.Add(dictionary[k][2]);

@@ -96,9 +96,9 @@ namespace pocket.tencent.com
 
 		/// <summary>
 		/// Sorts by ascending quest ID, which puts tiers in bronze, silver, gold order for
-		/// SetMyAchievement.
+		/// SetMyAchievement and for another player's achievements (GetOtherPlayerAchievementProtocolHandler).
 		/// </summary>
-		private static int SortQuestCompare(CQuestInfoDetail a, CQuestInfoDetail b)
+		internal static int SortQuestCompare(CQuestInfoDetail a, CQuestInfoDetail b)
 		{
 			if (a.iQuestID < b.iQuestID)
 				return -1;
