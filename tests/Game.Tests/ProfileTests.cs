@@ -322,6 +322,12 @@ public class ProfileTests
 		CloseProfile();
 	}
 
+	/// <summary>What the rank and friend lists send for a tap on a player.</summary>
+	static void ShowProfileOf(Player player)
+	{
+		(((Pocket3DContext)GameObject.Find("GlobalObject").GetComponent<Pocket3DProjectRoot>().context).GetComponent<ShowUserProfileSignal>() as ShowUserProfileSignal).Dispatch((uint)player.Uin, false);
+	}
+
 	[Fact]
 	public void AnotherPlayersProfileShowsTheirGoldAchievementLevelAndTitle()
 	{
@@ -334,8 +340,7 @@ public class ProfileTests
 		{
 			c.Server.Grant(alice.Uin, Pocket.PocketMacros.SPEC_ITEM_ID_ACHIEVE, level.iNexLvExp - level.iExp);
 		}
-		// What the rank and friend lists send for a tap on a player.
-		(((Pocket3DContext)GameObject.Find("GlobalObject").GetComponent<Pocket3DProjectRoot>().context).GetComponent<ShowUserProfileSignal>() as ShowUserProfileSignal).Dispatch((uint)alice.Uin, false);
+		ShowProfileOf(alice);
 		string p = null;
 		Assert.True(c.RunUntil(delegate()
 		{
@@ -359,7 +364,7 @@ public class ProfileTests
 		{
 			q.State = q.Id == 2005090001 || q.Id == 2005090004 ? (byte)3 : q.Id == 2005090002 ? (byte)2 : (byte)1;
 		}
-		(((Pocket3DContext)GameObject.Find("GlobalObject").GetComponent<Pocket3DProjectRoot>().context).GetComponent<ShowUserProfileSignal>() as ShowUserProfileSignal).Dispatch((uint)alice.Uin, false);
+		ShowProfileOf(alice);
 		Assert.True(c.RunUntil(delegate()
 		{
 			string level = Panel("Game Profile Panel") == null ? null : c.Label(Panel("Game Profile Panel") + "/Root/Left/middle/AchievementLevelLabel");
